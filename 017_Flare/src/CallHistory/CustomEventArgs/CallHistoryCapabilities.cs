@@ -1,0 +1,10 @@
+namespace Flare.CallHistory.CustomEventArgs
+{
+    /// <summary>
+    /// When CanShowNumberOfCalls is false, IHistoryItem.NumberOfCalls should not be displayed.
+    /// </summary>
+    public struct CallHistoryCapabilities
+    {
+        public bool CanShowNumberOfCalls;
+    }
+}

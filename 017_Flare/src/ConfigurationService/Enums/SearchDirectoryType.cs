@@ -1,0 +1,9 @@
+namespace Flare.ConfigurationService.Enums
+{
+    public enum SearchDirectoryType
+    {
+        ActiveDirectory,
+        Domino,
+        Novell
+    }
+}

@@ -1,0 +1,33 @@
+namespace Flare.Framework.Enums
+{
+	/// <summary>
+	/// ParticipantProperties and ParticipantPropertyEventType share names but are numbered
+	/// differently.
+	/// </summary>
+	public enum ParticipantProperties
+	{
+		//IFlareParticipant properties
+		DisplayName,
+		IsFocus,
+		ParticipationState,
+        ContactReference
+	}
+
+	public enum ParticipantPropertyEventType
+	{
+		ParticipationState,
+		ParticipantRemoteAddress,
+		DisplayName,
+		ImageUri,
+		HandleType,
+		IsFocus,
+		IsActiveTalker,
+		IsModerator,
+		IsPresenter,
+		IsParticipantAudioMuted,
+		HasBeenDemotedFromModerator,
+		HasJoinedWebConference,
+		ParticipantHasVideo,
+		ParticipantHasAudio
+	}
+}

@@ -1,0 +1,9 @@
+namespace Flare.Framework.Enums
+{
+	public enum SessionServiceEventType
+	{
+		NewSessionAdded,
+		SessionRemoved,
+	    LinesAvailable
+	}
+}

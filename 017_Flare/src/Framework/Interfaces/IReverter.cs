@@ -1,0 +1,10 @@
+namespace Flare.Framework.Interfaces
+{
+    /// <summary>
+    /// Undoes an earlier change when Execute is called.
+    /// </summary>
+    public interface IReverter
+    {
+        void Execute();
+    }
+}

@@ -1,0 +1,16 @@
+namespace Flare.InstantMessage.Enums
+{
+    /// <summary>
+    /// Chat states of a remote party; Undefined differs from None so an unknown state is not read
+    /// as an explicit none.
+    /// </summary>
+    public enum InstantMessageState
+    {
+        Undefined,
+        None,
+        Active,
+        Composing,
+        Paused,
+        Gone
+    }
+}

@@ -1,0 +1,17 @@
+namespace Flare.PresenceService.Enums
+{
+    /// <summary>
+    /// Channel for presence; All covers every channel and Undefined none.
+    /// </summary>
+    public enum CommunicationChannel
+    {
+        Undefined,
+        Application,
+        EnterpriseIM,
+        IM,
+        SocialNetwork,
+        Video,
+        Voice,
+        All
+    }
+}

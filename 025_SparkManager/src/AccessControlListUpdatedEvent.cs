@@ -1,0 +1,84 @@
+using System;
+using System.Xml;
+
+namespace SparkManager
+{
+    /// <summary>
+    /// Derives from BaseMessage, not from BaseRequest or BaseResponse. Carries
+    /// AccessControlSettings under a data element.
+    /// </summary>
+    public class AccessControlListUpdatedEvent : BaseMessage
+    {
+        public AccessControlSettings data;
+
+        public static bool operator == (AccessControlListUpdatedEvent lhs, AccessControlListUpdatedEvent rhs) 
+        {
+            // ref http://msdn.microsoft.com/en-us/library/ms173147.aspx?ppud=4
+            // Check for null on left side.
+            if (Object.ReferenceEquals(lhs, null)) 
+            {
+                if (Object.ReferenceEquals(rhs, null)) 
+                {
+                    // null == null = true.
+                    return true;
+                }   
+                        
+                // Only the left side is null.
+                return false;
+            }
+            // Equals handles case of null on right side.
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator != (AccessControlListUpdatedEvent lhs, AccessControlListUpdatedEvent rhs) 
+        {
+            return !(lhs == rhs);
+        }
+
+        public override bool Equals(System.Object obj)
+        {
+            // If parameter cannot be cast, return false.
+            AccessControlListUpdatedEvent e = obj as AccessControlListUpdatedEvent;
+
+            // Casting to object stops this null test from calling the overloaded == recursively.
+            if((object)e == null)
+                return false;
+
+            if (!base.Equals(obj)) return false;
+
+            // Uses the != of AccessControlSettings if that type declares one, otherwise compares
+            // references.
+            if (data != (AccessControlSettings)e.data) return false;
+
+            return true;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        public override void SerializeProperties(XmlTextWriter xmlWriter)
+        {
+            // A null data field writes no element at all.
+            if (data != null)
+            {
+                xmlWriter.WriteStartElement(null, "data", null);
+                data.SerializeProperties(xmlWriter);
+                xmlWriter.WriteEndElement();
+            }
+
+        }
+
+        public override void DeserializeProperties(string sXML)
+        {
+            string ele = GetElement(sXML, "data");
+            // An absent data element leaves data as it was instead of resetting it to null.
+            if (ele != "")
+            {
+                data = new AccessControlSettings();
+                data.DeserializeProperties(ele);
+            }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+
+using Galdevia.UCA.Logger;
+
+
+namespace SparkManager
+{
+    /// <summary>
+    ///   This API ends the monitoring of far end signal capabilities event.
+    /// </summary>
+    public class EndSignalCapabilitiesMonitorRequest : BaseRequest
+    {
+        #region Equality and Cloning
+
+        /// <summary>
+        /// Uses "is null" so the check does not call this operator again. Null equals only null.
+        /// </summary>
+        public static bool operator ==(EndSignalCapabilitiesMonitorRequest lhs, EndSignalCapabilitiesMonitorRequest rhs)
+        {
+            if (lhs is null && rhs is null)
+            {
+                return true;
+            }
+            else if (lhs is null || rhs is null)
+            {
+                return false;
+            }
+
+            return lhs.Equals(rhs);
+        }
+
+        public static bool operator !=(EndSignalCapabilitiesMonitorRequest lhs, EndSignalCapabilitiesMonitorRequest rhs)
+        {
+            return !(lhs == rhs);
+        }
+
+        /// <summary>
+        /// Has no fields of its own, so any two instances that pass base.Equals are equal.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (!(obj is EndSignalCapabilitiesMonitorRequest e)) return false;
+            if (!base.Equals(obj)) return false;
+
+            return true;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace SparkManager
+{
+    /// <summary>
+    /// Response class for the GetInstantMessageContacts request
+    /// </summary>
+    public class GetInstantMessageContactsResponse : BaseResponse
+    {
+        #region Class Members
+
+        /// <summary>
+        /// List of contacts
+        /// </summary>
+        public InstantMessageContact[] contactList;
+
+        #endregion
+
+        #region Operator Overload
+
+        /// <summary>
+        /// Equals overload
+        /// </summary>
+        public static bool operator ==(GetInstantMessageContactsResponse lhs, GetInstantMessageContactsResponse rhs)
+        {
+            // if both are null, return true.
+            if (((object)lhs == null) && ((object)rhs == null))
+                return (true);
+            // lhs isn't null, so we can call Equals()
+            else if (((object)lhs == null) || ((object)rhs == null))
+                return (false);
+            else
+                return (lhs.Equals(rhs));
+        }
+
+        /// <summary>
+        /// Not equals overload
+        /// </summary>
+        public static bool operator !=(GetInstantMessageContactsResponse lhs, GetInstantMessageContactsResponse rhs)
+        {
+            // Defined through == so the two operators always agree, null operands included.
+            return (!(lhs == rhs));
+        }
+
+        #endregion
+
+        #region Public methods
+
+        /// <summary>
+        /// Performs an equals operation on two GetInstantMessageContactsResponse objects
+        /// </summary>
+        /// <param name="obj">An GetInstantMessageContactsResponse object</param>
+        /// <returns>true if both objects are the same</returns>
+        public override bool Equals(Object obj)
+        {
+            // Null or any object that is not this type, or not derived from it, compares unequal.
+            if (obj as GetInstantMessageContactsResponse == null) return (false);
+            if (!base.Equals(obj)) return (false);
+            GetInstantMessageContactsResponse temp = (GetInstantMessageContactsResponse)obj;
+
+            // A null contact list never matches a present one, even when the present list is
+            // empty.
+            if ((this.contactList == null && temp.contactList != null) ||
+                (this.contactList != null && temp.contactList == null))
+            {
+                return (false);
+            }
+            else if ((this.contactList != null) && (temp.contactList != null))
+            {
+                // Contacts are compared pairwise and in order with InstantMessageContact's !=
+                // operator.
+                if (this.contactList.Length != temp.contactList.Length) return (false);
+                for (int i = 0; i < this.contactList.Length; ++i)
+                {
+                    if (this.contactList[i] != temp.contactList[i]) return (false);
+                }
+            }
+
+            return (true);
+        }
+
+        /// <summary>
+        /// Default get hash code for override
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        /// <summary>
+        /// Override of the virtual serialize call so we can serialize object properties correctly.
+        /// </summary>
+        /// <param name="xmlWriter">The XML writer</param>
+        public override void SerializeProperties(XmlTextWriter xmlWriter)
+        {
+            // Serialize List
+            if (contactList != null)
+            {
+                // Written for any non-null array, so an empty array still produces an empty
+                // contactList wrapper.
+                xmlWriter.WriteStartElement(null, "contactList", null);
+                foreach (InstantMessageContact item in contactList)
+                {
+                    // Null entries are skipped, so they do not survive a round trip and the array
+                    // read back is shorter.
+                    if (item == null) continue;
+                    xmlWriter.WriteStartElement(null, "Contact", null);
+                    item.SerializeProperties(xmlWriter);
+                    xmlWriter.WriteEndElement();
+                }
+                xmlWriter.WriteEndElement();
+            }
+        }
+
+        /// <summary>
+        /// Parses the GetInstantMessageContactsResponse object out of an XML string
+        /// </summary>
+        /// <param name="sXML">The XML string to parse</param>
+        public override void DeserializeProperties(string sXML)
+        {
+            int offset;
+            string item;
+            System.Collections.ArrayList list;
+
+            offset = 0;
+            list = new System.Collections.ArrayList();
+            list.Clear();
+            // Contacts are looked for only inside the contactList wrapper.
+            string subElement = GetElement(sXML, "contactList");
+            // offset advances through subElement, so each call returns the next Contact. The scan
+            // stops at the first empty string returned.
+            item = GetElement(subElement, "Contact", ref offset);
+            while (item != "")
+            {
+                InstantMessageContact aContact = new InstantMessageContact();
+                aContact.DeserializeProperties(item);
+                list.Add(aContact);
+                item = GetElement(subElement, "Contact", ref offset);
+            }
+            // With no contacts found, contactList keeps its previous value and is not cleared.
+            if (list.Count > 0)
+            {
+                this.contactList = new InstantMessageContact[list.Count];
+                for (int i = 0; i < list.Count; i++)
+                {
+                    this.contactList[i] = (InstantMessageContact)list[i];
+                }
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+
+namespace SparkManager
+{
+	/// <summary>
+	/// SetPresenceLocationModeResponse
+	/// </summary>
+	public class SetPresenceLocationModeResponse : BaseResponse
+	{
+		/***************************************
+		 * Operators
+		 * *************************************/
+		public static bool operator == (SetPresenceLocationModeResponse lhs, SetPresenceLocationModeResponse rhs) 
+		{
+			// Casting to object compares references, so this operator never calls itself.
+			if (((object)lhs == null) && ((object)rhs == null))
+				return true;
+
+			if (((object)lhs == null) || ((object)rhs == null))
+				return false;
+
+			return lhs.Equals(rhs);
+		}
+		
+		public static bool operator != (SetPresenceLocationModeResponse lhs, SetPresenceLocationModeResponse rhs) 
+		{
+			return !(lhs == rhs);
+		}
+		
+		/// <summary>
+		/// Null or another type is never equal. This type adds no fields, so only base state is
+		/// compared.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			if (obj as SetPresenceLocationModeResponse == (SetPresenceLocationModeResponse)null)
+				return false;
+
+			if (!base.Equals(obj))
+				return false;
+
+					
+			SetPresenceLocationModeResponse rhs = (SetPresenceLocationModeResponse) obj;
+
+			return true;
+
+		}
+
+		/// <summary>
+		/// Hashing defers entirely to the base class.
+		/// </summary>
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
+
+	}
+} 

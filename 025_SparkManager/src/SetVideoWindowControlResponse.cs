@@ -1,0 +1,68 @@
+using System;
+
+namespace SparkManager
+{
+    /// <summary>
+    /// Response class for the SetVideoWindowControl request
+    /// </summary>
+    public class SetVideoWindowControlResponse : BaseResponse
+    {
+
+        #region Operator Overload
+
+        /// <summary>
+        /// Equals overload
+        /// </summary>
+        public static bool operator ==(SetVideoWindowControlResponse lhs, SetVideoWindowControlResponse rhs)
+        {
+            // if both are null, return true.
+            if (((object)lhs == null) && ((object)rhs == null))
+                return (true);
+            // lhs isn't null, so we can call Equals()
+            else if (((object)lhs == null) || ((object)rhs == null))
+                return (false);
+            else
+                return (lhs.Equals(rhs));
+        }
+
+        /// <summary>
+        /// Not equals overload
+        /// </summary>
+        public static bool operator !=(SetVideoWindowControlResponse lhs, SetVideoWindowControlResponse rhs)
+        {
+            // Defined through == so the two operators always agree, null operands included.
+            return (!(lhs == rhs));
+        }
+
+        #endregion
+
+        #region Public methods
+
+        /// <summary>
+        /// Performs an equals operation on two SetVideoWindowControlResponse objects
+        /// </summary>
+        /// <param name="obj">An SetVideoWindowControlResponse object</param>
+        /// <returns>true if both objects are the same</returns>
+        public override bool Equals(Object obj)
+        {
+            // Null or any object that is not this type, or not derived from it, compares unequal.
+            if (obj as SetVideoWindowControlResponse == null) return (false);
+            // This type adds no fields, so equality rests entirely on the base comparison.
+            if (!base.Equals(obj)) return (false);
+            SetVideoWindowControlResponse temp = (SetVideoWindowControlResponse)obj;
+
+            return (true);
+        }
+
+        /// <summary>
+        /// Default get hash code for override
+        /// </summary>
+        public override int GetHashCode()
+        {
+            // The hash is taken from the base; no field of this type feeds into it.
+            return base.GetHashCode();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+namespace SparkManager
+{
+    /// <summary>
+    /// This class maps to:
+    /// class ShowAppointmentPopUpResponse : public BaseResponse 
+    /// </summary>
+
+    public class ShowAppointmentPopUpResponse : BaseResponse
+    {
+        /// <summary>
+        /// The object casts keep the null checks from calling this operator again. Non-null pairs
+        /// are left to Equals.
+        /// </summary>
+        public static bool operator ==(ShowAppointmentPopUpResponse lhs, ShowAppointmentPopUpResponse rhs)
+        {
+            if (((object)lhs == null) && ((object)rhs == null))
+            {
+                return true;
+            }
+            else if (((object)lhs == null) || ((object)rhs == null))
+            {
+                return false;
+            }
+            else
+            {
+                return lhs.Equals(rhs);
+            }
+        }
+
+        public static bool operator !=(ShowAppointmentPopUpResponse lhs, ShowAppointmentPopUpResponse rhs)
+        {
+            return !(lhs == rhs);
+        }
+
+        /// <summary>
+        /// No fields are added here, so equality depends only on the base comparison.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if ((obj as ShowAppointmentPopUpResponse) == null)
+                return false;
+
+            if (!base.Equals(obj))
+                return false;
+
+            ShowAppointmentPopUpResponse rhs = (ShowAppointmentPopUpResponse)obj;
+            return true;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+    }
+}
