@@ -7,7 +7,7 @@ using System.Threading;
 using System.Diagnostics;
 
 
-namespace MelvaTo
+namespace Galdevia.UCA.Logger
 {
     /// <summary>
     /// Lower numbers are more severe; LogFile compares these numerically, so the order of the
@@ -23,7 +23,8 @@ namespace MelvaTo
         // Use NOTICE to determine if UI status updates should be displayed, etc.  #7 will dump all logged information, but #6 is really all we need to track important methods.
         NOTICE = 5,         // This would be used to replace the FYI level used 
         DEBUG = 6,
-        DEBUGH = 7      // Use this logging mode if you wish to see ALL code flow (method call in and out, etc.)
+        DEBUGH = 7,     // Use this logging mode if you wish to see ALL code flow (method call in and out, etc.)
+        ALL = DEBUGH
     }
 
     /// <summary>

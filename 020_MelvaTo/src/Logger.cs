@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 
-namespace MelvaTo
+namespace Galdevia.UCA.Logger
 {
     /// <summary>
     /// Generic logger keyed by an enum of categories; T is expected to be an enum, since the static
