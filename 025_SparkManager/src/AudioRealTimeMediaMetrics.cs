@@ -170,23 +170,23 @@ namespace SparkManager
         {
             // One flag variable serves every field, and each read overwrites it before the next
             // assignment.
-            bool bSpecified;
+            bool bSpecified = false;
 
             // Every flag is reassigned here. Reading into an existing instance therefore clears
             // the flags of elements missing from this input.
-            this.localVAD = GetElementAsBool(sXML, "localVAD", out bSpecified);
+            this.localVAD = GetElementAsBool(sXML, "localVAD", ref bSpecified);
             this.localVADSpecified = bSpecified;
-            this.remoteVAD = GetElementAsBool(sXML, "remoteVAD", out bSpecified);
+            this.remoteVAD = GetElementAsBool(sXML, "remoteVAD", ref bSpecified);
             this.remoteVADSpecified = bSpecified;
-            this.recordPower = GetElementAsInt(sXML, "recordPower", out bSpecified);
+            this.recordPower = GetElementAsInt(sXML, "recordPower", ref bSpecified);
             this.recordPowerSpecified = bSpecified;
-            this.playPower = GetElementAsInt(sXML, "playPower", out bSpecified);
+            this.playPower = GetElementAsInt(sXML, "playPower", ref bSpecified);
             this.playPowerSpecified = bSpecified;
-            this.remoteEnergy = GetElementAsInt(sXML, "remoteEnergy", out bSpecified);
+            this.remoteEnergy = GetElementAsInt(sXML, "remoteEnergy", ref bSpecified);
             this.remoteEnergySpecified = bSpecified;
-            this.VECPUUsage = GetElementAsInt(sXML, "VECPUUsage", out bSpecified);
+            this.VECPUUsage = GetElementAsInt(sXML, "VECPUUsage", ref bSpecified);
             this.VECPUUsageSpecified = bSpecified;
-            this.systemCPUUsage = GetElementAsInt(sXML, "systemCPUUsage", out bSpecified);
+            this.systemCPUUsage = GetElementAsInt(sXML, "systemCPUUsage", ref bSpecified);
             this.systemCPUUsageSpecified = bSpecified;
     }
     }

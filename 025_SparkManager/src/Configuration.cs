@@ -4,7 +4,6 @@ using System.Net;
 using System.Threading;
 using System.ComponentModel;
 
-using Galdevia.UCASE.Utilities.GDLogger;
 using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;
 

@@ -1,5 +1,4 @@
 using System;
-using TopLevel_Namespace;
 using System.Xml;
 
 namespace SparkManager

@@ -4,9 +4,7 @@ using Galdevia.UCA.Logger;
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
-using SparkManager.Service;
 using Microsoft.Practices.Unity;
-using SparkManager.Replication;
 
 namespace SparkManager
 {

@@ -130,17 +130,17 @@ namespace SparkManager
         public override void DeserializeProperties(string sXML)
         {
             string sValue;
-            bool bSpecified;
+            bool bSpecified = false;
 
             // This overload reports no presence, so nothing records whether the element was there.
             this.videoActive = GetElementAsBool(sXML, "videoActive");
             // Each flag is reassigned from this read. Reusing an instance clears the flags of
             // elements missing from this input.
-            this.videoLocalMuted = GetElementAsBool(sXML, "videoLocalMuted", out bSpecified);
+            this.videoLocalMuted = GetElementAsBool(sXML, "videoLocalMuted", ref bSpecified);
             this.videoLocalMutedSpecified = bSpecified;
-            this.videoRemoteMuted = GetElementAsBool(sXML, "videoRemoteMuted", out bSpecified);
+            this.videoRemoteMuted = GetElementAsBool(sXML, "videoRemoteMuted", ref bSpecified);
             this.videoRemoteMutedSpecified = bSpecified;
-            this.videoHold = GetElementAsBool(sXML, "videoHold", out bSpecified);
+            this.videoHold = GetElementAsBool(sXML, "videoHold", ref bSpecified);
             this.videoHoldSpecified = bSpecified;
 
             sValue = GetElement(sXML, "videoInformation");

@@ -19,6 +19,8 @@ namespace SparkManager
         public MediaDirection.TYPE direction;
     
         public VideoSize size;
+
+        public VideoCoordinates coordinates;
     
         public int groupId;
     
@@ -105,6 +107,13 @@ namespace SparkManager
                 xmlWriter.WriteEndElement();
             }
 
+            if (this.coordinates != null)
+            {
+                xmlWriter.WriteStartElement(null, "coordinates", null);
+                this.coordinates.SerializeProperties(xmlWriter);
+                xmlWriter.WriteEndElement();
+            }
+
             xmlWriter.WriteElementString("groupId", System.Convert.ToString(this.groupId));
             xmlWriter.WriteElementString("vasRank", System.Convert.ToString(this.vasRank));
         }
@@ -124,6 +133,13 @@ namespace SparkManager
             {
                 this.size = new VideoSize();
                 this.size.DeserializeProperties(sValue);
+            }
+
+            sValue = GetElement(sXML, "coordinates");
+            if (sValue != "")
+            {
+                this.coordinates = new VideoCoordinates();
+                this.coordinates.DeserializeProperties(sValue);
             }
 
             this.groupId = GetElementAsInt(sXML, "groupId");

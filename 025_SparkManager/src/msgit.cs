@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Galdevia.Ccsdk.Cab.Bus.Interface;
 
 namespace SparkManager
 {

@@ -1,4 +1,4 @@
-namespace SpotlightView
+namespace SpotlightView.Commands
 {
     /// <summary>
     /// Request naming the session that asked and the operation to apply. Both values are fixed at

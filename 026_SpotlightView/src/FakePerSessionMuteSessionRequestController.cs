@@ -4,8 +4,9 @@ using System.Diagnostics;
 using Flare.Framework.Interfaces;
 using Flare.SessionService.Enums;
 using SpotlightView.Enums;
+using SpotlightView.CustomControl;
 
-namespace SpotlightView
+namespace SpotlightView.Commands
 {
     /// <summary>
     /// This controller is implemented to work around SDK's lack of the API/Events for per session mute.

@@ -3,7 +3,6 @@ using System.Windows.Media;
 using System.Windows.Media.Effects;
 
 using System.Windows.Controls;
-using CustomControls.CustomButton;
 
 
 namespace SpotlightView

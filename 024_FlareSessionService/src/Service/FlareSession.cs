@@ -1699,17 +1699,17 @@ namespace Flare.SessionService.Service
         /// <summary>
         /// Reads go through CapabilityCollection, which is created on first use if needed.
         /// </summary>
-        public bool IsEnabled(FlarePolicy.FlareCapabilityIdentifier capabilityType)
+        public bool IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier capabilityType)
         {
             return CapabilityCollection.IsEnabled(capabilityType);
         }
 
-        public object GetData(FlarePolicy.FlareCapabilityIdentifier capabilityType)
+        public object GetData(global::FlarePolicy.FlareCapabilityIdentifier capabilityType)
         {
             return CapabilityCollection.GetData(capabilityType);
         }
 
-        public FlarePolicy.ICapability GetCapability(FlarePolicy.FlareCapabilityIdentifier capabilityType)
+        public global::FlarePolicy.ICapability GetCapability(global::FlarePolicy.FlareCapabilityIdentifier capabilityType)
         {
             return CapabilityCollection.GetCapability(capabilityType);
         }

@@ -6,31 +6,17 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Animation;
-using SpotlightView.Interface;
-using Flare.SessionService.Event;
 using SpotlightView.StateMachine;
 using SpotlightView.CustomControl.Enum;
 using SpotlightView.Enums;
-using Flare.SessionService.Impl;
 using SpotlightView.CustomControl.Event;
 using Flare.FlarePolicy.Enums;
 using System.Windows.Threading;
 using SpotlightView.CustomControl.Spotlight.Enum;
-using Flare.SessionService.Interfaces.Permission;
-using Flare.Framework.Impl;
 using Flare.Framework;
-using Flare.SessionService.Interfaces.Feature;
-using Flare.Common.Impl;
-using Flare.SessionService.Impl.Permission.AacConference.Participants;
 using SpotlightView.Utility;
-using Flare.Framework.Impl.Permission.ButtonResult;
-using SpotlightView.Controls;
 using SpotlightView.CustomControl.Carousel;
-using Flare.CommonView.DalteRixKeys;
-using Flare.Common;
-using Flare.Common.Models.Constant;
-using Flare.Common.Enums;
-using Microsoft.Windows.Shell;
+using SpotlightView.Commands;
 
 namespace SpotlightView.Controller
 {

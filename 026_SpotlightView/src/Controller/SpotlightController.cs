@@ -4,22 +4,12 @@ using System.Windows.Controls;
 using System.Windows.Media.Effects;
 using System.Windows.Media.Animation;
 
-using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.ServiceLocation;
 using Flare.SessionService.Interfaces;
 using Flare.Framework.Interfaces;
-using Flare.ContactService.Interfaces;
-using Flare.Framework.Clients.SparkService.Models;
-using Flare.Framework.Attributes;
-using Flare.Framework.Utils;
 
-using SpotlightView.Commands;
 using SpotlightView.CustomControl;
 using SpotlightView.Enums;
 using SpotlightView.StateMachine;
-using SpotlightView.Util;
-using SpotlightView.ViewModel;
-using Flare.Framework.State;
 
 namespace SpotlightView.Controller
 {
@@ -36,7 +26,7 @@ namespace SpotlightView.Controller
         /// <param name="sl"><code>Spotlight</code> associated with this manager</param>
         /// <param name="position"><code>Spotlight</code> position associated with this manager</param>
         /// <param name="sm"><code>SpotlightStateMachine</code> for this session</param>
-        public SpotlightController(SpotlightView.CustomControl.SpotlightRootPanel rootPanel, SpotlightView.CustomControl.SpotlightInstance sl, SpotlightView.CustomControl.SpotlightPositionEnum position, SpotlightView.StateMachine.SpotlightStateMachine sm, SpotlightView.Controller.SpotlightRotationController rController, Flare.SessionService.Interfaces.ISessionService sessionService)
+        public SpotlightController(SpotlightView.CustomControl.SpotlightRootPanel rootPanel, SpotlightView.CustomControl.SpotlightInstance sl, SpotlightView.CustomControl.SpotlightPositionEnum position, SpotlightView.StateMachine.SpotlightStateMachine sm, SpotlightView.SpotlightRotationController rController, Flare.SessionService.Interfaces.ISessionService sessionService)
             : base(rootPanel, sl, position, sm, rController, sessionService)
         {
         }

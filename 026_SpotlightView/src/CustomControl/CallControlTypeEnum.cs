@@ -3,18 +3,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 
-using Microsoft.Practices.Prism.Events;
 
-using DalteRix.Client.Library;
-using DalteRix.Client.Library.ModelServices.Interface;
 using Flare.SessionService.Enums;
-using Flare.SessionService.ErrorTypes;
 using Flare.Framework.Interfaces;
 
 using SpotlightView.ViewModels;
 using SpotlightView.CustomControl.Carousel.CustomControl;
-using CommonViews.Constants;
-using CommonViews.Localization;
 
 using FocusManager = System.Windows.Input.FocusManager;
 

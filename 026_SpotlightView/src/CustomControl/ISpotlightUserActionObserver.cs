@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using DalteRix.Client.Library;
 using Flare.SessionService.Interfaces;
 using SpotlightView.CustomControl.Carousel.CustomControl;
 using SpotlightView.ViewModels;

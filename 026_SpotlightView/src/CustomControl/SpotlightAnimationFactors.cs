@@ -1,4 +1,3 @@
-using SpotlightView.CustomControl.Animation.Controller;
 
 using System.Windows.Media;
 

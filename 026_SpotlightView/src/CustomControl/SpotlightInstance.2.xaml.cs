@@ -8,13 +8,7 @@ using System.Collections.Generic;
 using System.Windows.Media;
 using System.Windows.Ink;
 using Framework;
-using SpotlightView.ViewModel;
-using Framework.Service;
-using Microsoft.Practices.Unity;
-using Framework.Global;
-using MyGaldevia.Client.CommonControl;
 using System.Windows.Automation.Peers;
-using MyGaldevia.CommonControl;
 using System.Windows.Threading;
 
 #endregion

@@ -16,6 +16,7 @@ using SpotlightView.CustomControl.Carousel.Factory;
 using SpotlightView.CustomControl.Carousel.Interfaces;
 using SpotlightView.CustomControl.Carousel.Util;
 using SpotlightView.CustomControl.Enum;
+using SessionType = SpotlightView.CustomControl.Enum.SessionType;
 using SpotlightView.CustomControl.Spotlight.Enum;
 using SpotlightView.CustomControl.ViewModel;
 using SpotlightView.CustomControl.Carousel.CustomControl;

@@ -1,4 +1,3 @@
-using DalteRix.Client.Library;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;

@@ -2,10 +2,6 @@ using System.Diagnostics;
 using SpotlightView.Controller;
 using SpotlightView.CustomControl;
 using SpotlightView.Enums;
-using DalteRix.Client.Library;
-using DalteRix.Client.Library.ServiceInterface.Data;
-using Flare.Log;
-using Flare.Log.Data;
 using Flare.Framework.Interfaces;
 
 namespace SpotlightView.StateMachine

@@ -4,7 +4,6 @@ using SpotlightView.Constants;
 using SpotlightView.Enums;
 using System.Windows;
 using SpotlightView.Controller;
-using SpotlightView.Animations;
 using System.Diagnostics;
 
 namespace SpotlightView.StateMachine

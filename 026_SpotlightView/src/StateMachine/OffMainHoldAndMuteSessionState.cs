@@ -2,10 +2,7 @@ using System.Diagnostics;
 using SpotlightView.Enums;
 using SpotlightView.Controller;
 using SpotlightView.CustomControl;
-using SpotlightView.Utils;
 using Flare.Framework.Interfaces;
-using Flare.Framework.Utilities;
-using SpotlightView.Model;
 using System.Windows.Threading;
 
 

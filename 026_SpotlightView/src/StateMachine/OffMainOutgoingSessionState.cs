@@ -2,8 +2,6 @@ using SpotlightView.Controller;
 using SpotlightView.CustomControl.Carousel.CustomControl;
 using SpotlightView.Enums;
 using Flare.Framework.Interfaces;
-using Platform = DalteRix.Client.Library.Platform;
-using DalteRix.Interfaces.Presentation;
 
 namespace SpotlightView.StateMachine
 {

@@ -3,8 +3,6 @@ using SpotlightView.CustomControl.Carousel.CustomControl;
 using SpotlightView.Enums;
 using System.Diagnostics;
 using Flare.Framework.Interfaces;
-using Platform = DalteRix.Client.Library.Platform;
-using DalteRix.Interfaces.Presentation;
 
 namespace SpotlightView.StateMachine
 {

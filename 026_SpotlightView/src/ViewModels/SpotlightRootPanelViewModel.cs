@@ -20,13 +20,13 @@ using SpotlightView.Controller;
 using SpotlightView.CustomControl.Carousel.CustomControl;
 using SpotlightView.CustomControl.Spotlight.Enum;
 using SpotlightView.Properties;
+using SpotlightView.Commands;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using SpotlightView.Controller.MuteOp;
 
 namespace SpotlightView.ViewModels
 {

@@ -7,6 +7,7 @@ namespace SpotlightView.Views
     using Flare.SessionService.Enums;
     using SpotlightView.ViewModels;
     using SpotlightView.Utility;
+    using KeyConverter = SpotlightView.Utility.KeyConverter;
 
     #endregion Using Directives
 

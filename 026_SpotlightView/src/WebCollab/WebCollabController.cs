@@ -12,6 +12,7 @@ using SpotlightView.Properties;
 using CustomControls;
 using Framework.Base;
 using SparkManager;
+using SpotlightView.CustomControl;
 
 namespace SpotlightView.WebCollab
 {

@@ -13,6 +13,15 @@ namespace Flare.AggregatedContactsService.Enums
         OnACall = 64,
         Busy = 80,
         Unavailable = 96,
-        Available = 112
+        Available = 112,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Away,
+        Do_Not_Disturb,
+        ChannelPresenceAvailable = Available,
+        ChannelPresenceAway = Away,
+        ChannelPresenceDnd = Do_Not_Disturb,
+        ChannelPresenceOffline = Offline,
+        Off_Line = Offline,
+        Online = Available
     }
 }

@@ -17,6 +17,17 @@ namespace Flare.AggregatedContactsService.Enums
         Other,
         E164,
         DialedNumber,
-        NoNumber
+        NoNumber,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        AIM,
+        Custom,
+        Google,
+        IM,
+        Instant,
+        Origin,
+        PHONE,
+        PersonalOnlineContactUri,
+        Cell = Mobile,
+        Unknown = Unspecified
     }
 }

@@ -8,6 +8,8 @@ namespace Flare.AggregatedContactsService.Enums
         Unspecified,
         Phone,
         Email,
-        Chat
+        Chat,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Sip
     }
 }

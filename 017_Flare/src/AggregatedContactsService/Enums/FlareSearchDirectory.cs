@@ -8,6 +8,10 @@ namespace Flare.AggregatedContactsService.Enums
         Unkown,
         Ppm,
         Outlook,
-        Ldap
+        Ldap,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        GaldeviaExchange,
+        Personal,
+        MicrosoftOutlook = Outlook
     }
 }

@@ -6,6 +6,14 @@ namespace Flare.ConfigurationService.Constants
     public enum ConfigServiceState {
         Initial,
         SettingsReceived,
-        NoSettingsReceived
+        NoSettingsReceived,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        DATA_AVAILABLE,
+        HTTP_FAILED,
+        Initializing,
+        Ready,
+        Configured = SettingsReceived,
+        NeedsConfiguration = NoSettingsReceived,
+        Uninitialized = Initial
     }
 }

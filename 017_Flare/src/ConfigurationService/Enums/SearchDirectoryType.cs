@@ -4,6 +4,11 @@ namespace Flare.ConfigurationService.Enums
     {
         ActiveDirectory,
         Domino,
-        Novell
+        Novell,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        CCMM,
+        ENTERPRISE,
+        LDAP,
+        Ldap = LDAP
     }
 }

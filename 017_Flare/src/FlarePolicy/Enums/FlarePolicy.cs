@@ -2,7 +2,16 @@ namespace Flare.FlarePolicy.Enums
 {
     public enum ApplicationVariant
     {
-        FlareExperience, FlareCommunicator
+        FlareExperience, FlareCommunicator,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        BASIC,
+        Collaboration,
+        Desktop,
+        Engage,
+        Fan,
+        HardPhone,
+        Communicator = FlareCommunicator,
+        Experience = FlareExperience
     }
 }
 

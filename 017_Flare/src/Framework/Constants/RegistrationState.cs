@@ -8,6 +8,8 @@ namespace Flare.Framework.Constants
         RegistrationStateUndefined = -1,
         RegistrationStateRegisteredActive = 0,
         RegistrationStateRegisteredInactive = 1,
-        RegistrationStateUnregistered = 2
+        RegistrationStateUnregistered = 2,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        FAILED
     }
 }

@@ -9,6 +9,11 @@ namespace Flare.Framework.CustomEventArgs
         Down,
         Up,
         ConnectivityLost,
-        ConnectivityRestored
+        ConnectivityRestored,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        UnableToConnect,
+        Unknown,
+        ConnectionDown = Down,
+        ConnectionUp = Up
     }
 }

@@ -16,6 +16,18 @@ namespace Flare.Framework.Enums
         PersonalContactsFilter,
         OpenDtmfKeypad,
         FanNavigateLeft,
-        FanNavigateRight
+        FanNavigateRight,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        AdjustVolume,
+        Hold,
+        Hold2,
+        Hold3,
+        IncomingCall,
+        Mute,
+        MuteAlternate,
+        OpenSelfView,
+        OpenSelfViewAlternate,
+        VolumeDown,
+        VolumeUp
     }
 }

@@ -12,7 +12,12 @@ namespace Flare.Framework.Enums
         IsCollabAvailable,
         HasSessionDisabledCollab,
         IsCollabActive,
-        IsLocallyConnected
+        IsLocallyConnected,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        CollabUriUpdated,
+        DisabledCollabBySession,
+        DisconnectedFromCollab,
+        SessionUpdated
     }
 
     public enum CollabSessionPropertyEventType

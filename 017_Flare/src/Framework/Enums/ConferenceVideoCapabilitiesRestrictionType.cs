@@ -14,6 +14,25 @@ namespace Flare.Framework.Enums
         PriorityReducedOnVideo = 6,
         VideoDeclinedForUnknownLocation = 7,
         VideoDeclinedWithNoLicense = 8,
-        StreamDroppedDueToLocalCPU = 9
+        StreamDroppedDueToLocalCPU = 9,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        BwMinimumRestriction,
+        BwTimeRestriction,
+        CPUHighDroppedVideoStream,
+        ConferencingSystemIsBusyOrFull,
+        DeclinedMaxBandwidthDueToAccountRestriction,
+        DeclinedMaxBandwidthInActiveConference,
+        DurationTimeRestriction,
+        InsufficientWANBandwidthForAll,
+        LocalCpuRestricted,
+        MaxResolutionChange,
+        MediaRequestRejected,
+        NetworkOutageRestriction,
+        NotEnabledForConferencing,
+        NotEnabledForConferencingForUser,
+        RemoteEndpointVideoNotEnabled,
+        SystemCongestionLimitReached,
+        TransparentRestrictDueToLocation,
+        VideoNotAvailableWithoutLicense
     }
 }

@@ -28,6 +28,8 @@ namespace Flare.Framework.Enums
 		HasBeenDemotedFromModerator,
 		HasJoinedWebConference,
 		ParticipantHasVideo,
-		ParticipantHasAudio
-	}
+		ParticipantHasAudio,
+    // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+    ConferenceOwnerChange
+}
 }

@@ -32,7 +32,28 @@ namespace Flare.Framework.Enums
         IsCollabLocallyConnected,
         WebCollaborationState,
         IsMergePending,
-        IsTransferPending
-	}
+        IsTransferPending,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        SessionNameChanged,
+        CollaborationState = WebCollaborationState,
+        ConferenceParticipantCountChanged = ConferenceParticipantCount,
+        ContinueAfterModeratorHangupChanged = ContinueAfterModeratorHangup,
+        HoldChanged = IsHeld,
+        IsCollabConnectedChanged = IsCollabLocallyConnected,
+        IsConferenceMusicOnChanged = IsConferenceMusicOn,
+        IsConferenceVideoEnabledChanged = IsConferenceVideoEnabled,
+        IsEntryExitTonesOnChanged = IsEntryExitTonesOn,
+        IsLectureModeChanged = IsLectureModeOn,
+        IsLocallyModeratedChanged = IsLocallyModerated,
+        IsLockedChanged = IsLocked,
+        IsMutedChanged = IsAudioMuted,
+        IsWebConferenceActiveChanged = IsWebConferenceActive,
+        LineAppearanceIdChanged = LineAppearanceId,
+        MaxNumberOfParticipantsAllowedChanged = MaxNumberOfParticipantsAllowed,
+        MaxNumberOfParticipantsReachedChanged = MaxNumberOfParticipantsReached,
+        SessionState = CurrentState,
+        State = CurrentState,
+        WebConferenceUriChanged = WebConferenceUri
+    }
 
 }

@@ -4,6 +4,11 @@ namespace Flare.Framework.Enums
 	{
 		NewSessionAdded,
 		SessionRemoved,
-	    LinesAvailable
-	}
+	    LinesAvailable,
+    // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+    Added = NewSessionAdded,
+    LinesAvailableChange = LinesAvailable,
+    LinesAvailableCountChanged = LinesAvailable,
+    Removed = SessionRemoved
+}
 }

@@ -9,6 +9,16 @@ namespace Flare.Framework.Enums
 		CMConference,
 		AacConference,
 		Bridge,
-        IpoAdhoc
-	}
+        IpoAdhoc,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        AcPTpConference,
+        BridgedIncoming,
+        Conference,
+        OUTGOING_CALL_CM,
+        OutgoingDirect3P,
+        Regular,
+        TransferredInSession,
+        P2P = PointToPoint,
+        TWO_PARTY = PointToPoint
+    }
 }

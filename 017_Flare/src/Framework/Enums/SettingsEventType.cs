@@ -6,6 +6,9 @@ namespace Flare.Framework.Enums
     public enum SettingsEventType
     {
         NewSettingAdded,
-        SettingValueUpdated
+        SettingValueUpdated,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Add = NewSettingAdded,
+        Modify = SettingValueUpdated
     }
 }

@@ -32,5 +32,10 @@ namespace Flare.Framework.Enums
         Quit,
         MinimizeToTaskbar,
         MinimizeToNotificationArea,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        HideToTaskbar,
+        Close = Quit,
+        Minimize = MinimizeToTaskbar,
+        MinimizeToSystemTray = MinimizeToNotificationArea
     }
 }

@@ -8,5 +8,10 @@ namespace Flare.InstantMessage.Enums
         CreateSessionFailed,
         LoginFailed,
         CertificateError,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        IdentityNicknameNotSet,
+        Unknown,
+        Certificate = CertificateError,
+        SessionFailed = CreateSessionFailed
     }
 }

@@ -11,6 +11,11 @@ namespace Flare.InstantMessage.Enums
         Active,
         Composing,
         Paused,
-        Gone
+        Gone,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Incoming,
+        Standby,
+        Closed = Gone,
+        Typing = Composing
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Flare.SipSdkServices.CustomEventArgs;
 using Flare.InstantMessage.CustomEventArgs;
 using Flare.AggregatedContactsService.Interfaces;
 

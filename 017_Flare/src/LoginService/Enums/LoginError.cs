@@ -11,6 +11,16 @@ namespace Flare.LoginService.Enums
         SparkLogoutFailed,
         SparkNetworkError,
         SparkLoginTimeout,
-        SparkMultipleLogin
+        SparkMultipleLogin,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        HostNotFound,
+        INTERNAL_ERROR,
+        InvalidCredential,
+        DeviceRegError = SparkRegisterFailed,
+        LOGIN_INVALID = SparkLoginFailed,
+        LOGOUT_INVALID = SparkLogoutFailed,
+        NONE = SparkSuccess,
+        None = SparkSuccess,
+        ServerUnreachable = SparkNetworkError
     }
 }

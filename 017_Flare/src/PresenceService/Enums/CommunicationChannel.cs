@@ -12,6 +12,8 @@ namespace Flare.PresenceService.Enums
         SocialNetwork,
         Video,
         Voice,
-        All
+        All,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Other
     }
 }

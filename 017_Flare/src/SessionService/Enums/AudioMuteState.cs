@@ -8,6 +8,11 @@ namespace Flare.SessionService.Enums
         MutePending,
         Muted,
         UnMuted,
-        UnMutePending
+        UnMutePending,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Muting = MutePending,
+        NotMuted = UnMuted,
+        UnMuting = UnMutePending,
+        UnmutePending = UnMutePending
     }
 }

@@ -24,6 +24,20 @@ namespace Flare.SessionService.Enums
         ParticipationState,
         EngineParticipantId,
         StartTime,
-        ParticipantVideoActivity
+        ParticipantVideoActivity,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        ActiveAudioInputTalking,
+        ActiveAudioOutputTalking,
+        Direction,
+        LocallyModeratedChanged,
+        ParticipantDirection,
+        ParticipantMutedChange,
+        Type,
+        WebCollaborationAddress,
+        AudioMute = IsMuted,
+        IsParticipantAudioMuted = IsMuted,
+        ParticipantParticipationState = ParticipationState,
+        ParticipationStartTime = StartTime,
+        VideoMute = IsVideoMuted
     }
 }

@@ -23,6 +23,25 @@ namespace Flare.SessionService.Enums
         StartTime,
         WebConferenceUri,
         IsWebConferenceActive,
-        MaxNumberOfVideoStreams
+        MaxNumberOfVideoStreams,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Direction,
+        IsCallBeingRecorded,
+        IsDeleted,
+        IsEndOnModeratorDrop,
+        IsEscalated,
+        IsLocallyHeld,
+        IsLocallyModerated,
+        IsVideoMuted,
+        RootSipConferencingAddress,
+        TargetId,
+        isUnlocked,
+        ConferenceHeldStatusChanged = IsHeld,
+        ConferenceId = Id,
+        ConferenceLabel = Name,
+        ConferenceMuted = IsAudioMuted,
+        IsConferenceMusicOn = IsMusicOn,
+        IsConferenceVideoEnabled = IsVideoEnabled,
+        NumberOfParticipantsReached = MaxNumberOfParticipantsReached
     }
 }

@@ -7,6 +7,8 @@ namespace Flare.SessionService.Enums
     {
         ParticipantSuccess,
         ParticipantAddFailed,
-        ParticipantRemoveFailed
+        ParticipantRemoveFailed,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        None = ParticipantSuccess
     }
 }

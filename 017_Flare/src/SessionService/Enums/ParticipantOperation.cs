@@ -7,6 +7,10 @@ namespace Flare.SessionService.Enums
     {
         AddParticipant,
         AddParticipantAccepted,
-        RemoveParticipant
+        RemoveParticipant,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Promote,
+        Add = AddParticipant,
+        Drop = RemoveParticipant
     }
 }

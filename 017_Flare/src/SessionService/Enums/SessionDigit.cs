@@ -18,6 +18,32 @@ namespace Flare.SessionService.Enums
         Nine,
         Star,
         Pound,
-        Plus
+        Plus,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        EIGHT = Eight,
+        FIVE = Five,
+        FOUR = Four,
+        Key0 = Zero,
+        Key1 = One,
+        Key2 = Two,
+        Key3 = Three,
+        Key4 = Four,
+        Key5 = Five,
+        Key6 = Six,
+        Key7 = Seven,
+        Key8 = Eight,
+        Key9 = Nine,
+        KeyPlus = Plus,
+        KeyPound = Pound,
+        KeyStar = Star,
+        NINE = Nine,
+        ONE = One,
+        POUND = Pound,
+        SEVEN = Seven,
+        SIX = Six,
+        STAR = Star,
+        THREE = Three,
+        TWO = Two,
+        ZERO = Zero
     }
 }

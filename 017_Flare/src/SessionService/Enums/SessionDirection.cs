@@ -7,6 +7,14 @@ namespace Flare.SessionService.Enums
     {
         Incoming,
         NetworkIncoming,
-        OutGoing
+        OutGoing,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Over,
+        Undefined,
+        Unknown,
+        INBOUND = Incoming,
+        In = Incoming,
+        Out = OutGoing,
+        Outgoing = OutGoing
     }
 }

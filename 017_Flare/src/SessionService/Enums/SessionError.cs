@@ -8,6 +8,8 @@ namespace Flare.SessionService.Enums
         CallSuccess,
         CallNoAnswer,
         CallNoSuchUser,
-        CallServiceUnavailable
+        CallServiceUnavailable,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        None = CallSuccess
     }
 }

@@ -1,7 +1,6 @@
 namespace Flare.SessionService.Interfaces
 {
     using Flare.Framework.Enums;
-    using Flare.SessionService.Eventing;
     using Flare.SessionService.Enums;
 
     /// <summary>

@@ -60,7 +60,23 @@ namespace Flare.SparkService.Enums
         /// <summary>
         /// Currently not being used.
         /// </summary>
-        ShutDown
+        ShutDown,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Connected,
+        Connecting,
+        Down,
+        ExternalLaunch,
+        InitializingMediaEngine,
+        InitializingSpark,
+        Loaded,
+        Loading,
+        Terminated,
+        Unloading,
+        Shutdown = ShutDown,
+        Started = Launched,
+        Starting = LaunchInProgress,
+        Stopping = ShuttingDown,
+        Uninitalized = UnLaunched
     }
 
     /// <summary>
@@ -87,6 +103,22 @@ namespace Flare.SparkService.Enums
         /// <summary>
         /// Reported after a connection already made is lost, unlike the launch failures above.
         /// </summary>
-        SparkConnectionLost
+        SparkConnectionLost,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        ClosingDown,
+        ManagementServicesChildProcessFailed,
+        MultipleInstances,
+        OneXPFailedPortAlreadyInUse,
+        SparkChildProcessFailed,
+        SparkManagerFailure,
+        SparkQuitUnexpectedly,
+        SparkQuitUnexpectedlyDuringStartup,
+        CONNECTION_LOST = SparkConnectionLost,
+        COULD_NOT_LAUNCH = SparkLaunchFailed,
+        ConnectionLostWithSpark = SparkConnectionLost,
+        NONE = SparkSuccess,
+        None = SparkSuccess,
+        ONE_X_ALREADY_RUNNING = SparkLaunchFailedOneXRunning,
+        TimedOut = SparkLaunchFailedTimeout
     }
 }

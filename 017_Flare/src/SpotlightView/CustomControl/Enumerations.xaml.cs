@@ -13,7 +13,13 @@ namespace SpotlightView.CustomControl
        Video,
        IM,
        Email,
-       Collaboration
-    };
+       Collaboration,
+    // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+    btnCall = Call,
+    btnCollaboration = Collaboration,
+    btnEmail = Email,
+    btnIM = IM,
+    btnVideo = Video
+};
     #endregion
 }

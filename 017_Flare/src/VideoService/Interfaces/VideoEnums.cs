@@ -9,7 +9,11 @@ namespace Flare.VideoService.Interfaces
         /// Zero is AcquisitionError, so an unset CameraError reads as an acquisition failure.
         /// </summary>
         AcquisitionError = 0,
-        NoCamerasAvaialbleWhenMakingVideoCall
+        NoCamerasAvaialbleWhenMakingVideoCall,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        CAMERA_NOT_INSTALLED,
+        COULD_NOT_OPEN_CAMERA,
+        NoCameraFound = NoCamerasAvaialbleWhenMakingVideoCall
     }
 
     /// <summary>
@@ -25,7 +29,9 @@ namespace Flare.VideoService.Interfaces
         BottomRight,
         BottomLeft,
         TopRight,
-        TopLeft
+        TopLeft,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        TOP_RIGHT = TopRight
     }
 
     /// <summary>
@@ -47,7 +53,9 @@ namespace Flare.VideoService.Interfaces
         Undefined = 0,
         Show,
         Hide,
-        Separate
+        Separate,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        TOGGLED_OFF
     }
 
     /// <summary>
@@ -57,7 +65,9 @@ namespace Flare.VideoService.Interfaces
     {
         Undefined = 0,
         SnapToCorners,
-        DragDrop
+        DragDrop,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        FLOATING
     }
 
     /// <summary>
@@ -68,7 +78,12 @@ namespace Flare.VideoService.Interfaces
         Undefined = 0,
         LocalStop,
         RemoteStop,
-        NoBandwidth
+        NoBandwidth,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        NETWORK_ERROR,
+        NOT_IN_PROGRESS,
+        LOCAL = LocalStop,
+        REMOTE = RemoteStop
     }
 
     /// <summary>
@@ -90,6 +105,16 @@ namespace Flare.VideoService.Interfaces
         /// Used when a conference is renegotiating streams while it starts, such as when a peer
         /// joins during escalation.
         /// </summary>
-        ConferenceStartingRenegotiation
+        ConferenceStartingRenegotiation,
+        // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+        Mute,
+        RestoreVideoSession,
+        Unmute,
+        HoldVideoSession = Hold,
+        PauseVideo = Pause,
+        ResumeVideoSession = Unhold,
+        UnpauseVideo = UnPause,
+        VideoDeescalate = DeEscalateVideo,
+        VideoEscalation = EscalateVideo
     }
 }

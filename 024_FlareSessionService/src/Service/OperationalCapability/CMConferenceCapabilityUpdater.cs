@@ -7,7 +7,7 @@ namespace Flare.SessionService.Service.OperationalCapability
     using Flare.SessionService.Enums;
     using Flare.SessionService.Interfaces;
     using Galdevia.UCA.Logger;
-    using FlarePolicy;
+    using global::FlarePolicy;
     using Microsoft.Practices.Prism.Events;
     using System;
     using System.ComponentModel;

@@ -1,6 +1,6 @@
 namespace Flare.SessionService.Service.OperationalCapability
 {
-    using FlarePolicy;
+    using global::FlarePolicy;
     using Flare.Framework.Base;
     using Galdevia.UCA.Logger;
 

@@ -32,7 +32,7 @@ namespace Flare.SessionService.Service.OperationalCapability
         #endregion private members
 
         public IPOAdhocSessionCapabilityUpdater(object capabilityOwner, IOperationalCapabilityCollection capabilties, 
-                                                FlarePolicy.IFlareCapabilityManager flareCapabilityManager, IConfigurationService configService,
+                                                global::FlarePolicy.IFlareCapabilityManager flareCapabilityManager, IConfigurationService configService,
                                                 IReflectionUtility reflectionUtility, IEventAggregator eventAggregator, ILogger logger)
             : base(capabilityOwner, capabilties, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
         {

@@ -11,7 +11,7 @@ namespace Flare.SessionService.Service.OperationalCapability
     using Flare.SessionService.Enums;
     using Flare.SessionService.Interfaces;
     using Galdevia.UCA.Logger;
-    using FlarePolicy;
+    using global::FlarePolicy;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.ServiceLocation;
     using Flare.Framework.CustomEventArgs;

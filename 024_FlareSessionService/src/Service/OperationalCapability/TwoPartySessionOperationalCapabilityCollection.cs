@@ -2,7 +2,7 @@ namespace Flare.SessionService.Service.OperationalCapability
 {
     using Flare.Framework.Base;
     using Galdevia.UCA.Logger;
-    using FlarePolicy;
+    using global::FlarePolicy;
 
     /// <summary>
     /// Starting capability set for a two-party call; nearly everything stays off until state or

@@ -1,4 +1,3 @@
-using SparkManager.CustomControls;
 
 namespace SpotlightView.CustomControl.Toast
 {

@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using SpotlightView.Utility;
-using SpotlightView.CustomControl.View.Converter;
 using System.Windows.Media.Animation;
 
 namespace SpotlightView.CustomControl.View

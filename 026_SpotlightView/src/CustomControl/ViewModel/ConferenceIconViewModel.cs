@@ -2,7 +2,6 @@ using System.Diagnostics;
 using System.Linq.Expressions;
 using Flare.Framework.Interfaces;
 using Framework.Base;
-using Microsoft.Practices.Unity;
 
 namespace SpotlightView.CustomControl.ViewModel
 {

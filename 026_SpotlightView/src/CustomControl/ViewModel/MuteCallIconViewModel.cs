@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Linq.Expressions;
-using Flare.Framework.Messaging;
 using Flare.Framework.Interfaces;
 
 using Framework.Base;

@@ -2,7 +2,6 @@ namespace SpotlightView.CustomControl.ViewModel
 {
     using System;
     using Framework.Base;
-    using Framework.Enums;
 
     /// <summary>
     /// View model for the conference mode indicator. For each of the five known modes exactly one

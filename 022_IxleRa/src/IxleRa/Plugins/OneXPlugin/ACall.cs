@@ -1,6 +1,4 @@
 using HeadSetInterfaceLib;
-using IxleRa.Common;
-using IxleRa.Events;
 using IxleRa.Logger;
 
 namespace IxleRa.Plugins.OneXPlugin

@@ -1427,7 +1427,7 @@ namespace IxleRa.Plugins.OneXPlugin
             {
                 LogWriter.Info("OnexPlugin contact_ContactInformationChanged(): Entering ..");
 
-                var contact = source as Contact;
+                var contact = source as Microsoft.Lync.Model.Contact;
                 if (e.ChangedContactInformation.Contains(ContactInformationType.Availability))
                 {
                     LogWriter.Info("OnexPlugin contact_ContactInformationChanged(): Availability changed");

@@ -1,7 +1,5 @@
 using Microsoft.Practices.Unity;
 
-namespace Galdevia.Spark.SparkManager
-{
     public partial class SparkConfig
     {
         #region Public methods
@@ -1381,4 +1379,3 @@ namespace Galdevia.Spark.SparkManager
         }
         #endregion
     }
-}

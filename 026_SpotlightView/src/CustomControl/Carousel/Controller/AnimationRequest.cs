@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Media.Animation;
-using SpotlightView.CustomControl.Animation;
 using System.Windows;
 using SpotlightView.Utility;
 

@@ -4,11 +4,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows.Media.Animation;
 using SpotlightView.CustomControl.Carousel.CustomControl;
-using SpotlightView.CustomControl.Carousel.Model;
 using SpotlightView.CustomControl.Carousel.Util;
-using SpotlightView.CustomControl.Carousel.View.Animation;
 using System.Windows.Media.Media3D;
-using SpotlightView.View;
 
 namespace SpotlightView.CustomControl.Carousel.Controller
 {

@@ -6,6 +6,7 @@ using Flare.Framework.Enums;
 using SpotlightView.CustomControl.Carousel.CustomControl;
 using SpotlightView.CustomControl.Carousel.Enum;
 using SpotlightView.CustomControl.Enum;
+using SessionType = SpotlightView.CustomControl.Enum.SessionType;
 using SpotlightView.Utility;
 
 namespace SpotlightView.CustomControl.Carousel.Controller

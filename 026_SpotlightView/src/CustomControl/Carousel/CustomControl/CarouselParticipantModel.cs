@@ -29,6 +29,7 @@ using SpotlightView.CustomControl.Carousel.Controller;
 using SpotlightView.CustomControl.Carousel.Enum;
 using SpotlightView.CustomControl.Carousel.Util;
 using SpotlightView.CustomControl.Enum;
+using SessionType = SpotlightView.CustomControl.Enum.SessionType;
 using SpotlightView.Properties;
 using SpotlightView.Utility;
 

@@ -3,14 +3,12 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using System.Windows;
-using CommonViews.Localization;
 using Flare.AggregatedContactsService.Constants;
 using Flare.AggregatedContactsService.Enums;
 using Flare.AggregatedContactsService.Interfaces;
 using Flare.Framework.Enums;
 using Flare.SessionService.Interfaces;
 using Flare.Framework.Utility;
-using SpotlightView.Carousel.Interfaces;
 using SpotlightView.CustomControl.Carousel.Interfaces;
 using SpotlightView.Constants;
 

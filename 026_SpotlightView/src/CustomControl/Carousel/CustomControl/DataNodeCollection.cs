@@ -5,8 +5,6 @@ using SpotlightView.CustomControl.Carousel.Util;
 using SpotlightView.StateMachine;
 using System.Diagnostics;
 using Flare.Framework.Utility;
-using DalteRix.Interfaces.Presentation;
-using DalteRix.Client.Library.Platform;
 using Flare.Framework.Enums;
 
 namespace SpotlightView.CustomControl.Carousel.CustomControl

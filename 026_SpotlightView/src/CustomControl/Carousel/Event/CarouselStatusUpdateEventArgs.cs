@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using DalteRix.Client.Interface;
 using SpotlightView.CustomControl.Carousel.CustomControl;
 using SpotlightView.CustomControl.Carousel.Enum;
-using SpotlightView.Model;
 
 namespace SpotlightView.CustomControl.Carousel.Event
 {

@@ -1,0 +1,31 @@
+using DalteRix.Client.Library.Module;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+using Flare.CallHistoryService.Interfaces;
+
+namespace Flare.CallHistoryService
+{
+    /// <summary>
+    /// Registers the IP Office call history service (FlareModuleIdentifier.IPOfficeCallHistoryServiceModule) in the container.
+    /// </summary>
+    public class IPOfficeCallHistoryServiceModule : ServiceModule, IModule
+    {
+        public IPOfficeCallHistoryServiceModule(IRegionManager regionManager, IEventAggregator eventAggregator, IModuleCatalog moduleCatalog)
+            : base(regionManager, eventAggregator, moduleCatalog)
+        {
+        }
+
+        public void Initialize()
+        {
+            RegisterServices();
+        }
+
+        protected override void RegisterServices()
+        {
+            // One shared instance for the life of the container.
+            Container.RegisterType<ICallHistoryService, IPOfficeCallHistoryService>(new ContainerControlledLifetimeManager());
+        }
+    }
+}
