@@ -12,7 +12,6 @@ using Flare.CallHistory.CustomEventArgs;
 using Flare.CallHistory.Interfaces;
 using Flare.CallHistoryService.Interfaces;
 using Flare.ConfigurationService.Interfaces;
-using Flare.ExceptionHandling;
 using Flare.Framework.CustomEventArgs;
 using Flare.LoginService.CustomEventArgs;
 using Flare.LoginService.Interfaces;
@@ -107,7 +106,7 @@ namespace Flare.CallHistoryService
       if (message is GetCallHistoryEntriesResponse)
       {
         GetCallHistoryEntriesResponse response = (GetCallHistoryEntriesResponse)message;
-        if (response.statusCode == ReturnCode.SUCCESS)
+        if ((ReturnCode)response.statusCode == ReturnCode.SUCCESS)
         {
           // If statusCode is Success then got the results
           if (response.callHistoryList.callHistoryData != null)

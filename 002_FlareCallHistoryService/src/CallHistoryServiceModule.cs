@@ -10,16 +10,11 @@ namespace Flare.CallHistoryService
     /// <summary>
     /// Registers the call history service in the container.
     /// </summary>
-    public class CallHistoryServiceModule : ServiceModule, IModule
+    public class CallHistoryServiceModule : ServiceModule
     {
         public CallHistoryServiceModule(IRegionManager regionManager, IEventAggregator eventAggregator, IModuleCatalog moduleCatalog)
             : base(regionManager, eventAggregator, moduleCatalog)
         {
-        }
-
-        public void Initialize()
-        {
-            RegisterServices();
         }
 
         protected override void RegisterServices()

@@ -4,7 +4,6 @@ using Flare.Framework.CustomEventArgs;
 using Flare.CallHistory.Interfaces;
 using Flare.ConfigurationService.Interfaces;
 using Galdevia.UCA.Logger;
-using Flare.Core;
 using Microsoft.Practices.Prism.Events;
 using Flare.AggregatedContactsService.Interfaces;
 using Flare.OnexPService.Interfaces;

@@ -10,16 +10,11 @@ namespace Flare.CallHistoryService
     /// <summary>
     /// Registers the IP Office call history service (FlareModuleIdentifier.IPOfficeCallHistoryServiceModule) in the container.
     /// </summary>
-    public class IPOfficeCallHistoryServiceModule : ServiceModule, IModule
+    public class IPOfficeCallHistoryServiceModule : ServiceModule
     {
         public IPOfficeCallHistoryServiceModule(IRegionManager regionManager, IEventAggregator eventAggregator, IModuleCatalog moduleCatalog)
             : base(regionManager, eventAggregator, moduleCatalog)
         {
-        }
-
-        public void Initialize()
-        {
-            RegisterServices();
         }
 
         protected override void RegisterServices()

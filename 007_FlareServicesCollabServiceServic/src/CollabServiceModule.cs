@@ -10,16 +10,11 @@ namespace Flare.Services.CollabService.Service
     /// <summary>
     /// Registers the collaboration service in the container.
     /// </summary>
-    public class CollabServiceModule : ServiceModule, IModule
+    public class CollabServiceModule : ServiceModule
     {
         public CollabServiceModule(IRegionManager regionManager, IEventAggregator eventAggregator, IModuleCatalog moduleCatalog)
             : base(regionManager, eventAggregator, moduleCatalog)
         {
-        }
-
-        public void Initialize()
-        {
-            RegisterServices();
         }
 
         protected override void RegisterServices()

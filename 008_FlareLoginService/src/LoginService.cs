@@ -134,8 +134,8 @@ namespace Flare.LoginService
                 
                 if (null != state)
                 {
-                    // Only FAILED is acted on. The contact and active-ID flags are passed along
-                    // but not used.
+                    // FAILED and the multiple-contacts flag are acted on. The active-ID flag is
+                    // passed along but not used.
                     service.ProcessRegistrationStateChangeEvent((RegistrationState)state.state, state.MultipleContactsRegistered, state.ActiveID);
                 }
             }
@@ -213,6 +213,10 @@ namespace Flare.LoginService
         /// Event is fired for each registration state change.
         /// </summary>
         public event EventHandler RegistrationStateChanged = delegate(object e, EventArgs args) { };
+        /// <summary>
+        /// Event is fired when the engine reports that the user's contact is registered more than once.
+        /// </summary>
+        public event EventHandler MultipleContactsRegistered = delegate(object e, EventArgs args) { };
 
         #endregion
 
@@ -427,6 +431,11 @@ namespace Flare.LoginService
                 // The handler is initialised with an empty delegate, so this call needs no null
                 // check.
                 RegistrationStateChanged(this, EventArgs.Empty);
+            }
+
+            if (isMultipleContactsRegistered)
+            {
+                MultipleContactsRegistered(this, EventArgs.Empty);
             }
         }
 

@@ -13,7 +13,6 @@ namespace Flare.AggregatedContactsService
     using Flare.ConfigurationService.Interfaces;
     using Flare.OnexPService.Interfaces;
     using Flare.PresenceService.Interfaces;
-    using Flare.PresenceService.PresenceServiceEvents;
     using Flare.Framework.Utility;
     using Microsoft.Practices.ServiceLocation;
     using Microsoft.Practices.Unity;

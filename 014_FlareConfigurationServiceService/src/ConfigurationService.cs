@@ -208,7 +208,7 @@ namespace Flare.ConfigurationService.Service
             }
         }
 
-        private readonly Galdevia.UCA.Logger.ILogger logger = ServiceLocator.Current.GetInstance<Galdevia.UCA.Logger.ILogger>();
+        private readonly ILogger logger = ServiceLocator.Current.GetInstance<ILogger>();
         private IEventAggregator eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
 
         private SearchDirectorySettings searchDirectorySettings = new SearchDirectorySettings();

@@ -55,6 +55,80 @@ namespace FlarePolicy
         , AllowIPOAdhocConference 
         , AllowBlindTransfer 
         , AllowAgentMode
+        // Capabilities the other parts query.
+        , AACModeratorOperations
+        , AACWebCollaborationPPMPolicyMoreAAC
+        , AddCall
+        , CONFERENCE_BUILD
+        , CallHistoryAccessOntoOnexpserver
+        , CanDialOut
+        , CapabilityDesktopAsams
+        , CapabilityForceLinkAggregation
+        , CirrusWSCollaboration
+        , CollaborationAllowed
+        , CollaborationEnabled
+        , ConferenceAllowModeratedCollabOption
+        , Conferencing
+        , ContactPanelLingering
+        , ConverencingMeConference
+        , FlareCapability_IPOCanSetUserToOnBusy
+        , JoinCall
+        , LaunchConference
+        , ManagePersonalContacts
+        , PMAvailable
+        , RequestAddAudioShare
+        , SHOW_ADDRESS_IN_PARTICIPANT_NAME
+        , ShowVideoAll
+        , StartVideoShare
+        // Operational capabilities of a session.
+        , AudioShare
+        , CallRecord
+        , Collaboration
+        , ConferenceAddParticipant
+        , ConferenceAllowModeratedCollab
+        , ConferenceCapabilityStates
+        , ConferenceExit
+        , ConferenceHold
+        , ConferenceInitiateNWayAdhoc
+        , ConferenceParticipants
+        , ConferencePinnedConf
+        , ConferenceReject
+        , ConferenceResume
+        , ConferenceStartWebCollab
+        , ConferenceSwitchTo
+        , ConferenceTransferCall
+        , DropParticipant
+        , DropVideo
+        , DtmfDigits
+        , Hold
+        , HoldAllSessions
+        , HoldIsAvailable
+        , IncludeHeldCalls
+        , IsChildOperational
+        , IsMuted
+        , IsRecording
+        , MergeAllSessions
+        , MergingSession
+        , Mute
+        , PutOnHold
+        , REMOTE_HOLD
+        , Resume
+        , ResumeAllSessions
+        , StartNewCall
+        , StartWebCollab
+        , SwitchLayout
+        , Transfer
+        , Unmute
+        , VideoControl
+        , VideoShare
+        , VolumeUpDown
+        // Other names of the capabilities above.
+        , AllowStart = AllowStartCall
+        , CallTransfer = TransferCalls
+        , ChangetoAgentMode = AllowAgentMode
+        , CreateAdHocConference = AdhocConferences
+        , Video = VideoCalls
+        , VideoCalling = VideoCalls
     }
   
 }

@@ -6,6 +6,9 @@ using FlarePolicy.Configuration;
 using FlarePolicy.Events;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;
+// The modules announce themselves with the library's event and module info.
+using ExtendedModuleInfo = DalteRix.Client.Library.Module.ExtendedModuleInfo;
+using ModuleLoadedEvent = DalteRix.Client.Library.Events.ModuleLoadedEvent;
 
 namespace FlarePolicy
 {
@@ -155,7 +158,7 @@ namespace FlarePolicy
 
             foreach (var guiComponent in guiComponents)
             {
-                eventAggregator.GetEvent<Events.OpenModuleEvent>().Publish( new OpenModulePayload {ModuleName = guiComponent.Value.ModuleInfo.ModuleName } );
+                eventAggregator.GetEvent<DalteRix.Client.Library.Events.OpenModuleEvent>().Publish( new OpenModulePayload {ModuleName = guiComponent.Value.ModuleInfo.ModuleName } );
             }
         }
 

@@ -1,3 +1,5 @@
+using DalteRix.Client.Library;
+using Microsoft.Practices.Unity;
 using Microsoft.Practices.ServiceLocation;
 
 
@@ -7,14 +9,18 @@ namespace FlarePolicy
     /// <summary>
     /// Capability set for IP Office. It has no requirement handler.
     /// </summary>
-    class IPOfficePolicy : FlarePolicy
+    public class IPOfficePolicy : FlarePolicy
     {
         public IPOfficePolicy() : base()
         {
             // Set after AddDefaultCapabilities has run, because the base constructor runs first.
+            // Must equal the "IPOPolicy" name published by the router on a custom server event.
             PolicyIdentifier = "IPOPolicy";
         }
 
+        /// <summary>
+        /// No requirement handler, so activation and deactivation are skipped for this policy.
+        /// </summary>
         public override IFlarePolicyRequirementHandler RequirementHandler
         {
             // Null. This policy has no handler to activate or deactivate.
@@ -49,10 +55,29 @@ namespace FlarePolicy
             AddCapability(new Capability(FlareCapabilityIdentifier.MergeCalls, null));
 
             AddCapability(new Capability(FlareCapabilityIdentifier.IPOAuthCode, null));
+            // Both DenyAddParticipant and AllowAddParticipant are added; the capability manager
+            // receives each as given.
             AddCapability(new Capability(FlareCapabilityIdentifier.DenyAddParticipant, null));
             AddCapability(new Capability(FlareCapabilityIdentifier.AllowChangePassword, null));
             AddCapability(new Capability(FlareCapabilityIdentifier.WebCollab));
             AddCapability(new Capability(FlareCapabilityIdentifier.AllowAgentMode));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowEnd));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowAddParticipant));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowAsMergeTarget));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowAsTransferTarget));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowStartCollab));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowSessionControl));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowMultipleParticipants));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowVideo));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowAudioMute));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowVideoMute));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowHold));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowStartCall));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowJoinLine));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowCollab));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowMultiIM));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowIPOAdhocConference));
+            AddCapability(new Capability(FlareCapabilityIdentifier.AllowBlindTransfer));
         }
     }
 }

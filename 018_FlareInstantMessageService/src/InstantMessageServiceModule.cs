@@ -10,16 +10,11 @@ namespace Flare.InstantMessageService
     /// <summary>
     /// Registers the instant message service in the container.
     /// </summary>
-    public class InstantMessageServiceModule : ServiceModule, IModule
+    public class InstantMessageServiceModule : ServiceModule
     {
         public InstantMessageServiceModule(IRegionManager regionManager, IEventAggregator eventAggregator, IModuleCatalog moduleCatalog)
             : base(regionManager, eventAggregator, moduleCatalog)
         {
-        }
-
-        public void Initialize()
-        {
-            RegisterServices();
         }
 
         protected override void RegisterServices()

@@ -136,6 +136,20 @@ namespace Flare.SessionService
         }
 
         public override bool IsInitializingWebConference { get; set; }
+
+        /// <summary>
+        /// The participants of the conference as conference participants.
+        /// </summary>
+        public IEnumerable<IConferenceParticipant> ConferenceParticipants
+        {
+            get { return this.Participants.OfType<IConferenceParticipant>(); }
+        }
+
+        /// <summary>
+        /// Set when the web collaboration moved to another address while the conference was not
+        /// locally moderated.
+        /// </summary>
+        public bool HasCollaborationFailoverOccured { get; set; }
         public override string ConferenceLabel
         {
             get

@@ -5,6 +5,7 @@ namespace Flare.SessionService
     using Flare.Framework.Base;
     using Flare.Framework.Commands;
     using Flare.Framework.Enums;
+    using Flare.SessionService.Service;
 
     #region BridgedSession Class
 

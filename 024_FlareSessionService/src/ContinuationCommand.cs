@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using Galdevia.UCA.Logger;
+using Flare.Framework.Enums;
 using Flare.Framework.Interfaces;
 using Flare.SessionService.Enums;
 using Flare.SessionService.Interfaces;

@@ -1,13 +1,8 @@
 using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;
 using Flare.SessionService;
-using Com.DalteRix.Modules.Common.Base;
 using Flare.Framework.Base;
 using Flare.Framework.Enums;
-using Flare.Framework.Interface;
-using Flare.SessionService.Service.StateMachine;
-using Flare.SessionService.Service.StateMachine.States;
-using Flare.Spark.Manager;
 using SparkManager;
 
 namespace Flare.SessionService

@@ -4,7 +4,6 @@ using Flare.Framework.Interfaces;
 using Flare.Framework.Enums;
 
 using Flare.SessionService.Interfaces;
-using Flare.SessionService.Service.Event;
 using Flare.SessionService.Service.Requests;
 using Flare.SessionService.Service.Response;
 

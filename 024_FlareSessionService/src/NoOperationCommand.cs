@@ -5,5 +5,12 @@ namespace Flare.SessionService
     /// </summary>
     internal class NoOperationCommand : GenericRequest
     {
+        /// <summary>
+        /// Sends nothing; there is nothing that can fail.
+        /// </summary>
+        public override bool SendRequest()
+        {
+            return true;
+        }
     }
 }

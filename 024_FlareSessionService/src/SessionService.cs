@@ -570,13 +570,13 @@ namespace Flare.SessionService
             }
         }
 
-        internal void ConferenceParticipantEntered(IAacConference conference, ConferenceParticipant sparkParticipant, IParticipant participantEnteredByUpdatedEvent)
+        internal void ConferenceParticipantEntered(IAacConference conference, SparkManager.ConferenceParticipant sparkParticipant, IParticipant participantEnteredByUpdatedEvent)
         {
             var enteredParticipants = ((AacConference)conference).UpdateParticipantEntered(sparkParticipant, participantEnteredByUpdatedEvent);
             PostParticipantsEnteredProcess(conference, enteredParticipants);
         }
 
-        internal void ConferenceParticipantsEntered(IAacConference conference, ConferenceParticipant[] sparkParticipants)
+        internal void ConferenceParticipantsEntered(IAacConference conference, SparkManager.ConferenceParticipant[] sparkParticipants)
         {
             var enteredParticipants = ((AacConference)conference).UpdateParticipantsEntered(this, sparkParticipants);
             PostParticipantsEnteredProcess(conference, enteredParticipants);
@@ -596,7 +596,7 @@ namespace Flare.SessionService
             }
         }
 
-        internal void ConferenceParticipantUpdated(IAacConference conference, ConferenceParticipant sparkParticipant, IParticipant participantUpdated)
+        internal void ConferenceParticipantUpdated(IAacConference conference, SparkManager.ConferenceParticipant sparkParticipant, IParticipant participantUpdated)
         {
             var modifiedProperties = new List<ConferenceParticipantProperties>();
             var updatedParticipant = (ConferenceParticipant)((AacConference)conference).UpdateParticipant(sparkParticipant, ref modifiedProperties);
@@ -613,7 +613,7 @@ namespace Flare.SessionService
             }
         }
 
-        internal void ConferenceParticipantUpdated(IAacConference conference, ConferenceParticipant sparkParticipant)
+        internal void ConferenceParticipantUpdated(IAacConference conference, SparkManager.ConferenceParticipant sparkParticipant)
         {
             var modifiedProperties = new List<ConferenceParticipantProperties>();
             var updatedParticipant = ((AacConference)conference).UpdateParticipant(sparkParticipant, ref modifiedProperties);
@@ -628,7 +628,7 @@ namespace Flare.SessionService
             {
                 if (sparkParticipant.participationState == ConferenceParticipationState.TYPE.ENTERED || sparkParticipant.localUser)
                 {
-                    var proposedEntry = new ConferenceParticipant[] { sparkParticipant };
+                    var proposedEntry = new SparkManager.ConferenceParticipant[] { sparkParticipant };
                     ConferenceParticipantsEntered(conference, proposedEntry);
                 }
             }
@@ -2045,6 +2045,27 @@ namespace Flare.SessionService
             }
 
             return false;
+        }
+
+        /// <summary>
+        /// Joins the bridged call on the connection; other sessions are left alone.
+        /// </summary>
+        public void JoinBridgedCall(int connectionId, bool isVideo)
+        {
+            var session = this.GetSessionFromConnectionId(connectionId);
+            if (session is IBridgedSession)
+            {
+                session.IsVideo = isVideo;
+                session.JoinLineInUse();
+            }
+        }
+
+        /// <summary>
+        /// Invites a roster participant again into the conference.
+        /// </summary>
+        public void RequestConferenceAddParticipantIntoSpotlightAndConference(IAacConference conference, IConferenceParticipant participant)
+        {
+            conference.AddParticipant(participant.Uri, participant.ContactReference);
         }
 
         public void RequestConferenceHold(IAacConference conference, bool enable)

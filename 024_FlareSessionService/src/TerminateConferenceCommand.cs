@@ -13,7 +13,7 @@ namespace Flare.SessionService
     {
         readonly AacConference conference;
 
-        internal TerminateConferenceCommand(SessionService service, IAacConference conference, bool doTerminateNow, Galdevia.UCA.Logger.ILogger logger)
+        internal TerminateConferenceCommand(SessionService service, IAacConference conference, bool doTerminateNow, ILogger logger)
             : base(logger)
         {
             Service = service;

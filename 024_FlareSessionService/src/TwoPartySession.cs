@@ -9,7 +9,6 @@ using Flare.SessionService.Enums;
 using Flare.Framework.Base;
 using Flare.Framework.Enums;
 using Flare.Framework.CustomEventArgs;
-using Flare.Policy.Interfaces.Constants;
 using Flare.Framework.Events;
 using Flare.SessionService.CustomEventArgs;
 using Flare.Framework.Commands;

@@ -29,7 +29,12 @@ namespace SparkManager
             /// <summary>
             /// Ringer audio type
             /// </summary>
-            RINGER
+            RINGER,
+            Microphone = MICROPHONE,
+            Playback = PLAYBACK,
+            Ringer = RINGER,
+            RECORD = MICROPHONE,
+            REPRODUCTION = PLAYBACK
         };
 
         /// <summary>

@@ -16,7 +16,8 @@ namespace SparkManager
             REMOTEBANDWIDTH,
             LOCALSTATICCPU,
             LOCALCPULOAD,
-            REMOTECAP
+            REMOTECAP,
+            LocalCPUOverload = LOCALCPULOAD
         }
 
         public static string GetNameFromType(TYPE eType)

@@ -8,11 +8,12 @@ namespace SparkManager
 {
     /// <summary>
     /// Owns one TCP socket at a time, reads null-terminated UTF-8 messages from it, and raises each
-    /// message on the WPF dispatcher thread.
+    /// message on the dispatcher of the thread that created it (the UI thread in the program).
     /// </summary>
     public class CommunicationsManager
     {
         public Socket m_Client = null;
+        private readonly System.Windows.Threading.Dispatcher dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
         private const string LOGTAG = "COMM_MAN";
 
         // Args for msgReceived event
@@ -231,9 +232,9 @@ namespace SparkManager
                         }
                         // Raise the MsgReceived event
                         MsgReceivedEventArgs e = new MsgReceivedEventArgs(msg);
-                        // Handlers run on the UI thread, so they can touch WPF objects, and they
-                        // run after this callback has already gone on.
-                        System.Windows.Application.Current.Dispatcher.BeginInvoke(
+                        // Handlers run on the creating thread's dispatcher, so they can touch WPF
+                        // objects, and they run after this callback has already gone on.
+                        dispatcher.BeginInvoke(
                             System.Windows.Threading.DispatcherPriority.Normal,
                             new Action( delegate() { OnMsgReceivedEvent(e); })
                         );

@@ -11,6 +11,8 @@ namespace SparkManager
             UNDEFINED = 0,
             CONNECTING = 1,
             CONNECTED = 2,
+            ADDED = CONNECTED,
+            ENTERED = CONNECTED
         }
 
         public static string GetNameFromType(TYPE eType)

@@ -22,7 +22,16 @@ namespace SparkManager
             REDUCEDMAXBANDWIDTHFORUSER,
             REDUCEDPRIORITY,
             DECLINEDUNKNOWNLOCATION,
-            DECLINEDNOLICENSE 
+            DECLINEDNOLICENSE,
+            MediaRequestRejected,
+            ConfParamUpdate,
+            RemoteEndpointVideoNotEnabled,
+            LocalCPUOverload,
+            LocalCPUOverloadReset,
+            DurationTimeRestriction,
+            BwTimeRestriction,
+            BwMinimumRestriction,
+            NetworkOutageRestriction
         }
 
         /// <summary>

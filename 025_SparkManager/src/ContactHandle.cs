@@ -106,7 +106,8 @@ namespace SparkManager
             PORTAL = 4,
             LDAP = 5,
             OUTLOOK = 6,
-            LOTUS = 7
+            LOTUS = 7,
+            GALDEVIA = 8
         };
 
         public static string GetNameFromType(TYPE eType)
@@ -203,7 +204,9 @@ namespace SparkManager
             JABBER = 5,
             IBMSAMETIME = 6,
             LOTUSNOTES = 7,
-            MSEXCHANGE = 8
+            MSEXCHANGE = 8,
+            CHAT = 9,
+            PHONE = E164
         };
 
         public static string GetNameFromType(TYPE eType)
@@ -218,6 +221,7 @@ namespace SparkManager
                 case TYPE.IBMSAMETIME: return "ibmsametime";
                 case TYPE.LOTUSNOTES: return "lotusnotes";
                 case TYPE.MSEXCHANGE: return "msexchange";
+                case TYPE.CHAT: return "chat";
             }
             return "";
         }
@@ -240,6 +244,8 @@ namespace SparkManager
                 return TYPE.LOTUSNOTES;
             else if (sName.CompareTo("msexchange") == 0)
                 return TYPE.MSEXCHANGE;
+            else if (sName.CompareTo("chat") == 0)
+                return TYPE.CHAT;
             return TYPE.UNDEFINED;
         }
     }

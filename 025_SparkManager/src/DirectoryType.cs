@@ -8,7 +8,7 @@ namespace SparkManager
     /// </summary>
     public class DirectoryType
     {
-        public enum TYPE { UNDEFINED = 0, ACTIVEDIRECTORY, DOMINO, NOVELL }
+        public enum TYPE { UNDEFINED = 0, ACTIVEDIRECTORY, DOMINO, NOVELL, CCMM, PERSONAL, ENTERPRISE }
         public static string GetNameFromType(TYPE eType)
         {
             string sType = "";
@@ -23,6 +23,15 @@ namespace SparkManager
                     break;
                 case TYPE.NOVELL:
                     sType = "Novell";
+                    break;
+                case TYPE.CCMM:
+                    sType = "CCMM";
+                    break;
+                case TYPE.PERSONAL:
+                    sType = "Personal";
+                    break;
+                case TYPE.ENTERPRISE:
+                    sType = "Enterprise";
                     break;
                 default:
                     break;
@@ -44,6 +53,18 @@ namespace SparkManager
             else if (sName.CompareTo("Novell") == 0)
             {
                 return TYPE.NOVELL;
+            }
+            else if (sName.CompareTo("CCMM") == 0)
+            {
+                return TYPE.CCMM;
+            }
+            else if (sName.CompareTo("Personal") == 0)
+            {
+                return TYPE.PERSONAL;
+            }
+            else if (sName.CompareTo("Enterprise") == 0)
+            {
+                return TYPE.ENTERPRISE;
             }
             return TYPE.UNDEFINED;
         }

@@ -13,7 +13,10 @@ namespace SparkManager
 			ACTIVE,
 			COMPOSING,
 			PAUSED,
-			GONE
+			GONE,
+			CLOSED,
+			INCOMING,
+			TYPING = COMPOSING
 		};
 
 		public static string GetNameFromType(TYPE eType)
@@ -82,7 +85,8 @@ namespace SparkManager
 			NORMAL,
 			CHAT,
 			GROUPCHAT,
-			ERROR
+			ERROR,
+			RECEIVED
 		}
 
 		public static string GetNameFromType(TYPE eType)
@@ -100,6 +104,9 @@ namespace SparkManager
 
                 case TYPE.ERROR:
 					return "error";
+
+                case TYPE.RECEIVED:
+					return "received";
 
 				default:
 					break;
@@ -125,6 +132,10 @@ namespace SparkManager
 			else if (sName.CompareTo("error") == 0)
 			{
 				return TYPE.ERROR;
+			}
+			else if (sName.CompareTo("received") == 0)
+			{
+				return TYPE.RECEIVED;
 			}
 
 			return TYPE.UNDEFINED;

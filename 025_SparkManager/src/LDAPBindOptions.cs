@@ -8,7 +8,7 @@ namespace SparkManager
     /// </summary>
     public class LDAPBindOptions
     {
-        public enum TYPE { UNDEFINED = 0, SIMPLE, GSSBIND }
+        public enum TYPE { UNDEFINED = 0, SIMPLE, GSSBIND, SIMPLEBIND = SIMPLE }
         public static string GetNameFromType(TYPE eType)
         {
             string sType = "";

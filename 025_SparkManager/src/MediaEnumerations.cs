@@ -557,7 +557,20 @@ namespace SparkManager
             RECEIVE,
             SEND,
             SENDRECEIVE,
-            INACTIVE
+            INACTIVE,
+            DirectionNone = UNDEFINED,
+            MEDIA_DIRECTION_NONE = UNDEFINED,
+            DirectionIn = RECEIVE,
+            RECVONLY = RECEIVE,
+            DirectionOut = SEND,
+            SENDONLY = SEND,
+            SEND_ONLY = SEND,
+            Both = SENDRECEIVE,
+            SENDRECV = SENDRECEIVE,
+            SEND_RECV = SENDRECEIVE,
+            DIRECTION_SENDRECV = SENDRECEIVE,
+            MEDIA_DIRECTION_SENDRECV = SENDRECEIVE,
+            MEDIA_DIRECTION_INACTIVE = INACTIVE
         }
         //---------------------
         //GETTERS AND SETTERS
@@ -656,7 +669,20 @@ namespace SparkManager
             CONTROL,
             APPLICATION,
             IM,
-            AUDIOANDVIDEO
+            AUDIOANDVIDEO,
+            MEDIATYPE_VIDEO_CONTENT,
+            Audio = AUDIO,
+            AUDIOTYPE = AUDIO,
+            MEDIATYPE_AUDIO = AUDIO,
+            MEDIA_TYPE_AUDIO = AUDIO,
+            GALDEVIA_AUDIO = AUDIO,
+            Video = VIDEO,
+            VIDEOTYPE = VIDEO,
+            MEDIATYPE_VIDEO = VIDEO,
+            MEDIA_TYPE_VIDEO = VIDEO,
+            MediaTypeVideo = VIDEO,
+            GALDEVIA_VIDEO = VIDEO,
+            AudioVideoShared = AUDIOANDVIDEO
         }
         //---------------------
         //GETTERS AND SETTERS
@@ -761,7 +787,9 @@ namespace SparkManager
             UNDEFINED = 0,
             HALF_SECOND,
             ONE_SECOND,
-            FIVE_SECOND
+            FIVE_SECOND,
+            MONITOR_EVENT_ON_CHANGE,
+            PERIODIC1 = ONE_SECOND
         }
         //---------------------
         //GETTERS AND SETTERS
@@ -776,6 +804,8 @@ namespace SparkManager
                     return "one second";
                 case TYPE.FIVE_SECOND:
                     return "five second";
+                case TYPE.MONITOR_EVENT_ON_CHANGE:
+                    return "on change";
             }
             return "";
         }
@@ -788,6 +818,8 @@ namespace SparkManager
                 return TYPE.ONE_SECOND;
             if (sName.CompareTo("five second") == 0)
                 return TYPE.FIVE_SECOND;
+            if (sName.CompareTo("on change") == 0)
+                return TYPE.MONITOR_EVENT_ON_CHANGE;
             return TYPE.UNDEFINED;
         }
         //------------------------------------------------------------------------
@@ -817,7 +849,19 @@ namespace SparkManager
             SRTP_AES_F8_128_HMAC_SHA1_80,
             SRTP_UNENCRYPTED_HMAC_SHA1_80,
             SRTP_UNENCRYPTED_HMAC_SHA1_32,
-            SRTP_UNENCRYPTED_UNAUTHENTICATED
+            SRTP_UNENCRYPTED_UNAUTHENTICATED,
+            Undefined = UNDEFINED,
+            Unknown = UNKNOWN,
+            None = NONE,
+            Reserved = RESERVED,
+            AesCM128 = AES,
+            AesCM128Unauthenticated = SRTP_AES_CM_128_UNAUTHENTICATED,
+            AesCM128HmacSHA1_80 = SRTP_AES_CM_128_HMAC_SHA1_80,
+            AesCM128HmacSHA1_32 = SRTP_AES_CM_128_HMAC_SHA1_32,
+            AesF8128HmacSHA1_80 = SRTP_AES_F8_128_HMAC_SHA1_80,
+            UnencryptedHmacSHA1_80 = SRTP_UNENCRYPTED_HMAC_SHA1_80,
+            UnencryptedHmacSHA1_32 = SRTP_UNENCRYPTED_HMAC_SHA1_32,
+            UnencryptedUnauthenticated = SRTP_UNENCRYPTED_UNAUTHENTICATED
         }
         //---------------------
         //GETTERS AND SETTERS
@@ -1014,7 +1058,8 @@ namespace SparkManager
             /// returns UNDEFINED.
             /// </summary>
             REMOVE,
-            RESUME_FROM_SUSPEND
+            RESUME_FROM_SUSPEND,
+            COMPLETE
         }
         //---------------------
         //GETTERS AND SETTERS

@@ -119,7 +119,8 @@ namespace SparkManager
             NOTAVAILABLE,
             OUTOFOFFICE,
             INVISIBLE,
-            UNKNOWN
+            UNKNOWN,
+            IN_A_MEETING = INMEETING
         };
     };
 }

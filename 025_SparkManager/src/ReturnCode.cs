@@ -262,6 +262,39 @@ namespace SparkManager
         RC_CERT_REVOKED = 22028, //cert is revoked in CRL
         RC_CERT_MALFORMED = 22029, //cert is malformed so it could not be verified, or one of the certs is a basic constraints like CA:FALSE
         RC_CERT_PURPOSE = 22030, //cert purpose mismatch (such as a key usage for signing only and the TLS server requires encryption key usage)
+        /// <summary>
+        /// Codes from 30000 on are the names the client code tests that have no counterpart above;
+        /// the names after them are other spellings of the codes above.
+        /// </summary>
+        ALREADY_DONE = 30000,
+        AppCertificateRevocationCheckFail = 30001,
+        CCEC_Multiple_Call_Not_Allowed = 30002,
+        CM_BUILD_RESOURCES_READY = 30003,
+        FAIL_OPT_LOCK = 30004,
+        INVALID_CONTEXT = 30005,
+        InstantMessageIdentityFailure = 30006,
+        LDAP_INVALID_CREDENTIALS = 30007,
+        LDAP_OPERATIONS_ERROR = 30008,
+        NoMappedAddress = 30009,
+        NoSearchPaths = 30010,
+        RC_MessageIgnored = 30011,
+        RESPONSE_IN_PROGRESS_TIMED_OUT = 30012,
+        SERVICE_UNAVAILABLE = 30013,
+        SPARK_RETURN_REAUTH_TOO_MANY_ATTEMPTS = 30014,
+        TRANSFER_BUTTON = 30015,
+        TRANSFER_BUTTON_WRONG_USER = 30016,
+        protocolConnectionFailed = 30017,
+        searchContinue = 30018,
+        searchEnd = 30019,
+        SUCCESS = RC_SUCCESS,
+        Success = RC_SUCCESS,
+        success = RC_SUCCESS,
+        RESPONSE_SUCCESS = RC_SUCCESS,
+        PASS = RC_SUCCESS,
+        RC_Normal = RC_SUCCESS,
+        IN_PROGRESS = RC_IN_PROGRESS,
+        RESPONSE_IN_PROGRESS = RC_IN_PROGRESS,
+        TIMEOUT = RC_TIMEDOUT,
 
     }
 }

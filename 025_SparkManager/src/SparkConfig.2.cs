@@ -741,6 +741,12 @@ public partial class SparkConfig
         /// anywhere else renumbers every member after the insertion point. Removing one shifts the
         /// numbers down, and any value stored as an integer would then map to a different setting.
         /// </summary>
-        eCONFIG_COUNT
+        eCONFIG_COUNT,
+        /// <summary>
+        /// Other names of members above. They are aliases and add no value, so eCONFIG_COUNT still
+        /// counts the real parameters.
+        /// </summary>
+        SipUserPassword = eCONFIG_SIP_USER_PASSWORD,
+        ET_CONFIG_PARAM_SIP_USER_PASSWORD = eCONFIG_SIP_USER_PASSWORD
     };
 }

@@ -248,7 +248,10 @@ namespace SparkManager
             UNAVAILABLE,
             ACQUIRING,
             PROBATION,
-            AVAILABLE
+            AVAILABLE,
+            SIGNALING_SERVICE_NOT_CONFIGURED,
+            SIGNALING_SERVICE_UNAVAILABLE = UNAVAILABLE,
+            SIGNALING_SERVICE_AVAILABLE = AVAILABLE
         }
 
     }
@@ -396,7 +399,11 @@ namespace SparkManager
             UNDEFINED,
             LOCALSTOP,
             REMOTESTOP,
-            NOBANDWIDTH
+            NOBANDWIDTH,
+            IDLEREASON_GENERAL_ERROR,
+            IDLEREASON_NOT_IN_PROGRESS,
+            IDLEREASON_LOCAL = LOCALSTOP,
+            IDLEREASON_REMOTE = REMOTESTOP
         }
     }
 }

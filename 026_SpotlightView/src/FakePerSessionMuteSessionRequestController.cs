@@ -66,7 +66,7 @@ namespace SpotlightView.Commands
             if (this.currentGlobalMuteState == GlobalSessionMuteState.Unmuted)
             {
                 // Do not do local mute because remote mute behavior handles per session mute behavior.
-                this.slRootPanel.SessionService.MuteAllSessionAudio();
+                this.slRootPanel.SessionService.MuteAllSessionAudio(op.RequestOriginator.NetworkSession);
             }
             else
             {
@@ -89,7 +89,7 @@ namespace SpotlightView.Commands
             if (this.currentGlobalMuteState == GlobalSessionMuteState.Muted)
             {
                 // Do not do local unmute because remote mute behavior handles per session mute behavior.
-                this.slRootPanel.SessionService.UnMuteAllSessionAudio();
+                this.slRootPanel.SessionService.UnMuteAllSessionAudio(op.RequestOriginator.NetworkSession);
             }
             else
             {

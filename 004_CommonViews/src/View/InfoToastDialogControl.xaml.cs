@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using CommonViews.ViewModel;
-using Framework.Extensions;
 using System;
 using System.Windows.Input;
 

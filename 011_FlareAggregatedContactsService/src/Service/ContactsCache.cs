@@ -9,6 +9,7 @@ namespace Flare.AggregatedContactsService.Service
     using Microsoft.Practices.Unity;
     using SparkManager;
     using Flare.AggregatedContactsService;
+    using Contact = Flare.AggregatedContactsService.Contact;
     
     /// <summary>
     /// Store the contacts.

@@ -5,7 +5,6 @@ using Flare.Framework.Events;
 using Flare.Framework.Interfaces;
 using Flare.SessionService.CustomEventArgs;
 using Flare.SessionService.Enums;
-using Flare.SessionService.Events;
 using Flare.SessionService.Interfaces;
 using Flare.Framework.Base;
 

@@ -1020,6 +1020,38 @@ namespace Flare.SessionService.Service
         }
 
         /// <summary>
+        /// The pending replacement of this session; the proxy holds it, so a session without a
+        /// proxy has none.
+        /// </summary>
+        public IFlareSession TargetSession
+        {
+            get { return this.proxy != null ? this.proxy.TargetSession : null; }
+            set
+            {
+                if (this.proxy != null)
+                {
+                    this.proxy.TargetSession = value;
+                }
+            }
+        }
+
+        public void ActivateTargetSession()
+        {
+            if (this.proxy != null)
+            {
+                this.proxy.ActivateTargetSession();
+            }
+        }
+
+        public void ResetTargetSession()
+        {
+            if (this.proxy != null)
+            {
+                this.proxy.ResetTargetSession();
+            }
+        }
+
+        /// <summary>
         /// The proxy object that holds references to this conversation.
         /// </summary>
         public IFlareSession Proxy

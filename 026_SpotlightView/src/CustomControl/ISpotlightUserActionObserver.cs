@@ -159,6 +159,11 @@ namespace SpotlightView.CustomControl
         /// This get computed at the time of the request and is dynamic depending on what spotlight positions are available. 'Next' is essentially the 'Previewed' position within the Carousel Path.
         /// </summary>
         Next,
+
+        /// <summary>
+        /// Asked for once at start: the first, empty spotlight is put in the Main position when no spotlight exists yet.
+        /// </summary>
+        CountDown,
     }
 
     /// <summary>

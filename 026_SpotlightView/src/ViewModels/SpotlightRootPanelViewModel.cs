@@ -293,7 +293,7 @@ namespace SpotlightView.ViewModels
             this.FakePerSessionMuteSessionRequestController.ProcessMuteStateNotification(newState, slSession);
         }
 
-        public void ProcessCarouselSelectionChangeNotify(Controller.SpotlightSession spotlightSession, List<DataNode> currentSelectedNodes)
+        public void ProcessCarouselSelectionChangeNotify(SpotlightSession spotlightSession, List<DataNode> currentSelectedNodes)
         {
             // Any null input means there is no moderator control to update, so it is ignored.
             if (spotlightSession == null)
@@ -328,7 +328,7 @@ namespace SpotlightView.ViewModels
             this.DtmfKeyPad.ProcessCarouselCountChangeNotify(updatedSpotlight);
         }
 
-        public void ProcessMuteChangeNotify(Controller.SpotlightSession spotlightSession, IParticipant participant)
+        public void ProcessMuteChangeNotify(SpotlightSession spotlightSession, IParticipant participant)
         {
             if (spotlightSession == null)
             {

@@ -10,8 +10,8 @@ namespace Flare.AggregatedContactsService.Enums
         Outlook,
         Ldap,
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
-        GaldeviaExchange,
-        Personal,
-        MicrosoftOutlook = Outlook
+        GaldeviaExchange = Ldap,
+        MicrosoftOutlook = Outlook,
+        Personal = Ppm
     }
 }

@@ -3,7 +3,7 @@ namespace Flare.CallHistory.CustomEventArgs
     /// <summary>
     /// When CanShowNumberOfCalls is false, IHistoryItem.NumberOfCalls should not be displayed.
     /// </summary>
-    public struct CallHistoryCapabilities
+    public class CallHistoryCapabilities
     {
         public bool CanShowNumberOfCalls;
     }

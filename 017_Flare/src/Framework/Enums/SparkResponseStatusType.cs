@@ -267,7 +267,6 @@ namespace Flare.Framework.Enums
         DROP_CONFERENCE_PARTICIPANT_EVENT_SUCCESS,
         DROP_CONFERENCE_PARTICIPANT_RESPONSE_FAILURE,
         DROP_CONFERENCE_PARTICIPANT_RESPONSE_SUCESS,
-        DeviceMuteFailed,
         ENTRYEXIT_TONE_RECEIVED_CONFERENCE_EVENT_SUCCESS,
         ENTRY_EXIT_TONE_COMMAND_RESPONSE_FAILURE,
         ENTRY_EXIT_TONE_COMMAND_RESPONSE_SUCESS,
@@ -302,7 +301,6 @@ namespace Flare.Framework.Enums
         MERGE_TARGET_SESSION_ENDED,
         MERGE_TIMEOUT,
         MULTI_SESSION_OPERATION_FAILED,
-        MediaMuteEventReceivedAsFailure,
         Merge,
         MergeFailed,
         MergeP2PToConferenceEnded,
@@ -422,8 +420,14 @@ namespace Flare.Framework.Enums
         UNKNOWN,
         Unhold,
         Unmute,
+        ContinuationCommandSuccess,
+        ContinuationCommandFail,
+        ContinuationCommandEventSuccess,
+        StartConfBridgeSuccess,
         FAILED = Failed,
         FAILURE = Failed,
-        SUCCESS = Success
+        SUCCESS = Success,
+        DeviceMuteFailed = DeviceMuteReqFailed,
+        MediaMuteEventReceivedAsFailure = DeviceMuteReqFailed
     }
 }

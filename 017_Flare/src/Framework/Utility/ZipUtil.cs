@@ -144,8 +144,8 @@ namespace Flare.Framework.Utility
 			{
 				sb.AppendLine(file);
 			}
-			// The empty string puts the index entry at the archive root.
-			zipFile.AddEntry("AllLogFilesPresentAtTimeOfArchiving.txt", string.Empty, sb.ToString());
+			// An entry name without a folder puts the index entry at the archive root.
+			zipFile.AddEntry("AllLogFilesPresentAtTimeOfArchiving.txt", sb.ToString());
 			zipFile.AddFiles(filesToInclude);
 			zipFile.Save();
 		}

@@ -15,7 +15,7 @@ namespace Flare.InstantMessage.Enums
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
         Incoming,
         Standby,
-        Closed = Gone,
+        Closed,
         Typing = Composing
     }
 }

@@ -13,6 +13,7 @@ namespace Flare.LoginService.Enums
         LogoutInProgress,
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
         Idle,
+        UNINIT,
         Loading,
         LoginSettings,
         Logoff,
@@ -37,7 +38,6 @@ namespace Flare.LoginService.Enums
         NotLoggedIn = LoggedOut,
         SignedIn = LoggedIn,
         SignedOut = LoggedOut,
-        UNINIT = Initial,
         Undefined = Initial
     }
 }

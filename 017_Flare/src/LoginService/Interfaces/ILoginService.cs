@@ -11,6 +11,10 @@ namespace Flare.LoginService.Interfaces
     {
         event EventHandler<LoginStatusEventArgs> LoginStatusChanged;
         event EventHandler RegistrationStateChanged;
+        /// <summary>
+        /// Raised when the engine reports that the user's contact is registered more than once.
+        /// </summary>
+        event EventHandler MultipleContactsRegistered;
         LoginState CurrentState { get; }
         bool IsLoggedIn { get; }
         void StartLogin(string username, string password);

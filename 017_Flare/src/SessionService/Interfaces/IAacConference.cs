@@ -17,5 +17,11 @@ namespace Flare.SessionService.Interfaces
         /// </summary>
         bool LaunchWebCollabWhenEscalationComplete { get; set; }
         int MaxNumberOfVideoStreams { get; }
+        IEnumerable<IConferenceParticipant> ConferenceParticipants { get; }
+        /// <summary>
+        /// Set when the web collaboration moved to another address while the conference was not
+        /// locally moderated.
+        /// </summary>
+        bool HasCollaborationFailoverOccured { get; set; }
     }
 }

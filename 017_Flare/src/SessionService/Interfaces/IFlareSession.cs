@@ -53,6 +53,21 @@ namespace Flare.SessionService.Interfaces
         IList<IParticipant> GetExitedParticipants(string uri);
         IList<IParticipant> ExitedParticipants { get; }
         IParticipant GetLocalParticipant();
+
+        /// <summary>
+        /// The session that this one is about to become (e.g. while a merge or transfer is pending).
+        /// </summary>
+        IFlareSession TargetSession { get; set; }
+
+        /// <summary>
+        /// Makes the pending TargetSession the current session.
+        /// </summary>
+        void ActivateTargetSession();
+
+        /// <summary>
+        /// Drops the pending TargetSession; the current session stays.
+        /// </summary>
+        void ResetTargetSession();
         string GetSessionName();
         void SetSessionName(string name);
         System.Uri GetSessionImageUri();

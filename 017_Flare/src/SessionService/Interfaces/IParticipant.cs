@@ -68,6 +68,16 @@ namespace Flare.SessionService.Interfaces
         DateTime ExitedTime { get; set;}
         DateTime StartTime { get; }
         string UriHandle { get; }
+
+        /// <summary>
+        /// The participant's address as dialled or reported by the engine.
+        /// </summary>
+        string Uri { get; }
+
+        /// <summary>
+        /// Ties the participant to the carousel node it was created from.
+        /// </summary>
+        string CorrelationId { get; }
         bool IsParticipantSelfMuted{ get; }
         bool IsParticipantOnHold { get; }
         bool IsTalking { get; }

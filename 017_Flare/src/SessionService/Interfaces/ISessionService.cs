@@ -134,6 +134,14 @@ namespace Flare.SessionService.Interfaces
         /// terminateNow means the same as terminateImmediately on RequestEndSession.
         /// </summary>
         void DropAllSessions(bool terminateNow);
+        /// <summary>
+        /// Joins the bridged call on the given connection, with video when asked.
+        /// </summary>
+        void JoinBridgedCall(int connectionId, bool isVideo);
+        /// <summary>
+        /// Calls a roster participant again into the conference and its spotlight.
+        /// </summary>
+        void RequestConferenceAddParticipantIntoSpotlightAndConference(IAacConference conference, IConferenceParticipant participant);
         ICollection<IFlareSession> GetActiveSessions();
     }
 }

@@ -3,7 +3,6 @@ using System;
 using SparkManager;
 
 using Flare.SessionService.CustomEventArgs;
-using Flare.SessionService.Client.Request;
 using Flare.SessionService.Enums;
 
 using Flare.SessionService.Interfaces;

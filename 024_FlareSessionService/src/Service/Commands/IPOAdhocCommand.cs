@@ -679,7 +679,7 @@ namespace Flare.SessionService.Service.Commands
         {
             CommandResponseHandler = commandResponseHandler;
             this.conference = (AacConference)conference;
-            CurrentRequest = new CreateConferenceRequest(this, mediaType, videoDirection, remoteVideoWindows);
+            CurrentRequest = new Flare.SessionService.Service.Requests.CreateConferenceRequest(this, mediaType, videoDirection, remoteVideoWindows);
         }
 
         #region FlowMessage Implementation

@@ -1,5 +1,4 @@
 using System;
-using Flare.SessionService.Client.Request;
 using Flare.Framework.Base;
 
 namespace Flare.SessionService.Service.Commands

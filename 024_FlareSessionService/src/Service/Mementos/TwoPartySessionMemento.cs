@@ -1,5 +1,4 @@
 using Flare.Framework.Base;
-using Flare.Framework.Interface;
 using Flare.SessionService.Interfaces;
 
 namespace Flare.SessionService.Service.Mementos

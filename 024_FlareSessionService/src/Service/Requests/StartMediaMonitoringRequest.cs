@@ -1,4 +1,3 @@
-using Flare.Framework.Interfaces.Response;
 using Flare.SessionService.Service.Commands;
 using SparkManager;
 

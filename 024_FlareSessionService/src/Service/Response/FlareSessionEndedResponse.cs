@@ -1,6 +1,5 @@
 using Flare.Framework.Base;
 using Flare.Framework.Enums;
-using Flare.Framework.Interfaces.Response;
 using Flare.SessionService.Interfaces;
 using SparkManager;
 

@@ -10,16 +10,11 @@ namespace Flare.Services.VideoService
     /// <summary>
     /// Registers the video service in the container.
     /// </summary>
-    public class VideoServiceModule : ServiceModule, IModule
+    public class VideoServiceModule : ServiceModule
     {
         public VideoServiceModule(IRegionManager regionManager, IEventAggregator eventAggregator, IModuleCatalog moduleCatalog)
             : base(regionManager, eventAggregator, moduleCatalog)
         {
-        }
-
-        public void Initialize()
-        {
-            RegisterServices();
         }
 
         protected override void RegisterServices()

@@ -6,9 +6,7 @@ using Flare.SessionService.Service.Response;
 using Flare.Framework.Enums;
 using Flare.Framework.Base;
 using Flare.SessionService.Service.Requests;
-using Flare.Framework.Exceptions;
 using SparkManager;
-using Flare.Framework.Commands.Response;
 using Flare.Framework.Utility;
 using Galdevia.UCA.Logger;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using DalteRix.SparkManager;
 
 using Flare.Views.VideoView.ViewModel;
 using Microsoft.Practices.Prism.Events;

@@ -22,7 +22,7 @@ namespace DalteRix.Modules.Common.Base.Utility
     {
         #region Private Fields
         private readonly IEventAggregator eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
-        private readonly UCA.Logger.ILogger logger = ServiceLocator.Current.GetInstance<UCA.Logger.ILogger>();
+        private readonly ILogger logger = ServiceLocator.Current.GetInstance<ILogger>();
         #endregion
 
         #region Constructors

@@ -1,0 +1,9 @@
+namespace CommonViews.View
+{
+    /// <summary>
+    /// The call statistics window.
+    /// </summary>
+    public interface ICallStatistics
+    {
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Windows.Threading;
+using EngineStandIn;
+using Flare.Framework.Base;
+using Flare.Framework.Commands;
+using Flare.Framework.Enums;
+using Flare.Framework.Interfaces;
+using Microsoft.Practices.ServiceLocation;
+using SparkManager;
+using Xunit;
+
+namespace DalteRix.Tests.Framework
+{
+    /// <summary>
+    /// A command sends its request through the container's engine and reports the engine's
+    /// response for that request, once, to its handler.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class CommandResponseTests : ICommandResponseHandler
+    {
+        private readonly List<CommandBaseResponse> responses = new List<CommandBaseResponse>();
+
+        public void HandleCommandRequestResponse(CommandBaseResponse requestResponse)
+        {
+            this.responses.Add(requestResponse);
+        }
+
+        [Fact]
+        public void DeviceMuteIsSentToTheEngineAndItsAnswerReachesTheHandlerOnce()
+        {
+            this.RunWithEngine(engine =>
+            {
+                DeviceMuteCommand command = new DeviceMuteCommand(false, this);
+                command.ExecuteNext();
+
+                Assert.True(PumpUntil(() => this.responses.Count > 0));
+                CommandBaseResponse response = Assert.Single(this.responses);
+                Assert.Same(command, response.ResponseContext);
+                Assert.Equal(SparkResponseStatusType.DeviceMuteReqSuccess, response.ResponseType);
+
+                engine.OnReceivedMessage(this, new ReceivedEventArgs(new MuteAdaptorResponse { requestId = command.RequestId }));
+                Assert.Single(this.responses);
+            });
+        }
+
+        [Fact]
+        public void ARefusedRequestIsReportedAsFailureAndOtherResponsesAreIgnored()
+        {
+            this.RunWithEngine(engine =>
+            {
+                DeviceUnmuteCommand command = new DeviceUnmuteCommand(false, this);
+                command.ExecuteNext();
+
+                engine.OnReceivedMessage(this, new ReceivedEventArgs(new UnmuteAdaptorResponse { requestId = command.RequestId + 1000 }));
+                Assert.Empty(this.responses);
+                engine.OnReceivedMessage(this, new ReceivedEventArgs(new UnmuteAdaptorResponse { requestId = command.RequestId, statusCode = (int)ReturnCode.RC_CERT_FAIL }));
+
+                CommandBaseResponse response = Assert.Single(this.responses);
+                Assert.Equal(SparkResponseStatusType.DeviceUnmuteReqFailed, response.ResponseType);
+                // The stand-in's own (successful) answer comes later and is no longer listened to.
+                PumpUntil(() => false, 300);
+                Assert.Single(this.responses);
+            });
+        }
+
+        private void RunWithEngine(Action<SparkEngine> test)
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = new UnityContainer();
+            container.RegisterInstance<IUnityContainer>(container);
+            container.RegisterInstance<IEngine>(engine);
+            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                Assert.True(engine.Connected);
+                test(engine);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+
+        private static bool PumpUntil(Func<bool> done, int milliseconds = 5000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            DispatcherFrame frame = new DispatcherFrame();
+            DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(10), DispatcherPriority.Background, (sender, e) =>
+            {
+                if (done() || watch.ElapsedMilliseconds > milliseconds)
+                {
+                    frame.Continue = false;
+                }
+            }, Dispatcher.CurrentDispatcher);
+            timer.Start();
+            Dispatcher.PushFrame(frame);
+            timer.Stop();
+            return done();
+        }
+    }
+}
