@@ -8,7 +8,7 @@ namespace Flare.AggregatedContactsService
     /// <summary>
     /// AggregatedContactsHelp for manipulating endpoints from contacts.
     /// </summary>
-    public class ContactAddressHelper
+    public static class ContactAddressHelper
     {
         /// <summary>
         /// Remove anything we don't need from the address
@@ -19,7 +19,7 @@ namespace Flare.AggregatedContactsService
         /// <returns>
         /// The cleaned address.
         /// </returns>
-        public static string FormatAddress(string address)
+        public static string FormatAddress(this string address)
         {
             // Only the general trimming is applied; unlike phone formatting, the domain part and
             // punctuation are kept.

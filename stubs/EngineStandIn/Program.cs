@@ -57,7 +57,15 @@ namespace EngineStandIn
 
         private TcpListener listener;
 
+        private readonly Dictionary<int, int> conferences = new Dictionary<int, int>();
+
         private int lastConnectionId;
+
+        private int lastConferenceId;
+
+        private int lastParticipantId;
+
+        private int lastImSessionId;
 
         private string userName;
 
@@ -183,6 +191,7 @@ namespace EngineStandIn
                 this.userName = ((LoginRequest)msg).username;
                 replies.Add(new LoginStatusEvent { registered = true, userName = this.userName, statusCode = 0 });
                 replies.Add(new ContactManagementEvent { isEnabled = true });
+                replies.Add(new InstantMessageLoginStatusEvent { registered = true, userId = this.userName, statusCode = 0 });
             }
             else if (msg is LogoffRequest)
             {
@@ -256,6 +265,91 @@ namespace EngineStandIn
                 ((UnholdSessionResponse)response).connectionId = connectionId;
                 replies.Add(new UnheldEvent { connectionId = connectionId });
             }
+            else if (msg is TransferSessionRequest)
+            {
+                TransferSessionRequest transfer = (TransferSessionRequest)msg;
+                ((TransferSessionResponse)response).connectionId = transfer.connectionId;
+                replies.Add(new SessionEndedEvent { connectionId = transfer.connectionId, cause = "transferred" });
+                if (transfer.transferTargetConnectionIdSpecified)
+                {
+                    replies.Add(new SessionEndedEvent { connectionId = transfer.transferTargetConnectionId, cause = "transferred" });
+                }
+            }
+            else if (msg is CreateConferenceRequest)
+            {
+                CreateConferenceRequest create = (CreateConferenceRequest)msg;
+                int conferenceId = ++this.lastConferenceId;
+                int connectionId = ++this.lastConnectionId;
+                this.conferences[conferenceId] = connectionId;
+                CreateConferenceResponse created = (CreateConferenceResponse)response;
+                created.conferenceId = conferenceId;
+                created.conferenceIdSpecified = true;
+                created.connectionId = connectionId;
+                created.connectionIdSpecified = true;
+                Conference conference = new Conference { conferenceName = "Conference " + conferenceId, participantIds = new string[0] };
+                replies.Add(new ConferenceCreatedEvent { conferenceId = conferenceId, conference = conference });
+                replies.Add(new ConferenceUpdatedEvent { conferenceId = conferenceId, conference = conference });
+                replies.Add(new SessionUpdatedEvent { connectionId = connectionId, conferenceId = conferenceId, conferenceIdSpecified = true, mediaType = create.mediaType, propertyList = new[] { new Property { name = "isfocus", value = "true" } } });
+                replies.Add(new EstablishedEvent { connectionId = connectionId, conferenceId = conferenceId, conferenceIdSpecified = true, lineId = 1, mediaType = create.mediaType });
+            }
+            else if (msg is MoveSessionToConferenceRequest)
+            {
+                MoveSessionToConferenceRequest move = (MoveSessionToConferenceRequest)msg;
+                ((MoveSessionToConferenceResponse)response).conferenceId = move.conferenceId;
+                ((MoveSessionToConferenceResponse)response).connectionId = move.connectionId;
+                CallHistoryData call;
+                string address = this.calls.TryGetValue(move.connectionId, out call) ? call.remoteUsers[0].farEndAddress : move.phoneNumberToAdd;
+                replies.Add(new ConferenceParticipantEnteredEvent { conferenceId = move.conferenceId, participants = new[] { this.Participant(address) } });
+                replies.Add(new SessionEndedEvent { connectionId = move.connectionId, cause = "merged" });
+            }
+            else if (msg is AddParticipantRequest)
+            {
+                AddParticipantRequest add = (AddParticipantRequest)msg;
+                ConferenceParticipant participant = this.Participant(add.phoneNumber);
+                ((AddParticipantResponse)response).conferenceId = add.conferenceId;
+                ((AddParticipantResponse)response).participantId = participant.participantId;
+                replies.Add(new ConferenceParticipantEnteredEvent { conferenceId = add.conferenceId, participants = new[] { participant } });
+            }
+            else if (msg is DropParticipantRequest)
+            {
+                DropParticipantRequest drop = (DropParticipantRequest)msg;
+                ((DropParticipantResponse)response).conferenceId = drop.conferenceId;
+                ((DropParticipantResponse)response).connectionId = drop.connectionId;
+                ((DropParticipantResponse)response).participantId = drop.participantId;
+                replies.Add(new ConferenceParticipantExitedEvent { conferenceId = drop.conferenceId, participantIds = new[] { drop.participantId } });
+            }
+            else if (msg is EndConferenceRequest)
+            {
+                int conferenceId = ((EndConferenceRequest)msg).conferenceId;
+                replies.Add(new ConferenceEndedEvent { conferenceId = conferenceId });
+            }
+            else if (msg is ConferenceHoldRequest)
+            {
+                int conferenceId = ((ConferenceHoldRequest)msg).conferenceId;
+                ((ConferenceHoldResponse)response).conferenceId = conferenceId;
+                int connectionId;
+                if (this.conferences.TryGetValue(conferenceId, out connectionId))
+                {
+                    replies.Add(new HeldEvent { connectionId = connectionId });
+                }
+            }
+            else if (msg is ConferenceResumeRequest)
+            {
+                int conferenceId = ((ConferenceResumeRequest)msg).conferenceId;
+                ((ConferenceResumeResponse)response).conferenceId = conferenceId;
+                replies.Add(new ConferenceResumedEvent { conferenceId = conferenceId });
+            }
+            else if (msg is CreateInstantMessageSessionRequest)
+            {
+                string to = ((CreateInstantMessageSessionRequest)msg).to;
+                InstantMessageSession session = new InstantMessageSession { sessionId = "im" + (++this.lastImSessionId), from = this.userName, to = to, remoteUser = to };
+                replies.Add(new InstantMessageSessionCreatedEvent { incoming = false, session = session });
+            }
+            else if (msg is EndInstantMessageSessionRequest)
+            {
+                EndInstantMessageSessionRequest end = (EndInstantMessageSessionRequest)msg;
+                replies.Add(new InstantMessageSessionEndedEvent { sessionId = end.sessionId, from = end.from });
+            }
             else if (msg is MuteAdaptorRequest || msg is UnmuteAdaptorRequest)
             {
                 replies.Add(new MuteStateEvent { connectionId = this.lastConnectionId, audioMuted = msg is MuteAdaptorRequest, audioMutedSpecified = true });
@@ -276,6 +370,21 @@ namespace EngineStandIn
             {
                 ((GetSearchDirectoryResponse)response).searchDir = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
             }
+        }
+
+        /// <summary>
+        /// A participant for an address, named from the directory when the address is known.
+        /// </summary>
+        private ConferenceParticipant Participant(string address)
+        {
+            Contact known = this.contacts.FirstOrDefault(c => c.numberList[0].data == address);
+            return new ConferenceParticipant
+            {
+                participantId = "p" + (++this.lastParticipantId),
+                participantAddress = address,
+                participantName = known != null ? known.displayName : address,
+                participationState = ConferenceParticipationState.TYPE.CONNECTED
+            };
         }
 
         private void AcceptClients()

@@ -6,6 +6,8 @@ namespace Flare.SessionService.Service
     using System.Globalization;
     using System.Linq;
     using Flare.AggregatedContactsService.Interfaces;
+    using Flare.ConfigurationService.Constants;
+    using Flare.ConfigurationService.Interfaces;
     using Flare.Framework.Enums;
     using Flare.Framework.Events;
     using Flare.Framework.Interfaces;
@@ -13,6 +15,7 @@ namespace Flare.SessionService.Service
     using Flare.SessionService.Interfaces;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.ServiceLocation;
+    using SparkManager;
 
     /// <summary>
     /// Manages the SessionProxy objects of the calls and keeps the list of sessions in use. A
@@ -23,9 +26,10 @@ namespace Flare.SessionService.Service
         #region Members
 
         /// <summary>
-        /// Number of call lines (appearances) of the softphone; a new call needs a free one.
+        /// Number of call lines (appearances) when the MaxSessionAppearances setting is not set,
+        /// the same default as SessionService's.
         /// </summary>
-        public const int NumberOfLines = 3;
+        private const int DefaultNumberOfLines = 3;
 
         private readonly ObservableCollection<IFlareSession> sessionsManaged = new ObservableCollection<IFlareSession>();
         private readonly IEventAggregator eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
@@ -109,7 +113,9 @@ namespace Flare.SessionService.Service
 
         public int GetAvailableLineCount()
         {
-            int available = NumberOfLines - this.ActiveSessionCount();
+            Value setting = ServiceLocator.Current.GetInstance<IConfigurationService>().GetSettingByName(SessionParams.MaxSessionAppearances);
+            int numberOfLines = setting != null ? setting.intValue : DefaultNumberOfLines;
+            int available = numberOfLines - this.ActiveSessionCount();
             return available > 0 ? available : 0;
         }
 

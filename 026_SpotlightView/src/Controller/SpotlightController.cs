@@ -390,7 +390,7 @@ namespace SpotlightView.Controller
                     {            
                         //Find THE local participant in this session
                         IConferenceParticipant localPendent = 
-                            ((IAacConference) session.NetworkSession).GetLocalParticipant();
+                            ((IAacConference) session.NetworkSession).GetLocalParticipant() as IConferenceParticipant;
 
                         //Call the framework method to unmute the current session.
                         if (localPendent != null)

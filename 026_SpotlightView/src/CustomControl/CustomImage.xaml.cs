@@ -57,7 +57,7 @@ namespace SpotlightView.CustomControl
             // 1 over duration milliseconds.
             DoubleAnimationUsingKeyFrames animation = new DoubleAnimationUsingKeyFrames();
             Storyboard.SetTarget(animation, this);
-            Storyboard.SetTargetProperty(animation, new PropertyPath(UserControl.OpacityProperty));
+            Storyboard.SetTargetProperty(animation, new PropertyPath(UIElement.OpacityProperty));
             animation.KeyFrames.Add(new EasingDoubleKeyFrame { KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(duration)), Value = 1 });
             return animation;
         }
@@ -72,7 +72,7 @@ namespace SpotlightView.CustomControl
             // Fades from the current opacity to 0; Visibility is left unchanged.
             DoubleAnimationUsingKeyFrames animation = new DoubleAnimationUsingKeyFrames();
             Storyboard.SetTarget(animation, this);
-            Storyboard.SetTargetProperty(animation, new PropertyPath(UserControl.OpacityProperty));
+            Storyboard.SetTargetProperty(animation, new PropertyPath(UIElement.OpacityProperty));
             animation.KeyFrames.Add(new EasingDoubleKeyFrame { KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(duration)), Value = 0 });
             return animation;
         }

@@ -77,9 +77,11 @@ namespace SpotlightView.CustomControl
 
         /// <summary>
         /// Creates a spotlight for the given view model. Its actions go to the session gateway,
-        /// the root panel.
+        /// the root panel. The rotation storyboards run in the name scope of
+        /// animationNameScopeObj, so every animated transform is registered there under a name
+        /// unique to this spotlight.
         /// </summary>
-        public SpotlightInstance(SpotlightViewModel viewModel, ISpotlightUserActionObserver sessionGateway, ILogger logger)
+        public SpotlightInstance(SpotlightViewModel viewModel, ISpotlightUserActionObserver sessionGateway, FrameworkElement animationNameScopeObj, ILogger logger)
         {
             this.InitializeComponent();
             this.logger = logger;
@@ -109,8 +111,8 @@ namespace SpotlightView.CustomControl
             this.spotlightBaseTranslateTransformName = "TT_SpotlightBase" + suffix;
             this.spotlightScaleTransformName = "Sc_Spotlight" + suffix;
             this.spotlightBaseScaleTransformName = "Sc_SpotlightBase" + suffix;
-            this.spotlightSkewTransformXName = "spotlightSkewTransformX";
-            this.spotlightSkewTransformYName = "spotlightSkewTransformY";
+            this.spotlightSkewTransformXName = "Sk_SpotlightX" + suffix;
+            this.spotlightSkewTransformYName = "Sk_SpotlightY" + suffix;
 
             this.panelTranslateTransform = new TranslateTransform(0, 0);
             this.spotlightTranslateTransform = new TranslateTransform(0, 0);
@@ -127,21 +129,23 @@ namespace SpotlightView.CustomControl
             baseTransforms.Children.Add(this.spotlightBaseTranslateTransform);
             this.spotlightAnchor.RenderTransform = baseTransforms;
 
-            this.RegisterName(this.panelTranslateTransformName, this.panelTranslateTransform);
-            this.RegisterName(this.spotlightTranslateTransformName, this.spotlightTranslateTransform);
-            this.RegisterName(this.spotlightBaseTranslateTransformName, this.spotlightBaseTranslateTransform);
-            this.RegisterName(this.spotlightScaleTransformName, this.spotlightScaleTransform);
-            this.RegisterName(this.spotlightBaseScaleTransformName, this.spotlightBaseScaleTransform);
+            animationNameScopeObj.RegisterName(this.panelTranslateTransformName, this.panelTranslateTransform);
+            animationNameScopeObj.RegisterName(this.spotlightTranslateTransformName, this.spotlightTranslateTransform);
+            animationNameScopeObj.RegisterName(this.spotlightBaseTranslateTransformName, this.spotlightBaseTranslateTransform);
+            animationNameScopeObj.RegisterName(this.spotlightScaleTransformName, this.spotlightScaleTransform);
+            animationNameScopeObj.RegisterName(this.spotlightBaseScaleTransformName, this.spotlightBaseScaleTransform);
+            animationNameScopeObj.RegisterName(this.spotlightSkewTransformXName, this.spotlightSkewTransformX);
+            animationNameScopeObj.RegisterName(this.spotlightSkewTransformYName, this.spotlightSkewTransformY);
 
-            this.endCallIcon.SetAnimationNameScopeObject(this);
-            this.holdCallIcon.SetAnimationNameScopeObject(this);
-            this.muteCallIcon.SetAnimationNameScopeObject(this);
-            this.DialpadIcon.SetAnimationNameScopeObject(this);
-            this.ConferenceIcon.SetAnimationNameScopeObject(this);
-            this.AddParticipantIcon.SetAnimationNameScopeObject(this);
-            this.VerticalStackLabelControl.SetAnimationNameScopeObject(this);
-            this.spotlightAnchor.SetAnimationNameScopeObject(this);
-            this.CarouselView.SetAnimationNameScopeObject(this);
+            this.endCallIcon.SetAnimationNameScopeObject(animationNameScopeObj);
+            this.holdCallIcon.SetAnimationNameScopeObject(animationNameScopeObj);
+            this.muteCallIcon.SetAnimationNameScopeObject(animationNameScopeObj);
+            this.DialpadIcon.SetAnimationNameScopeObject(animationNameScopeObj);
+            this.ConferenceIcon.SetAnimationNameScopeObject(animationNameScopeObj);
+            this.AddParticipantIcon.SetAnimationNameScopeObject(animationNameScopeObj);
+            this.VerticalStackLabelControl.SetAnimationNameScopeObject(animationNameScopeObj);
+            this.spotlightAnchor.SetAnimationNameScopeObject(animationNameScopeObj);
+            this.CarouselView.SetAnimationNameScopeObject(animationNameScopeObj);
 
             this.rotationAnimationFactors = CreateRotationAnimationFactors();
             this.anchorAnimationFactors = CreateAnchorAnimationFactors();

@@ -19,7 +19,6 @@ namespace SpotlightView.CustomControl
     using SpotlightView.CustomControl.MessageWindow;
     using SpotlightView.CustomControl.Spotlight.Enum;
     using SpotlightView.Enums;
-    using SpotlightView.Properties;
     using SpotlightView.StateMachine;
     using SpotlightView.ViewModels;
     using SpotlightView.WebCollab;
@@ -70,6 +69,8 @@ namespace SpotlightView.CustomControl
             this.multiSessionHoldController = new MultiSessionHoldSessionRequestController(this, logger);
             this.muteRequestController = new FakePerSessionMuteSessionRequestController(this, logger);
             this.WebCollabController = new WebCollabController(this, configService, logger);
+            this.WebCollabController.WebCollabWindowOpened += this.WebCollabWindowOpenedEventHandler;
+            this.WebCollabController.WebCollabWindowClosed += this.WebCollabWindowClosedEventHandler;
 
             this.sessionService.SessionAdded += this.SessionAddedEventHandler;
             this.sessionService.SessionStateChanged += this.SessionStateChangedEventHandler;
@@ -496,8 +497,8 @@ namespace SpotlightView.CustomControl
 
             this.VisiblePrompt = new SpotlightPromptMessageWindow
             {
-                MessageText = isTransfer ? Resources.Prompt_MergeTransferText : Resources.Prompt_MergeCallToConfText,
-                YesButtonText = isTransfer ? Resources.ButtonText_TransferPrompt : Resources.ButtonText_MergePrompt,
+                MessageText = isTransfer ? SpotlightView.Properties.Resources.Prompt_MergeTransferText : SpotlightView.Properties.Resources.Prompt_MergeCallToConfText,
+                YesButtonText = isTransfer ? SpotlightView.Properties.Resources.ButtonText_TransferPrompt : SpotlightView.Properties.Resources.ButtonText_MergePrompt,
                 Owner = Window.GetWindow(this),
                 WindowStartupLocation = WindowStartupLocation.CenterOwner
             };
@@ -781,6 +782,22 @@ namespace SpotlightView.CustomControl
 
         #region Private methods
 
+        private void WebCollabWindowOpenedEventHandler(object sender, EventArgs e)
+        {
+            if (this.RootPanelDataContext != null && this.WebCollabController.CollaborationWindow != null)
+            {
+                this.RootPanelDataContext.WCSpotlightSession = this.WebCollabController.CollaborationWindow.Session;
+            }
+        }
+
+        private void WebCollabWindowClosedEventHandler(object sender, EventArgs e)
+        {
+            if (this.RootPanelDataContext != null)
+            {
+                this.RootPanelDataContext.WCSpotlightSession = null;
+            }
+        }
+
         /// <summary>
         /// The spotlight event for a session state, or null when the state needs none.
         /// </summary>
@@ -827,7 +844,7 @@ namespace SpotlightView.CustomControl
         private SpotlightSession CreateSpotlightSession(SpotlightPositionEnum position)
         {
             SpotlightViewModel viewModel = new SpotlightViewModel(this.RootPanelDataContext.FlareVariant, this.logger, this.sessionService, this.loginService);
-            SpotlightInstance spotlight = new SpotlightInstance(viewModel, this, this.logger);
+            SpotlightInstance spotlight = new SpotlightInstance(viewModel, this, this, this.logger);
             SpotlightStateMachine sm = new SpotlightStateMachine(this, position, spotlight, this.rotationController, this.logger, this.sessionService);
             SpotlightSession slSession = new SpotlightSession(++this.lastSpotlightSessionId, sm);
             this.spotlightSessions.Add(slSession);

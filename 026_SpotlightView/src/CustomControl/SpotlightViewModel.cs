@@ -1039,7 +1039,7 @@ namespace SpotlightView.CustomControl
                 {
                     // A node without a Contact is mapped to one, so the list has exactly one entry
                     // per carousel participant.
-                    contact = carouselPopulationUtil.MapDataNodeToContact(dataNode);
+                    contact = carouselPopulationUtil.MapDataNodeToContact((DataNode)dataNode);
                     contactList.Add(contact);
                 }
             }
@@ -1061,7 +1061,7 @@ namespace SpotlightView.CustomControl
                 {
                     // A node without a Participant is converted, so the list has exactly one entry
                     // per carousel participant.
-                    participantList.Add(carouselPopulationUtil.ConvertToIParticipant(dataNode));
+                    participantList.Add(carouselPopulationUtil.ConvertToIParticipant((DataNode)dataNode));
                 }
             }
 

@@ -731,8 +731,7 @@ namespace SpotlightView.ViewModels
                     // matches the server; other session kinds leave the earlier values alone.
                     this.IsLectureOn = ((IAacConference)associatedNetworkSession).IsLectureModeOn;
                     this.IsLockCallOn = ((IAacConference)associatedNetworkSession).IsLocked;
-                    // A missing continuation setting shows as off.
-                    this.IsContinueOn = (((IAacConference)associatedNetworkSession).ContinueAfterModeratorHangup.HasValue ? ((IAacConference)associatedNetworkSession).ContinueAfterModeratorHangup.Value : false);
+                    this.IsContinueOn = ((IAacConference)associatedNetworkSession).ContinueAfterModeratorHangup;
                     this.IsSetEntryOn = ((IAacConference)associatedNetworkSession).IsEntryExitTonesOn;
                 }
             }
@@ -1694,12 +1693,7 @@ namespace SpotlightView.ViewModels
             }
             if(modifiedProperties.Contains(ConferenceProperties.ContinueAfterModeratorHangup))
             {
-                // A property reported as changed but with no value keeps the current continuation
-                // state.
-                if (conference.ContinueAfterModeratorHangup.HasValue)
-                {
-                    this.IsContinueOn = conference.ContinueAfterModeratorHangup.Value;
-                }
+                this.IsContinueOn = conference.ContinueAfterModeratorHangup;
             }
         }
 

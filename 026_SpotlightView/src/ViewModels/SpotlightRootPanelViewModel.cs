@@ -157,6 +157,11 @@ namespace SpotlightView.ViewModels
             }
         }
 
+        /// <summary>
+        /// The spotlight session whose web collaboration window is open, or null.
+        /// </summary>
+        public SpotlightSession WCSpotlightSession { get; set; }
+
         public ILogger FlareLogger
         {
             get
@@ -684,7 +689,7 @@ namespace SpotlightView.ViewModels
             ModeratorControlViewModel moderatorControl = null;
             if (AssociatedModeratorControls.TryGetValue(e.Session, out moderatorControl))
             {
-                moderatorControl.ProcessConferenceParticipantUpdated(e.Participant, e.ModifiedProperties);
+                moderatorControl.ProcessConferenceParticipantUpdated(e.Participant, e.ModifiedProperties.ToList());
             }
         }
 

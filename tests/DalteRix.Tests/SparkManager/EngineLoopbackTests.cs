@@ -9,7 +9,7 @@ using EngineStandIn;
 using SparkManager;
 using Xunit;
 
-namespace DalteRix.Tests.SparkManager
+namespace DalteRix.Tests.Spark
 {
     /// <summary>
     /// The engine class against the engine stand-in over 127.0.0.1. The engine raises what it

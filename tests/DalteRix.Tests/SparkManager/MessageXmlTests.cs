@@ -1,7 +1,7 @@
 using SparkManager;
 using Xunit;
 
-namespace DalteRix.Tests.SparkManager
+namespace DalteRix.Tests.Spark
 {
     /// <summary>
     /// Messages written by SparkManager's own serialisers and read back by the engine's parser.

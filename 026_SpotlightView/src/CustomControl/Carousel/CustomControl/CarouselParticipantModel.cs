@@ -1611,7 +1611,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
             var dialogDataContext = new ConfirmationDialogViewModel
             {
                 Title = Resources.Dialog_PromoteParticipantToModeratorConfirmation_WindowTitle,
-                ConfirmButtonText = Resources.ButtonText_Confirm,
+                OkButtonText = Resources.ButtonText_Confirm,
                 CancelButtonText = Resources.ButtonText_Cancel,
                 DialogData = this.Data.EngineParticipantId
             };

@@ -11,6 +11,7 @@ using Flare.SessionService.Interfaces;
 using Flare.Framework.Utility;
 using SpotlightView.CustomControl.Carousel.Interfaces;
 using SpotlightView.Constants;
+using CommonViews.Localization;
 
 namespace SpotlightView.CustomControl.Carousel.CustomControl
 {

@@ -1,0 +1,31 @@
+using DalteRix.Client.Library.Events;
+using DalteRix.Client.Library.Module;
+using Flare.OnexPService.Interfaces;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.Regions;
+
+namespace Flare.OnexPService
+{
+    /// <summary>
+    /// Registers the IP Office adapter service, one shared instance for the container, and starts it when
+    /// the IP Office policy names this module in a services change.
+    /// </summary>
+    public class OnexPServiceModule : ServiceModule
+    {
+        public OnexPServiceModule(IRegionManager regionManager, IEventAggregator eventAggregator, IModuleCatalog moduleCatalog)
+            : base(regionManager, eventAggregator, moduleCatalog)
+        {
+        }
+
+        protected override void RegisterServices()
+        {
+            this.Container.RegisterType<IAdapterService, Service.AdapterService>(new ContainerControlledLifetimeManager());
+        }
+
+        protected override void OnServicesChanged(ConfigurationChangedPayload payload)
+        {
+            this.Container.Resolve<IAdapterService>().Start();
+        }
+    }
+}
