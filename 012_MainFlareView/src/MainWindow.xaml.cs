@@ -39,6 +39,8 @@ using CustomControlsMessageBox=CustomControls.FlareMessageBox;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.ServiceLocation;
+using DalteRix.Modules.Management.VersionChecker;
+using Constants = Flare.Framework.Constants;
 
 namespace MainFlareView
 {

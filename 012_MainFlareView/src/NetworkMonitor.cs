@@ -12,7 +12,6 @@ using SparkManager;
 using MainFlareView.Properties;
 using CustomControls;
 using MainFlareView.Enums;
-using Microsoft.Practices.Prism.Logging;
 using Flare.PresenceService.Interfaces;
 
 

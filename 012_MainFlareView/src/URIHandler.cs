@@ -20,6 +20,8 @@ using Flare.Framework.Interfaces;
 using Flare.InstantMessage.Interfaces;
 using Flare.LoginService.Interfaces;
 using MainFlareView.Properties;
+using DalteRix.Modules.Management.UriConfigurator;
+using Microsoft.Win32;
 
 namespace MainFlareView
 {
@@ -28,7 +30,7 @@ namespace MainFlareView
     /// Protocol is: "dalterix:call?uri"
     /// For example: "dalterix:call?122"
     /// </summary>
-    class URIHandler: IURIService
+    public class URIHandler: IURIService
     {
         private ILoginService loginService;
         private ILogger logger;
@@ -41,6 +43,30 @@ namespace MainFlareView
         private IConfigurationService configurationService;
         private IAggregatedContactsService contactService;
         public event EventHandler<URICallEventArgs> CallRequestFromURI;
+
+        /// <summary>
+        /// Raised with messages the application writes to its log.
+        /// </summary>
+        public event EventHandler<URIHandlerLogEventArgs> LogRequestFromURIHandler;
+
+        /// <summary>
+        /// Raised on the UI thread with the parameters read from a configuration URL; when nobody
+        /// handles it the handler applies them to the configuration service itself.
+        /// </summary>
+        internal event Action<Dictionary<string, string>, SearchDirectorySettings> ConfigurationRequestFromURI;
+
+        /// <summary>
+        /// Protocols the handler registers for the current user: links of the first start this
+        /// executable with the link as its argument.
+        /// </summary>
+        const string uriScheme = "dalterix";
+        const string configUriScheme = "dalterix-config";
+        const string schemeCommandKeyFormat = @"Software\Classes\{0}\shell\open\command";
+
+        /// <summary>
+        /// Verbs accepted from links; null until Start(verbs, ...) accepts every verb.
+        /// </summary>
+        IList<URIHandlerVerbType> supportedVerbs;
 
         static bool suppressPromptingForURIMakeCall = false;
         public static string URLHandlerName = "urlhandler";
@@ -77,6 +103,84 @@ namespace MainFlareView
             }
         }
 
+        /// <summary>
+        /// Starts the handler accepting only the given verbs.
+        /// </summary>
+        public void Start(IList<URIHandlerVerbType> verbs, bool suppressPromptingForMakeCall)
+        {
+            supportedVerbs = verbs;
+            suppressPromptingForURIMakeCall = suppressPromptingForMakeCall;
+            Start();
+        }
+
+        /// <summary>
+        /// True when the registered protocol command starts the executable under installPath.
+        /// </summary>
+        public bool IsCurrentDalteRixURIHandler(string installPath)
+        {
+            var command = ReadSchemeCommand(uriScheme);
+            return command != null && command.StartsWith("\"" + installPath, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public void SetCurrentDalteRixURIHandler(string installPath, string executableName)
+        {
+            RegisterScheme(uriScheme, installPath, executableName);
+        }
+
+        public void SetCurrentDalteRixConfigURIHandler(string installPath, string executableName)
+        {
+            RegisterScheme(configUriScheme, installPath, executableName);
+        }
+
+        private string ReadSchemeCommand(string scheme)
+        {
+            try
+            {
+                using (var key = Registry.CurrentUser.OpenSubKey(String.Format(schemeCommandKeyFormat, scheme)))
+                {
+                    return key == null ? null : key.GetValue(null) as string;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log(URIHandlerLogMessageType.Error, "URI Handler could not read the registration of " + scheme + ": " + ex.Message);
+                return null;
+            }
+        }
+
+        private void RegisterScheme(string scheme, string installPath, string executableName)
+        {
+            try
+            {
+                using (var key = Registry.CurrentUser.CreateSubKey(@"Software\Classes\" + scheme))
+                {
+                    key.SetValue(null, "URL:" + scheme);
+                    key.SetValue("URL Protocol", String.Empty);
+                }
+                using (var key = Registry.CurrentUser.CreateSubKey(String.Format(schemeCommandKeyFormat, scheme)))
+                {
+                    key.SetValue(null, "\"" + Path.Combine(installPath, executableName) + "\" \"%1\"");
+                }
+                Log(URIHandlerLogMessageType.Information, "URI Handler registered " + scheme + " for " + installPath);
+            }
+            catch (Exception ex)
+            {
+                Log(URIHandlerLogMessageType.Error, "URI Handler could not register " + scheme + ": " + ex.Message);
+            }
+        }
+
+        private void Log(URIHandlerLogMessageType type, string message)
+        {
+            var handler = LogRequestFromURIHandler;
+            if (handler != null)
+                handler(this, new URIHandlerLogEventArgs(type, message));
+        }
+
+        private bool IsVerbSupported(URIHandlerVerbType verb)
+        {
+            return supportedVerbs == null || supportedVerbs.Contains(verb);
+        }
+
         public void ProcessURIArgs(List<string> args)
         {
             foreach (string uriArg in args)
@@ -90,19 +194,19 @@ namespace MainFlareView
                     adjustedArg = uriArg.Substring("/uri:".Length);
                     suppressPrompt = suppressPromptingForURIMakeCall;
                 }
-                if (callMatch.IsMatch(adjustedArg))
+                if (IsVerbSupported(URIHandlerVerbType.Call) && callMatch.IsMatch(adjustedArg))
                 {
                     MakeCall(callMatch.Replace(adjustedArg, ""), CallingMode.Audio, suppressPrompt);
                 }
-                else if (videoMatch.IsMatch(adjustedArg))
+                else if (IsVerbSupported(URIHandlerVerbType.Video) && videoMatch.IsMatch(adjustedArg))
                 {
                     MakeCall(videoMatch.Replace(adjustedArg, ""), CallingMode.Video, suppressPrompt);
                 }
-                else if (configMatch.IsMatch(adjustedArg))
+                else if (IsVerbSupported(URIHandlerVerbType.Config) && configMatch.IsMatch(adjustedArg))
                 {
                     ConfigFlare(configMatch.Replace(adjustedArg, ""));
                 }
-                else if (adjustedArg.StartsWith(configPrefix))
+                else if (IsVerbSupported(URIHandlerVerbType.Config) && adjustedArg.StartsWith(configPrefix))
                 {
                     ConfigFlare(adjustedArg.Substring(configPrefix.Length));
                 }
@@ -168,6 +272,11 @@ namespace MainFlareView
                 Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
                     new Action(() =>
                         {
+                            if (ConfigurationRequestFromURI != null)
+                            {
+                                ConfigurationRequestFromURI(parameters, searchSettings);
+                                return;
+                            }
                             configurationService.HandleNewParams(parameters);
                             configurationService.HandleNewSearchDirectoryParams(searchSettings);
                         }));

@@ -24,7 +24,6 @@ using global::Microsoft.Practices.Prism.Regions;
 using global::DalteRix.Modules.Views.Common.Utilities;
 using global::DalteRix.Modules.WidgetModules.DialogWidget;
 using global::Galdevia.UCA.Logger;
-using global::DalteRix.Modules.Views.Compact.Fan.Content.Contacts.ViewModels;
 using global::Microsoft.Practices.Unity;
 using global::DalteRix.Modules.Views.Compact.Fan.Content.Contacts.Entities;
 using global::DalteRix.Modules.Views.Compact.Fan.Common.Entities;

@@ -843,7 +843,8 @@ namespace SpotlightView.CustomControl
 
         private SpotlightSession CreateSpotlightSession(SpotlightPositionEnum position)
         {
-            SpotlightViewModel viewModel = new SpotlightViewModel(this.RootPanelDataContext.FlareVariant, this.logger, this.sessionService, this.loginService);
+            // The variant comes from the view model MainWindow gives; before that the default one is used.
+            SpotlightViewModel viewModel = new SpotlightViewModel(this.RootPanelDataContext != null ? this.RootPanelDataContext.FlareVariant : default(Flare.FlarePolicy.Enums.ApplicationVariant), this.logger, this.sessionService, this.loginService);
             SpotlightInstance spotlight = new SpotlightInstance(viewModel, this, this, this.logger);
             SpotlightStateMachine sm = new SpotlightStateMachine(this, position, spotlight, this.rotationController, this.logger, this.sessionService);
             SpotlightSession slSession = new SpotlightSession(++this.lastSpotlightSessionId, sm);

@@ -50,7 +50,13 @@ namespace Flare.Framework.Enums
         Ringing,
         Talking,
         ToBeMerged,
+        Idle,
+        PendingActive,
+        PendingInactive,
+        Inactive,
+        InactiveNoResponse,
         FAILED = Failed,
+        Dial = Dialing,
         Unknown = Undefined
     }
 }

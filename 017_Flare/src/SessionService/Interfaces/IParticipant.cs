@@ -75,9 +75,9 @@ namespace Flare.SessionService.Interfaces
         string Uri { get; }
 
         /// <summary>
-        /// Ties the participant to the carousel node it was created from.
+        /// Ties the participant to the carousel node it was created from; Guid.Empty when none.
         /// </summary>
-        string CorrelationId { get; }
+        System.Guid CorrelationId { get; }
         bool IsParticipantSelfMuted{ get; }
         bool IsParticipantOnHold { get; }
         bool IsTalking { get; }

@@ -1,0 +1,9 @@
+namespace MainFlareView
+{
+    /// <summary>
+    /// The volume control the main window hosts.
+    /// </summary>
+    public interface IVolumeControl
+    {
+    }
+}

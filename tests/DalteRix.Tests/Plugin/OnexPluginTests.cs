@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Threading;
+using EngineStandIn;
+using IxleRa.Core;
+using IxleRa.Plugins.OneXPlugin;
+using Microsoft.Practices.ServiceLocation;
+using SparkManager;
+using Xunit;
+
+namespace DalteRix.Tests.Plugin
+{
+    /// <summary>
+    /// The headset plug-in as its host loads it: the host hands it a context and a session, and the
+    /// plug-in talks to the engine (here the stand-in on 127.0.0.1) through APIInterface.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class OnexPluginTests
+    {
+        [Fact]
+        public void PluginRegistersWithTheEngineAndItsLoggerOnceTheEngineAnswersPass()
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            UnityContainer container = new UnityContainer();
+            container.RegisterInstance<IEngine>(new SparkEngine { Address = "127.0.0.1", Port = standIn.Port });
+            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            List<object> received = new List<object>();
+            APIInterface.MessageReceivedEventManager listener = received.Add;
+            APIInterface.MessageReceived += listener;
+            OnexPlugin plugin = new OnexPlugin();
+            PluginContext context = new PluginContext();
+            context.Set("GaldeviaSoftphones", new StringCollection());
+            try
+            {
+                plugin.Initialize(context);
+                plugin.InitializeSparkManager();
+
+                Assert.True(PumpUntil(() => received.OfType<RegisterLoggerResponse>().Any()));
+                Assert.IsType<RegisterApplicationResponse>(received.First(m => m is BaseResponse));
+            }
+            finally
+            {
+                APIInterface.MessageReceived -= listener;
+                plugin.StopSparkManager();
+                standIn.Stop();
+            }
+        }
+
+        [Fact]
+        public void EnginePresenceReachesTheDeviceAsMapped()
+        {
+            OnexPlugin plugin = new OnexPlugin();
+            PluginContext context = new PluginContext();
+            context.Set("GaldeviaSoftphones", new StringCollection());
+            plugin.Initialize(context);
+            Session session = SessionManager.Instance.OpenSession(plugin);
+
+            plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.BUSY));
+            Assert.Equal(UserState.In_A_Call, session.UserState);
+
+            plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.AWAY));
+            Assert.Equal(UserState.Available, session.UserState);
+
+            plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.OFFLINE));
+            Assert.Equal(UserState.Closed, session.UserState);
+        }
+
+        private static LocalUserPresenceEvent Presence(PresenceState.TYPE state)
+        {
+            return new LocalUserPresenceEvent { presence = new PresenceData { personData = new PresenceElement { state = state } } };
+        }
+
+        private static bool PumpUntil(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            DispatcherFrame frame = new DispatcherFrame();
+            DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(10), DispatcherPriority.Background, (sender, e) =>
+            {
+                if (done() || watch.ElapsedMilliseconds > 5000)
+                {
+                    frame.Continue = false;
+                }
+            }, Dispatcher.CurrentDispatcher);
+            timer.Start();
+            Dispatcher.PushFrame(frame);
+            timer.Stop();
+            return done();
+        }
+    }
+}
