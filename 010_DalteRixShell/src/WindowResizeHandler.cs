@@ -47,7 +47,7 @@ namespace DalteRix.Shell {
             Load();
             // Prism holds these subscriptions by weak reference unless told otherwise. This object
             // has to be kept alive elsewhere or the handlers stop firing once it is collected.
-            eventAggregator = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IEventAggregator>();
+            eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
             // events for FAN
             eventAggregator.GetEvent<FanActivationEvent>().Subscribe(FanTriggerHandler);
             // events for session line height
@@ -85,13 +85,13 @@ namespace DalteRix.Shell {
                 // Resolved on first use, not in the constructor. The cast requires the registered
                 // ISessionProxyManager to be the concrete SessionProxyManager, or it throws
                 // InvalidCastException.
-                return proxyManager ?? (proxyManager = (global::Flare.SessionService.Service.SessionProxyManager)Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ISessionProxyManager>()) ;
+                return proxyManager ?? (proxyManager = (global::Flare.SessionService.Service.SessionProxyManager)ServiceLocator.Current.GetInstance<ISessionProxyManager>()) ;
             }
         }
 
         ILogger Logger {
             get {
-                return logger ?? (logger = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<ILogger>());
+                return logger ?? (logger = ServiceLocator.Current.GetInstance<ILogger>());
             }
         }
 

@@ -482,7 +482,7 @@ namespace MainFlareView
         private void ShowMultipleLoginMessage()
         {
             string messageBoxMessage = string.Empty;
-            if (sessionService.HasActiveSession)
+            if (sessionService.HasActiveSession())
             {
                 messageBoxMessage = MainFlareView.Properties.Resources.Message_MultipleLoginsWithActiveCalls;
             }
@@ -525,7 +525,7 @@ namespace MainFlareView
         {
             // Now that the Main UI thread is active we can start the configuration controller running.
 
-            configService.Start();    // It's first job is to gather the basic configuration parameters.
+            configService.Start(ServiceLocator.Current.GetInstance<IApplicationSettings>().GetTwoLetterISOLanguageName());    // It's first job is to gather the basic configuration parameters.
             // This needs SpotlightPanel, which StartInitialization resolved in the constructor, so
             // the order matters.
             InitializeVideoSubsystem();
@@ -569,7 +569,7 @@ namespace MainFlareView
                 // through the kill branch above.
                 e.Cancel = true;
 
-                if (sessionService.HasActiveSession)
+                if (sessionService.HasActiveSession())
                 {
                     // This is set before ShowActiveCallMessage so the dialog shows the Exit
                     // wording rather than the Logout wording.
@@ -595,7 +595,7 @@ namespace MainFlareView
         /// </summary>
         private void InitializeVideoSubsystem()
         {
-            mediaWindowManager = new Flare.Views.VideoView.MediaWindowManager(videoService, collabService, loggerService, this, sessionService, configService, MainWindowViewModel.SpotlightRootPanel, SpotlightPanel, eventAggregator);
+            mediaWindowManager = new Flare.Views.VideoView.MediaWindowManager(videoService, collabService, loggerService, this, sessionService, configService, eventAggregator);
             VideoSettings settingsVideo = this.SettingsWindow.SettingsVideoProperty;
             
             //New VideoSettingsViewModel
@@ -650,7 +650,7 @@ namespace MainFlareView
 
         void LogInDropDownViewModel_LogoutAction(object source)
         {
-            if (sessionService.HasActiveSession)
+            if (sessionService.HasActiveSession())
             {
                 ShowActiveCallMessage();
             }

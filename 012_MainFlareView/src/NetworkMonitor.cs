@@ -563,7 +563,7 @@ namespace MainFlareView
         private void DisplayConnectivityErrorPopup(String msg)
         {
 
-            if (sessionService.HasActiveSession)
+            if (sessionService.HasActiveSession())
             {
                 FlareMessageBox.DisplayMessage(msg + " " + Resources.Message_ApplicationLogOutNow, mainWindow);
             }

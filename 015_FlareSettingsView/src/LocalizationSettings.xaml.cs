@@ -5,7 +5,6 @@ using Galdevia.UCA.Logger;
 
 using DalteRix.Client.Library;
 using DalteRix.Modules.Common.Base;
-using DalteRix.Modules.Common.Resources;
 using DalteRix.Modules.Management.VersionChecker;
 using Microsoft.Practices.Prism.Events;
 

@@ -209,9 +209,9 @@ namespace Flare.SessionService
         }
 
         /// <summary>
-        /// Ties the participant to the carousel node it was created from.
+        /// Ties the participant to the carousel node it was created from; Guid.Empty when none.
         /// </summary>
-        public string CorrelationId { get; set; }
+        public Guid CorrelationId { get; set; }
 
         /// <summary>
         /// The address the engine reported, else the one dialled, without its parameters.
@@ -322,8 +322,8 @@ namespace Flare.SessionService
         }
 
         /// <summary>
-        /// Takes the remote user name and the isfocus property of a session update; returns the
-        /// properties that changed.
+        /// Takes the remote user name and the isfocus property of a session update (a participant
+        /// that is the focus stays so); returns the properties that changed.
         /// </summary>
         public IList<ParticipantProperties> Update(string remoteUserName, Property[] sessionPropertyList)
         {
@@ -335,22 +335,17 @@ namespace Flare.SessionService
                 modified.Add(ParticipantProperties.DisplayName);
             }
 
-            bool focus = false;
-            if (sessionPropertyList != null)
+            if (sessionPropertyList != null && !this.IsFocus)
             {
                 foreach (Property property in sessionPropertyList)
                 {
                     if (property != null && property.name == IsFocusPropertyName)
                     {
-                        focus = true;
+                        this.IsFocus = true;
+                        modified.Add(ParticipantProperties.IsFocus);
+                        break;
                     }
                 }
-            }
-
-            if (focus != this.IsFocus)
-            {
-                this.IsFocus = focus;
-                modified.Add(ParticipantProperties.IsFocus);
             }
 
             return modified;

@@ -50,7 +50,7 @@ namespace DalteRix.Client.Modules.Contacts.ViewModels
         {
             // The service is resolved once, when the view model is built, so the locator must
             // already be set up; a failed resolution throws here.
-            this.aggregatedContactsService = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<IAggregatedContactsService>();
+            this.aggregatedContactsService = ServiceLocator.Current.GetInstance<IAggregatedContactsService>();
         }
 
         #region Public Events

@@ -12,7 +12,6 @@ namespace DalteRix.Client.Modules.Contacts.ViewModels
     using DalteRix.Client.Library.Base;
     using DalteRix.Client.Library.Controls.Enumerations;
     using DalteRix.Client.Library.Enumerations;
-    using DalteRix.Client.Library.Localization;
     using DalteRix.Client.Modules.Contacts.Models;
     using DalteRix.Client.Modules.Contacts.Properties;
     

@@ -155,7 +155,7 @@ namespace DalteRix.Shell.Views
         /// <summary>
         /// Inject the ApplicationShell view model in from the bootstrapper.
         /// </summary>
-        [global::Microsoft.Practices.Unity.Dependency]
+        [global::Unity.Dependency]
         public IApplicationShellViewModel ApplicationShellViewModel
         {
             get { return applicationShellViewModel; }

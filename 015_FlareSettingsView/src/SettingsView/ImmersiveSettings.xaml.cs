@@ -30,7 +30,7 @@ namespace SettingsView
     using FlarePolicy;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Unity;
-    using Resources = Flare.SettingsView.Properties.Resources;
+    using SettingsResources = Flare.SettingsView.Properties.Resources;
     using SparkManager;
     using Microsoft.Practices.ServiceLocation;
     #endregion
@@ -226,64 +226,64 @@ namespace SettingsView
         {
             var serverSettings = new ListBoxItem
             {
-                Content = Resources.Label_General_Server,
-                ToolTip = Resources.Label_General_Server,
+                Content = SettingsResources.Label_General_Server,
+                ToolTip = SettingsResources.Label_General_Server,
                 Name = "ListBoxItemServer"
             };
             ListBoxSettings.Items.Add(serverSettings);
 
             var dialingRulesPage = new ListBoxItem
             {
-                Content = Resources.Label_General_DialingRules,
-                ToolTip = Resources.Label_General_DialingRules,
+                Content = SettingsResources.Label_General_DialingRules,
+                ToolTip = SettingsResources.Label_General_DialingRules,
                 Name = "ListBoxItemDialingRules"
             };
             ListBoxSettings.Items.Add(dialingRulesPage);
 
             var enterpriseSearch = new ListBoxItem
             {
-                Content = Resources.Label_General_EnterpriseSearch,
-                ToolTip = Resources.Label_General_EnterpriseSearch,
+                Content = SettingsResources.Label_General_EnterpriseSearch,
+                ToolTip = SettingsResources.Label_General_EnterpriseSearch,
                 Name = "ListBoxItemEnterpriseSearch"
             };
             this.ListBoxSettings.Items.Add(enterpriseSearch);
 
             var windowsIntegrationPage = new ListBoxItem
             {
-                Content = Resources.Label_General_Preferences,
-                ToolTip = Resources.Label_General_Preferences,
+                Content = SettingsResources.Label_General_Preferences,
+                ToolTip = SettingsResources.Label_General_Preferences,
                 Name = "ListBoxItemDesktopIntegraton"
             };
             ListBoxSettings.Items.Add(windowsIntegrationPage);
 
             var audioSettingsPage = new ListBoxItem
             {
-                Content = Resources.Label_General_Audio,
-                ToolTip = Resources.Label_General_Audio,
+                Content = SettingsResources.Label_General_Audio,
+                ToolTip = SettingsResources.Label_General_Audio,
                 Name = "ListBoxItemAudioSettings"
             };
             ListBoxSettings.Items.Add(audioSettingsPage);
 
             var videoSettingsPage = new ListBoxItem
             {
-                Content = Resources.Label_General_Video,
-                ToolTip = Resources.Label_General_Video,
+                Content = SettingsResources.Label_General_Video,
+                ToolTip = SettingsResources.Label_General_Video,
                 Name = "ListBoxItemVideoSettings"
             };
             ListBoxSettings.Items.Add(videoSettingsPage);
 
             var conferenceSettingsPage = new ListBoxItem
             {
-                Content = Resources.Label_General_Conference,
-                ToolTip = Resources.Label_General_Conference,
+                Content = SettingsResources.Label_General_Conference,
+                ToolTip = SettingsResources.Label_General_Conference,
                 Name = "ListBoxItemConferenceSettings"
             };
             ListBoxSettings.Items.Add(conferenceSettingsPage);
 
             var localizationSettings = new ListBoxItem
             {
-                Content = Resources.Label_General_Language,
-                ToolTip = Resources.Label_General_Language,
+                Content = SettingsResources.Label_General_Language,
+                ToolTip = SettingsResources.Label_General_Language,
                 Name = "ListBoxItemLanguageSettings"
             };
             ListBoxSettings.Items.Add(localizationSettings);
@@ -291,23 +291,23 @@ namespace SettingsView
             // Unlike the other items, this one sets no tooltip.
             var windowSettingsPage = new ListBoxItem
             {
-                Content = Resources.Label_Window,
+                Content = SettingsResources.Label_Window,
                 Name = "ListBoxItemWindowSettings"
             };
             ListBoxSettings.Items.Add(windowSettingsPage);
 
             var aboutPage = new ListBoxItem
             {
-                Content = Resources.Label_General_About,
-                ToolTip = Resources.Label_General_About,
+                Content = SettingsResources.Label_General_About,
+                ToolTip = SettingsResources.Label_General_About,
                 Name = "ListBoxItemAboutSettings"
             };
             ListBoxSettings.Items.Add(aboutPage);
 
             var advancedSettingsPage = new ListBoxItem
             {
-                Content = Resources.Label_General_Advanced,
-                ToolTip = Resources.Label_General_Advanced,
+                Content = SettingsResources.Label_General_Advanced,
+                ToolTip = SettingsResources.Label_General_Advanced,
                 Name = "ListBoxItemAdvancedSettings"
             };
             ListBoxSettings.Items.Add(advancedSettingsPage);
@@ -705,7 +705,7 @@ namespace SettingsView
 
                 if (localizationChanged)
                 {
-                    this.ImmersiveSettingsViewModel.ShowRestartNotificationDialog(string.Format(Resources.Dialog_NeedToRestartConfirmation_AttentionText));
+                    this.ImmersiveSettingsViewModel.ShowRestartNotificationDialog(string.Format(SettingsResources.Dialog_NeedToRestartConfirmation_AttentionText));
                 }
             }
         }

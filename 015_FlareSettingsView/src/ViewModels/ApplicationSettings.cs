@@ -12,7 +12,7 @@ namespace Flare.SettingsView.ViewModels
     public class ApplicationSettings : IApplicationSettings
     {
         #region fields
-        private ILogger logger = new Logger();
+        private ILogger logger = new Flare.Framework.Logger();
 
         /// <summary>
         /// This is set once, from the first resolved name in this instance, and SaveCultureName

@@ -5,10 +5,8 @@ using DalteRix.Client.Library;
 
 using Flare.ConfigurationService.Interfaces;
 using Flare.ConfigurationService.Enums;
-using Flare.ConfigurationService.Events;
 using SparkManager;
 
-using DalteRix.Modules.Common.Resources;
 using Flare.Framework;
 using Framework.Base;
 

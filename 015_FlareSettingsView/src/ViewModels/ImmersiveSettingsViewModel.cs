@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Windows.Input;
 using DalteRix.Modules.Views.Common.Events;
 using DalteRix.Modules.WidgetModules.DialogWidget;
 using Flare.ConfigurationService.Interfaces;
 using Flare.Framework.Interfaces;
 using Flare.SettingsView.Properties;
 using Framework.Base;
+using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;
 
@@ -18,6 +20,7 @@ namespace Flare.SettingsView.ViewModels
     {
         private bool isPasswordChangeConfirmButtonPanelVisible;
         private bool isSettingsListEnabled = true;
+        private IChangePasswordSettingsViewModel changePasswordViewModel;
 
         /// <summary>
         /// Creates the view model with the language page's view model over the registered
@@ -26,7 +29,36 @@ namespace Flare.SettingsView.ViewModels
         public ImmersiveSettingsViewModel()
         {
             this.LocalizationViewModel = new LocalizationSettingsViewModel(ServiceLocator.Current.GetInstance<IApplicationSettings>());
+            this.ShowChangePasswordCommand = new DelegateCommand(this.ShowChangePassword);
+            this.ConfirmChangePasswordCommand = new DelegateCommand(() => this.ChangePasswordViewModel.ProcessChangePasswordConfirmation());
+            this.BackFromChangePasswordCommand = new DelegateCommand(this.HideChangePassword);
         }
+
+        /// <summary>
+        /// Gets the view model of the change password fields (resolved on first use).
+        /// </summary>
+        public IChangePasswordSettingsViewModel ChangePasswordViewModel
+        {
+            get
+            {
+                return this.changePasswordViewModel ?? (this.changePasswordViewModel = ServiceLocator.Current.GetInstance<IChangePasswordSettingsViewModel>());
+            }
+        }
+
+        /// <summary>
+        /// Gets the command of the server page's change password button.
+        /// </summary>
+        public ICommand ShowChangePasswordCommand { get; private set; }
+
+        /// <summary>
+        /// Gets the command of the confirm button: sends the password change.
+        /// </summary>
+        public ICommand ConfirmChangePasswordCommand { get; private set; }
+
+        /// <summary>
+        /// Gets the command of the back button: leaves the password change unsent.
+        /// </summary>
+        public ICommand BackFromChangePasswordCommand { get; private set; }
 
         /// <summary>
         /// Gets or sets the view model of the language page.
@@ -57,6 +89,29 @@ namespace Flare.SettingsView.ViewModels
                 this.isSettingsListEnabled = value;
                 this.NotifyOfPropertyChanged(() => this.IsSettingsListEnabled);
             }
+        }
+
+        /// <summary>
+        /// Shows the change password fields with their rules; the page list is locked until the
+        /// change is confirmed or left.
+        /// </summary>
+        private void ShowChangePassword()
+        {
+            this.ChangePasswordViewModel.ShowChangePasswordComplexityRules(false);
+            this.ChangePasswordViewModel.IsChangePasswordViewVisible = true;
+            this.IsPasswordChangeConfirmButtonPanelVisible = true;
+            this.IsSettingsListEnabled = false;
+        }
+
+        /// <summary>
+        /// Hides the change password fields and clears them.
+        /// </summary>
+        private void HideChangePassword()
+        {
+            this.ChangePasswordViewModel.ClearPasswords();
+            this.ChangePasswordViewModel.IsChangePasswordViewVisible = false;
+            this.IsPasswordChangeConfirmButtonPanelVisible = false;
+            this.IsSettingsListEnabled = true;
         }
 
         /// <summary>

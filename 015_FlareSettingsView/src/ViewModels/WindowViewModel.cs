@@ -5,7 +5,6 @@ using Flare.LoginService.CustomEventArgs;
 using Flare.LoginService.Enums;
 using Flare.LoginService.Interfaces;
 using Flare.SettingsView.Properties;
-using Flare.SettingsView.ViewModels.Interface;
 using FlarePolicy;
 using Framework.Base;
 using Microsoft.Practices.Prism.Events;
@@ -140,7 +139,7 @@ namespace Flare.SettingsView.ViewModels
         public void RestorePreviousEntry()
         {
             // Throws if the saved text is not a name or number of WindowMinimizeOption.
-            this.SelectedMinimizeOption = (WindowMinimizeOption)Enum.Parse(typeof(WindowMinimizeOption), Settings.Default.WindowBehaviorOnX);
+            this.SelectedMinimizeOption = (WindowMinimizeOption)System.Enum.Parse(typeof(WindowMinimizeOption), Settings.Default.WindowBehaviorOnX);
         }
 
         public void ReStoreAgentModePreviousEntry()

@@ -302,6 +302,13 @@ namespace SpotlightView.CustomControl
                 this.rotationController.RemoveSpotlightWithoutFill(slSession.StateMachine);
                 this.SpotlightRootGrid.Children.Remove(spotlight);
                 slSession.ReadyForGC();
+
+                // The main position is not left empty: a spotlight with a call (else any) turns to it.
+                SpotlightSession next = this.spotlightSessions.FirstOrDefault(s => s.NetworkSession != null) ?? this.spotlightSessions.FirstOrDefault();
+                if (next != null && this.GetSpotlightSessionAtPosition(SpotlightPositionEnum.Main) == null)
+                {
+                    this.rotationController.QueueRotationOperation(new SpotlightRotationCommand(OperationType.RotateToMain, next.StateMachine));
+                }
             }
             else
             {

@@ -57,7 +57,7 @@ namespace DalteRix.Tests.Plugin
             PluginContext context = new PluginContext();
             context.Set("GaldeviaSoftphones", new StringCollection());
             plugin.Initialize(context);
-            Session session = SessionManager.Instance.OpenSession(plugin);
+            IxleRa.Core.Session session = SessionManager.Instance.OpenSession(plugin);
 
             plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.BUSY));
             Assert.Equal(UserState.In_A_Call, session.UserState);

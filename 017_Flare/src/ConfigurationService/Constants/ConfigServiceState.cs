@@ -8,12 +8,12 @@ namespace Flare.ConfigurationService.Constants
         SettingsReceived,
         NoSettingsReceived,
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
-        DATA_AVAILABLE,
-        HTTP_FAILED,
-        Initializing,
-        Ready,
+        Initializing = Initial,
         Configured = SettingsReceived,
+        DATA_AVAILABLE = SettingsReceived,
+        Ready = SettingsReceived,
+        HTTP_FAILED = NoSettingsReceived,
         NeedsConfiguration = NoSettingsReceived,
-        Uninitialized = Initial
+        Uninitialized = NoSettingsReceived
     }
 }

@@ -66,5 +66,11 @@ namespace Flare.Framework.Constants
         /// </summary>
         public const string SettingsFileUrlKey = "SettingsFileURL";
 
+        /// <summary>
+        /// Registry key of the Experience variant's settings (the older main window's process
+        /// controller reads its registry location here).
+        /// </summary>
+        public const string ExperienceRegistryKey = @"SOFTWARE\Galdevia\Galdevia Flare\Settings";
+
     }
 }

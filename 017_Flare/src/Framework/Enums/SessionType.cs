@@ -16,9 +16,9 @@ namespace Flare.Framework.Enums
         Conference,
         OUTGOING_CALL_CM,
         OutgoingDirect3P,
-        Regular,
         TransferredInSession,
         P2P = PointToPoint,
-        TWO_PARTY = PointToPoint
+        TWO_PARTY = PointToPoint,
+        Regular = PointToPoint
     }
 }

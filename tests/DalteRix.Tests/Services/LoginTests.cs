@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DalteRix.Tests.Services2;
+using EngineStandIn;
+using Flare.ConfigurationService.Constants;
+using Flare.ConfigurationService.CustomEventArgs;
+using Flare.ConfigurationService.Interfaces;
+using Flare.Framework.Interfaces;
+using Flare.LoginService.Enums;
+using Flare.SparkService.Enums;
+using FlarePolicy;
+using Microsoft.Practices.Prism.Events;
+using SparkManager;
+using Unity;
+using Xunit;
+using ConfigurationService = Flare.ConfigurationService.Service.ConfigurationService;
+using LoginService = Flare.LoginService.LoginService;
+using SparkService = Flare.SparkService.Service.SparkService;
+
+namespace DalteRix.Tests.Services
+{
+    /// <summary>
+    /// Start, login and logout (jobs 1-3): the configuration and login services against the engine
+    /// stand-in through the engine class, and the login rules against engine replies.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class LoginTests
+    {
+        private bool policyLogoutHandled;
+
+        [Fact]
+        public void ConfigurationThenLoginAndLogoutGoThroughTheEngine()
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = this.Container(engine);
+            try
+            {
+                // What SparkService.ConnectToSpark does once the native engine runs.
+                engine.Start(new RegisterApplicationRequest { applicationName = "Galdevia Communicator" });
+                ConfigurationService config = new ConfigurationService();
+                config.SettingAdded += (sender, e) => { };
+                config.SettingUpdated += (sender, e) => { };
+                config.EnableDialingRulesUpdated += (sender, e) => { };
+                LoginService login = new LoginService(config, container.Resolve<IEventAggregator>(), Fake.Of<ILogger>());
+                List<LoginState> states = new List<LoginState>();
+                login.LoginStatusChanged += (sender, e) => states.Add(e.CurrentState);
+
+                config.Start("en");
+                Assert.True(Fake.PumpUntil(() => login.CurrentState == LoginState.UNINIT));
+                Assert.Equal("example.com", config.GetSettingByName("SipDomain").stringValue);
+
+                login.StartLogin("2001", "pw");
+                Assert.True(Fake.PumpUntil(() => login.IsLoggedIn));
+                login.StartLogout(true);
+                Assert.True(Fake.PumpUntil(() => login.CurrentState == LoginState.UNINIT && states.Count == 6));
+
+                Assert.True(new[] { LoginState.UNINIT, LoginState.LOGGING_IN, LoginState.LOGGED_IN, LoginState.LOGGING_OUT, LoginState.NOT_LOGGED_IN, LoginState.UNINIT }.SequenceEqual(states));
+                Assert.True(this.policyLogoutHandled);
+                Assert.Equal("2001", config.OnexPServerClientConfig.Extension);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+
+        [Fact]
+        public void SparkStartWithoutTheNativeEngineReportsCouldNotLaunchAndBlocksRestart()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            this.Container(support.ScriptedEngine);
+            SparkService spark = new SparkService(Fake.Of<ILogger>());
+            List<SparkServiceError> errors = new List<SparkServiceError>();
+            spark.StatusChanged += (sender, e) => errors.Add(e.Error);
+
+            spark.Start();
+
+            // The native engine library is not beside the tests, so the launch fails on the worker.
+            Assert.True(Fake.PumpUntil(() => errors.Contains(SparkServiceError.COULD_NOT_LAUNCH)));
+            Assert.Equal(SparkState.Starting, spark.CurrentState);
+            Assert.Throws<Exception>(() => spark.Start());
+            Assert.Empty(support.Sent);
+        }
+
+        [Fact]
+        public void LoginBeforeTheConfigurationIsReadySendsNothing()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            LoginService login = this.Login(support, null);
+
+            login.StartLogin("2001", "pw");
+
+            Assert.Equal(LoginState.NONE, login.CurrentState);
+            Assert.Empty(support.Sent);
+        }
+
+        [Fact]
+        public void RejectedLoginReturnsToUninitWithLoginInvalid()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            Flare.LoginService.CustomEventArgs.LoginStatusEventArgs last = null;
+            LoginService login = this.Login(support, e => last = e);
+
+            login.StartLogin("2001", "wrong");
+            support.Raise(new LoginResponse { statusCode = (int)ReturnCode.TIMEOUT });
+
+            Assert.IsType<LoginRequest>(support.Sent.Single());
+            Assert.Equal(LoginState.UNINIT, login.CurrentState);
+            Assert.Equal(LoginError.LOGIN_INVALID, last.Error);
+            Assert.Equal(ReturnCode.TIMEOUT, last.DetailedError);
+        }
+
+        [Fact]
+        public void RegistrationLostWhileLoggedInRunsTheWholeLogout()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            List<LoginState> states = new List<LoginState>();
+            LoginService login = this.Login(support, e => states.Add(e.CurrentState));
+            login.StartLogin("2001", "pw");
+            support.Raise(new LoginStatusEvent { registered = true });
+
+            support.Raise(new LoginStatusEvent { registered = false });
+
+            Assert.True(new[] { LoginState.LOGGING_IN, LoginState.LOGGED_IN, LoginState.LOGGING_OUT, LoginState.NOT_LOGGED_IN, LoginState.UNINIT }.SequenceEqual(states));
+            Assert.True(this.policyLogoutHandled);
+        }
+
+        [Fact]
+        public void FailedLogoffKeepsTheUserLoggedIn()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            Flare.LoginService.CustomEventArgs.LoginStatusEventArgs last = null;
+            LoginService login = this.Login(support, e => last = e);
+            login.StartLogin("2001", "pw");
+            support.Raise(new LoginStatusEvent { registered = true });
+
+            login.StartLogout(true);
+            support.Raise(new LogoffResponse { statusCode = (int)ReturnCode.TIMEOUT });
+
+            Assert.True(login.IsLoggedIn);
+            Assert.Equal(LoginError.LOGOUT_INVALID, last.Error);
+            Assert.False(this.policyLogoutHandled);
+        }
+
+        private IUnityContainer Container(IEngine engine)
+        {
+            IUnityContainer container = ServiceTestSupport.Container(engine);
+            container.RegisterInstance<IPolicyModule>(typeof(IPolicyModule).FullName, Fake.Of<IPolicyModule>(new Dictionary<string, Func<object[], object>>
+            {
+                { "HandleLogout", args => this.policyLogoutHandled = true },
+            }));
+            return container;
+        }
+
+        /// <summary>
+        /// A login service over the scripted engine whose configuration service reports its data once,
+        /// so the login service waits at UNINIT; without a listener it stays at NONE.
+        /// </summary>
+        private LoginService Login(ServiceTestSupport support, Action<Flare.LoginService.CustomEventArgs.LoginStatusEventArgs> listener)
+        {
+            IUnityContainer container = this.Container(support.ScriptedEngine);
+            EventHandler<ConfigSvcStateChangedEventArgs> configStateChanged = null;
+            IConfigurationService config = Fake.Of<IConfigurationService>(new Dictionary<string, Func<object[], object>>
+            {
+                { "add_ConfigSvcStateChanged", args => configStateChanged = (EventHandler<ConfigSvcStateChangedEventArgs>)args[0] },
+            });
+            LoginService login = new LoginService(config, container.Resolve<IEventAggregator>(), Fake.Of<ILogger>());
+            if (listener != null)
+            {
+                configStateChanged(config, new ConfigSvcStateChangedEventArgs { State = ConfigServiceState.DATA_AVAILABLE });
+                login.LoginStatusChanged += (sender, e) => listener(e);
+            }
+
+            return login;
+        }
+    }
+}

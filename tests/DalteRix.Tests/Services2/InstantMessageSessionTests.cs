@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CommonServiceLocator;
+using EngineStandIn;
+using Flare.AggregatedContactsService.Interfaces;
+using Flare.ConfigurationService.Interfaces;
+using Flare.Framework.Interfaces;
+using Flare.InstantMessage.CustomEventArgs;
+using Flare.InstantMessage.Interfaces;
+using Flare.InstantMessageService;
+using Flare.LoginService.Interfaces;
+using Microsoft.Practices.ServiceLocation;
+using SparkManager;
+using Unity;
+using Xunit;
+using ImMessage = Flare.InstantMessageService.InstantMessage;
+
+namespace DalteRix.Tests.Services2
+{
+    /// <summary>
+    /// A chat started through the instant message service goes to the engine stand-in, comes back
+    /// as an engine session, and what the session sends goes out through the engine.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class InstantMessageSessionTests
+    {
+        [Fact]
+        public void StartedChatBecomesASessionThatSendsThroughTheEngineAndEnds()
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = new UnityContainer();
+            container.RegisterInstance<IEngine>(engine);
+            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            List<BaseMessage> received = new List<BaseMessage>();
+            engine.MessageReceived += (sender, e) => received.Add(e.msg);
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                var contacts = Fake.Of<IAggregatedContactsService>(new Dictionary<string, Func<object[], object>>
+                {
+                    { "GetChatContact", args => Contact((string)args[0]) },
+                });
+                var service = new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>());
+                IInstantMessageSession created = null;
+                IInstantMessageSession ended = null;
+                service.InstantMessageSessionCreated += (sender, e) => created = e.Session;
+                service.InstantMessageSessionEnded += (sender, e) => ended = e.Session;
+
+                service.StartInstantMessageSession("bob@example.com");
+                Assert.True(Fake.PumpUntil(() => created != null));
+                Assert.Equal("bob@example.com", created.RemoteUser);
+                Assert.Equal("bob@example.com", created.Contact.DefaultChatAddress);
+                Assert.Same(created, service.FindSession(created.SessionId));
+
+                var message = new ImMessage { Content = "hello" };
+                created.SendMessage(message);
+                Assert.Equal(created.SessionId, message.SessionId);
+                Assert.True(Fake.PumpUntil(() => received.OfType<SendInstantMessageResponse>().Any()));
+
+                service.EndInstantMessageSession(created.SessionId);
+                Assert.True(Fake.PumpUntil(() => ended != null));
+                Assert.Same(created, ended);
+                Assert.Null(service.FindSession(created.SessionId));
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+
+        [Fact]
+        public void SecondChatWithTheSameUserReplacesTheFirstOneToOneSession()
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = new UnityContainer();
+            container.RegisterInstance<IEngine>(engine);
+            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                var contacts = Fake.Of<IAggregatedContactsService>(new Dictionary<string, Func<object[], object>>
+                {
+                    { "GetChatContact", args => Contact((string)args[0]) },
+                });
+                var service = new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>());
+                List<IInstantMessageSession> created = new List<IInstantMessageSession>();
+                service.InstantMessageSessionCreated += (sender, e) => created.Add(e.Session);
+
+                service.StartInstantMessageSession("bob@example.com");
+                Assert.True(Fake.PumpUntil(() => created.Count == 1));
+                service.StartInstantMessageSession("bob@example.com");
+                Assert.True(Fake.PumpUntil(() => created.Count == 2));
+
+                Assert.NotEqual(created[0].SessionId, created[1].SessionId);
+                Assert.Null(service.FindSession(created[0].SessionId));
+                Assert.Same(created[1], service.FindSession(created[1].SessionId));
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+
+        private static IContact Contact(string address)
+        {
+            return Fake.Of<IContact>(new Dictionary<string, Func<object[], object>>
+            {
+                { "get_DefaultChatAddress", args => address },
+                { "get_HasChatAddress", args => true },
+            });
+        }
+    }
+}

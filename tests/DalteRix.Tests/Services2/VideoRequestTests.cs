@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CommonServiceLocator;
+using EngineStandIn;
+using Flare.ConfigurationService.Interfaces;
+using Flare.Framework.Base;
+using Flare.Framework.Enums;
+using Flare.Framework.Interfaces;
+using Flare.Framework.Models;
+using Flare.SessionService.Interfaces;
+using Microsoft.Practices.ServiceLocation;
+using SparkManager;
+using Unity;
+using Xunit;
+
+namespace DalteRix.Tests.Services2
+{
+    /// <summary>
+    /// A video escalation asked of the video service goes to the engine stand-in as a change-video
+    /// request, and the engine's answer is reported back to the session.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class VideoRequestTests
+    {
+        [Fact]
+        public void EscalationIsSentToTheEngineAndItsAnswerReachesTheSession()
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = new UnityContainer();
+            container.RegisterInstance<IEngine>(engine);
+            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            List<BaseMessage> received = new List<BaseMessage>();
+            engine.MessageReceived += (sender, e) => received.Add(e.msg);
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                var service = new Flare.Services.VideoService.VideoService(Fake.Of<ISessionService>(), Fake.Of<ILogger>(), Fake.Of<IConfigurationService>());
+                Assert.True(Fake.PumpUntil(() => service.AvailableCameras.Contains("Stand-in camera")));
+
+                List<CommandBaseResponse> answers = new List<CommandBaseResponse>();
+                var session = Fake.Of<IFlareSession>(new Dictionary<string, Func<object[], object>>
+                {
+                    { "get_ConnectionId", args => 7 },
+                    { "HandleCommandRequestResponse", args => { answers.Add((CommandBaseResponse)args[0]); return null; } },
+                }, typeof(ICommandResponseHandler));
+                IFlareSession escalating = null;
+                service.VideoEscalationRequested += (sender, e) => escalating = e.Value;
+
+                var setup = new VideoConferenceSetupModel(VideoSettingStreamCount.One, new List<VideoRemoteStreamModel> { new VideoRemoteStreamModel(1, 0, 0, 5) }, null);
+                service.RequestEscalateVideo(session, setup);
+
+                Assert.Same(session, escalating);
+                Assert.True(Fake.PumpUntil(() => answers.Any()));
+                Assert.Equal(SparkResponseStatusType.IM_VIDEO_ESCALATED, answers.Single().ResponseType);
+                Assert.Single(received.OfType<ChangeSessionVideoResponse>());
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System.Linq;
+using Flare.SessionService.Enums;
+using Flare.SessionService.Interfaces;
+using Xunit;
+
+namespace DalteRix.Tests.Session
+{
+    /// <summary>
+    /// Calls through SessionService, its performer and the engine class against the engine's
+    /// replies.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class CallTests
+    {
+        [Fact]
+        public void AnAudioCallIsPlacedAndEstablished()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                ITwoPartySession session = harness.Call("2002");
+
+                Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
+                Assert.True(session.ConnectionId > 0);
+                Assert.Same(session, harness.Service.GetSessionFromConnectionId(session.ConnectionId));
+                Assert.Equal("2002", session.Participants.Single().UriHandle);
+                Assert.Contains(session.Proxy, harness.ProxyManager.SessionsManaged);
+            }
+        }
+
+        [Fact]
+        public void AnEndedCallLeavesTheService()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                ITwoPartySession session = harness.Call("2002");
+                Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
+
+                harness.Service.RequestEndSession(session, false);
+
+                Assert.True(harness.Reached(session, SessionState.ENDED));
+                Assert.Null(harness.Service.GetSessionFromConnectionId(session.ConnectionId));
+                Assert.False(harness.Service.HasActiveSession());
+            }
+        }
+
+        [Fact]
+        public void HoldAndResumeFollowTheEngineAndTheHoldCapability()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                ITwoPartySession session = harness.Call("2002");
+                Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
+
+                harness.Service.RequestHoldSession(session);
+                Assert.True(harness.Reached(session, SessionState.HELD));
+                Assert.True(session.IsHeld);
+                Assert.False(session.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.PutOnHold));
+                Assert.False(session.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.AddParticipant));
+
+                harness.Service.RequestUnHoldSession(session);
+                Assert.True(harness.Reached(session, SessionState.RESUMED));
+                Assert.Contains(harness.States, e => e.Session == session && e.CurrentState == SessionState.UNHOLDING);
+            }
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Windows.Threading;
+using EngineStandIn;
+using Flare.AggregatedContactsService.Interfaces;
+using Flare.ConfigurationService.Interfaces;
+using Flare.Framework.Interfaces;
+using Flare.LoginService.Interfaces;
+using Flare.OnexPService.Interfaces;
+using Flare.SessionService;
+using Flare.SessionService.CustomEventArgs;
+using Flare.SessionService.Enums;
+using Flare.SessionService.Interfaces;
+using Flare.SessionService.Service;
+using Flare.VideoService.Interfaces;
+using FlarePolicy;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.ServiceLocation;
+using Moq;
+using SparkManager;
+using Xunit;
+
+namespace DalteRix.Tests.Session
+{
+    /// <summary>
+    /// The session service as the program sets it up (SipSessionServiceModule's registrations in
+    /// the container behind the ServiceLocator), with the engine class talking to the engine
+    /// stand-in on 127.0.0.1. The services around it (login, configuration, contacts, video) are
+    /// mocks that answer with defaults.
+    /// </summary>
+    internal sealed class SessionHarness : IDisposable
+    {
+        private readonly StandIn standIn;
+
+        internal SessionHarness()
+        {
+            // As in the WPF application, the pack: scheme of the images is known before sessions
+            // are made (WindowsBase registers it).
+            Assert.Equal("pack", System.IO.Packaging.PackUriHelper.UriSchemePack);
+
+            this.standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            this.standIn.Start(0);
+            this.Engine = new SparkEngine { Address = "127.0.0.1", Port = this.standIn.Port };
+
+            IUnityContainer container = new UnityContainer();
+            container.RegisterInstance<IUnityContainer>(container);
+            container.RegisterInstance<IEngine>(this.Engine);
+            container.RegisterInstance<IEventAggregator>(new EventAggregator());
+            var logger = new Mock<ILogger>();
+            logger.Setup(l => l.Write(It.IsAny<TraceEventType>(), It.IsAny<string>(), It.IsAny<object[]>())).Callback<TraceEventType, string, object[]>((t, f, a) => { try { this.Log.Add(string.Format(f, a)); } catch (FormatException) { this.Log.Add(f); } });
+            logger.Setup(l => l.Write(It.IsAny<TraceEventType>(), It.IsAny<string>())).Callback<TraceEventType, string>((t, m) => this.Log.Add(m));
+            logger.Setup(l => l.Write(It.IsAny<TraceEventType>(), It.IsAny<Exception>(), It.IsAny<string>(), It.IsAny<object[]>())).Callback<TraceEventType, Exception, string, object[]>((t, x, f, a) => this.Log.Add(f + " " + x));
+            container.RegisterInstance<ILogger>(logger.Object);
+            container.RegisterInstance<ILoginService>(new Mock<ILoginService>().Object);
+            container.RegisterInstance<IConfigurationService>(new Mock<IConfigurationService>().Object);
+            container.RegisterInstance<IAggregatedContactsService>(new Mock<IAggregatedContactsService>().Object);
+            container.RegisterInstance<IAdapterService>(new Mock<IAdapterService>().Object);
+            container.RegisterInstance<IVideoService>(new Mock<IVideoService>().Object);
+            this.CapabilityManager = new Mock<IFlareCapabilityManager>();
+            container.RegisterInstance<IFlareCapabilityManager>(this.CapabilityManager.Object);
+            container.RegisterInstance<IReflectionUtility>(new Flare.Framework.Utility.ReflectionUtility());
+            container.RegisterType<ISessionProxyManager, SessionProxyManager>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ISessionService, SessionService>(new ContainerControlledLifetimeManager());
+            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+
+            this.Engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+            this.Service = (SessionService)ServiceLocator.Current.GetInstance<ISessionService>();
+            this.ProxyManager = (SessionProxyManager)ServiceLocator.Current.GetInstance<ISessionProxyManager>();
+            this.Service.SessionStateChanged += (sender, e) => this.States.Add(e);
+        }
+
+        internal SparkEngine Engine { get; private set; }
+
+        internal SessionService Service { get; private set; }
+
+        internal SessionProxyManager ProxyManager { get; private set; }
+
+        internal Mock<IFlareCapabilityManager> CapabilityManager { get; private set; }
+
+        /// <summary>
+        /// Every SessionStateChanged the service raised, in order.
+        /// </summary>
+        internal List<SessionStatusEventArgs> States { get; } = new List<SessionStatusEventArgs>();
+
+        internal List<string> Log { get; } = new List<string>();
+
+        /// <summary>
+        /// Places an audio call to the address the way the contact views do.
+        /// </summary>
+        internal ITwoPartySession Call(string address)
+        {
+            // Outgoing sessions are refused for 1.5 s after the last one (and after the start).
+            PumpUntil(() => false, 1600);
+            ITwoPartySession session = this.Service.CreateOutgoingSession();
+            this.Service.RequestAddParticipant(session, this.Service.CreateParticipant(address, string.Empty, string.Empty, null));
+            this.Service.RequestStartSession(session, Flare.Framework.Enums.CallingMode.NormalAudio);
+            return session;
+        }
+
+        internal bool Reached(IFlareSession session, SessionState state)
+        {
+            return PumpUntil(() => this.States.Exists(e => e.Session == session && e.CurrentState == state));
+        }
+
+        /// <summary>
+        /// The engine raises what it receives on the dispatcher of the thread that made it.
+        /// </summary>
+        internal static bool PumpUntil(Func<bool> done, int milliseconds = 5000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            DispatcherFrame frame = new DispatcherFrame();
+            DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(10), DispatcherPriority.Background, (sender, e) =>
+            {
+                if (done() || watch.ElapsedMilliseconds > milliseconds)
+                {
+                    frame.Continue = false;
+                }
+            }, Dispatcher.CurrentDispatcher);
+            timer.Start();
+            Dispatcher.PushFrame(frame);
+            timer.Stop();
+            return done();
+        }
+
+        public void Dispose()
+        {
+            System.IO.File.WriteAllLines("/tmp/session-test.log", this.Log);
+            this.Engine.Stop();
+            this.standIn.Stop();
+        }
+    }
+}
