@@ -96,6 +96,7 @@ namespace DalteRix.Shell
             container.RegisterType<IReflectionUtility, Flare.Framework.Utility.ReflectionUtility>(new ContainerControlledLifetimeManager());
             container.RegisterType<SessionOperationalCapabilityCollectionFactory>(new ContainerControlledLifetimeManager());
             container.RegisterType<SessionOperationalCapabilityUpdatorFactory>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IEmailSender, EmailSender>(new ContainerControlledLifetimeManager());
             container.RegisterType<IApplicationShellViewModel, ApplicationShellViewModel>(new ContainerControlledLifetimeManager());
         }
 

@@ -114,7 +114,6 @@ namespace Flare.SessionService
                 if (!string.IsNullOrEmpty(sparkParticipant.participantId) && sparkParticipant.participantId != this.AacParticipantId)
                 {
                     this.AacParticipantId = sparkParticipant.participantId;
-                    this.EngineParticipantId = sparkParticipant.participantId;
                     modified.Add(ConferenceParticipantProperties.EngineParticipantId);
                 }
 
@@ -238,12 +237,12 @@ namespace Flare.SessionService
         }
 
         /// <summary>
-        /// The call id (ccid) is read from the address; a participant invited again takes the one
-        /// of its new address, so the stored bridge data of the old leg is dropped.
+        /// The call id (ccid) is read from the reported address; a participant invited again drops
+        /// the address of its old leg, so it is matched by the new leg's ccid only.
         /// </summary>
         public void RefreshCcid()
         {
-            this.EngineParticipantId = null;
+            this.ParticipantAddress = string.Empty;
         }
 
         /// <summary>
@@ -273,7 +272,6 @@ namespace Flare.SessionService
         {
             base.CopyFrom(conferenceParticipant);
             this.AacParticipantId = conferenceParticipant.AacParticipantId;
-            this.EngineParticipantId = conferenceParticipant.EngineParticipantId;
             this.IsModerator = conferenceParticipant.IsModerator;
             this.IsLocalUser = conferenceParticipant.IsLocalUser;
             this.IsMuted = conferenceParticipant.IsMuted;

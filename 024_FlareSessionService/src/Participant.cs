@@ -176,7 +176,14 @@ namespace Flare.SessionService
             }
         }
 
-        public string EngineParticipantId { get; set; }
+        /// <summary>
+        /// What the engine knows the participant by: its bridge id once it is in a conference,
+        /// else the address to dial.
+        /// </summary>
+        public string EngineParticipantId
+        {
+            get { return !string.IsNullOrEmpty(this.AacParticipantId) ? this.AacParticipantId : this.DialedOutRemoteAddress; }
+        }
         public Guid Ccid { get { return ExtractCcidFromAddress(this.ParticipantAddress); } }
         public ContactAddressSubtype SelectedPhoneType { get; set; }
         public string DialedOutRemoteAddress { get; set; }

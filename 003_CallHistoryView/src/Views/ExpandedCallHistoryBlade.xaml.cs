@@ -8,9 +8,7 @@ namespace CallHistoryView.Views
 	using CommonViews;
 	using CommonViews.Constants;
 	using CommonViews.Models;
-	using Framework.UCCOfflineStorage;
 	using Microsoft.Practices.Unity;
-	using NotificationController = DalteRix.Framework.Controller.NotificationController;
 
 	/// <summary>
 	/// Interaction logic for ExpandedCallHistoryBlade.xaml

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using CallHistoryView.ViewModels;
 using DalteRix.Client.Library.Base;
-using DalteRix.Client.Library.Controls.Commands;
 using DalteRix.Client.Library.Controls.Enumerations;
 
 namespace CallHistoryView.Views

@@ -2,7 +2,6 @@ namespace CallHistoryView.Views
 {
     using System.Windows.Controls;
 
-    using CallHistoryView.Models;
     using CallHistoryView.ViewModels;
 
     /// <summary>

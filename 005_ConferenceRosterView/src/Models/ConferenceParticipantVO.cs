@@ -1,5 +1,4 @@
 using Flare.Framework.Core;
-using SessionService.Models.Conference;
 
 namespace ConferenceRosterView.Models
 {

@@ -1,7 +1,6 @@
 namespace ConferenceRosterView.ViewModels
 {
     using System;
-    using DalteRix.Client.Library.Helpers;
     using System.Collections.ObjectModel;
     using System.Globalization;
     using Flare.SessionService.Interfaces;

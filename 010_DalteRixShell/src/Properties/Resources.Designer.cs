@@ -48,6 +48,15 @@ namespace DalteRix.Shell.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The mail program could not be started.
+        /// </summary>
+        internal static string Error_UnableToLaunchEmailClient {
+            get {
+                return ResourceManager.GetString("Error_UnableToLaunchEmailClient", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Exit.
         /// </summary>
         internal static string HiddenExit {

@@ -8,6 +8,7 @@ namespace Flare.SessionService.Service
     using Flare.AggregatedContactsService.Interfaces;
     using Flare.ConfigurationService.Constants;
     using Flare.ConfigurationService.Interfaces;
+    using Flare.Framework.CustomEventArgs;
     using Flare.Framework.Enums;
     using Flare.Framework.Events;
     using Flare.Framework.Interfaces;
@@ -46,6 +47,7 @@ namespace Flare.SessionService.Service
             this.eventAggregator.GetEvent<FlareSessionChangeEvent>().Subscribe(
                 this.SessionReleasedHandler, ThreadOption.PublisherThread, true,
                 x => x.Type == FlareSessionEventType.FlareSessionReleased);
+            ServiceLocator.Current.GetInstance<ISessionService>().SessionObjectChanging += this.SessionObjectChangingHandler;
         }
 
         #endregion
@@ -214,14 +216,32 @@ namespace Flare.SessionService.Service
         }
 
         /// <summary>
-        /// A released session (or its proxy) leaves the managed sessions.
+        /// A session that is about to be replaced (promotion or merge into a conference) becomes
+        /// the pending target of its proxy, unless the caller already set one; the flow command
+        /// activates it when the replacement is complete.
+        /// </summary>
+        private void SessionObjectChangingHandler(object sender, SessionObjectChangedEventArgs e)
+        {
+            lock (this.syncRoot)
+            {
+                SessionProxy proxy = this.sessionsManaged.Cast<SessionProxy>().FirstOrDefault(s => s.CurrentSession == e.OldFlareSession);
+                if (proxy != null && proxy.TargetSession == null)
+                {
+                    proxy.TargetSession = e.NewFlareSession;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A released session (or its proxy) leaves the managed sessions; a proxy whose call goes
+        /// on in a pending target stays.
         /// </summary>
         private void SessionReleasedHandler(FlareSessionChangeInfo info)
         {
             lock (this.syncRoot)
             {
                 IFlareSession proxy = this.sessionsManaged.FirstOrDefault(
-                    s => s == info.Session || ((SessionProxy)s).CurrentSession == info.Session);
+                    s => s == info.Session || (((SessionProxy)s).CurrentSession == info.Session && ((SessionProxy)s).TargetSession == null));
                 if (proxy != null)
                 {
                     this.sessionsManaged.Remove(proxy);

@@ -47,18 +47,13 @@ namespace DalteRix.Tests.Session
             container.RegisterInstance<IUnityContainer>(container);
             container.RegisterInstance<IEngine>(this.Engine);
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
-            var logger = new Mock<ILogger>();
-            logger.Setup(l => l.Write(It.IsAny<TraceEventType>(), It.IsAny<string>(), It.IsAny<object[]>())).Callback<TraceEventType, string, object[]>((t, f, a) => { try { this.Log.Add(string.Format(f, a)); } catch (FormatException) { this.Log.Add(f); } });
-            logger.Setup(l => l.Write(It.IsAny<TraceEventType>(), It.IsAny<string>())).Callback<TraceEventType, string>((t, m) => this.Log.Add(m));
-            logger.Setup(l => l.Write(It.IsAny<TraceEventType>(), It.IsAny<Exception>(), It.IsAny<string>(), It.IsAny<object[]>())).Callback<TraceEventType, Exception, string, object[]>((t, x, f, a) => this.Log.Add(f + " " + x));
-            container.RegisterInstance<ILogger>(logger.Object);
+            container.RegisterInstance<ILogger>(new Mock<ILogger>().Object);
             container.RegisterInstance<ILoginService>(new Mock<ILoginService>().Object);
             container.RegisterInstance<IConfigurationService>(new Mock<IConfigurationService>().Object);
             container.RegisterInstance<IAggregatedContactsService>(new Mock<IAggregatedContactsService>().Object);
             container.RegisterInstance<IAdapterService>(new Mock<IAdapterService>().Object);
             container.RegisterInstance<IVideoService>(new Mock<IVideoService>().Object);
-            this.CapabilityManager = new Mock<IFlareCapabilityManager>();
-            container.RegisterInstance<IFlareCapabilityManager>(this.CapabilityManager.Object);
+            container.RegisterInstance<IFlareCapabilityManager>(new Mock<IFlareCapabilityManager>().Object);
             container.RegisterInstance<IReflectionUtility>(new Flare.Framework.Utility.ReflectionUtility());
             container.RegisterType<ISessionProxyManager, SessionProxyManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<ISessionService, SessionService>(new ContainerControlledLifetimeManager());
@@ -76,14 +71,10 @@ namespace DalteRix.Tests.Session
 
         internal SessionProxyManager ProxyManager { get; private set; }
 
-        internal Mock<IFlareCapabilityManager> CapabilityManager { get; private set; }
-
         /// <summary>
         /// Every SessionStateChanged the service raised, in order.
         /// </summary>
         internal List<SessionStatusEventArgs> States { get; } = new List<SessionStatusEventArgs>();
-
-        internal List<string> Log { get; } = new List<string>();
 
         /// <summary>
         /// Places an audio call to the address the way the contact views do.
@@ -125,7 +116,6 @@ namespace DalteRix.Tests.Session
 
         public void Dispose()
         {
-            System.IO.File.WriteAllLines("/tmp/session-test.log", this.Log);
             this.Engine.Stop();
             this.standIn.Stop();
         }

@@ -1,9 +1,6 @@
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.Commands;
-using Flare.Model;
 using Flare.Framework.Core;
-using Flare.Instrumentation;
-using AggregatedContactsService.Interfaces;
 
 namespace InstantMessageView.ViewModels
 {

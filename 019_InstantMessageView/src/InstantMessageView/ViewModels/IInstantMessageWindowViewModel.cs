@@ -3,10 +3,8 @@ using Flare.InstantMessage.Interfaces;
 using System.Collections.ObjectModel;
 using InstantMessageView.Model;
 using Flare.Framework.Core;
-using Flare.Instrumentation;
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
-using SparkManager.Utility;
 
 namespace InstantMessageView.ViewModels
 {

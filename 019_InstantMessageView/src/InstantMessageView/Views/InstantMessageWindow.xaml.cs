@@ -91,7 +91,7 @@ namespace InstantMessageView.Views
         /// </summary>
         private void MinimizeWindowExecutedEventHandler(object sender, ExecutedRoutedEventArgs e)
         {
-            SystemCommands.MinimizeWindow(Window.GetWindow(this));
+            Microsoft.Windows.Shell.SystemCommands.MinimizeWindow(Window.GetWindow(this));
         }
 
         /// <summary>
@@ -104,12 +104,12 @@ namespace InstantMessageView.Views
             Window currentWindow = Window.GetWindow(this);
             if (currentWindow.WindowState == WindowState.Maximized)
             {
-                SystemCommands.RestoreWindow(currentWindow);
+                Microsoft.Windows.Shell.SystemCommands.RestoreWindow(currentWindow);
                 InstantMessageWindowViewModel.IsWindowMaximized = false;
             }
             else
             {
-                SystemCommands.MaximizeWindow(currentWindow);
+                Microsoft.Windows.Shell.SystemCommands.MaximizeWindow(currentWindow);
                 InstantMessageWindowViewModel.IsWindowMaximized = true;
             }
         }
