@@ -96,7 +96,7 @@ namespace Flare.SessionService
         /// </summary>
         public IFlareSession SessionProxy { get; set; }
 
-        public IContact ContactReference { get; protected set; }
+        public IContact ContactReference { get; set; }
 
         public Uri ImageUri
         {

@@ -189,7 +189,7 @@ namespace ConferenceRosterView.ViewModels
             ObservableCollection<ConferenceRosterItemViewModel> participants = CurrentConference.ConferenceParticipants;
             if (e.ExitedParticipants != null)
             {
-                foreach (ConferenceRosterItemViewModel item in participants.Where(item => e.ExitedParticipants.Contains(item.Participant)).ToList())
+                foreach (ConferenceRosterItemViewModel item in participants.Where(item => e.ExitedParticipants.Any(exited => IsSameParticipant(exited, item.Participant))).ToList())
                 {
                     if (item == SelectedRosterItem)
                     {
@@ -204,7 +204,7 @@ namespace ConferenceRosterView.ViewModels
 
             if (e.EnteredParticipants != null)
             {
-                foreach (IConferenceParticipant participant in e.EnteredParticipants.Where(participant => !participants.Any(item => item.Participant == participant)))
+                foreach (IConferenceParticipant participant in e.EnteredParticipants.Where(participant => !participants.Any(item => IsSameParticipant(participant, item.Participant))))
                 {
                     participants.Add(new ConferenceRosterItemViewModel(configurationService.IsVideoEnabled, participant));
                 }
@@ -236,6 +236,17 @@ namespace ConferenceRosterView.ViewModels
         #endregion
 
         #region Private Methods
+
+        /// <summary>
+        /// Participants are matched by their network id; one without a network id only matches
+        /// itself.
+        /// </summary>
+        private static bool IsSameParticipant(IConferenceParticipant participant, IConferenceParticipant other)
+        {
+            return string.IsNullOrWhiteSpace(participant.NetworkId)
+                ? participant == other
+                : other.NetworkIdEquals(participant.NetworkId);
+        }
 
         private void ShowConference(IAacConference conference)
         {

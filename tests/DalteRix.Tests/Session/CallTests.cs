@@ -62,5 +62,24 @@ namespace DalteRix.Tests.Session
                 Assert.Contains(harness.States, e => e.Session == session && e.CurrentState == SessionState.UNHOLDING);
             }
         }
+
+        [Fact]
+        public void MuteWaitsForTheEngineAndUnmuteReturnsTheCallToUnmuted()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                ITwoPartySession session = harness.Call("2002");
+                Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
+
+                harness.Service.MuteAllSessionAudio(session);
+                Assert.Equal(AudioMuteState.Muting, harness.Service.GlobalMuteState);
+                Assert.True(SessionHarness.PumpUntil(() => harness.Service.GlobalMuteState == AudioMuteState.Muted));
+                Assert.True(session.IsAudioMuted);
+
+                harness.Service.UnMuteAllSessionAudio(session);
+                Assert.True(SessionHarness.PumpUntil(() => harness.Service.GlobalMuteState == AudioMuteState.UnMuted));
+                Assert.False(session.IsAudioMuted);
+            }
+        }
     }
 }

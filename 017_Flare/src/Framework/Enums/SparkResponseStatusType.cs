@@ -281,10 +281,6 @@ namespace Flare.Framework.Enums
         KillConferenceSuccess,
         LECTURE_MODE_RECEIVED_CONFERENCE_EVENT_SUCCESS,
         LOCAL_AUDIOMUTE_COMMAND_RESPONSE_FAILURE,
-        LOCAL_AUDIOMUTE_COMMAND_RESPONSE_SUCCESS,
-        LOCAL_AUDIOMUTE_RECEIVED_MUTE_EVENT_SUCCESS,
-        LOCAL_UNMUTE_COMMAND_RESPONSE_FAILURE,
-        LOCAL_UNMUTE_COMMAND_RESPONSE_SUCCESS,
         LOCK_RECEIVED_CONFERENCE_EVENT_SUCCESS,
         LocalMuteInProgress,
         LocalMuteSucceeded,
@@ -428,6 +424,10 @@ namespace Flare.Framework.Enums
         P2P_CALL_ENDED = MoveSessionToConferenceUnexpectedSessionEnded,
         MoveP2PToConferenceDone = PromoteToConferenceSessionEnded,
         MergeP2PToConferenceEnded = PromoteToConferenceParticipantEnteredEvent,
-        MergeP2PToConferenceInProgress = PromoteToConferenceParticipantEnteredByUpdate
+        MergeP2PToConferenceInProgress = PromoteToConferenceParticipantEnteredByUpdate,
+        LOCAL_AUDIOMUTE_RECEIVED_MUTE_EVENT_SUCCESS = LocalMuteSucceeded,
+        LOCAL_AUDIOMUTE_COMMAND_RESPONSE_SUCCESS = LocalMuteInProgress,
+        LOCAL_UNMUTE_COMMAND_RESPONSE_SUCCESS = LocalMuteInProgress,
+        LOCAL_UNMUTE_COMMAND_RESPONSE_FAILURE = LocalUnmuteFailed
     }
 }

@@ -18,7 +18,7 @@ namespace Flare.SessionService.Interfaces
         #endregion
 
         #region Flare specific members
-        IContact ContactReference { get; }
+        IContact ContactReference { get; set; }
         Uri ImageUri { get; }
         #endregion
 

@@ -1254,7 +1254,8 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
             }
         }
 
-        public IEmailSender EmailSender { get; set; }
+        // The root panel's sender, read through the carousel's gateway: the cards are made before the carousel knows its root panel.
+        public IEmailSender EmailSender { get { return ((SpotlightRootPanel)this.containerModel.SessionGateWay).EmailSender; } }
         public ISessionService SessionService { get; set; }
 
         /// <summary>

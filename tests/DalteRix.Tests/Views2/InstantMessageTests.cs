@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CommonServiceLocator;
+using DalteRix.Tests.Services2;
+using EngineStandIn;
+using Flare.AggregatedContactsService.Interfaces;
+using Flare.ConfigurationService.Interfaces;
+using Flare.Framework.Interfaces;
+using Flare.InstantMessage.CustomEventArgs;
+using Flare.InstantMessage.Interfaces;
+using Flare.InstantMessageService;
+using Flare.LoginService.Interfaces;
+using Flare.SessionService.Interfaces;
+using InstantMessageView.ViewModels;
+using Microsoft.Practices.ServiceLocation;
+using Moq;
+using SparkManager;
+using Unity;
+using Xunit;
+using ImMessage = Flare.InstantMessageService.InstantMessage;
+
+namespace DalteRix.Tests.Views2
+{
+    /// <summary>
+    /// The chat window's view model over the instant message service and the engine stand-in.
+    /// The windows, and the chat panel's entries (their menus are PresentationCore types), do not
+    /// run under Mono.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class InstantMessageTests
+    {
+        [Fact]
+        public void SendingFromTheChatWindowGoesToTheEngineAndIntoTheConversation()
+        {
+            RunWithService((service, received) =>
+            {
+                IInstantMessageSession session = StartChat(service, "bob@example.com");
+                var window = new InstantMessageWindowViewModel(session, new Mock<ISessionService>().Object);
+
+                window.SentIM = "hello";
+                window.SendMessageCommand.Execute(null);
+
+                Assert.Equal("hello", window.InstantMessageDetails.Single().Message);
+                Assert.True(window.InstantMessageDetails.Single().IsOriginator);
+                Assert.Equal(string.Empty, window.SentIM);
+                Assert.False(window.SendMessageCommand.CanExecute(null));
+                Assert.True(Fake.PumpUntil(() => received.OfType<SendInstantMessageResponse>().Any()));
+            });
+        }
+
+        [Fact]
+        public void MessagesOfOneSenderWithinTenMinutesShareOneBlock()
+        {
+            var session = new Mock<IInstantMessageSession>();
+            session.Setup(s => s.Contact).Returns(Contact("bob@example.com"));
+            var window = new InstantMessageWindowViewModel(session.Object, new Mock<ISessionService>().Object);
+
+            IContact bob = Contact("bob@example.com");
+            session.Raise(s => s.InstantMessageReceived += null, new InstantMessageEventArgs(new ImMessage { Content = "hello", From = "bob@example.com", Time = DateTime.Now }, bob));
+            session.Raise(s => s.InstantMessageReceived += null, new InstantMessageEventArgs(new ImMessage { Content = "again", From = "bob@example.com", Time = DateTime.Now }, bob));
+            session.Raise(s => s.InstantMessageReceived += null, new InstantMessageEventArgs(new ImMessage { Content = "hi", From = "ann@example.com", Time = DateTime.Now }, bob));
+
+            Assert.Equal(2, window.InstantMessageDetails.Count);
+            Assert.Equal("hello" + Environment.NewLine + "again", window.InstantMessageDetails[0].Message);
+            Assert.Equal("hi", window.InstantMessageDetails[1].Message);
+        }
+
+        private static IInstantMessageSession StartChat(InstantMessageService service, string address)
+        {
+            IInstantMessageSession created = null;
+            EventHandler<InstantMessageSessionEventArgs> handler = (sender, e) => created = e.Session;
+            service.InstantMessageSessionCreated += handler;
+            service.StartInstantMessageSession(address);
+            Assert.True(Fake.PumpUntil(() => created != null));
+            service.InstantMessageSessionCreated -= handler;
+            return created;
+        }
+
+        private static void RunWithService(Action<InstantMessageService, List<BaseMessage>> test)
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = new UnityContainer();
+            container.RegisterInstance<IEngine>(engine);
+            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            List<BaseMessage> received = new List<BaseMessage>();
+            engine.MessageReceived += (sender, e) => received.Add(e.msg);
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                var contacts = Fake.Of<IAggregatedContactsService>(new Dictionary<string, Func<object[], object>>
+                {
+                    { "GetChatContact", args => Contact((string)args[0]) },
+                });
+                test(new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>()), received);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+
+        /// <summary>
+        /// A contact with a chat address only.
+        /// </summary>
+        private static IContact Contact(string address)
+        {
+            return Fake.Of<IContact>(new Dictionary<string, Func<object[], object>>
+            {
+                { "get_DefaultChatAddress", args => address },
+                { "get_FullName", args => "Bob" },
+            });
+        }
+    }
+}
