@@ -99,6 +99,14 @@ namespace CommonViews.ViewModel
             }
         }
 
+        /// <summary>
+        /// The confirm button's text under the name the roster uses; the same value as OkButtonText.
+        /// </summary>
+        public String ConfirmButtonText {
+            get { return OkButtonText; }
+            set { OkButtonText = value; }
+        }
+
         private String cancelButtonText;
         public String CancelButtonText {
             get { 

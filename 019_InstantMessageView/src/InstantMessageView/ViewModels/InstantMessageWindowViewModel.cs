@@ -452,7 +452,7 @@ namespace InstantMessageView.ViewModels
                 {
                     Message = e.Message.Content,
                     ParticipantName = Properties.Resources.LocalParticpantDisplayName,
-                    ParticipantAddress = Properties.Resources.LocalParticpantDisplayName,
+                    ParticipantAddress = e.Message.From,
                     DateTimestamp = GetFormattedDate(e.Message.Time),
                     IsOriginator = true,
                     CanShowNameAndDate = true
