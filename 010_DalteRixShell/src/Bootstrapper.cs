@@ -11,6 +11,8 @@ using DalteRix.Shell.ViewModels;
 using DalteRix.Shell.Views;
 using Flare.FlarePolicy;
 using Flare.FlarePolicy.Enums;
+using Flare.InstantMessage.Interfaces;
+using Flare.InstantMessageView;
 using Flare.Framework.Interfaces;
 using Flare.SessionService.Service.Factory;
 using FlarePolicy;
@@ -97,6 +99,8 @@ namespace DalteRix.Shell
             container.RegisterType<SessionOperationalCapabilityCollectionFactory>(new ContainerControlledLifetimeManager());
             container.RegisterType<SessionOperationalCapabilityUpdatorFactory>(new ContainerControlledLifetimeManager());
             container.RegisterType<IEmailSender, EmailSender>(new ContainerControlledLifetimeManager());
+            // One window manager for the instant-message windows of every fan.
+            container.RegisterType<IInstantMessageWindowManager, InstantMessageWindowManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<IApplicationShellViewModel, ApplicationShellViewModel>(new ContainerControlledLifetimeManager());
         }
 
