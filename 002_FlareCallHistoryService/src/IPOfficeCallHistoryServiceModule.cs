@@ -1,3 +1,4 @@
+using DalteRix.Client.Library.Events;
 using DalteRix.Client.Library.Module;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
@@ -8,7 +9,8 @@ using Flare.CallHistoryService.Interfaces;
 namespace Flare.CallHistoryService
 {
     /// <summary>
-    /// Registers the IP Office call history service (FlareModuleIdentifier.IPOfficeCallHistoryServiceModule) in the container.
+    /// Registers the IP Office call history service (FlareModuleIdentifier.IPOfficeCallHistoryServiceModule) in the container
+    /// when the IP Office policy names this module in a services change.
     /// </summary>
     public class IPOfficeCallHistoryServiceModule : ServiceModule
     {
@@ -17,7 +19,7 @@ namespace Flare.CallHistoryService
         {
         }
 
-        protected override void RegisterServices()
+        protected override void OnServicesChanged(ConfigurationChangedPayload payload)
         {
             // One shared instance for the life of the container.
             Container.RegisterType<ICallHistoryService, IPOfficeCallHistoryService>(new ContainerControlledLifetimeManager());

@@ -33,6 +33,7 @@ namespace Flare.AggregatedContactsService
 
         private readonly IEngine engine;
         private readonly IContactRetrievalCoordinator coordinator;
+        private readonly Dictionary<int, IContact> pendingAdds = new Dictionary<int, IContact>();
         private readonly Dictionary<int, IContact> pendingDeletes = new Dictionary<int, IContact>();
         private readonly object contactsLock = new object();
 
@@ -143,7 +144,7 @@ namespace Flare.AggregatedContactsService
 
         /// <summary>
         /// Asks the engine to add the contact to the personal contacts; the engine's contact events then
-        /// add it to the shown contacts.
+        /// add it to the shown contacts, and a failed reply is reported as a failed add.
         /// </summary>
         public virtual bool AddContact(IContact contact)
         {
@@ -152,7 +153,13 @@ namespace Flare.AggregatedContactsService
                 return false;
             }
 
-            this.engine.SendMessage(new AddContactRequest { contact = ToEngineContact(contact) });
+            var request = new AddContactRequest { contact = ToEngineContact(contact) };
+            lock (this.pendingAdds)
+            {
+                this.engine.SendMessage(request);
+                this.pendingAdds[request.requestId] = contact;
+            }
+
             return true;
         }
 
@@ -398,10 +405,33 @@ namespace Flare.AggregatedContactsService
         }
 
         /// <summary>
-        /// A failed delete reply tells the listeners that the contact is still there.
+        /// A failed add or delete reply tells the listeners that the contact is not added or is still there.
         /// </summary>
         private void EngineMessageReceived(object sender, ReceivedEventArgs e)
         {
+            var addResponse = e.msg as AddContactResponse;
+            if (addResponse != null)
+            {
+                IContact added;
+                lock (this.pendingAdds)
+                {
+                    if (!this.pendingAdds.TryGetValue(addResponse.requestId, out added))
+                    {
+                        return;
+                    }
+
+                    this.pendingAdds.Remove(addResponse.requestId);
+                }
+
+                EventHandler<ContactsAddedEventArgs> addedHandler = this.ContactsAdded;
+                if ((ReturnCode)addResponse.statusCode != ReturnCode.SUCCESS && addedHandler != null)
+                {
+                    addedHandler(this, new ContactsAddedEventArgs(new List<IContact> { added }, false) { HasAddFailed = true });
+                }
+
+                return;
+            }
+
             var response = e.msg as DeleteContactResponse;
             if (response == null)
             {

@@ -156,6 +156,12 @@ namespace MainFlareView
             this.callHistoryService = callHistory;
             this.instantMessageService = instantMessageService;
             this.adapterService = adapterService;
+            // The call area is the spotlight root panel, set up as MainWindow sets it up; it subscribes to the
+            // session service at once, so it is made before the engine starts.
+            var spotlightPanel = container.Resolve<SpotlightView.CustomControl.SpotlightRootPanel>();
+            spotlightPanel.RootPanelDataContext = new SpotlightView.ViewModels.SpotlightRootPanelViewModel(sessionService, container.Resolve<IFlarePolicy>().ApplicationVariant);
+            spotlightPanel.EmailSender = container.Resolve<IEmailSender>();
+            this.Content = spotlightPanel;
             // Configuration migration runs before StartInitialization, so the engine and services
             // start with migrated settings.
             var configUpgradeUtility = new UpgradeMigrationConfig();
@@ -552,9 +558,6 @@ namespace MainFlareView
                     break;
 
                 case SparkState.Starting:
-                    break;
-
-                case SparkState.Shutdown:
                     break;
             }
         }

@@ -233,6 +233,11 @@ namespace EngineStandIn
                     type = MediaType.GetNameFromType(call.mediaType)
                 };
             }
+            else if (msg is AcceptSessionRequest)
+            {
+                AcceptSessionRequest accept = (AcceptSessionRequest)msg;
+                replies.Add(new EstablishedEvent { connectionId = accept.connectionId, lineId = 1, mediaType = accept.type });
+            }
             else if (msg is EndSessionRequest || msg is DenySessionRequest)
             {
                 int connectionId = msg is EndSessionRequest ? ((EndSessionRequest)msg).connectionId : ((DenySessionRequest)msg).connectionId;
@@ -317,6 +322,44 @@ namespace EngineStandIn
                 ((DropParticipantResponse)response).connectionId = drop.connectionId;
                 ((DropParticipantResponse)response).participantId = drop.participantId;
                 replies.Add(new ConferenceParticipantExitedEvent { conferenceId = drop.conferenceId, participantIds = new[] { drop.participantId } });
+            }
+            else if (msg is MuteParticipantRequest)
+            {
+                MuteParticipantRequest mute = (MuteParticipantRequest)msg;
+                foreach (string participantId in mute.participantIds ?? new string[0])
+                {
+                    replies.Add(new ConferenceParticipantUpdatedEvent { conferenceId = mute.conferenceId, participant = new ConferenceParticipant { participantId = participantId, participantAudioMuted = mute.muteState, participantAudioMutedSpecified = true, participationState = ConferenceParticipationState.TYPE.CONNECTED } });
+                }
+            }
+            else if (msg is ChangeParticipantTypeRequest)
+            {
+                ChangeParticipantTypeRequest change = (ChangeParticipantTypeRequest)msg;
+                ChangeParticipantTypeResponse changed = (ChangeParticipantTypeResponse)response;
+                changed.conferenceId = change.conferenceId;
+                changed.participantId = change.participantId;
+                changed.participationMode = change.participationMode;
+                bool presenter = change.participationMode == ConferenceParticipantType.TYPE.PRESENTER;
+                replies.Add(new ConferenceParticipantUpdatedEvent { conferenceId = change.conferenceId, participant = new ConferenceParticipant { participantId = change.participantId, participantModerator = change.participationMode == ConferenceParticipantType.TYPE.MODERATOR, participantModeratorSpecified = !presenter, isPresenter = presenter, isPresenterSpecified = presenter, participationState = ConferenceParticipationState.TYPE.CONNECTED } });
+            }
+            else if (msg is ChangeConferenceAttributeRequest)
+            {
+                ChangeConferenceAttributeRequest change = (ChangeConferenceAttributeRequest)msg;
+                replies.Add(new ConferenceUpdatedEvent
+                {
+                    conferenceId = change.conferenceId,
+                    conference = new Conference
+                    {
+                        participantIds = new string[0],
+                        conferenceLocked = change.enableLock,
+                        conferenceLockedSpecified = change.enableLockSpecified,
+                        conferenceLectureOn = change.lectureMode,
+                        conferenceLectureOnSpecified = change.lectureModeSpecified,
+                        conferenceEntryExitTonesOn = change.enableEntryExitTones,
+                        conferenceEntryExitTonesOnSpecified = change.enableEntryExitTonesSpecified,
+                        conferenceContinueAfterModeratorHangup = change.continueAfterModeratorHangup,
+                        conferenceContinueAfterModeratorHangupSpecified = change.continueAfterModeratorHangupSpecified
+                    }
+                });
             }
             else if (msg is EndConferenceRequest)
             {

@@ -173,6 +173,12 @@ namespace SpotlightView.CustomControl
                                                                       this.ellipticalPath,
                                                                       modelViewPort2DVisual3D,
                                                                       this);
+            // The root panel is not known yet, so the card takes the services from the container.
+            CarouselParticipantModel card = ((CarouselParticipant)modelViewPort2DVisual3D.Visual).ViewModel;
+            card.SessionService = ServiceLocator.Current.GetInstance<ISessionService>();
+            card.InstantMessageService = ServiceLocator.Current.GetInstance<Flare.InstantMessage.Interfaces.IInstantMessageService>();
+            card.InstantMessageWindowManager = ServiceLocator.Current.GetInstance<Flare.InstantMessage.Interfaces.IInstantMessageWindowManager>();
+            card.RegisterEvents();
             // Wire up the mouse events for the underlying carousel participant control.
             ((CarouselParticipant)modelViewPort2DVisual3D.Visual).PreviewMouseDown += new MouseButtonEventHandler(Node_PreviewMouseDown);
             ((CarouselParticipant)modelViewPort2DVisual3D.Visual).MouseMove += new MouseEventHandler(Node_MouseMove);

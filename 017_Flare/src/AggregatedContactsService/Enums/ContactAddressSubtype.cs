@@ -22,12 +22,12 @@ namespace Flare.AggregatedContactsService.Enums
         AIM,
         Custom,
         Google,
-        IM,
         Instant,
         Origin,
         PHONE,
         PersonalOnlineContactUri,
         Cell = Mobile,
+        IM = Instant,
         Unknown = Unspecified
     }
 }

@@ -6,14 +6,14 @@ namespace Flare.Framework.Enums
         Video,
         AudioVideo,
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
-        AudioOnly,
-        BestAvailableVideo,
         Dial,
         KeyPad,
-        NormalAudio,
         RequiredVideo,
         TransferCall,
         TwoPartyCall,
-        VOICE
+        AudioOnly = Audio,
+        BestAvailableVideo = Video,
+        NormalAudio = Audio,
+        VOICE = Audio
     }
 }

@@ -32,7 +32,6 @@ namespace Flare.Framework.Enums
         Fault,
         Held,
         INITIATED,
-        INVITED,
         IN_PROGRESS,
         I_Joined,
         InCall,
@@ -57,6 +56,7 @@ namespace Flare.Framework.Enums
         InactiveNoResponse,
         FAILED = Failed,
         Dial = Dialing,
-        Unknown = Undefined
+        Unknown = Undefined,
+        INVITED = Invited
     }
 }

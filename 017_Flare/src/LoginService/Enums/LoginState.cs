@@ -13,18 +13,16 @@ namespace Flare.LoginService.Enums
         LogoutInProgress,
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
         Idle,
-        UNINIT,
-        Loading,
         LoginSettings,
         Logoff,
         MonitoringLogout,
         NetworkLost,
-        Ready,
         ResumeLogin,
         ResumingSession,
         LOGGED_IN = LoggedIn,
         LOGGING_IN = LoginInProgress,
         LOGGING_OUT = LogoutInProgress,
+        Loading = Initial,
         Logged = LoggedIn,
         Logging = LoginInProgress,
         LoggingIn = LoginInProgress,
@@ -36,8 +34,10 @@ namespace Flare.LoginService.Enums
         None = Initial,
         NotLogged = LoggedOut,
         NotLoggedIn = LoggedOut,
+        Ready = LoginReady,
         SignedIn = LoggedIn,
         SignedOut = LoggedOut,
+        UNINIT = LoginReady,
         Undefined = Initial
     }
 }

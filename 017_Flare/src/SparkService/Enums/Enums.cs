@@ -62,9 +62,7 @@ namespace Flare.SparkService.Enums
         /// </summary>
         ShutDown,
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
-        Connected,
         Connecting,
-        Down,
         ExternalLaunch,
         InitializingMediaEngine,
         InitializingSpark,
@@ -72,6 +70,8 @@ namespace Flare.SparkService.Enums
         Loading,
         Terminated,
         Unloading,
+        Connected = ExternalLaunch,
+        Down = ShutDown,
         Shutdown = ShutDown,
         Started = Launched,
         Starting = LaunchInProgress,
@@ -107,18 +107,18 @@ namespace Flare.SparkService.Enums
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
         ClosingDown,
         ManagementServicesChildProcessFailed,
-        MultipleInstances,
         OneXPFailedPortAlreadyInUse,
-        SparkChildProcessFailed,
         SparkManagerFailure,
-        SparkQuitUnexpectedly,
         SparkQuitUnexpectedlyDuringStartup,
         CONNECTION_LOST = SparkConnectionLost,
         COULD_NOT_LAUNCH = SparkLaunchFailed,
         ConnectionLostWithSpark = SparkConnectionLost,
+        MultipleInstances = SparkLaunchFailedOneXRunning,
         NONE = SparkSuccess,
         None = SparkSuccess,
         ONE_X_ALREADY_RUNNING = SparkLaunchFailedOneXRunning,
+        SparkChildProcessFailed = SparkLaunchFailed,
+        SparkQuitUnexpectedly = SparkConnectionLost,
         TimedOut = SparkLaunchFailedTimeout
     }
 }
