@@ -90,6 +90,8 @@ namespace DalteRix.Shell
             container.RegisterInstance<IEngine>(new SparkEngine());
             // FlareCapabilityManager reads IEventAggregator from the locator in its constructor.
             container.RegisterType<IFlareCapabilityManager, FlareCapabilityManager>(new ContainerControlledLifetimeManager());
+            // Made now, so that it hears the ModuleLoadedEvents of every module that follows.
+            container.Resolve<IFlareCapabilityManager>();
             container.RegisterInstance<Flare.Framework.Interfaces.IFlarePolicy>(new VariantFlarePolicy(ApplicationVariant.Fan, "Galdevia Communicator", RegistryLocation));
             container.RegisterType<IDialogManager, DialogManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<VersionChecker>(new ContainerControlledLifetimeManager());
