@@ -432,6 +432,8 @@ namespace EngineStandIn
                 participantId = "p" + (++this.lastParticipantId),
                 participantAddress = address,
                 participantName = known != null ? known.displayName : address,
+                participantAudioId = (uint)this.lastParticipantId,
+                participantAudioIdSpecified = true,
                 participationState = ConferenceParticipationState.TYPE.CONNECTED
             };
         }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml;
 using DalteRix.Client.Library.Events;
 using DalteRix.Shell;
+using DalteRix.Tests.Session;
 using Flare.CallHistoryService.Interfaces;
 using DalteRix.Tests.Services;
 using DalteRix.Tests.Services2;
@@ -69,7 +70,7 @@ namespace DalteRix.Tests.AuditA
             Assert.Equal("Flare.CallHistoryService.CallHistoryService", callHistory());
 
             bootstrapper.Container.Resolve<IEventAggregator>().GetEvent<ServicesChangedEvent>().Publish(new ConfigurationChangedPayload { ModuleName = FlareModuleIdentifier.IPOfficeCallHistoryServiceModule });
-            Assert.True(Fake.PumpUntil(() => callHistory() == "Flare.CallHistoryService.IPOfficeCallHistoryService"));
+            Assert.True(SessionHarness.PumpUntil(() => callHistory() == "Flare.CallHistoryService.IPOfficeCallHistoryService"));
         }
     }
 }

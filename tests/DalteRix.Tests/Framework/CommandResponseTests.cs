@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Windows.Threading;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.Framework.Base;
 using Flare.Framework.Commands;
@@ -35,7 +34,7 @@ namespace DalteRix.Tests.Framework
                 DeviceMuteCommand command = new DeviceMuteCommand(false, this);
                 command.ExecuteNext();
 
-                Assert.True(PumpUntil(() => this.responses.Count > 0));
+                Assert.True(SessionHarness.PumpUntil(() => this.responses.Count > 0));
                 CommandBaseResponse response = Assert.Single(this.responses);
                 Assert.Same(command, response.ResponseContext);
                 Assert.Equal(SparkResponseStatusType.DeviceMuteReqSuccess, response.ResponseType);
@@ -60,7 +59,7 @@ namespace DalteRix.Tests.Framework
                 CommandBaseResponse response = Assert.Single(this.responses);
                 Assert.Equal(SparkResponseStatusType.DeviceUnmuteReqFailed, response.ResponseType);
                 // The stand-in's own (successful) answer comes later and is no longer listened to.
-                PumpUntil(() => false, 300);
+                SessionHarness.PumpUntil(() => false, 300);
                 Assert.Single(this.responses);
             });
         }
@@ -85,23 +84,6 @@ namespace DalteRix.Tests.Framework
                 engine.Stop();
                 standIn.Stop();
             }
-        }
-
-        private static bool PumpUntil(Func<bool> done, int milliseconds = 5000)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            DispatcherFrame frame = new DispatcherFrame();
-            DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(10), DispatcherPriority.Background, (sender, e) =>
-            {
-                if (done() || watch.ElapsedMilliseconds > milliseconds)
-                {
-                    frame.Continue = false;
-                }
-            }, Dispatcher.CurrentDispatcher);
-            timer.Start();
-            Dispatcher.PushFrame(frame);
-            timer.Stop();
-            return done();
         }
     }
 }

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Diagnostics;
 using System.Linq;
-using System.Windows.Threading;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using IxleRa.Core;
 using IxleRa.Plugins.OneXPlugin;
@@ -39,7 +38,7 @@ namespace DalteRix.Tests.Plugin
                 plugin.Initialize(context);
                 plugin.InitializeSparkManager();
 
-                Assert.True(PumpUntil(() => received.OfType<RegisterLoggerResponse>().Any()));
+                Assert.True(SessionHarness.PumpUntil(() => received.OfType<RegisterLoggerResponse>().Any()));
                 Assert.IsType<RegisterApplicationResponse>(received.First(m => m is BaseResponse));
             }
             finally
@@ -72,23 +71,6 @@ namespace DalteRix.Tests.Plugin
         private static LocalUserPresenceEvent Presence(PresenceState.TYPE state)
         {
             return new LocalUserPresenceEvent { presence = new PresenceData { personData = new PresenceElement { state = state } } };
-        }
-
-        private static bool PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            DispatcherFrame frame = new DispatcherFrame();
-            DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(10), DispatcherPriority.Background, (sender, e) =>
-            {
-                if (done() || watch.ElapsedMilliseconds > 5000)
-                {
-                    frame.Continue = false;
-                }
-            }, Dispatcher.CurrentDispatcher);
-            timer.Start();
-            Dispatcher.PushFrame(frame);
-            timer.Stop();
-            return done();
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Modules.Common.Base.Enums;
 using DalteRix.Tests.Services2;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService;
 using Flare.AggregatedContactsService.CustomEventArgs;
@@ -41,7 +42,7 @@ namespace DalteRix.Tests.Services
 
                 int searchId = service.StartDirectorySearch("bob");
 
-                Assert.True(Fake.PumpUntil(() => completed.Count > 0));
+                Assert.True(SessionHarness.PumpUntil(() => completed.Count > 0));
                 Assert.Equal(searchId, completed[0].SearchId);
                 IContact bob = completed[0].Results.Single();
                 Assert.Equal("Bob Baker", bob.FullName);

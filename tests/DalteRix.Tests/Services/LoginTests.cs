@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Tests.Services2;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.ConfigurationService.Constants;
 using Flare.ConfigurationService.CustomEventArgs;
@@ -49,13 +50,13 @@ namespace DalteRix.Tests.Services
                 login.LoginStatusChanged += (sender, e) => states.Add(e.CurrentState);
 
                 config.Start("en");
-                Assert.True(Fake.PumpUntil(() => login.CurrentState == LoginState.UNINIT));
+                Assert.True(SessionHarness.PumpUntil(() => login.CurrentState == LoginState.UNINIT));
                 Assert.Equal("example.com", config.GetSettingByName("SipDomain").stringValue);
 
                 login.StartLogin("2001", "pw");
-                Assert.True(Fake.PumpUntil(() => login.IsLoggedIn));
+                Assert.True(SessionHarness.PumpUntil(() => login.IsLoggedIn));
                 login.StartLogout(true);
-                Assert.True(Fake.PumpUntil(() => login.CurrentState == LoginState.UNINIT && states.Count == 6));
+                Assert.True(SessionHarness.PumpUntil(() => login.CurrentState == LoginState.UNINIT && states.Count == 6));
 
                 Assert.True(new[] { LoginState.UNINIT, LoginState.LOGGING_IN, LoginState.LOGGED_IN, LoginState.LOGGING_OUT, LoginState.NOT_LOGGED_IN, LoginState.UNINIT }.SequenceEqual(states));
                 Assert.True(this.policyLogoutHandled);
@@ -80,7 +81,7 @@ namespace DalteRix.Tests.Services
             spark.Start();
 
             // The native engine library is not beside the tests, so the launch fails on the worker.
-            Assert.True(Fake.PumpUntil(() => errors.Contains(SparkServiceError.COULD_NOT_LAUNCH)));
+            Assert.True(SessionHarness.PumpUntil(() => errors.Contains(SparkServiceError.COULD_NOT_LAUNCH)));
             Assert.Equal(SparkState.Starting, spark.CurrentState);
             Assert.Throws<Exception>(() => spark.Start());
             Assert.Empty(support.Sent);

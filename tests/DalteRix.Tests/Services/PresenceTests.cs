@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Client.Library.Enumerations;
 using DalteRix.Tests.Services2;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService.Enums;
 using Flare.Framework.Interfaces;
@@ -42,7 +43,7 @@ namespace DalteRix.Tests.Services
                 Assert.Equal(UserPresenceState.Busy, reported.UserPresence.State);
                 presence.SetPresenceNote("In a meeting");
 
-                Assert.True(Fake.PumpUntil(() => received.OfType<SetPresenceNoteResponse>().Any() && received.OfType<SetPresenceAvailabilityResponse>().Any()));
+                Assert.True(SessionHarness.PumpUntil(() => received.OfType<SetPresenceNoteResponse>().Any() && received.OfType<SetPresenceAvailabilityResponse>().Any()));
                 Assert.Equal(UserPresenceState.Busy, reported.UserPresence.State);
                 IChannelPresence note = reported.ChannelPresences.Single(channel => channel.Channel == CommunicationChannel.Other);
                 Assert.Contains("Note", note.ContactId);

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
-using System.Windows.Threading;
 
 namespace DalteRix.Tests.Services2
 {
@@ -73,27 +71,6 @@ namespace DalteRix.Tests.Services2
             }
 
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-        }
-
-        /// <summary>
-        /// The engine raises what it receives on the dispatcher of the thread that made it, so
-        /// the tests pump that dispatcher until the condition holds (at most five seconds).
-        /// </summary>
-        public static bool PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            DispatcherFrame frame = new DispatcherFrame();
-            DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(10), DispatcherPriority.Background, (sender, e) =>
-            {
-                if (done() || watch.ElapsedMilliseconds > 5000)
-                {
-                    frame.Continue = false;
-                }
-            }, Dispatcher.CurrentDispatcher);
-            timer.Start();
-            Dispatcher.PushFrame(frame);
-            timer.Stop();
-            return done();
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CommonServiceLocator;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService.Interfaces;
 using Flare.ConfigurationService.Interfaces;
@@ -50,7 +51,7 @@ namespace DalteRix.Tests.Services2
                 service.InstantMessageSessionEnded += (sender, e) => ended = e.Session;
 
                 service.StartInstantMessageSession("bob@example.com");
-                Assert.True(Fake.PumpUntil(() => created != null));
+                Assert.True(SessionHarness.PumpUntil(() => created != null));
                 Assert.Equal("bob@example.com", created.RemoteUser);
                 Assert.Equal("bob@example.com", created.Contact.DefaultChatAddress);
                 Assert.Same(created, service.FindSession(created.SessionId));
@@ -58,10 +59,10 @@ namespace DalteRix.Tests.Services2
                 var message = new ImMessage { Content = "hello" };
                 created.SendMessage(message);
                 Assert.Equal(created.SessionId, message.SessionId);
-                Assert.True(Fake.PumpUntil(() => received.OfType<SendInstantMessageResponse>().Any()));
+                Assert.True(SessionHarness.PumpUntil(() => received.OfType<SendInstantMessageResponse>().Any()));
 
                 service.EndInstantMessageSession(created.SessionId);
-                Assert.True(Fake.PumpUntil(() => ended != null));
+                Assert.True(SessionHarness.PumpUntil(() => ended != null));
                 Assert.Same(created, ended);
                 Assert.Null(service.FindSession(created.SessionId));
             }
@@ -93,9 +94,9 @@ namespace DalteRix.Tests.Services2
                 service.InstantMessageSessionCreated += (sender, e) => created.Add(e.Session);
 
                 service.StartInstantMessageSession("bob@example.com");
-                Assert.True(Fake.PumpUntil(() => created.Count == 1));
+                Assert.True(SessionHarness.PumpUntil(() => created.Count == 1));
                 service.StartInstantMessageSession("bob@example.com");
-                Assert.True(Fake.PumpUntil(() => created.Count == 2));
+                Assert.True(SessionHarness.PumpUntil(() => created.Count == 2));
 
                 Assert.NotEqual(created[0].SessionId, created[1].SessionId);
                 Assert.Null(service.FindSession(created[0].SessionId));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CommonServiceLocator;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.ConfigurationService.Interfaces;
 using Flare.Framework.Base;
@@ -38,7 +39,7 @@ namespace DalteRix.Tests.Services2
             {
                 engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
                 var service = new Flare.Services.VideoService.VideoService(Fake.Of<ISessionService>(), Fake.Of<ILogger>(), Fake.Of<IConfigurationService>());
-                Assert.True(Fake.PumpUntil(() => service.AvailableCameras.Contains("Stand-in camera")));
+                Assert.True(SessionHarness.PumpUntil(() => service.AvailableCameras.Contains("Stand-in camera")));
 
                 List<CommandBaseResponse> answers = new List<CommandBaseResponse>();
                 var session = Fake.Of<IFlareSession>(new Dictionary<string, Func<object[], object>>
@@ -53,7 +54,7 @@ namespace DalteRix.Tests.Services2
                 service.RequestEscalateVideo(session, setup);
 
                 Assert.Same(session, escalating);
-                Assert.True(Fake.PumpUntil(() => answers.Any()));
+                Assert.True(SessionHarness.PumpUntil(() => answers.Any()));
                 Assert.Equal(SparkResponseStatusType.IM_VIDEO_ESCALATED, answers.Single().ResponseType);
                 Assert.Single(received.OfType<ChangeSessionVideoResponse>());
             }

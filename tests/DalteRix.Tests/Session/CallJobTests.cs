@@ -43,8 +43,8 @@ namespace DalteRix.Tests.Session
         {
             using (SessionHarness harness = new SessionHarness())
             {
-                List<CreateSessionResponse> created = new List<CreateSessionResponse>();
-                harness.Engine.MessageReceived += (sender, e) => { if (e.msg is CreateSessionResponse) created.Add((CreateSessionResponse)e.msg); };
+                List<EstablishedEvent> established = new List<EstablishedEvent>();
+                harness.Engine.MessageReceived += (sender, e) => { if (e.msg is EstablishedEvent) established.Add((EstablishedEvent)e.msg); };
                 SessionHarness.PumpUntil(() => false, 1600);
                 ITwoPartySession session = harness.Service.CreateOutgoingSession();
                 harness.Service.RequestAddParticipant(session, harness.Service.CreateParticipant("2002", string.Empty, null));
@@ -53,7 +53,8 @@ namespace DalteRix.Tests.Session
 
                 Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
                 Assert.True(session.IsVideo);
-                Assert.Equal(session.ConnectionId, created.Single().connectionId);
+                // The engine stand-in establishes the call with the media it was asked for.
+                Assert.Equal(MediaType.TYPE.AudioVideoShared, established.Single(e => e.connectionId == session.ConnectionId).mediaType);
             }
         }
 

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Windows.Threading;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using SparkManager;
 using Xunit;
@@ -29,14 +28,14 @@ namespace DalteRix.Tests.Spark
             {
                 engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
                 Assert.True(engine.Connected);
-                Assert.True(PumpUntil(() => received.OfType<StartupStatusEvent>().Any()));
+                Assert.True(SessionHarness.PumpUntil(() => received.OfType<StartupStatusEvent>().Any()));
                 Assert.Equal("started", received.OfType<StartupStatusEvent>().Single().status);
                 Assert.IsType<RegisterApplicationResponse>(received[0]);
 
                 LoginRequest login = new LoginRequest { username = "2001", password = "pw", forceLogin = true };
                 engine.SendMessage(login);
                 Assert.NotEqual(-1, login.requestId);
-                Assert.True(PumpUntil(() => received.OfType<LoginStatusEvent>().Any()));
+                Assert.True(SessionHarness.PumpUntil(() => received.OfType<LoginStatusEvent>().Any()));
 
                 LoginResponse response = received.OfType<LoginResponse>().Single();
                 Assert.Equal(login.requestId, response.requestId);
@@ -67,23 +66,6 @@ namespace DalteRix.Tests.Spark
 
             Assert.True(closed);
             Assert.False(engine.Connected);
-        }
-
-        private static bool PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            DispatcherFrame frame = new DispatcherFrame();
-            DispatcherTimer timer = new DispatcherTimer(TimeSpan.FromMilliseconds(10), DispatcherPriority.Background, (sender, e) =>
-            {
-                if (done() || watch.ElapsedMilliseconds > 5000)
-                {
-                    frame.Continue = false;
-                }
-            }, Dispatcher.CurrentDispatcher);
-            timer.Start();
-            Dispatcher.PushFrame(frame);
-            timer.Stop();
-            return done();
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CommonServiceLocator;
 using DalteRix.Tests.Services2;
+using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService.Interfaces;
 using Flare.ConfigurationService.Interfaces;
@@ -45,7 +46,7 @@ namespace DalteRix.Tests.Views2
                 Assert.True(window.InstantMessageDetails.Single().IsOriginator);
                 Assert.Equal(string.Empty, window.SentIM);
                 Assert.False(window.SendMessageCommand.CanExecute(null));
-                Assert.True(Fake.PumpUntil(() => received.OfType<SendInstantMessageResponse>().Any()));
+                Assert.True(SessionHarness.PumpUntil(() => received.OfType<SendInstantMessageResponse>().Any()));
             });
         }
 
@@ -72,7 +73,7 @@ namespace DalteRix.Tests.Views2
             EventHandler<InstantMessageSessionEventArgs> handler = (sender, e) => created = e.Session;
             service.InstantMessageSessionCreated += handler;
             service.StartInstantMessageSession(address);
-            Assert.True(Fake.PumpUntil(() => created != null));
+            Assert.True(SessionHarness.PumpUntil(() => created != null));
             service.InstantMessageSessionCreated -= handler;
             return created;
         }

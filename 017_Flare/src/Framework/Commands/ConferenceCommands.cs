@@ -48,21 +48,15 @@ namespace Flare.Framework.Commands
     }
 
     /// <summary>
-    /// Takes a conference off hold. The other managed sessions and the device mute state are kept
-    /// for the caller; the engine holds the other calls and keeps the device mute itself.
+    /// Takes a conference off hold. The other managed sessions and the device mute state are not
+    /// needed: the engine holds the other calls and keeps the device mute itself.
     /// </summary>
     public class UnholdConferenceCommand : ConferenceCommand
     {
         public UnholdConferenceCommand(IFlareSession conference, IList<IFlareSession> sessionsManaged, bool isDeviceAudioMuted, ICommandResponseHandler responseHandler)
             : base(conference, responseHandler)
         {
-            this.SessionsManaged = sessionsManaged;
-            this.IsDeviceAudioMuted = isDeviceAudioMuted;
         }
-
-        public IList<IFlareSession> SessionsManaged { get; private set; }
-
-        public bool IsDeviceAudioMuted { get; private set; }
 
         protected override SparkResponseStatusType SuccessStatus
         {

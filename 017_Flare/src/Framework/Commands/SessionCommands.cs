@@ -20,10 +20,7 @@ namespace Flare.Framework.Commands
         {
             this.session = session;
             this.connectionId = connectionId;
-            this.TargetId = targetId;
         }
-
-        public int TargetId { get; private set; }
 
         public IFlareSession GetSession()
         {
@@ -148,20 +145,14 @@ namespace Flare.Framework.Commands
 
     /// <summary>
     /// Takes a two-party call off hold. The other managed sessions and the device mute state are
-    /// kept for the caller; the engine holds the other calls and keeps the device mute itself.
+    /// not needed: the engine holds the other calls and keeps the device mute itself.
     /// </summary>
     public class UnholdP2PSessionCommand : SessionCommand
     {
         public UnholdP2PSessionCommand(IFlareSession session, IList<IFlareSession> sessionsManaged, bool isDeviceAudioMuted, ICommandResponseHandler responseHandler)
             : base(session, responseHandler)
         {
-            this.SessionsManaged = sessionsManaged;
-            this.IsDeviceAudioMuted = isDeviceAudioMuted;
         }
-
-        public IList<IFlareSession> SessionsManaged { get; private set; }
-
-        public bool IsDeviceAudioMuted { get; private set; }
 
         protected override SparkResponseStatusType SuccessStatus
         {

@@ -1,0 +1,151 @@
+using System.Linq;
+using Flare.Framework.Enums;
+using Flare.Framework.Interfaces;
+using Flare.SessionService.Enums;
+using Flare.SessionService.Interfaces;
+using Flare.SessionService.Service;
+using FlarePolicy;
+using Microsoft.Practices.ServiceLocation;
+using Moq;
+using SparkManager;
+using Xunit;
+
+namespace DalteRix.Tests.Session
+{
+    /// <summary>
+    /// Merge, transfer and the conference moderator and participant actions through
+    /// SessionService, its flow commands and the engine class against the engine's replies.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class ConferenceJobTests
+    {
+        [Fact]
+        public void TwoMergedCallsBecomeOneConferenceBehindTheTargetsProxy()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Merge(harness);
+
+                Assert.True(SessionHarness.PumpUntil(() => conference.Participants.Count(p => p.ParticipationState == ParticipationState.Connected) == 3));
+                Assert.Contains(conference.Participants, p => p.UriHandle == "2002");
+                Assert.Contains(conference.Participants, p => p.UriHandle == "2003");
+                Assert.True(conference.GetLocalParticipant().IsModerator);
+                Assert.True(conference.IsLocallyModerated);
+            }
+        }
+
+        [Fact]
+        public void ATransferEndsBothCallsAndABlindTransferEndsTheCall()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                ITwoPartySession target = harness.Call("2002");
+                Assert.True(harness.Reached(target, SessionState.ESTABLISHED));
+                ITwoPartySession transferee = harness.Call("2003");
+                Assert.True(harness.Reached(transferee, SessionState.ESTABLISHED));
+
+                target.Transfer(transferee);
+
+                Assert.True(harness.Reached(transferee, SessionState.ENDED));
+                Assert.True(harness.Reached(target, SessionState.ENDED));
+
+                ITwoPartySession call = harness.Call("2004");
+                Assert.True(harness.Reached(call, SessionState.ESTABLISHED));
+                call.BlindTransfer("2009");
+
+                Assert.True(harness.Reached(call, SessionState.ENDED));
+                Assert.False(harness.Service.HasActiveSession());
+            }
+        }
+
+        [Fact]
+        public void TheModeratorLocksAndLecturesAndEndsTheConference()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Promote(harness);
+                AllowModeratorOperations(false);
+                Assert.False(harness.Service.RequestConferenceLock(conference, true));
+                AllowModeratorOperations(true);
+
+                Assert.True(harness.Service.RequestConferenceLock(conference, true));
+                Assert.True(harness.Service.RequestConferenceLectureMode(conference, true));
+
+                Assert.True(SessionHarness.PumpUntil(() => conference.IsLocked && conference.IsLectureModeOn));
+
+                harness.Service.RequestEndConference(conference, true);
+                Assert.True(harness.Reached(conference, SessionState.ENDED));
+            }
+        }
+
+        [Fact]
+        public void AParticipantIsSilencedPromotedAndDropped()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Promote(harness);
+                AllowModeratorOperations(true);
+                IParticipant participant = conference.Participants.Single(p => p.UriHandle == "2003");
+
+                Assert.True(harness.Service.RequestConferenceMuteParticipant(conference, new[] { participant.AacParticipantId }, true));
+                Assert.True(SessionHarness.PumpUntil(() => participant.IsParticipantAudioMuted));
+
+                Assert.True(harness.Service.RequestConferenceMakeModerator(conference, participant.AacParticipantId));
+                Assert.True(SessionHarness.PumpUntil(() => participant.IsModerator));
+
+                Assert.True(harness.Service.RequestConferenceDropParticipant(conference, participant.AacParticipantId));
+                Assert.True(SessionHarness.PumpUntil(() => !conference.Participants.Any(p => p.UriHandle == "2003" && p.ParticipationState == ParticipationState.Connected)));
+            }
+        }
+
+        /// <summary>
+        /// Merges a call to 2003 into a call to 2002 the way a drop of one spotlight on another
+        /// does (proxy on proxy), and returns the conference that replaced the call to 2002.
+        /// </summary>
+        private static IAacConference Merge(SessionHarness harness)
+        {
+            ITwoPartySession target = harness.Call("2002");
+            Assert.True(harness.Reached(target, SessionState.ESTABLISHED));
+            ITwoPartySession source = harness.Call("2003");
+            Assert.True(harness.Reached(source, SessionState.ESTABLISHED));
+            SessionProxy proxy = (SessionProxy)target.Proxy;
+
+            target.Proxy.Merge(source.Proxy);
+
+            Assert.True(SessionHarness.PumpUntil(() => proxy.CurrentSession is IAacConference));
+            return (IAacConference)proxy.CurrentSession;
+        }
+
+        /// <summary>
+        /// Makes a call to 2002 a conference by adding 2003, then has the engine report the local
+        /// user as the conference's moderator. The engine stand-in reports the local user only as
+        /// it enters, which the promote command takes for itself, so the update is delivered the
+        /// way the engine class raises what it receives.
+        /// </summary>
+        private static IAacConference Promote(SessionHarness harness)
+        {
+            ITwoPartySession call = harness.Call("2002");
+            Assert.True(harness.Reached(call, SessionState.ESTABLISHED));
+            SessionProxy proxy = (SessionProxy)call.Proxy;
+            harness.Service.RequestPromoteP2PToConference(true, MediaType.TYPE.MEDIATYPE_AUDIO, "2003", null, call, false);
+            Assert.True(SessionHarness.PumpUntil(() => proxy.CurrentSession is IAacConference));
+            IAacConference conference = (IAacConference)proxy.CurrentSession;
+            Assert.True(SessionHarness.PumpUntil(() => conference.Participants.Any(p => p.UriHandle == "2003" && p.ParticipationState == ParticipationState.Connected)));
+
+            harness.Engine.OnReceivedMessage(harness, new ReceivedEventArgs(new ConferenceParticipantUpdatedEvent
+            {
+                conferenceId = conference.ConferenceId,
+                participant = new ConferenceParticipant { participantId = "p0", participantAddress = "2001", localUser = true, participantModerator = true, participantModeratorSpecified = true, participationState = ConferenceParticipationState.TYPE.CONNECTED }
+            }));
+
+            Assert.True(SessionHarness.PumpUntil(() => conference.IsLocallyModerated));
+            return conference;
+        }
+
+        private static void AllowModeratorOperations(bool allowed)
+        {
+            Mock.Get(ServiceLocator.Current.GetInstance<IFlareCapabilityManager>())
+                .Setup(m => m.CanDo(FlareCapabilityIdentifier.AACModeratorOperations)).Returns(allowed);
+        }
+    }
+}
