@@ -35,6 +35,24 @@ namespace DalteRix.Tests.Session
         }
 
         [Fact]
+        public void AMergedConferenceTakesTheEnginesUpdates()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Merge(harness);
+                Assert.True(SessionHarness.PumpUntil(() => conference.Participants.Count(p => p.ParticipationState == ParticipationState.Connected) == 3));
+
+                harness.Engine.OnReceivedMessage(harness, new ReceivedEventArgs(new ConferenceUpdatedEvent
+                {
+                    conferenceId = conference.ConferenceId,
+                    conference = new Conference { conferenceLocked = true, conferenceLockedSpecified = true }
+                }));
+
+                Assert.True(SessionHarness.PumpUntil(() => conference.IsLocked));
+            }
+        }
+
+        [Fact]
         public void ATransferEndsBothCallsAndABlindTransferEndsTheCall()
         {
             using (SessionHarness harness = new SessionHarness())

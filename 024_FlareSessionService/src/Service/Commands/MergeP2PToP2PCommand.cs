@@ -837,7 +837,7 @@ namespace Flare.SessionService.Service.Commands
             {
                 if (p2pTarget.ConnectionId == p2pSessionConnectionId)
                 {
-                    CommandResponseHandler.HandleCommandRequestResponse(new FlarePromoteP2PToConferenceResponse(targetConference, p2pTarget, SparkResponseStatusType.SPARK_RESPONSE_STATUS_TYPE_PROMOTE_P2P_TO_CONFERENCE_SUCCESS));
+                    CommandResponseHandler.HandleCommandRequestResponse(new FlarePromoteP2PToConferenceResponse(targetConference, p2pTarget, SparkResponseStatusType.MoveP2PToConferenceDone));
                     ((SessionProxy)p2pTarget.Proxy).ActivateTargetSession();
                     // Set before the source step's mementos are prepared, so
                     // SetupSecondMergeP2PToConferenceMemento snapshots the conference rather than
@@ -869,7 +869,7 @@ namespace Flare.SessionService.Service.Commands
                     }
                     else
                     {
-                        CommandResponseHandler.HandleCommandRequestResponse(new FlarePromoteP2PToConferenceResponse(targetConference, p2pSource, SparkResponseStatusType.SPARK_RESPONSE_STATUS_TYPE_PROMOTE_P2P_TO_CONFERENCE_SUCCESS));
+                        CommandResponseHandler.HandleCommandRequestResponse(new FlarePromoteP2PToConferenceResponse(targetConference, p2pSource, SparkResponseStatusType.MoveP2PToConferenceDone));
                         var eventMap = new Dictionary<object, SparkResponseStatusType>();
                         // Reports that the target was not moved, because the merge ended without
                         // it. The event map is passed in empty.
