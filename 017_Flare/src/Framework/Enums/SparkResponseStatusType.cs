@@ -249,9 +249,6 @@ namespace Flare.Framework.Enums
         ConferenceUpdated,
         ConferenceUpdatedEventResponse,
         Connect,
-        CreateAdHocConferenceFailed,
-        CreateAdHocConferenceInProgress,
-        CreateAdHocConferenceSucceeded,
         CreateConferenceFailedResponse,
         CreateConferenceInProgressResponse,
         CreateConferenceSuccessResponse,
@@ -428,6 +425,9 @@ namespace Flare.Framework.Enums
         SPARK_RESPONSE_STATUS_TYPE_MOVE_AAC_PARTICIPANT_FAILED = MoveSessionToConferenceResponseReceivedAsFailed,
         SPARK_RESPONSE_STATUS_TYPE_MOVE_AAC_PARTICIPANT_ENTERED_EVENT = AddParticipantEnterSuccess,
         SPARK_RESPONSE_STATUS_TYPE_MOVE_AAC_PARTICIPANT_UNEXPECTED_CONFERENCE_ENDED_EVENT = MoveSessionToConferenceUnexpectedConferenceEnded,
-        SPARK_RESPONSE_STATUS_TYPE_MOVE_AAC_PARTICIPANT_UNEXPECTED_SESSION_ENDED_EVENT = MoveSessionToConferenceUnexpectedSessionEnded
+        SPARK_RESPONSE_STATUS_TYPE_MOVE_AAC_PARTICIPANT_UNEXPECTED_SESSION_ENDED_EVENT = MoveSessionToConferenceUnexpectedSessionEnded,
+        CreateAdHocConferenceFailed = CreateConferenceFailedResponse,
+        CreateAdHocConferenceInProgress = CreateConferenceInProgressResponse,
+        CreateAdHocConferenceSucceeded = CreateConferenceSuccessResponse
     }
 }
