@@ -6,14 +6,14 @@ namespace Flare.Framework.Enums
         Video,
         AudioVideo,
         // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
-        Dial,
         KeyPad,
         RequiredVideo,
         TransferCall,
-        TwoPartyCall,
         AudioOnly = Audio,
         BestAvailableVideo = Video,
+        Dial = Audio,
         NormalAudio = Audio,
+        TwoPartyCall = Audio,
         VOICE = Audio
     }
 }
