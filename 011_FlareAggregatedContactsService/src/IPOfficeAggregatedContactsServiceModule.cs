@@ -8,7 +8,7 @@ namespace Flare.AggregatedContactsService
     using Microsoft.Practices.Prism.Regions;
 
     /// <summary>
-    /// Puts the IP Office contacts service in place of the contacts service when the IP Office policy
+    /// Puts the IPOffice contacts service in place of the contacts service when the IPOffice policy
     /// names this module in a services change.
     /// </summary>
     public class IPOfficeAggregatedContactsServiceModule : ServiceModule

@@ -1,5 +1,5 @@
-// Stand-in for the Lync client's model: one local client whose own contact carries an availability.
-// No Lync client runs here, so the client stays signed out until someone signs it in.
+// Stand-in for Microsoft.Lync.Model: one local client whose own contact carries an availability.
+// No such client runs here, so the client stays signed out until someone signs it in.
 using System;
 using System.Collections.Generic;
 

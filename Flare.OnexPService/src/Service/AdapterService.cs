@@ -28,9 +28,9 @@ using SparkManager;
 namespace Flare.OnexPService.Service
 {
     /// <summary>
-    /// Adapter to the IP Office one-X Portal, reached through the engine: it signs in to the portal after
-    /// the login, keeps the user's personal contacts, changes the user's password and passes the
-    /// presence and instant message services of the client on to the IP Office views.
+    /// The adapter service, reached through the engine: it signs in to the portal (the OneXPortal* messages)
+    /// after the login, keeps the user's personal contacts, changes the user's password and passes the
+    /// presence and instant message services of the client on to the views of the IPOffice policy.
     /// </summary>
     public class AdapterService : IAdapterService
     {
@@ -118,7 +118,7 @@ namespace Flare.OnexPService.Service
         public bool IsLoginCompleted { get; set; }
 
         /// <summary>
-        /// Whether the client runs against an IP Office; a change tells the users of the services to fetch them again.
+        /// Whether the client runs under the IPOffice policy; a change tells the users of the services to fetch them again.
         /// </summary>
         public bool IsIPO
         {
@@ -146,7 +146,7 @@ namespace Flare.OnexPService.Service
         }
 
         /// <summary>
-        /// The presence service; the adapter passes its events on to the IP Office views.
+        /// The presence service; the adapter passes its events on to the views of the IPOffice policy.
         /// </summary>
         public IPresenceService ChangePresenceService
         {
@@ -506,7 +506,7 @@ namespace Flare.OnexPService.Service
             }
 
             this.isConnectedWithOneXpServer = isConnected;
-            this.logger.Write(TraceEventType.Information, "ONEXP_ADAPTER: one-X Portal connected={0}", isConnected);
+            this.logger.Write(TraceEventType.Information, "ONEXP_ADAPTER: OneXPortal connected={0}", isConnected);
 
             EventHandler<ServerStatusUpdatedEventArgs> handler = this.ServerLinkStateChanged;
             if (handler != null)

@@ -64,7 +64,7 @@ namespace DalteRix.Tests.AuditA
             bootstrapper.ConfigureContainer(ModulesConfigurationSectionHandler.ReadModules(config.SelectSingleNode("/configuration/" + ModulesConfigurationSectionHandler.SectionName)));
             bootstrapper.Container.RegisterInstance<IRegionManager>(Fake.Of<IRegionManager>());
             bootstrapper.InitializeServiceModules();
-            // By name: the IP Office service's base class holds a WPF field, which Mono cannot load.
+            // By name: the IPOffice service's base class holds a WPF field, which Mono cannot load.
             Func<string> callHistory = () => bootstrapper.Container.Registrations.Last(r => r.RegisteredType == typeof(ICallHistoryService)).MappedToType.FullName;
 
             Assert.Equal("Flare.CallHistoryService.CallHistoryService", callHistory());

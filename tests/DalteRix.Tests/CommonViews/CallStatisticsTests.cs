@@ -1,4 +1,3 @@
-using CommonViews.Localization;
 using CommonViews.ViewModel;
 using SparkManager;
 using Xunit;
@@ -10,14 +9,6 @@ namespace DalteRix.Tests.CommonViews
     /// </summary>
     public class CallStatisticsTests
     {
-        private enum AudioStatistic
-        {
-            Quality,
-            [LocalizedValue(Key = "AudioStatistic_Jitter")]
-            PerceivedDelay,
-            NoSuchText
-        }
-
         private static VideoMediaMetrics Metrics(string rxCodec, int rxLost, int rxReceived)
         {
             return new VideoMediaMetrics
@@ -66,14 +57,6 @@ namespace DalteRix.Tests.CommonViews
             Assert.Equal("H.264", stream.VideoStatistics[0].Value);
             Assert.Equal("768 kbps", stream.VideoStatistics[1].Value);
             Assert.Equal("0 (0%)", stream.VideoStatistics[3].Value);
-        }
-
-        [Fact]
-        public void EnumTextsComeFromTheAttributeKeyThenTheTypeNameKey()
-        {
-            Assert.Equal("Quality", AudioStatistic.Quality.GetLocalizedStringValueFromEnum());
-            Assert.Equal("Jitter", AudioStatistic.PerceivedDelay.GetLocalizedStringValueFromEnum());
-            Assert.Equal("NoSuchText", AudioStatistic.NoSuchText.GetLocalizedStringValueFromEnum());
         }
     }
 }

@@ -13,8 +13,8 @@ using Xunit;
 namespace DalteRix.Tests.Policy
 {
     /// <summary>
-    /// The policy module applies the base and Aura policies once the main module reports loaded,
-    /// and switches to IP Office on the engine's custom event.
+    /// The policy module applies the base and AuraPolicy policies once the main module reports loaded,
+    /// and switches to IPOffice on the engine's custom event.
     /// </summary>
     // Test classes that set the global service locator share this collection, so they never run at once.
     [Collection("ServiceLocator")]
@@ -72,7 +72,7 @@ namespace DalteRix.Tests.Policy
             Assert.Empty(this.opened);
 
             this.RaiseCustomEvent(2);
-            // Aura's views are reset, then the IP Office views open.
+            // AuraPolicy's views are reset, then the IPOffice views open.
             Assert.Equal(new[] { FlareModuleIdentifier.CallHistoryModule, FlareModuleIdentifier.InstantMessageFanModule, FlareModuleIdentifier.IPOContactsModule }, this.opened.GetRange(0, 3));
             Assert.Contains(FlareModuleIdentifier.IpoConversationModule, this.opened);
             Assert.True(this.capabilityManager.CanDo(FlareCapabilityIdentifier.IPOAuthCode));
@@ -105,7 +105,7 @@ namespace DalteRix.Tests.Policy
             // A name that means an existing capability reads the same entry.
             Assert.True(this.capabilityManager.CanDo(FlareCapabilityIdentifier.CreateAdHocConference));
 
-            // Without a conference factory the Aura handler disables ad hoc conferences and merging.
+            // Without a conference factory the AuraPolicy handler disables ad hoc conferences and merging.
             AuraPolicyRequirementHandler handler = (AuraPolicyRequirementHandler)ServiceLocator.Current.GetInstance<IFlarePolicyRequirementHandler>(typeof(AuraPolicyRequirementHandler).FullName);
             handler.OnConferenceFactoryUriUpdated(" ");
             Assert.False(this.capabilityManager.CanDo(FlareCapabilityIdentifier.AdhocConferences));

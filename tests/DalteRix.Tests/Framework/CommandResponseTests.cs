@@ -21,7 +21,7 @@ namespace DalteRix.Tests.Framework
     {
         private readonly List<CommandBaseResponse> responses = new List<CommandBaseResponse>();
 
-        public void HandleCommandRequestResponse(CommandBaseResponse requestResponse)
+        void ICommandResponseHandler.HandleCommandRequestResponse(CommandBaseResponse requestResponse)
         {
             this.responses.Add(requestResponse);
         }

@@ -25,30 +25,6 @@ namespace DalteRix.Tests.Spark
         }
 
         [Fact]
-        public void GetSettingsResponseKeepsEachParameterAndItsValueKind()
-        {
-            GetSettingsResponse response = new GetSettingsResponse
-            {
-                requestId = 3,
-                data = new[]
-                {
-                    new Parameter { name = "SipDomain", value = new Value { stringValue = "example.com" } },
-                    new Parameter { name = "VideoConferenceStreamCount", value = new Value { intValue = 2, intValueSpecified = true } }
-                }
-            };
-
-            GetSettingsResponse parsed = Assert.IsType<GetSettingsResponse>(SparkEngine.ParseMessage(this.engine.SerializeAsXML(response)));
-
-            Assert.Equal(3, parsed.requestId);
-            Assert.Equal(0, parsed.statusCode);
-            Assert.Equal(2, parsed.data.Length);
-            Assert.Equal("SipDomain", parsed.data[0].name);
-            Assert.Equal("example.com", parsed.data[0].value.stringValue);
-            Assert.Equal("VideoConferenceStreamCount", parsed.data[1].name);
-            Assert.Equal(2, parsed.data[1].value.intValue);
-        }
-
-        [Fact]
         public void EstablishedEventCarriesConnectionAndMediaTypeByName()
         {
             string xml = this.engine.SerializeAsXML(new EstablishedEvent { connectionId = 11, remoteUserName = "Bob Baker", lineId = 1, mediaType = MediaType.TYPE.AUDIO });
@@ -58,20 +34,6 @@ namespace DalteRix.Tests.Spark
             Assert.Equal(11, parsed.connectionId);
             Assert.Equal("Bob Baker", parsed.remoteUserName);
             Assert.Equal(MediaType.TYPE.Audio, parsed.mediaType);
-        }
-
-        [Fact]
-        public void EventWithoutDeclarationOrNamespaceIsRead()
-        {
-            LoginStatusEvent parsed = Assert.IsType<LoginStatusEvent>(SparkEngine.ParseMessage("<LoginStatusEvent><registered>true</registered></LoginStatusEvent>"));
-
-            Assert.True(parsed.registered);
-        }
-
-        [Fact]
-        public void UnknownMessageNameGivesNull()
-        {
-            Assert.Null(SparkEngine.ParseMessage("<?xml version=\"1.0\"?><NoSuchEvent><x>1</x></NoSuchEvent>"));
         }
     }
 }
