@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Galdevia.UCA.Logger;
+using SparkManager;
+using Xunit;
+
+namespace DalteRix.Tests.MelvaTo
+{
+    /// <summary>
+    /// The rolling-file logger as SparkService sets it up for the engine class: the file lies at
+    /// the caller's path under its prefix, and only messages at least as severe as the level pass.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class EngineLogTests
+    {
+        [Fact]
+        public void AnEngineThatCannotBeReachedIsLoggedAtTheCallersLevel()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int freePort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = freePort, RetryTime = 1 };
+
+            engine.InitializeLogging("SparkManager", "onexcapi", folder, Path.Combine(folder, "backup"), LEVEL.ERROR, new[] { "MESSAGE", "GENERAL" });
+            engine.Start(new RegisterApplicationRequest());
+            APILogger.Terminate();
+
+            string text = File.ReadAllText(Directory.GetFiles(folder, "onexcapi*").Single());
+            Assert.Contains("] ERROR ", text);
+            Assert.Contains("could not be reached", text);
+            Assert.DoesNotContain("Could not connect", text);
+        }
+    }
+}
