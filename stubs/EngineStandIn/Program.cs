@@ -177,7 +177,7 @@ namespace EngineStandIn
             else if (msg is GetSettingsRequest)
             {
                 string[] names = ((GetSettingsRequest)msg).data ?? this.settings.Keys.ToArray();
-                ((GetSettingsResponse)response).data = names.Select(n => this.settings.ContainsKey(n) ? this.settings[n] : new Parameter { name = n, value = new Value { stringValue = "" } }).ToArray();
+                ((GetSettingsResponse)response).data = names.Select(n => this.settings.ContainsKey(n) ? this.settings[n] : new Parameter { name = n, value = new Value() }).ToArray();
             }
             else if (msg is SetSettingsRequest)
             {
