@@ -188,10 +188,24 @@ namespace EngineStandIn
             }
             else if (msg is LoginRequest)
             {
-                this.userName = ((LoginRequest)msg).username;
+                LoginRequest login = (LoginRequest)msg;
+                if (!this.IsAccount(login.username, login.password))
+                {
+                    response.statusCode = (int)ReturnCode.RC_FAILURE_AUTHORIZATION;
+                    return;
+                }
+
+                this.userName = login.username;
                 replies.Add(new LoginStatusEvent { registered = true, userName = this.userName, statusCode = 0 });
                 replies.Add(new ContactManagementEvent { isEnabled = true });
                 replies.Add(new InstantMessageLoginStatusEvent { registered = true, userId = this.userName, statusCode = 0 });
+            }
+            else if (msg is OneXPortalLoginRequest)
+            {
+                OneXPortalLoginRequest login = (OneXPortalLoginRequest)msg;
+                bool valid = this.IsAccount(login.username, login.password);
+                Contact known = this.contacts.FirstOrDefault(c => c.numberList[0].data == login.username);
+                replies.Add(new OneXPortalLoginStatusEvent { statusCode = valid ? 0 : (int)ReturnCode.RC_1XS_INVALID_USERNAME_PASSWORD, reason = valid ? "" : "invalid user name or password", displayName = known != null ? known.displayName : login.username });
             }
             else if (msg is LogoffRequest)
             {
@@ -419,6 +433,14 @@ namespace EngineStandIn
             {
                 ((GetSearchDirectoryResponse)response).searchDir = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
             }
+        }
+
+        /// <summary>
+        /// Whether the user name and password are those of the account held in the settings.
+        /// </summary>
+        private bool IsAccount(string user, string password)
+        {
+            return this.settings["SipUserAccount"].value.stringValue == user && this.settings["SipUserPassword"].value.stringValue == (password ?? "");
         }
 
         /// <summary>

@@ -100,19 +100,35 @@ namespace DalteRix.Tests.Services
         }
 
         [Fact]
-        public void RejectedLoginReturnsToUninitWithLoginInvalid()
+        public void WrongPasswordIsRefusedAndReturnsToUninitWithLoginInvalid()
         {
-            ServiceTestSupport support = new ServiceTestSupport();
-            Flare.LoginService.CustomEventArgs.LoginStatusEventArgs last = null;
-            LoginService login = this.Login(support, e => last = e);
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = this.Container(engine);
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "Galdevia Communicator" });
+                ConfigurationService config = new ConfigurationService();
+                config.SettingAdded += (sender, e) => { };
+                config.SettingUpdated += (sender, e) => { };
+                LoginService login = new LoginService(config, container.Resolve<IEventAggregator>(), Fake.Of<ILogger>());
+                Flare.LoginService.CustomEventArgs.LoginStatusEventArgs last = null;
+                login.LoginStatusChanged += (sender, e) => last = e;
+                config.Start("en");
+                Assert.True(SessionHarness.PumpUntil(() => login.CurrentState == LoginState.UNINIT));
 
-            login.StartLogin("2001", "wrong");
-            support.Raise(new LoginResponse { statusCode = (int)ReturnCode.TIMEOUT });
+                login.StartLogin("2001", "wrong");
 
-            Assert.IsType<LoginRequest>(support.Sent.Single());
-            Assert.Equal(LoginState.UNINIT, login.CurrentState);
-            Assert.Equal(LoginError.LOGIN_INVALID, last.Error);
-            Assert.Equal(ReturnCode.TIMEOUT, last.DetailedError);
+                Assert.True(SessionHarness.PumpUntil(() => last.Error == LoginError.LOGIN_INVALID));
+                Assert.Equal(LoginState.UNINIT, login.CurrentState);
+                Assert.Equal(ReturnCode.RC_FAILURE_AUTHORIZATION, last.DetailedError);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
         }
 
         [Fact]
