@@ -51,6 +51,8 @@ namespace EngineStandIn
 
         private readonly List<Contact> contacts = new List<Contact>();
 
+        private readonly Dictionary<int, Contact> personalContacts = new Dictionary<int, Contact>();
+
         private readonly Dictionary<int, CallHistoryData> calls = new Dictionary<int, CallHistoryData>();
 
         private readonly ManualResetEvent shutdown = new ManualResetEvent(false);
@@ -66,6 +68,8 @@ namespace EngineStandIn
         private int lastParticipantId;
 
         private int lastImSessionId;
+
+        private int lastContactId;
 
         private string userName;
 
@@ -197,7 +201,16 @@ namespace EngineStandIn
 
                 this.userName = login.username;
                 replies.Add(new LoginStatusEvent { registered = true, userName = this.userName, statusCode = 0 });
-                replies.Add(new ContactManagementEvent { isEnabled = true });
+                if (this.personalContacts.Count > 0)
+                {
+                    replies.Add(new ContactListUpdatedEvent { addedContacts = this.personalContacts.Keys.ToArray() });
+                    replies.Add(new ContactsAddedEvent { contacts = this.personalContacts.Values.ToArray() });
+                }
+                else
+                {
+                    replies.Add(new ContactManagementEvent { isEnabled = true });
+                }
+
                 replies.Add(new InstantMessageLoginStatusEvent { registered = true, userId = this.userName, statusCode = 0 });
             }
             else if (msg is OneXPortalLoginRequest)
@@ -206,6 +219,30 @@ namespace EngineStandIn
                 bool valid = this.IsAccount(login.username, login.password);
                 Contact known = this.contacts.FirstOrDefault(c => c.numberList[0].data == login.username);
                 replies.Add(new OneXPortalLoginStatusEvent { statusCode = valid ? 0 : (int)ReturnCode.RC_1XS_INVALID_USERNAME_PASSWORD, reason = valid ? "" : "invalid user name or password", displayName = known != null ? known.displayName : login.username });
+            }
+            else if (msg is AddContactRequest)
+            {
+                Contact contact = ((AddContactRequest)msg).contact;
+                contact.id = ++this.lastContactId;
+                this.personalContacts[contact.id] = contact;
+                ((AddContactResponse)response).id = contact.id;
+                replies.Add(new ContactListUpdatedEvent { addedContacts = new[] { contact.id } });
+                replies.Add(new ContactsAddedEvent { contacts = new[] { contact } });
+            }
+            else if (msg is DeleteContactRequest)
+            {
+                int id = ((DeleteContactRequest)msg).id;
+                if (!this.personalContacts.Remove(id))
+                {
+                    response.statusCode = (int)ReturnCode.RC_NOT_FOUND;
+                    return;
+                }
+
+                replies.Add(new ContactListUpdatedEvent { deletedContacts = new[] { id } });
+            }
+            else if (msg is GetContactListRequest)
+            {
+                ((GetContactListResponse)response).list = this.personalContacts.Values.ToArray();
             }
             else if (msg is LogoffRequest)
             {

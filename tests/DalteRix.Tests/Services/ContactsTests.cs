@@ -60,30 +60,34 @@ namespace DalteRix.Tests.Services
         [Fact]
         public void AddedContactIsShownAndDeletedContactLeaves()
         {
-            ServiceTestSupport support = new ServiceTestSupport();
-            ContactsService service = Service(support.ScriptedEngine);
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            ContactsService service = Service(engine);
             ContactsDeletedEventArgs deleted = null;
             service.ContactsDeleted += (sender, e) => deleted = e;
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
 
-            Assert.True(service.AddContact(ContactBuilder.BuildContact("Erin", "Evans", "4001", null)));
-            SparkManager.Contact sent = support.Sent.OfType<AddContactRequest>().Single().contact;
-            Assert.Equal("4001", sent.numberList.Single().data);
+                Assert.True(service.AddContact(ContactBuilder.BuildContact("Erin", "Evans", "4001", null)));
+                Assert.True(SessionHarness.PumpUntil(() => service.Contacts.Any(contact => contact.ContactFirstName == "Erin")));
+                IContact erin = service.Contacts.Single(contact => contact.ContactFirstName == "Erin");
+                Assert.Equal("4001", erin.DefaultPhoneAddress);
+                Assert.True(service.CanDeleteContact(erin));
 
-            // The engine answers an added personal contact with its id and the contact list events.
-            sent.id = 12;
-            support.Raise(new AddContactResponse { id = 12 });
-            support.Raise(new ContactListUpdatedEvent { addedContacts = new[] { 12 } });
-            support.Raise(new ContactsAddedEvent { contacts = new[] { sent } });
-            IContact erin = service.Contacts.Single(contact => contact.ContactFirstName == "Erin");
-            Assert.True(service.CanDeleteContact(erin));
+                Assert.True(service.DeleteContact(erin.ContactId.Value));
+                Assert.True(SessionHarness.PumpUntil(() => deleted != null));
 
-            Assert.True(service.DeleteContact(12));
-            Assert.Equal(12, support.Sent.OfType<DeleteContactRequest>().Single().id);
-            support.Raise(new ContactListUpdatedEvent { deletedContacts = new[] { 12 } });
-
-            Assert.Same(erin, deleted.Contacts.Single());
-            Assert.False(deleted.HasDeleteFailed);
-            Assert.DoesNotContain(erin, service.Contacts);
+                Assert.Same(erin, deleted.Contacts.Single());
+                Assert.False(deleted.HasDeleteFailed);
+                Assert.DoesNotContain(erin, service.Contacts);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
         }
 
         [Fact]
