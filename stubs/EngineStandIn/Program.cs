@@ -61,6 +61,8 @@ namespace EngineStandIn
 
         private readonly Dictionary<int, int> conferences = new Dictionary<int, int>();
 
+        private readonly Dictionary<string, List<string>> imParticipants = new Dictionary<string, List<string>>();
+
         private int lastConnectionId;
 
         private int lastConferenceId;
@@ -442,12 +444,37 @@ namespace EngineStandIn
             else if (msg is CreateInstantMessageSessionRequest)
             {
                 string to = ((CreateInstantMessageSessionRequest)msg).to;
+                if (string.IsNullOrWhiteSpace(to))
+                {
+                    response.statusCode = (int)ReturnCode.RC_INVALID_PARAMETER;
+                    return;
+                }
+
                 InstantMessageSession session = new InstantMessageSession { sessionId = "im" + (++this.lastImSessionId), from = this.userName, to = to, remoteUser = to };
+                this.imParticipants[session.sessionId] = new List<string> { to };
                 replies.Add(new InstantMessageSessionCreatedEvent { incoming = false, session = session });
+            }
+            else if (msg is AddInstantMessageParticipantsRequest)
+            {
+                AddInstantMessageParticipantsRequest add = (AddInstantMessageParticipantsRequest)msg;
+                List<string> participants;
+                if (!this.imParticipants.TryGetValue(add.sessionId ?? "", out participants))
+                {
+                    response.statusCode = (int)ReturnCode.RC_SESSION_NOT_FOUND;
+                    return;
+                }
+
+                participants.AddRange((add.participants ?? new string[0]).Except(participants).ToList());
+                replies.Add(new InstantMessageParticipantsUpdatedEvent { sessionId = add.sessionId, participants = participants.Select(p => new InstantMessageContactIdentity { identity = p }).ToArray() });
+            }
+            else if (msg is SendInstantMessageRequest)
+            {
+                replies.Add(new InstantMessageDeliveredEvent { message = ((SendInstantMessageRequest)msg).message });
             }
             else if (msg is EndInstantMessageSessionRequest)
             {
                 EndInstantMessageSessionRequest end = (EndInstantMessageSessionRequest)msg;
+                this.imParticipants.Remove(end.sessionId ?? "");
                 replies.Add(new InstantMessageSessionEndedEvent { sessionId = end.sessionId, from = end.from });
             }
             else if (msg is MuteAdaptorRequest || msg is UnmuteAdaptorRequest)
