@@ -51,6 +51,8 @@ namespace EngineStandIn
 
         private readonly List<Contact> contacts = new List<Contact>();
 
+        private readonly Dictionary<int, Contact> personalContacts = new Dictionary<int, Contact>();
+
         private readonly Dictionary<int, CallHistoryData> calls = new Dictionary<int, CallHistoryData>();
 
         private readonly ManualResetEvent shutdown = new ManualResetEvent(false);
@@ -59,6 +61,8 @@ namespace EngineStandIn
 
         private readonly Dictionary<int, int> conferences = new Dictionary<int, int>();
 
+        private readonly Dictionary<string, List<string>> imParticipants = new Dictionary<string, List<string>>();
+
         private int lastConnectionId;
 
         private int lastConferenceId;
@@ -66,6 +70,8 @@ namespace EngineStandIn
         private int lastParticipantId;
 
         private int lastImSessionId;
+
+        private int lastContactId;
 
         private string userName;
 
@@ -177,7 +183,7 @@ namespace EngineStandIn
             else if (msg is GetSettingsRequest)
             {
                 string[] names = ((GetSettingsRequest)msg).data ?? this.settings.Keys.ToArray();
-                ((GetSettingsResponse)response).data = names.Select(n => this.settings.ContainsKey(n) ? this.settings[n] : new Parameter { name = n, value = new Value { stringValue = "" } }).ToArray();
+                ((GetSettingsResponse)response).data = names.Select(n => this.settings.ContainsKey(n) ? this.settings[n] : new Parameter { name = n, value = new Value() }).ToArray();
             }
             else if (msg is SetSettingsRequest)
             {
@@ -188,10 +194,57 @@ namespace EngineStandIn
             }
             else if (msg is LoginRequest)
             {
-                this.userName = ((LoginRequest)msg).username;
+                LoginRequest login = (LoginRequest)msg;
+                if (!this.IsAccount(login.username, login.password))
+                {
+                    response.statusCode = (int)ReturnCode.RC_FAILURE_AUTHORIZATION;
+                    return;
+                }
+
+                this.userName = login.username;
                 replies.Add(new LoginStatusEvent { registered = true, userName = this.userName, statusCode = 0 });
-                replies.Add(new ContactManagementEvent { isEnabled = true });
+                if (this.personalContacts.Count > 0)
+                {
+                    replies.Add(new ContactListUpdatedEvent { addedContacts = this.personalContacts.Keys.ToArray() });
+                    replies.Add(new ContactsAddedEvent { contacts = this.personalContacts.Values.ToArray() });
+                }
+                else
+                {
+                    replies.Add(new ContactManagementEvent { isEnabled = true });
+                }
+
                 replies.Add(new InstantMessageLoginStatusEvent { registered = true, userId = this.userName, statusCode = 0 });
+            }
+            else if (msg is OneXPortalLoginRequest)
+            {
+                OneXPortalLoginRequest login = (OneXPortalLoginRequest)msg;
+                bool valid = this.IsAccount(login.username, login.password);
+                Contact known = this.contacts.FirstOrDefault(c => c.numberList[0].data == login.username);
+                replies.Add(new OneXPortalLoginStatusEvent { statusCode = valid ? 0 : (int)ReturnCode.RC_1XS_INVALID_USERNAME_PASSWORD, reason = valid ? "" : "invalid user name or password", displayName = known != null ? known.displayName : login.username });
+            }
+            else if (msg is AddContactRequest)
+            {
+                Contact contact = ((AddContactRequest)msg).contact;
+                contact.id = ++this.lastContactId;
+                this.personalContacts[contact.id] = contact;
+                ((AddContactResponse)response).id = contact.id;
+                replies.Add(new ContactListUpdatedEvent { addedContacts = new[] { contact.id } });
+                replies.Add(new ContactsAddedEvent { contacts = new[] { contact } });
+            }
+            else if (msg is DeleteContactRequest)
+            {
+                int id = ((DeleteContactRequest)msg).id;
+                if (!this.personalContacts.Remove(id))
+                {
+                    response.statusCode = (int)ReturnCode.RC_NOT_FOUND;
+                    return;
+                }
+
+                replies.Add(new ContactListUpdatedEvent { deletedContacts = new[] { id } });
+            }
+            else if (msg is GetContactListRequest)
+            {
+                ((GetContactListResponse)response).list = this.personalContacts.Values.ToArray();
             }
             else if (msg is LogoffRequest)
             {
@@ -391,12 +444,37 @@ namespace EngineStandIn
             else if (msg is CreateInstantMessageSessionRequest)
             {
                 string to = ((CreateInstantMessageSessionRequest)msg).to;
+                if (string.IsNullOrWhiteSpace(to))
+                {
+                    response.statusCode = (int)ReturnCode.RC_INVALID_PARAMETER;
+                    return;
+                }
+
                 InstantMessageSession session = new InstantMessageSession { sessionId = "im" + (++this.lastImSessionId), from = this.userName, to = to, remoteUser = to };
+                this.imParticipants[session.sessionId] = new List<string> { to };
                 replies.Add(new InstantMessageSessionCreatedEvent { incoming = false, session = session });
+            }
+            else if (msg is AddInstantMessageParticipantsRequest)
+            {
+                AddInstantMessageParticipantsRequest add = (AddInstantMessageParticipantsRequest)msg;
+                List<string> participants;
+                if (!this.imParticipants.TryGetValue(add.sessionId ?? "", out participants))
+                {
+                    response.statusCode = (int)ReturnCode.RC_SESSION_NOT_FOUND;
+                    return;
+                }
+
+                participants.AddRange((add.participants ?? new string[0]).Except(participants).ToList());
+                replies.Add(new InstantMessageParticipantsUpdatedEvent { sessionId = add.sessionId, participants = participants.Select(p => new InstantMessageContactIdentity { identity = p }).ToArray() });
+            }
+            else if (msg is SendInstantMessageRequest)
+            {
+                replies.Add(new InstantMessageDeliveredEvent { message = ((SendInstantMessageRequest)msg).message });
             }
             else if (msg is EndInstantMessageSessionRequest)
             {
                 EndInstantMessageSessionRequest end = (EndInstantMessageSessionRequest)msg;
+                this.imParticipants.Remove(end.sessionId ?? "");
                 replies.Add(new InstantMessageSessionEndedEvent { sessionId = end.sessionId, from = end.from });
             }
             else if (msg is MuteAdaptorRequest || msg is UnmuteAdaptorRequest)
@@ -419,6 +497,14 @@ namespace EngineStandIn
             {
                 ((GetSearchDirectoryResponse)response).searchDir = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
             }
+        }
+
+        /// <summary>
+        /// Whether the user name and password are those of the account held in the settings.
+        /// </summary>
+        private bool IsAccount(string user, string password)
+        {
+            return this.settings["SipUserAccount"].value.stringValue == user && this.settings["SipUserPassword"].value.stringValue == (password ?? "");
         }
 
         /// <summary>
