@@ -1,15 +1,30 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using DalteRix.Client.Modules.Contacts.Enumerations;
 using DalteRix.Client.Modules.Contacts.ViewModels;
+using DalteRix.Tests.Services;
+using DalteRix.Tests.Services2;
+using DalteRix.Tests.Session;
+using EngineStandIn;
+using Flare.AggregatedContactsService;
+using Flare.AggregatedContactsService.CustomEventArgs;
 using Flare.AggregatedContactsService.Interfaces;
+using Flare.AggregatedContactsService.Service;
+using Flare.ConfigurationService.Interfaces;
+using Flare.LoginService.Interfaces;
+using Flare.PresenceService.Interfaces;
 using Microsoft.Practices.ServiceLocation;
 using Moq;
+using SparkManager;
 using Xunit;
+using ContactsService = Flare.AggregatedContactsService.AggregatedContactsService;
 
 namespace DalteRix.Tests.Views1
 {
     /// <summary>
-    /// Adding and deleting a contact through the contacts fan's confirmation dialog model.
+    /// Adding and deleting a contact through the contacts fan's confirmation dialog model (the
+    /// fan view builds it when the card's Add or Delete button raises the dialog event).
     /// </summary>
     [Collection("ServiceLocator")]
     public class ContactAddDeleteTests
@@ -50,10 +65,45 @@ namespace DalteRix.Tests.Views1
             contacts.Verify(c => c.AddContact(It.IsAny<IContact>()), Times.Never());
         }
 
-        private ConfirmationDialogViewModel Dialog(ContactOperation operation)
+        [Fact]
+        public void ConfirmedAddAndDeleteChangeThePersonalContactsAtTheEngine()
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = ServiceTestSupport.Container(engine);
+            container.RegisterInstance<ILoginService>(Fake.Of<ILoginService>());
+            container.RegisterInstance<IConfigurationService>(Fake.Of<IConfigurationService>());
+            container.RegisterType<IContactsCache, ContactsCache>(new Unity.Lifetime.ContainerControlledLifetimeManager());
+            container.RegisterType<IContactRetrievalCoordinator, ContactRetrievalCoordinator>(new Unity.Lifetime.ContainerControlledLifetimeManager());
+            var service = new ContactsService(container.Resolve<ILoginService>(), Fake.Of<IPresenceService>(), container.Resolve<IConfigurationService>());
+            container.RegisterInstance<IAggregatedContactsService>(service);
+            ContactsDeletedEventArgs deleted = null;
+            service.ContactsDeleted += (sender, e) => deleted = e;
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+
+                Dialog(ContactOperation.Add, ContactBuilder.BuildContact("Erin", "Evans", "4001", null)).ExecuteOperationCommand.Execute(null);
+                Assert.True(SessionHarness.PumpUntil(() => service.Contacts.Any(c => c.ContactFirstName == "Erin")));
+                IContact erin = service.Contacts.Single(c => c.ContactFirstName == "Erin");
+
+                Dialog(ContactOperation.Delete, erin).ExecuteOperationCommand.Execute(null);
+                Assert.True(SessionHarness.PumpUntil(() => deleted != null));
+                Assert.Same(erin, deleted.Contacts.Single());
+                Assert.DoesNotContain(erin, service.Contacts);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+
+        private ConfirmationDialogViewModel Dialog(ContactOperation operation, IContact dialogContact = null)
         {
             var card = new Mock<IContactViewModel>();
-            card.Setup(c => c.Contact).Returns(contact.Object);
+            card.Setup(c => c.Contact).Returns(dialogContact ?? contact.Object);
             return new ConfirmationDialogViewModel { DialogData = card.Object, ExecuteOperation = operation };
         }
     }
