@@ -367,6 +367,8 @@ namespace MainFlareView
             // The contacts service is resolved through ServiceLocator here, not through the
             // injected field, which Reconfigure may replace.
             ServiceLocator.Current.GetInstance<IAggregatedContactsService>().Start();
+            // Confirmed call and video links are placed by the call area.
+            uriHandler.CallRequestFromURI += SpotlightPanel.RootPanelDataContext.CallRequestFromURIEventHandler;
             uriHandler.Start();
         }
 

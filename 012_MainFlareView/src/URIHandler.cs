@@ -202,6 +202,10 @@ namespace MainFlareView
                 {
                     MakeCall(videoMatch.Replace(adjustedArg, ""), CallingMode.Video, suppressPrompt);
                 }
+                else if (IsVerbSupported(URIHandlerVerbType.Message) && imMatch.IsMatch(adjustedArg))
+                {
+                    SendMessage(imMatch.Replace(adjustedArg, ""), suppressPrompt);
+                }
                 else if (IsVerbSupported(URIHandlerVerbType.Config) && configMatch.IsMatch(adjustedArg))
                 {
                     ConfigFlare(configMatch.Replace(adjustedArg, ""));
@@ -412,7 +416,7 @@ namespace MainFlareView
             System.Json.JsonValue uidObj;
             if (baseAccount.TryGetValue("userid", out uidObj))
             {
-                var userid = uidObj.ToString();
+                var userid = (string)uidObj;
                 parameters.Add("SipUserAccount", userid);
             }
         }

@@ -162,6 +162,8 @@ namespace MainFlareView
             spotlightPanel.RootPanelDataContext = new SpotlightView.ViewModels.SpotlightRootPanelViewModel(sessionService, container.Resolve<IFlarePolicy>().ApplicationVariant);
             spotlightPanel.EmailSender = container.Resolve<IEmailSender>();
             this.Content = spotlightPanel;
+            // Confirmed call and video links (URIHandler, started in InitializeUriHandler) are placed by the call area.
+            uriHandler.CallRequestFromURI += spotlightPanel.RootPanelDataContext.CallRequestFromURIEventHandler;
             // Configuration migration runs before StartInitialization, so the engine and services
             // start with migrated settings.
             var configUpgradeUtility = new UpgradeMigrationConfig();

@@ -460,6 +460,18 @@ namespace SpotlightView.ViewModels
                 this.ModeratorControl.ActiveTalkerCommand.Execute(null);
             }
         }
+
+        /// <summary>
+        /// Places the call that a confirmed dalterix: call or video link asks for
+        /// (URIHandler.CallRequestFromURI); CallNow is false while logged out.
+        /// </summary>
+        public void CallRequestFromURIEventHandler(object sender, Flare.Framework.CustomEventArgs.URICallEventArgs e)
+        {
+            if (e.CallNow)
+            {
+                CreateDialingSessionAndRequestStart(e.Uri, e.CallingMode);
+            }
+        }
         #endregion
         
         // private implementation
