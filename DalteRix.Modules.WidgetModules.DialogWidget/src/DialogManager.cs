@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
+using CommonViews.ViewModel;
 using DalteRix.Client.Library.Enumerations;
 using DalteRix.Modules.WidgetModules.DialogWidget.Entities;
 using DalteRix.Modules.WidgetModules.DialogWidget.Enumerations;
@@ -10,7 +11,8 @@ using DalteRix.Modules.WidgetModules.DialogWidget.Templates;
 namespace DalteRix.Modules.WidgetModules.DialogWidget
 {
     /// <summary>
-    /// Opens the dialog templates. Call it on the UI thread.
+    /// Opens the application's dialogs: the error and confirmation views of CommonViews, and the
+    /// toast template. Call it on the UI thread.
     /// </summary>
     public class DialogManager : IDialogManager
     {
@@ -26,48 +28,53 @@ namespace DalteRix.Modules.WidgetModules.DialogWidget
 
         public void OpenErrorDialog(string message, string buttonText, Window owner, FlareIconType iconType, string subject, bool isModal)
         {
-            var dialog = new ErrorDialog();
-            dialog.SetMessage(subject, message, iconType);
-            dialog.AddButton(buttonText, null, false);
-            Show(dialog, owner, isModal);
+            var dialog = new CommonViews.View.ErrorDialog
+            {
+                ErrorDialogViewModel = new ErrorDialogViewModel { Title = subject, ErrorMessage = message, ConfirmButtonText = buttonText }
+            };
+            SetOwner(dialog, owner);
+            if (isModal)
+            {
+                dialog.ShowErrorDialog();
+            }
+            else
+            {
+                dialog.ErrorDialogViewModel.ErrorDialogClosing += (sender, e) => dialog.Close();
+                dialog.Show();
+            }
         }
 
         public string OpenConfirmationDialog(string message, List<string> buttonTexts, string cancelButtonText, Window owner, string subject)
         {
-            var dialog = new ConfirmationDialog();
-            dialog.SetMessage(subject, message, FlareIconType.QuestionMark);
-            foreach (string buttonText in buttonTexts)
-                dialog.AddButton(buttonText, null, false);
-            dialog.AddButton(cancelButtonText, null, true);
-            Show(dialog, owner, true);
-
-            return dialog.ClickedButtonText ?? cancelButtonText;
+            // The view has one confirming button (the first text) and a cancel button.
+            string answer = cancelButtonText;
+            var model = new ConfirmationDialogViewModel { Title = subject, Message = message, OkButtonText = buttonTexts[0], CancelButtonText = cancelButtonText };
+            model.ExecuteConfirmed += (sender, e) => answer = buttonTexts[0];
+            var dialog = new CommonViews.View.ConfirmationDialog { ConfirmationDialogViewModel = model };
+            SetOwner(dialog, owner);
+            dialog.ShowConfirmationDialog();
+            return answer;
         }
 
         public ConfirmationDialog OpenConfirmationDialog(string message, ObservableCollection<ActionButtonAttributes> actionButtons, string cancelButtonText, string subject)
         {
-            var dialog = new ConfirmationDialog();
-            dialog.SetMessage(subject, message, FlareIconType.QuestionMark);
-            foreach (ActionButtonAttributes actionButton in actionButtons)
-            {
-                ICommand action = actionButton.Action;
-                dialog.AddButton(actionButton.Name, d =>
-                {
-                    if (action != null && action.CanExecute(d))
-                        action.Execute(d);
-                }, false);
-            }
-            dialog.AddButton(cancelButtonText, null, true);
-            Show(dialog, null, false);
+            // The view has one confirming button: the first action's; its action runs once the
+            // dialog has closed, with the dialog as parameter.
+            ActionButtonAttributes actionButton = actionButtons[0];
+            bool confirmed = false;
+            var model = new ConfirmationDialogViewModel { Title = subject, Message = message, OkButtonText = actionButton.Name, CancelButtonText = cancelButtonText };
+            model.ExecuteConfirmed += (sender, e) => confirmed = true;
+            var dialog = new ConfirmationDialog(new CommonViews.View.ConfirmationDialog { ConfirmationDialogViewModel = model });
+            dialog.View.ShowConfirmationDialog();
+            if (confirmed && actionButton.Action != null && actionButton.Action.CanExecute(dialog))
+                actionButton.Action.Execute(dialog);
             return dialog;
         }
 
         public void OpenInformationDialog<T>(string message, string buttonText, string subject, bool isModal) where T : MessageDialog, new()
         {
-            var dialog = new T();
-            dialog.SetMessage(subject, message, FlareIconType.Information);
-            dialog.AddButton(buttonText, null, false);
-            Show(dialog, null, isModal);
+            // The first commit's one-button message view shows information too.
+            OpenErrorDialog(message, buttonText, null, FlareIconType.Information, subject, isModal);
         }
 
         public void OpenInformationToastDialog(string message, FlareIconType iconType, ICommand actionCommand, string actionText, string title, ToastPosition position)
@@ -75,13 +82,13 @@ namespace DalteRix.Modules.WidgetModules.DialogWidget
             new ToastDialog(title, message, iconType, actionCommand, actionText, position).Show();
         }
 
-        private static void Show(DialogBase dialog, Window owner, bool isModal)
+        /// <summary>
+        /// The given window owns the dialog when it is shown; else the view keeps its own owner.
+        /// </summary>
+        private static void SetOwner(Window dialog, Window owner)
         {
-            dialog.SetOwner(owner);
-            if (isModal)
-                dialog.ShowDialog();
-            else
-                dialog.Show();
+            if (owner != null && owner != dialog && owner.IsVisible)
+                dialog.Owner = owner;
         }
     }
 }

@@ -9,7 +9,9 @@ namespace CommonViews.View
         {
             InitializeComponent();
 
-            Owner = Application.Current.MainWindow;
+            // A main window that has not been shown yet (an error during start-up) can't own it.
+            if (Application.Current.MainWindow != null && Application.Current.MainWindow.IsVisible)
+                Owner = Application.Current.MainWindow;
         }
 
        public IErrorDialogViewModel ErrorDialogViewModel

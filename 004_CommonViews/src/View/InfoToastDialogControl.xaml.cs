@@ -3,6 +3,8 @@ using System.Windows;
 using CommonViews.ViewModel;
 using System;
 using System.Windows.Input;
+using System.ComponentModel;
+using System.Windows.Media.Animation;
 
 namespace CommonViews.View
 {
@@ -17,6 +19,27 @@ namespace CommonViews.View
         {
             // Also hooks the fade-out storyboard's Completed event to PostFadeOutAnimationHandle.
             InitializeComponent();
+            DataContextChanged += (sender, e) =>
+            {
+                var model = e.NewValue as InfoToastDialogControlViewModel;
+                if (model != null)
+                    model.PropertyChanged += ModelPropertyChanged;
+            };
+        }
+
+        /// <summary>
+        /// Plays the fade-out while the view model says so (IsFadingOut); the mouse resting on the
+        /// notice stops it.
+        /// </summary>
+        void ModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName != "IsFadingOut")
+                return;
+            var fadeOut = (Storyboard)Resources["FadeOutStoryboard"];
+            if (((InfoToastDialogControlViewModel)sender).IsFadingOut)
+                fadeOut.Begin(this, true);
+            else
+                fadeOut.Remove(this);
         }
 
         // When you click the close button on the toast, hide it

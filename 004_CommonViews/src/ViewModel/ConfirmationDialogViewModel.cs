@@ -95,6 +95,7 @@ namespace CommonViews.ViewModel
                 if (confirmButtonText != value) {
                     confirmButtonText = value;
                     NotifyOfPropertyChanged(() => OkButtonText);
+                    ShowOkButton = !String.IsNullOrEmpty(value);
                 }
             }
         }
@@ -117,6 +118,7 @@ namespace CommonViews.ViewModel
                 if (cancelButtonText != value) {
                     cancelButtonText = value;
                     NotifyOfPropertyChanged(() => CancelButtonText);
+                    ShowCancelButton = !String.IsNullOrEmpty(value);
                 }
             }
         }
@@ -153,7 +155,7 @@ namespace CommonViews.ViewModel
         }
 
         /// <summary>
-        /// Defaults to false, so both buttons start hidden until the caller enables them.
+        /// A button shows once it has a text (OkButtonText, CancelButtonText set it).
         /// </summary>
         private Boolean showOkButton;
         public Boolean ShowOkButton {
@@ -208,8 +210,12 @@ namespace CommonViews.ViewModel
                 // instance.
                 return executeOperationCommand ?? (executeOperationCommand = new RelayCommand(commandParam => {
                     // Confirmation handlers run before closing handlers. If one throws, the
-                    // closing event is not raised.
-                    OnExecuteConfirmed(EventArgs.Empty);
+                    // closing event is not raised. The OK button passes "True" and the cancel
+                    // button "False": only OK confirms.
+                    if (Convert.ToBoolean(commandParam, System.Globalization.CultureInfo.InvariantCulture))
+                    {
+                        OnExecuteConfirmed(EventArgs.Empty);
+                    }
                     OnConfirmationDialogClosing(EventArgs.Empty);
                 })); 
             }
