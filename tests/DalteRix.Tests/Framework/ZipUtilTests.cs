@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Flare.Framework.Interfaces;
 using Flare.Framework.Utility;
 using Ionic.Zip;
@@ -27,8 +28,12 @@ namespace DalteRix.Tests.Framework
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
         }
 
+        /// <summary>
+        /// Report an issue zips with the pattern list the program ships (the shell's App.config,
+        /// copied beside the tests as DalteRix.Shell.exe.config).
+        /// </summary>
         [Fact]
-        public void SelectiveZipTakesRecentMatchesAndMandatoryFilesAndIndexesEveryFile()
+        public void SelectiveZipWithTheShippedPatternsTakesRecentMatchesAndMandatoryFilesAndIndexesEveryFile()
         {
             string folder = NewFolder();
             File.WriteAllText(Path.Combine(folder, "App.log"), "recent log");
@@ -36,23 +41,27 @@ namespace DalteRix.Tests.Framework
             File.SetLastWriteTime(Path.Combine(folder, "old.log"), DateTime.Now.AddDays(-3));
             File.WriteAllText(Path.Combine(folder, "configuration.xml"), "<settings/>");
             File.SetLastWriteTime(Path.Combine(folder, "configuration.xml"), DateTime.Now.AddDays(-30));
-            File.WriteAllText(Path.Combine(folder, "notes.txt"), "other");
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "recent text");
+            File.WriteAllText(Path.Combine(folder, "crash.dmp"), "unlisted");
             string zip = Path.Combine(NewFolder(), "logs.zip");
+            XmlDocument config = new XmlDocument();
+            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DalteRix.Shell.exe.config"));
+            string shippedPatterns = config.SelectSingleNode("/configuration/appSettings/add[@key='IssueReportIncludedFilenamePatternList']/@value").Value;
 
-            bool result = ZipUtil.SelectivelyZipDirectories(new List<string> { folder, Path.Combine(folder, "missing") }, zip, 24, "log;dmp", new List<string> { "configuration.xml" });
+            bool result = ZipUtil.SelectivelyZipDirectories(new List<string> { folder, Path.Combine(folder, "missing") }, zip, 24, shippedPatterns, new List<string> { "configuration.xml" });
 
             Assert.True(result);
             Assert.Contains(this.logger.Lines, line => line.Contains("missing") && line.Contains("does not exist"));
             using (ZipFile archive = ZipFile.Read(zip))
             {
                 List<string> names = archive.Entries.Select(e => Path.GetFileName(e.FileName)).ToList();
-                Assert.Equal(new[] { "AllLogFilesPresentAtTimeOfArchiving.txt", "App.log", "configuration.xml" }, names.OrderBy(n => n, StringComparer.Ordinal));
+                Assert.Equal(new[] { "AllLogFilesPresentAtTimeOfArchiving.txt", "App.log", "configuration.xml", "notes.txt" }, names.OrderBy(n => n, StringComparer.Ordinal));
                 using (StreamReader reader = new StreamReader(archive["AllLogFilesPresentAtTimeOfArchiving.txt"].OpenReader()))
                 {
                     string index = reader.ReadToEnd();
-                    Assert.Equal(4, index.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Length);
+                    Assert.Equal(5, index.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Length);
                     Assert.Contains("old.log", index);
-                    Assert.Contains("notes.txt", index);
+                    Assert.Contains("crash.dmp", index);
                 }
             }
         }
