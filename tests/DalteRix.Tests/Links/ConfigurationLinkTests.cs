@@ -4,7 +4,7 @@ using System.Reflection;
 using MainFlareView;
 using Xunit;
 
-namespace DalteRix.Tests.Uri
+namespace DalteRix.Tests.Links
 {
     /// <summary>
     /// A dalterix:config link's JSON, read as URIHandler.ConfigFlare reads it (the download, the
