@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using DalteRix.Tests.Services2;
 using DalteRix.Tests.Session;
 using EngineStandIn;
@@ -22,8 +24,9 @@ using SparkService = Flare.SparkService.Service.SparkService;
 namespace DalteRix.Tests.Services
 {
     /// <summary>
-    /// Start, login and logout (jobs 1-3): the configuration and login services against the engine
-    /// stand-in through the engine class, and the login rules against engine replies.
+    /// Start, login and logout (jobs 1-3): the engine's launch through SparkService, the
+    /// configuration and login services against the engine stand-in through the engine class, and
+    /// the login rules against engine replies.
     /// </summary>
     [Collection("ServiceLocator")]
     public class LoginTests
@@ -70,21 +73,42 @@ namespace DalteRix.Tests.Services
         }
 
         [Fact]
-        public void SparkStartWithoutTheNativeEngineReportsCouldNotLaunchAndBlocksRestart()
+        public void SparkStartLaunchesTheEngineAndListenersSeeConnectedThenDown()
         {
-            ServiceTestSupport support = new ServiceTestSupport();
-            this.Container(support.ScriptedEngine);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int freePort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            this.Container(new SparkEngine { Address = "127.0.0.1", Port = freePort });
+            SparkService spark = new SparkService(Fake.Of<ILogger>());
+            List<SparkState> states = new List<SparkState>();
+            spark.StatusChanged += (sender, e) => { lock (states) { states.Add(e.CurrentState); } };
+
+            // The engine stand-in is launched through the native library beside the tests
+            // (libDalteRixEngineDll.so, which .ci/run builds), as the program launches the engine.
+            spark.Start();
+            bool connected = SessionHarness.PumpUntil(() => { lock (states) { return states.Contains(SparkState.Connected); } }, 15000);
+            spark.Stop();
+            bool down = SessionHarness.PumpUntil(() => { lock (states) { return states.Contains(SparkState.Down); } }, 15000);
+
+            Assert.True(connected);
+            Assert.True(down);
+        }
+
+        [Fact]
+        public void SparkStartThatFailsOnItsWorkerReportsCouldNotLaunchAndBlocksRestart()
+        {
+            // An engine whose port cannot be read: the launch fails on the worker before the native call.
+            this.Container(Fake.Of<IEngine>(new Dictionary<string, Func<object[], object>> { { "get_Port", args => { throw new InvalidOperationException(); } } }));
             SparkService spark = new SparkService(Fake.Of<ILogger>());
             List<SparkServiceError> errors = new List<SparkServiceError>();
             spark.StatusChanged += (sender, e) => errors.Add(e.Error);
 
             spark.Start();
 
-            // The native engine library is not beside the tests, so the launch fails on the worker.
             Assert.True(SessionHarness.PumpUntil(() => errors.Contains(SparkServiceError.COULD_NOT_LAUNCH)));
             Assert.Equal(SparkState.Starting, spark.CurrentState);
             Assert.Throws<Exception>(() => spark.Start());
-            Assert.Empty(support.Sent);
         }
 
         [Fact]

@@ -8,7 +8,7 @@ namespace Flare.SparkService.CustomEventArgs
     /// </summary>
     public class SparkStatusEventArgs : EventArgs
     {
-        public SparkStatusEventArgs(SparkState previousState, SparkState currentState, SparkServiceError error)
+        public SparkStatusEventArgs(SparkState currentState, SparkState previousState, SparkServiceError error)
         {
             this.PreviousState = previousState;
             this.CurrentState = currentState;
