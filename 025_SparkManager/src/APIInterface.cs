@@ -7,7 +7,9 @@ namespace SparkManager
     /// <summary>
     /// Static access to the engine for the older callers. It is backed by the IEngine the program
     /// registered in the container, so messages and requests share the one connection; each
-    /// received message is handed on as an object.
+    /// received message is handed on as an object. In a program that sets no service locator (the
+    /// host of the headset plug-in) it makes its own engine, which reads its address and port from
+    /// that program's settings.
     /// </summary>
     public static class APIInterface
     {
@@ -74,7 +76,7 @@ namespace SparkManager
             {
                 if (engine == null)
                 {
-                    engine = ServiceLocator.Current.GetInstance<IUnityContainer>().Resolve<IEngine>();
+                    engine = ServiceLocator.IsLocationProviderSet ? ServiceLocator.Current.GetInstance<IUnityContainer>().Resolve<IEngine>() : new SparkEngine();
                     engine.MessageReceived += OnEngineMessageReceived;
                 }
 

@@ -197,6 +197,10 @@ namespace EngineStandIn
             {
                 replies.Add(new LoginStatusEvent { registered = false, userName = this.userName, prevUserName = this.userName });
             }
+            else if (msg is SetLocalUserPresenceRequest)
+            {
+                replies.Add(new LocalUserPresenceEvent { presence = ((SetLocalUserPresenceRequest)msg).presence });
+            }
             else if (msg is SearchContactsRequest)
             {
                 SearchContactsRequest search = (SearchContactsRequest)msg;

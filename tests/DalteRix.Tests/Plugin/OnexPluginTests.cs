@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Configuration;
 using System.Linq;
 using DalteRix.Tests.Session;
 using EngineStandIn;
@@ -13,23 +14,24 @@ using Xunit;
 namespace DalteRix.Tests.Plugin
 {
     /// <summary>
-    /// The headset plug-in as its host loads it: the host hands it a context and a session, and the
-    /// plug-in talks to the engine (here the stand-in on 127.0.0.1) through APIInterface.
+    /// The headset plug-in as its host loads it: the host hands it a context and a session, sets no
+    /// service locator, and the plug-in talks to the engine (here the stand-in on 127.0.0.1) through
+    /// APIInterface.
     /// </summary>
     [Collection("ServiceLocator")]
     public class OnexPluginTests
     {
         [Fact]
-        public void PluginRegistersWithTheEngineAndItsLoggerOnceTheEngineAnswersPass()
+        public void PluginWithNoLocatorRegistersWithTheEngineAndReceivesItsPresence()
         {
+            // The host sets no service locator, so APIInterface makes its own engine at the
+            // address and port of the host's settings (here the tests' App.config).
+            IServiceLocator locator = ServiceLocator.IsLocationProviderSet ? ServiceLocator.Current : null;
+            ServiceLocator.SetLocatorProvider(null);
             StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            UnityContainer container = new UnityContainer();
-            container.RegisterInstance<IEngine>(new SparkEngine { Address = "127.0.0.1", Port = standIn.Port });
-            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            standIn.Start(int.Parse(ConfigurationManager.AppSettings["EnginePort"]));
             List<object> received = new List<object>();
             APIInterface.MessageReceivedEventManager listener = received.Add;
-            APIInterface.MessageReceived += listener;
             OnexPlugin plugin = new OnexPlugin();
             PluginContext context = new PluginContext();
             context.Set("GaldeviaSoftphones", new StringCollection());
@@ -37,15 +39,21 @@ namespace DalteRix.Tests.Plugin
             {
                 plugin.Initialize(context);
                 plugin.InitializeSparkManager();
+                APIInterface.MessageReceived += listener;
 
                 Assert.True(SessionHarness.PumpUntil(() => received.OfType<RegisterLoggerResponse>().Any()));
                 Assert.IsType<RegisterApplicationResponse>(received.First(m => m is BaseResponse));
+
+                // The user sets Busy at the engine (as the softphone does); the engine reports the presence.
+                APIInterface.SendMessage(new SetLocalUserPresenceRequest { presence = new PresenceData { personData = new PresenceElement { state = PresenceState.TYPE.BUSY } } });
+                Assert.True(SessionHarness.PumpUntil(() => SessionManager.Instance.OpenSession(plugin).UserState == UserState.In_A_Call));
             }
             finally
             {
                 APIInterface.MessageReceived -= listener;
                 plugin.StopSparkManager();
                 standIn.Stop();
+                ServiceLocator.SetLocatorProvider(locator == null ? null : (ServiceLocatorProvider)(() => locator));
             }
         }
 
