@@ -26,10 +26,10 @@ namespace DalteRix.Tests.Plugin
         {
             // The host sets no service locator, so APIInterface makes its own engine at the
             // address and port of the host's settings (here the tests' App.config).
-            IServiceLocator locator = ServiceLocator.IsLocationProviderSet ? ServiceLocator.Current : null;
-            ServiceLocator.SetLocatorProvider(null);
             StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
             standIn.Start(int.Parse(ConfigurationManager.AppSettings["EnginePort"]));
+            IServiceLocator locator = ServiceLocator.IsLocationProviderSet ? ServiceLocator.Current : null;
+            ServiceLocator.SetLocatorProvider(null);
             List<object> received = new List<object>();
             APIInterface.MessageReceivedEventManager listener = received.Add;
             OnexPlugin plugin = new OnexPlugin();
