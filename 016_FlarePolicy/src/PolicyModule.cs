@@ -47,6 +47,9 @@ namespace FlarePolicy
             mainModuleLoadedToken = eventAggregator
                                                 .GetEvent<MainModuleLoadedEvent>()
                                                 .Subscribe(new Action<ExtendedModuleInfo>(OnMainModuleLoaded), ThreadOption.UIThread);
+            // The other variant's main window (MainFlareView.MainWindow) reports the same under its
+            // own event and type name; only it publishes that event, so no name is checked.
+            eventAggregator.GetEvent<MainWindowLoadedEvent>().Subscribe(info => policyRouter.SetDefaultPolicy(), ThreadOption.UIThread);
            
         }
 

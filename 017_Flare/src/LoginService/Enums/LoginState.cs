@@ -28,7 +28,8 @@ namespace Flare.LoginService.Enums
         LoggingIn = LoginInProgress,
         LoggingOut = LogoutInProgress,
         Login = LoginReady,
-        Logout = LoggedOut,
+        // MainFlareView.MainWindow's name of the state before the first change ("the initial state").
+        Logout = Initial,
         NONE = Initial,
         NOT_LOGGED_IN = LoggedOut,
         None = Initial,
