@@ -21,7 +21,7 @@ namespace DalteRix.Experience
     {
         /// <summary>
         /// The shell's container with the variant of this main window and what its constructor takes
-        /// that the service modules do not register.
+        /// that the service modules do not register, but for its two controls (see Run).
         /// </summary>
         public static void ConfigureContainer(Bootstrapper bootstrapper, IEnumerable<ModuleInfo> catalogue)
         {
@@ -29,8 +29,6 @@ namespace DalteRix.Experience
             IUnityContainer container = bootstrapper.Container;
             container.RegisterInstance<IFlarePolicy>(new VariantFlarePolicy(ApplicationVariant.Experience, "Galdevia Flare", Constants.RegistryParams.ExperienceRegistryKey));
             container.RegisterType<IMainWindowViewModel, MainWindowViewModel>(new ContainerControlledLifetimeManager());
-            container.RegisterType<IVolumeControl, VolumeControl>(new ContainerControlledLifetimeManager());
-            container.RegisterType<IVoiceMailControl, VoiceMailControl>(new ContainerControlledLifetimeManager());
             container.RegisterType<IURIService, URIHandler>(new ContainerControlledLifetimeManager());
         }
 
@@ -38,6 +36,9 @@ namespace DalteRix.Experience
         {
             Bootstrapper bootstrapper = new Bootstrapper();
             ConfigureContainer(bootstrapper, Bootstrapper.ReadModuleCatalog());
+            // The controls are WPF types, kept out of ConfigureContainer so that it runs where WPF does not.
+            bootstrapper.Container.RegisterType<IVolumeControl, VolumeControl>(new ContainerControlledLifetimeManager());
+            bootstrapper.Container.RegisterType<IVoiceMailControl, VoiceMailControl>(new ContainerControlledLifetimeManager());
             bootstrapper.InitializeServiceModules();
             return bootstrapper.Container.Resolve<MainWindow>();
         }
