@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using DalteRix.Shell;
+using Flare.FlarePolicy;
 using Flare.FlarePolicy.Enums;
 using Flare.Framework.Interfaces;
-using Flare.FlarePolicy;
 using MainFlareView;
 using MainFlareView.ViewModels;
 using MainFlareView.Views;
@@ -36,7 +36,8 @@ namespace DalteRix.Experience
         {
             Bootstrapper bootstrapper = new Bootstrapper();
             ConfigureContainer(bootstrapper, Bootstrapper.ReadModuleCatalog());
-            // The controls are WPF types, kept out of ConfigureContainer so that it runs where WPF does not.
+            // The controls are WPF types; they stay out of ConfigureContainer, so that it also runs
+            // where WPF does not (the tests under Mono).
             bootstrapper.Container.RegisterType<IVolumeControl, VolumeControl>(new ContainerControlledLifetimeManager());
             bootstrapper.Container.RegisterType<IVoiceMailControl, VoiceMailControl>(new ContainerControlledLifetimeManager());
             bootstrapper.InitializeServiceModules();
