@@ -1,9 +1,13 @@
+using MainFlareView.ViewModels;
+
 namespace MainFlareView
 {
     /// <summary>
-    /// The volume control the main window hosts.
+    /// The volume control the main window hosts; its model sets the volume through the
+    /// configuration service.
     /// </summary>
     public interface IVolumeControl
     {
+        VolumeViewModel Model { get; }
     }
 }

@@ -37,6 +37,11 @@ using Flare.OnexPService.Interfaces;
 using DalteRix.Modules.WidgetModules.DialogWidget;
 using DalteRix.Client.Library.Enumerations;
 using DalteRix.Modules.Management.UriConfigurator;
+using SpotlightView;
+using SpotlightView.CustomControl;
+using SpotlightView.ViewModels;
+using Flare.Framework.Enums;
+using MainFlareView.CustomControl;
 
 namespace MainFlareView
 {
@@ -76,6 +81,8 @@ namespace MainFlareView
         private IPresenceService presenceService;
         private IAdapterService adapterService;
         private URIHandler uriHandler;
+        private SpotlightRootPanel spotlightPanel;
+        private readonly MainFlareView.ViewModels.VolumeViewModel volumeModel = new MainFlareView.ViewModels.VolumeViewModel();
         private IUnityContainer container;
         private IEventAggregator eventAggregator;
         private DispatcherTimer finishStartupTimer;
@@ -158,10 +165,20 @@ namespace MainFlareView
             this.adapterService = adapterService;
             // The call area is the spotlight root panel, set up as MainWindow sets it up; it subscribes to the
             // session service at once, so it is made before the engine starts.
-            var spotlightPanel = container.Resolve<SpotlightView.CustomControl.SpotlightRootPanel>();
-            spotlightPanel.RootPanelDataContext = new SpotlightView.ViewModels.SpotlightRootPanelViewModel(sessionService, container.Resolve<IFlarePolicy>().ApplicationVariant);
+            spotlightPanel = container.Resolve<SpotlightRootPanel>();
+            var rootPanelViewModel = new SpotlightRootPanelViewModel(sessionService, container.Resolve<IFlarePolicy>().ApplicationVariant);
+            rootPanelViewModel.AdapterService = adapterService;
+            rootPanelViewModel.ContactsService = contactService;
+            spotlightPanel.RootPanelDataContext = rootPanelViewModel;
             spotlightPanel.EmailSender = container.Resolve<IEmailSender>();
-            this.Content = spotlightPanel;
+            GridSpotlight.Children.Insert(0, spotlightPanel);
+
+            // join/decline WebCollab invitation are processed here, as in MainWindow
+            spotlightPanel.OnShowWebCollabInviteEvent += ShowWebCollabInviteEventHandler;
+            spotlightPanel.OnHideWebCollabInviteEvent += HideWebCollabInviteEventHandler;
+
+            // The shell publishes the keyboard shortcuts; the call area carries them out.
+            eventAggregator.GetEvent<ApplicationKeyboardShortcutEnteredEvent>().Subscribe(KeyboardShortcutEnteredEventHandler, ThreadOption.UIThread, true);
             // Configuration migration runs before StartInitialization, so the engine and services
             // start with migrated settings.
             var configUpgradeUtility = new UpgradeMigrationConfig();
@@ -232,6 +249,8 @@ namespace MainFlareView
             // A single-shot timer: it is stopped on the first tick so that contacts and the URI
             // handler are set up only once.
             finishStartupTimer.Stop();
+            // Spotlight count down is shown if there's no other sessions are going on
+            spotlightPanel.AddSpotlightInPosition(SpotlightPositionEnum.CountDown, null);
             // start AggregatedContactsService component
             ServiceLocator.Current.GetInstance<IAggregatedContactsService>().Start();
             // Finish URI Handler initialization
@@ -601,6 +620,57 @@ namespace MainFlareView
             }
             CloseShell();
             return true;
+        }
+
+        public void ShowWebCollabInviteEventHandler(SpotlightSession slSession, IConferenceParticipant moderator, Action<bool> callback)
+        {
+            // The callback receives true only for the Join button. Any other button reports false.
+            webCollabInvite.ClickHandler = (button) => callback(button == WebCollaborationInvite.ButtonType.Join);
+            webCollabInvite.ShowInviteForParticipant(moderator);
+        }
+
+        public void HideWebCollabInviteEventHandler()
+        {
+            webCollabInvite.Hide();
+        }
+
+        /// <summary>
+        /// Hold and mute act on the spotlight in the main position as its icons do; the volume
+        /// keys step the volume as the volume control sets it; a dial key is sent as a tone into the main call.
+        /// </summary>
+        private void KeyboardShortcutEnteredEventHandler(TextInputData input)
+        {
+            SpotlightSession main = spotlightPanel.GetSpotlightSessionAtPosition(SpotlightPositionEnum.Main);
+            switch (input.KeyboardShortcut)
+            {
+                case ApplicationKeyboardShortcuts.Hold:
+                case ApplicationKeyboardShortcuts.Hold2:
+                case ApplicationKeyboardShortcuts.Hold3:
+                    if (main != null && main.NetworkSession != null)
+                    {
+                        spotlightPanel.PerformSpotlightUIAction(main.StateMachine.SpotlightController.SpotlightReference, SpotlightActionEnum.HOLD_ACTIVE_SESSION);
+                    }
+                    break;
+                case ApplicationKeyboardShortcuts.Mute:
+                case ApplicationKeyboardShortcuts.MuteAlternate:
+                    if (main != null && main.NetworkSession != null)
+                    {
+                        spotlightPanel.PerformSpotlightUIAction(main.StateMachine.SpotlightController.SpotlightReference, SpotlightActionEnum.MUTE_ACTIVE_SESSION);
+                    }
+                    break;
+                case ApplicationKeyboardShortcuts.VolumeUp:
+                    volumeModel.StepVolume(1);
+                    break;
+                case ApplicationKeyboardShortcuts.VolumeDown:
+                    volumeModel.StepVolume(-1);
+                    break;
+                case ApplicationKeyboardShortcuts.None:
+                    if (main != null && main.NetworkSession != null && !string.IsNullOrEmpty(input.Text))
+                    {
+                        sessionService.RequestPressDigit(main.NetworkSession, input.Text);
+                    }
+                    break;
+            }
         }
 
         //This method is used to handle aes uri communication with Communicator.

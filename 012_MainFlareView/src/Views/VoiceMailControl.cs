@@ -4,7 +4,8 @@ using MainFlareView.ViewModels;
 namespace MainFlareView.Views
 {
     /// <summary>
-    /// The voice mail control shown in the main window's top bar.
+    /// The voice mail control shown in the main window's top bar: a button that calls the
+    /// messaging service.
     /// </summary>
     public class VoiceMailControl : UserControl, IVoiceMailControl
     {
@@ -13,6 +14,7 @@ namespace MainFlareView.Views
         public VoiceMailControl()
         {
             DataContext = model;
+            Content = new Button { Command = model.DialMessagingServiceCommand };
         }
 
         public VoiceMailViewModel Model

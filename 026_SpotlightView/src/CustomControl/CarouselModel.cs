@@ -178,6 +178,7 @@ namespace SpotlightView.CustomControl
             card.SessionService = ServiceLocator.Current.GetInstance<ISessionService>();
             card.InstantMessageService = ServiceLocator.Current.GetInstance<Flare.InstantMessage.Interfaces.IInstantMessageService>();
             card.InstantMessageWindowManager = ServiceLocator.Current.GetInstance<Flare.InstantMessage.Interfaces.IInstantMessageWindowManager>();
+            card.EmailSender = ServiceLocator.Current.GetInstance<Flare.Framework.Interfaces.IEmailSender>();
             card.RegisterEvents();
             // Wire up the mouse events for the underlying carousel participant control.
             ((CarouselParticipant)modelViewPort2DVisual3D.Visual).PreviewMouseDown += new MouseButtonEventHandler(Node_PreviewMouseDown);

@@ -1254,8 +1254,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
             }
         }
 
-        // The root panel's sender, read through the carousel's gateway: the cards are made before the carousel knows its root panel.
-        public IEmailSender EmailSender { get { return ((SpotlightRootPanel)this.containerModel.SessionGateWay).EmailSender; } }
+        public IEmailSender EmailSender { get; set; }
         public ISessionService SessionService { get; set; }
 
         /// <summary>
@@ -1612,7 +1611,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
             var dialogDataContext = new ConfirmationDialogViewModel
             {
                 Title = Resources.Dialog_PromoteParticipantToModeratorConfirmation_WindowTitle,
-                OkButtonText = Resources.ButtonText_Confirm,
+                ConfirmButtonText = Resources.ButtonText_Confirm,
                 CancelButtonText = Resources.ButtonText_Cancel,
                 DialogData = this.Data.EngineParticipantId
             };
