@@ -428,7 +428,7 @@ namespace SpotlightView.CustomControl
                 case SpotlightActionEnum.MORE_SESSION_OPTIONS:
                     if (this.RootPanelDataContext != null && slSession.NetworkSession != null)
                     {
-                        this.RootPanelDataContext.ShowModeratorControls(slSession.NetworkSession, this.sessionService, slSession, false);
+                        this.RootPanelDataContext.ShowModeratorControls(slSession.NetworkSession, this.sessionService, slSession, true);
                     }
                     break;
                 case SpotlightActionEnum.REQUEST_OPEN_VOICE_DIALPAD:
