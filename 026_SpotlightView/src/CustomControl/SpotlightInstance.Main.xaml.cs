@@ -420,6 +420,18 @@ namespace SpotlightView.CustomControl
             }
         }
 
+        /// <summary>
+        /// Picks up this spotlight's call through the view model's pickup command.
+        /// </summary>
+        private void PickupCallButtonClickHandler(object sender, RoutedEventArgs e)
+        {
+            if (null != this.sessionGateway)
+            {
+                this.SpotlightViewModel.PickupCallCommand.Execute(this.sessionGateway.GetFlareSessionForSpotlight(this));
+                this.SpotlightViewModel.CanShowCallPickup = false;
+            }
+        }
+
         private void SpotlightMouseEnterHandler(object sender, MouseEventArgs e)
         {
             this.RaiseCustomMouseEnterEvent();

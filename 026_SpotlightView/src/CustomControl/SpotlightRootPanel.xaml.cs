@@ -16,6 +16,7 @@ namespace SpotlightView.CustomControl
     using Flare.SessionService.Interfaces;
     using SpotlightView.Commands;
     using SpotlightView.CustomControl.Carousel.CustomControl;
+    using SpotlightView.CustomControl.Channel_Buttons;
     using SpotlightView.CustomControl.MessageWindow;
     using SpotlightView.CustomControl.Spotlight.Enum;
     using SpotlightView.Enums;
@@ -72,6 +73,10 @@ namespace SpotlightView.CustomControl
             this.WebCollabController.WebCollabWindowOpened += this.WebCollabWindowOpenedEventHandler;
             this.WebCollabController.WebCollabWindowClosed += this.WebCollabWindowClosedEventHandler;
 
+            this.ChannelButtonsRow.DataContext = new ChannelButtonsViewModel { SpotlightRootPanel = this, WebCollab = this.WebCollabController, ConfigService = configService, LoginService = loginService };
+            this.ChannelButtonsRow.ConfigurationService = configService;
+            this.ChannelButtonsRow.ChannelButtonClicked += this.ChannelButtonClickedEventHandler;
+
             this.sessionService.SessionAdded += this.SessionAddedEventHandler;
             this.sessionService.SessionStateChanged += this.SessionStateChangedEventHandler;
             this.sessionService.MuteStateChanged += this.MuteStateChangedEventHandler;
@@ -113,6 +118,7 @@ namespace SpotlightView.CustomControl
                 {
                     value.FakePerSessionMuteSessionRequestController = this.muteRequestController;
                     value.FlareLogger = this.logger;
+                    this.ChannelButtonsRow.ViewModel.SpotlightRootPanelViewModel = value;
                 }
             }
         }
@@ -250,6 +256,9 @@ namespace SpotlightView.CustomControl
             }
 
             SpotlightViewModel viewModel = slSession.StateMachine.SpotlightController.SpotlightViewModelReference;
+            // A bridged call that is not taken here yet can be picked up from its spotlight.
+            viewModel.CanShowCallPickup = session is IBridgedSession && !((IBridgedSession)session).IsOffHook;
+            viewModel.CallPickupEnabled = viewModel.CanShowCallPickup;
             foreach (IParticipant participant in session.Participants)
             {
                 viewModel.AddParticipant(participant, SpotlightParticipantAddedTriggerType.NetworkSessionEventDriven);
@@ -289,6 +298,7 @@ namespace SpotlightView.CustomControl
             IFlareSession session = slSession.NetworkSession;
             slSession.NetworkSession = null;
             slSession.StopSessionDurationTickTimer();
+            slSession.StateMachine.SpotlightController.SpotlightViewModelReference.CanShowCallPickup = false;
 
             if (session is IAacConference && this.RootPanelDataContext != null)
             {
@@ -788,6 +798,24 @@ namespace SpotlightView.CustomControl
         #endregion
 
         #region Private methods
+
+        /// <summary>
+        /// The collaboration button adds collaboration to the main spotlight's call: a conference
+        /// announces it (CollabToggleActionEvent) and opens its collaboration window, a two-party
+        /// call is escalated into a conference with collaboration.
+        /// </summary>
+        private void ChannelButtonClickedEventHandler(object sender, ChannelButtonEventArgs e)
+        {
+            SpotlightSession main = this.GetSpotlightSessionAtPosition(SpotlightPositionEnum.Main);
+            this.logger.Write(TraceEventType.Information, string.Format("SpotlightRootPanel - channel button={0} clickable={1}", e.ButtonType, this.ChannelButtonsRow.ViewModel.isCollabButtonClickable));
+            if (e.ButtonType != ChannelButton.btnCollaboration || main == null || main.NetworkSession == null || !this.ChannelButtonsRow.ViewModel.isCollabButtonClickable)
+            {
+                return;
+            }
+
+            main.NetworkSession.AddCollabMedia();
+            this.WebCollabController.ActivateCollaboration(main);
+        }
 
         private void WebCollabWindowOpenedEventHandler(object sender, EventArgs e)
         {

@@ -1200,7 +1200,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
             set
             {
                 canContextMenuOpen = value;
-                this.OnPropertyChanged("IsContextMenuOpen");
+                this.OnPropertyChanged("CanContextMenuOpen");
             }
         }
 
