@@ -119,6 +119,7 @@ namespace SpotlightView.CustomControl
                     value.FakePerSessionMuteSessionRequestController = this.muteRequestController;
                     value.FlareLogger = this.logger;
                     this.ChannelButtonsRow.ViewModel.SpotlightRootPanelViewModel = value;
+                    value.InitiateSessionUsingCallingModeRequestEvent += this.InitiateSessionUsingCallingModeRequestEventHandler;
                 }
             }
         }
@@ -798,6 +799,41 @@ namespace SpotlightView.CustomControl
         #endregion
 
         #region Private methods
+
+        /// <summary>
+        /// The dial pad asks for a call of the main spotlight's carousel participants when the
+        /// spotlight has no session yet: one participant gets a two-party call, several an ad hoc
+        /// conference, both made from the occupied spotlight.
+        /// </summary>
+        private void InitiateSessionUsingCallingModeRequestEventHandler(Flare.Framework.Enums.CallingMode callingMode)
+        {
+            SpotlightSession main = this.RootPanelDataContext.SpotlightSessionInMainPosition;
+            if (main == null || main.NetworkSession != null)
+            {
+                return;
+            }
+
+            IList<SpotlightView.CustomControl.Carousel.Interfaces.IDataNode> nodes = main.StateMachine.SpotlightController.SpotlightViewModelReference.CarouselViewModel.Participants;
+            this.logger.Write(TraceEventType.Information, string.Format("SpotlightRootPanel - starting mode={0} for {1} participants of spotlight id={2}", callingMode, nodes.Count, main.Id));
+            if (nodes.Count == 1)
+            {
+                ITwoPartySession session = this.sessionService.CreateOutgoingSessionFromOccupiedSpotlight(main.Id);
+                if (session != null)
+                {
+                    this.sessionService.RequestAddParticipant(session, this.sessionService.CreateParticipant(nodes[0].Uri, nodes[0].Contact == null ? string.Empty : nodes[0].Contact.FullName, nodes[0].Contact));
+                    this.sessionService.RequestStartSession(session, callingMode);
+                }
+            }
+            else if (nodes.Count > 1)
+            {
+                SparkManager.MediaType.TYPE media = callingMode == Flare.Framework.Enums.CallingMode.NormalAudio ? SparkManager.MediaType.TYPE.Audio : SparkManager.MediaType.TYPE.AudioVideoShared;
+                IAacConference conference = this.sessionService.CreateAacConference(true, media, main.Id);
+                if (conference != null)
+                {
+                    this.sessionService.RequestCreateAdHocConference(conference, true, media, main.Id, nodes);
+                }
+            }
+        }
 
         /// <summary>
         /// The collaboration button adds collaboration to the main spotlight's call: a conference
