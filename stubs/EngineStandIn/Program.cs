@@ -55,6 +55,8 @@ namespace EngineStandIn
 
         private readonly Dictionary<int, CallHistoryData> calls = new Dictionary<int, CallHistoryData>();
 
+        private readonly List<CallHistoryData> callLog = new List<CallHistoryData>();
+
         private readonly ManualResetEvent shutdown = new ManualResetEvent(false);
 
         private TcpListener listener;
@@ -265,7 +267,7 @@ namespace EngineStandIn
             }
             else if (msg is GetCallHistoryEntriesRequest)
             {
-                ((GetCallHistoryEntriesResponse)response).callHistoryList = new CallHistoryList { callHistoryData = this.calls.Values.ToArray() };
+                ((GetCallHistoryEntriesResponse)response).callHistoryList = new CallHistoryList { callHistoryData = this.callLog.ToArray() };
             }
             else if (msg is CreateSessionRequest)
             {
@@ -289,7 +291,14 @@ namespace EngineStandIn
             else if (msg is AcceptSessionRequest)
             {
                 AcceptSessionRequest accept = (AcceptSessionRequest)msg;
+                ((AcceptSessionResponse)response).connectionId = accept.connectionId;
                 replies.Add(new EstablishedEvent { connectionId = accept.connectionId, lineId = 1, mediaType = accept.type });
+            }
+            else if (msg is JoinSessionRequest)
+            {
+                JoinSessionRequest join = (JoinSessionRequest)msg;
+                ((JoinSessionResponse)response).connectionId = join.connectionId;
+                replies.Add(new EstablishedEvent { connectionId = join.connectionId, lineId = 1, mediaType = join.type });
             }
             else if (msg is EndSessionRequest || msg is DenySessionRequest)
             {
@@ -301,15 +310,14 @@ namespace EngineStandIn
                 else
                 {
                     ((DenySessionResponse)response).connectionId = connectionId;
+                    if (this.calls.ContainsKey(connectionId))
+                    {
+                        // An incoming call that is ignored is logged as missed.
+                        this.calls[connectionId].missed = true;
+                    }
                 }
 
-                CallHistoryData entry;
-                if (this.calls.TryGetValue(connectionId, out entry))
-                {
-                    entry.duration = Now() - entry.startTime;
-                }
-
-                replies.Add(new SessionEndedEvent { connectionId = connectionId, cause = "normal" });
+                this.EndCall(connectionId, "normal", replies);
             }
             else if (msg is HoldSessionRequest)
             {
@@ -327,10 +335,10 @@ namespace EngineStandIn
             {
                 TransferSessionRequest transfer = (TransferSessionRequest)msg;
                 ((TransferSessionResponse)response).connectionId = transfer.connectionId;
-                replies.Add(new SessionEndedEvent { connectionId = transfer.connectionId, cause = "transferred" });
+                this.EndCall(transfer.connectionId, "transferred", replies);
                 if (transfer.transferTargetConnectionIdSpecified)
                 {
-                    replies.Add(new SessionEndedEvent { connectionId = transfer.transferTargetConnectionId, cause = "transferred" });
+                    this.EndCall(transfer.transferTargetConnectionId, "transferred", replies);
                 }
             }
             else if (msg is CreateConferenceRequest)
@@ -364,7 +372,7 @@ namespace EngineStandIn
                 CallHistoryData call;
                 string address = this.calls.TryGetValue(move.connectionId, out call) ? call.remoteUsers[0].farEndAddress : move.phoneNumberToAdd;
                 replies.Add(new ConferenceParticipantEnteredEvent { conferenceId = move.conferenceId, participants = new[] { this.Participant(address) } });
-                replies.Add(new SessionEndedEvent { connectionId = move.connectionId, cause = "merged" });
+                this.EndCall(move.connectionId, "merged", replies);
             }
             else if (msg is AddParticipantRequest)
             {
@@ -385,6 +393,8 @@ namespace EngineStandIn
             else if (msg is MuteParticipantRequest)
             {
                 MuteParticipantRequest mute = (MuteParticipantRequest)msg;
+                ((MuteParticipantResponse)response).conferenceId = mute.conferenceId;
+                ((MuteParticipantResponse)response).participantIds = mute.participantIds;
                 foreach (string participantId in mute.participantIds ?? new string[0])
                 {
                     replies.Add(new ConferenceParticipantUpdatedEvent { conferenceId = mute.conferenceId, participant = new ConferenceParticipant { participantId = participantId, participantAudioMuted = mute.muteState, participantAudioMutedSpecified = true, participationState = ConferenceParticipationState.TYPE.CONNECTED } });
@@ -403,6 +413,7 @@ namespace EngineStandIn
             else if (msg is ChangeConferenceAttributeRequest)
             {
                 ChangeConferenceAttributeRequest change = (ChangeConferenceAttributeRequest)msg;
+                ((ChangeConferenceAttributeResponse)response).conferenceId = change.conferenceId;
                 replies.Add(new ConferenceUpdatedEvent
                 {
                     conferenceId = change.conferenceId,
@@ -419,6 +430,20 @@ namespace EngineStandIn
                         conferenceContinueAfterModeratorHangupSpecified = change.continueAfterModeratorHangupSpecified
                     }
                 });
+            }
+            else if (msg is AcceptConferenceRequest)
+            {
+                AcceptConferenceRequest accept = (AcceptConferenceRequest)msg;
+                int connectionId;
+                if (!this.conferences.TryGetValue(accept.conferenceId, out connectionId))
+                {
+                    response.statusCode = (int)ReturnCode.RC_NOT_FOUND;
+                    return;
+                }
+
+                ((AcceptConferenceResponse)response).conferenceId = accept.conferenceId;
+                replies.Add(new ConferenceCreatedEvent { conferenceId = accept.conferenceId, conference = new Conference { conferenceName = "Conference " + accept.conferenceId, participantIds = new string[0] } });
+                replies.Add(new EstablishedEvent { connectionId = connectionId, conferenceId = accept.conferenceId, conferenceIdSpecified = true, lineId = 1, mediaType = accept.mediaType });
             }
             else if (msg is EndConferenceRequest)
             {
@@ -496,6 +521,23 @@ namespace EngineStandIn
             else if (msg is GetSearchDirectoryRequest)
             {
                 ((GetSearchDirectoryResponse)response).searchDir = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
+            }
+        }
+
+        /// <summary>
+        /// Ends a call: the session ended event and, for a call the stand-in placed or received,
+        /// its entry in the call log and the call history event.
+        /// </summary>
+        private void EndCall(int connectionId, string cause, List<BaseMessage> replies)
+        {
+            replies.Add(new SessionEndedEvent { connectionId = connectionId, cause = cause });
+            CallHistoryData entry;
+            if (this.calls.TryGetValue(connectionId, out entry))
+            {
+                this.calls.Remove(connectionId);
+                entry.duration = Now() - entry.startTime;
+                this.callLog.Add(entry);
+                replies.Add(new CallHistoryEntryEvent { callHistoryEntry = entry });
             }
         }
 
