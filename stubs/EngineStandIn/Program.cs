@@ -65,6 +65,12 @@ namespace EngineStandIn
 
         private readonly Dictionary<string, List<string>> imParticipants = new Dictionary<string, List<string>>();
 
+        private readonly List<DeviceStatus> audioDevices = new List<DeviceStatus>();
+
+        private SetAudioDevicesRequest audioChoice;
+
+        private SearchDirectory searchDirectory = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
+
         private int lastConnectionId;
 
         private int lastConferenceId;
@@ -93,6 +99,13 @@ namespace EngineStandIn
                 }
 
                 this.settings[parts[1]] = new Parameter { name = parts[1], value = value };
+            }
+
+            // Two devices of each kind; the first is the active one until the client chooses.
+            foreach (string type in new[] { "playback", "microphone", "ringer" })
+            {
+                this.audioDevices.Add(new DeviceStatus { guid = "standin-" + type, type = type, name = "Stand-in " + type, available = true, state = true, volume = 50, volumeSpecified = true });
+                this.audioDevices.Add(new DeviceStatus { guid = "standin-headset-" + type, type = type, name = "Stand-in headset", available = true, volume = 50, volumeSpecified = true });
             }
 
             foreach (string line in ReadLines(Path.Combine(directory, "contacts.txt")))
@@ -509,9 +522,38 @@ namespace EngineStandIn
             else if (msg is GetAudioDevicesRequest)
             {
                 GetAudioDevicesResponse devices = (GetAudioDevicesResponse)response;
-                devices.playbackList = new[] { new DeviceStatus { guid = "standin-playback", name = "Stand-in speaker", available = true, volume = 50, volumeSpecified = true } };
-                devices.microphoneList = new[] { new DeviceStatus { guid = "standin-microphone", name = "Stand-in microphone", available = true, volume = 50, volumeSpecified = true } };
-                devices.ringerList = new[] { new DeviceStatus { guid = "standin-ringer", name = "Stand-in ringer", available = true, volume = 50, volumeSpecified = true } };
+                devices.playbackList = this.audioDevices.Where(d => d.type == "playback").ToArray();
+                devices.microphoneList = this.audioDevices.Where(d => d.type == "microphone").ToArray();
+                devices.ringerList = this.audioDevices.Where(d => d.type == "ringer").ToArray();
+                if (this.audioChoice != null)
+                {
+                    devices.enableRingerDevice = this.audioChoice.enableRingerDevice;
+                    devices.enableRingerDeviceSpecified = this.audioChoice.enableRingerDeviceSpecified;
+                    devices.enableRingViaSecondDevice = this.audioChoice.enableRingViaSecondDevice;
+                    devices.enableRingViaSecondDeviceSpecified = this.audioChoice.enableRingViaSecondDeviceSpecified;
+                }
+            }
+            else if (msg is SetAudioDevicesRequest)
+            {
+                this.audioChoice = (SetAudioDevicesRequest)msg;
+                foreach (DeviceStatus device in this.audioDevices)
+                {
+                    string chosen = device.type == "playback" ? this.audioChoice.playbackDeviceGUID : device.type == "ringer" ? this.audioChoice.ringerDeviceGUID : this.audioChoice.recordDeviceGUID;
+                    device.state = string.IsNullOrEmpty(chosen) ? device.state : device.guid == chosen;
+                }
+            }
+            else if (msg is SetVolumeRequest)
+            {
+                SetVolumeRequest volume = (SetVolumeRequest)msg;
+                DeviceStatus device = this.audioDevices.FirstOrDefault(d => d.guid == volume.deviceGUID && d.type == AudioDeviceType.GetNameFromType(volume.deviceType));
+                if (device == null)
+                {
+                    response.statusCode = (int)ReturnCode.RC_NOT_FOUND;
+                    return;
+                }
+
+                device.volume = volume.volume;
+                replies.Add(new VolumeUpdatedEvent { deviceType = device.type, deviceName = device.name, deviceGUID = device.guid, volume = device.volume });
             }
             else if (msg is GetVideoCameraInfoRequest)
             {
@@ -520,7 +562,11 @@ namespace EngineStandIn
             }
             else if (msg is GetSearchDirectoryRequest)
             {
-                ((GetSearchDirectoryResponse)response).searchDir = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
+                ((GetSearchDirectoryResponse)response).searchDir = this.searchDirectory;
+            }
+            else if (msg is ChangeSearchDirectoryRequest)
+            {
+                this.searchDirectory = ((ChangeSearchDirectoryRequest)msg).searchDir ?? this.searchDirectory;
             }
         }
 

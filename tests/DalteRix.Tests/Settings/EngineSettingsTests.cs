@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DalteRix.Tests.Services;
+using DalteRix.Tests.Session;
+using EngineStandIn;
+using SparkManager;
+using Xunit;
+using ConfigurationService = Flare.ConfigurationService.Service.ConfigurationService;
+
+namespace DalteRix.Tests.Settings
+{
+    /// <summary>
+    /// Settings the user changes are kept by the engine: the configuration service against the
+    /// engine stand-in through the engine class, reading back what it set.
+    /// </summary>
+    [Collection("ServiceLocator")]
+    public class EngineSettingsTests
+    {
+        [Fact]
+        public void VolumeChangeReachesTheActiveDevices()
+        {
+            this.WithConfiguration((config, added) =>
+            {
+                Assert.True(SessionHarness.PumpUntil(() => added.Contains("AudioSettings")));
+
+                config.SetVolumeForActiveAudioDevices(80);
+
+                Assert.True(SessionHarness.PumpUntil(() => config.AudioSettings.RingerDevices.Single(d => d.state).volume == 80));
+                Assert.Equal(80, config.AudioSettings.SpeakerDevices.Single(d => d.state).volume);
+                Assert.Equal(50, config.AudioSettings.SpeakerDevices.Single(d => !d.state).volume);
+            });
+        }
+
+        [Fact]
+        public void ChangedSearchDirectoryIsReadBack()
+        {
+            this.WithConfiguration((config, added) =>
+            {
+                Assert.True(SessionHarness.PumpUntil(() => added.Contains("SearchDirectorySettings")));
+                config.SearchDirectorySettings.Address = "ldap.example.com";
+
+                config.HandleNewSearchDirectoryParams(config.SearchDirectorySettings);
+
+                // The service reads the directory again once the engine has taken the change.
+                Assert.True(SessionHarness.PumpUntil(() => added.Count(name => name == "SearchDirectorySettings") == 2));
+                Assert.Equal("ldap.example.com", config.SearchDirectorySettings.Address);
+            });
+        }
+
+        private void WithConfiguration(Action<ConfigurationService, List<string>> job)
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            ServiceTestSupport.Container(engine);
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "Galdevia Communicator" });
+                ConfigurationService config = new ConfigurationService();
+                List<string> added = new List<string>();
+                config.SettingAdded += (sender, e) => added.Add(e.SettingName);
+                config.SettingUpdated += (sender, e) => { };
+                config.ConfigSvcStateChanged += (sender, e) => { };
+                config.Start("en");
+                job(config, added);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+    }
+}
