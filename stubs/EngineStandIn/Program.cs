@@ -69,6 +69,14 @@ namespace EngineStandIn
 
         private SetAudioDevicesRequest audioChoice;
 
+        private readonly string[] cameras = { "Stand-in camera", "Stand-in second camera" };
+
+        private readonly Dictionary<string, Timer> metricMonitors = new Dictionary<string, Timer>();
+
+        private readonly List<NetworkStream> clients = new List<NetworkStream>();
+
+        private bool acquireCamera;
+
         private SearchDirectory searchDirectory = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
 
         private int lastConnectionId;
@@ -144,6 +152,15 @@ namespace EngineStandIn
         {
             this.shutdown.Set();
             this.listener.Stop();
+            lock (this.syncLock)
+            {
+                foreach (Timer monitor in this.metricMonitors.Values)
+                {
+                    monitor.Dispose();
+                }
+
+                this.metricMonitors.Clear();
+            }
         }
 
         /// <summary>
@@ -205,6 +222,10 @@ namespace EngineStandIn
                 foreach (Parameter p in ((SetSettingsRequest)msg).data ?? new Parameter[0])
                 {
                     this.settings[p.name] = p;
+                    if (p.name == "VideoPreferredCamera" && p.value != null && this.cameras.Contains(p.value.stringValue))
+                    {
+                        replies.Add(new CameraSelectionChangeEvent { selectedCamera = p.value.stringValue, acquireCameraMode = this.acquireCamera });
+                    }
                 }
             }
             else if (msg is LoginRequest)
@@ -365,7 +386,7 @@ namespace EngineStandIn
                 created.conferenceIdSpecified = true;
                 created.connectionId = connectionId;
                 created.connectionIdSpecified = true;
-                Conference conference = new Conference { conferenceName = "Conference " + conferenceId, participantIds = new string[0] };
+                Conference conference = new Conference { conferenceName = "Conference " + conferenceId, participantIds = new string[0], webConferenceURI = this.WebCollabAddress(conferenceId) };
                 replies.Add(new ConferenceCreatedEvent { conferenceId = conferenceId, conference = conference });
                 replies.Add(new ConferenceUpdatedEvent { conferenceId = conferenceId, conference = conference });
                 replies.Add(new SessionUpdatedEvent { connectionId = connectionId, conferenceId = conferenceId, conferenceIdSpecified = true, mediaType = create.mediaType, propertyList = new[] { new Property { name = "isfocus", value = "true" } } });
@@ -433,6 +454,7 @@ namespace EngineStandIn
                     conference = new Conference
                     {
                         participantIds = new string[0],
+                        webConferenceURI = this.WebCollabAddress(change.conferenceId),
                         conferenceLocked = change.enableLock,
                         conferenceLockedSpecified = change.enableLockSpecified,
                         conferenceLectureOn = change.lectureMode,
@@ -455,7 +477,7 @@ namespace EngineStandIn
                 }
 
                 ((AcceptConferenceResponse)response).conferenceId = accept.conferenceId;
-                replies.Add(new ConferenceCreatedEvent { conferenceId = accept.conferenceId, conference = new Conference { conferenceName = "Conference " + accept.conferenceId, participantIds = new string[0] } });
+                replies.Add(new ConferenceCreatedEvent { conferenceId = accept.conferenceId, conference = new Conference { conferenceName = "Conference " + accept.conferenceId, participantIds = new string[0], webConferenceURI = this.WebCollabAddress(accept.conferenceId) } });
                 replies.Add(new EstablishedEvent { connectionId = connectionId, conferenceId = accept.conferenceId, conferenceIdSpecified = true, lineId = 1, mediaType = accept.mediaType });
             }
             else if (msg is EndConferenceRequest)
@@ -557,8 +579,61 @@ namespace EngineStandIn
             }
             else if (msg is GetVideoCameraInfoRequest)
             {
-                ((GetVideoCameraInfoResponse)response).selectedCamera = "Stand-in camera";
-                ((GetVideoCameraInfoResponse)response).cameraList = new[] { "Stand-in camera" };
+                ((GetVideoCameraInfoResponse)response).selectedCamera = this.settings["VideoPreferredCamera"].value.stringValue;
+                ((GetVideoCameraInfoResponse)response).cameraList = this.cameras;
+            }
+            else if (msg is SetCameraAcquireModeRequest)
+            {
+                this.acquireCamera = ((SetCameraAcquireModeRequest)msg).acquireCamera;
+            }
+            else if (msg is ChangeSessionVideoRequest)
+            {
+                ChangeSessionVideoRequest change = (ChangeSessionVideoRequest)msg;
+                VideoInformation[] streams = change.videoInformation ?? new VideoInformation[0];
+                ((ChangeSessionVideoResponse)response).videoInformation = streams;
+                VideoActivityInformation[] activity = streams.Select(v => new VideoActivityInformation { videoActive = true, videoHold = false, videoHoldSpecified = true, videoInformation = v }).ToArray();
+                replies.Add(new SessionMediaVideoActivityEvent
+                {
+                    connectionId = change.connectionId,
+                    conferenceId = change.conferenceId,
+                    videoActivityInfo = activity.Length > 0 ? activity : new[] { new VideoActivityInformation { videoActive = false, videoInformation = new VideoInformation() } }
+                });
+            }
+            else if (msg is MuteSessionRequest || msg is UnmuteSessionRequest)
+            {
+                MuteSessionRequest mute = msg as MuteSessionRequest;
+                UnmuteSessionRequest unmute = msg as UnmuteSessionRequest;
+                int connectionId = mute != null ? mute.connectionId : unmute.connectionId;
+                bool video = (mute != null ? mute.type : unmute.type) == MediaType.TYPE.VIDEO;
+                if (mute != null)
+                {
+                    ((MuteSessionResponse)response).connectionId = connectionId;
+                }
+                else
+                {
+                    ((UnmuteSessionResponse)response).connectionId = connectionId;
+                }
+
+                replies.Add(video
+                    ? new MuteStateEvent { connectionId = connectionId, videoMuted = mute != null, videoMutedSpecified = true }
+                    : new MuteStateEvent { connectionId = connectionId, audioMuted = mute != null, audioMutedSpecified = true });
+            }
+            else if (msg is StartMetricMonitorRequest)
+            {
+                string query = ((StartMetricMonitorRequest)msg).XPathQuery ?? "";
+                if (!this.metricMonitors.ContainsKey(query))
+                {
+                    this.metricMonitors[query] = new Timer(state => this.SendMetrics(), null, 1000, 1000);
+                }
+            }
+            else if (msg is EndMetricMonitorRequest)
+            {
+                Timer monitor;
+                if (this.metricMonitors.TryGetValue(((EndMetricMonitorRequest)msg).XPathQuery ?? "", out monitor))
+                {
+                    monitor.Dispose();
+                    this.metricMonitors.Remove(((EndMetricMonitorRequest)msg).XPathQuery ?? "");
+                }
             }
             else if (msg is GetSearchDirectoryRequest)
             {
@@ -567,6 +642,81 @@ namespace EngineStandIn
             else if (msg is ChangeSearchDirectoryRequest)
             {
                 this.searchDirectory = ((ChangeSearchDirectoryRequest)msg).searchDir ?? this.searchDirectory;
+            }
+        }
+
+        /// <summary>
+        /// The web collaboration address of a conference, on the SIP domain; the client adds its
+        /// locale as a further query parameter.
+        /// </summary>
+        private string WebCollabAddress(int conferenceId)
+        {
+            return string.Format("https://{0}/collab?conference={1}", this.settings["SipDomain"].value.stringValue, conferenceId);
+        }
+
+        /// <summary>
+        /// What a running metric monitor reports each second: the audio metrics of the newest call
+        /// still up, counted from its start (20 ms G.711 packets, none lost).
+        /// </summary>
+        private void SendMetrics()
+        {
+            MediaMetricEvent metrics;
+            lock (this.syncLock)
+            {
+                if (this.calls.Count == 0)
+                {
+                    return;
+                }
+
+                int connectionId = this.calls.Keys.Max();
+                int packets = (int)(Now() - this.calls[connectionId].startTime) * 50;
+                Func<CommonRxTxMediaMetrics> stream = () => new CommonRxTxMediaMetrics { mediaFormat = new MediaFormat { codecString = "G.711" }, mediaState = MediaStates.TYPE.ACTIVE, packetCount = packets, bytesCount = packets * 160 };
+                metrics = new MediaMetricEvent
+                {
+                    connectionId = connectionId,
+                    connectionIdSpecified = true,
+                    audioMediaMetrics = new AudioMediaMetrics
+                    {
+                        sessionMetrics = new SessionMediaMetrics(),
+                        rxMetrics = new AudioRxMediaMetrics { commonRxTx = stream(), recvNetworkQuality = AudioQuality.TYPE.GOOD },
+                        txMetrics = new AudioTxMediaMetrics { commonRxTx = stream() }
+                    }
+                };
+            }
+
+            this.Push(metrics);
+        }
+
+        /// <summary>
+        /// Sends an event that no request answers to every connected client.
+        /// </summary>
+        private void Push(BaseMessage message)
+        {
+            lock (this.clients)
+            {
+                foreach (NetworkStream stream in this.clients)
+                {
+                    try
+                    {
+                        this.Send(stream, new[] { message });
+                    }
+                    catch (IOException)
+                    {
+                        // The client has dropped its connection; its Serve thread removes it.
+                    }
+                }
+            }
+        }
+
+        private void Send(NetworkStream stream, IEnumerable<BaseMessage> messages)
+        {
+            lock (stream)
+            {
+                foreach (BaseMessage message in messages)
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(this.protocol.SerializeAsXML(message) + "\0");
+                    stream.Write(bytes, 0, bytes.Length);
+                }
             }
         }
 
@@ -637,37 +787,48 @@ namespace EngineStandIn
             using (client)
             {
                 NetworkStream stream = client.GetStream();
-                List<byte> pending = new List<byte>();
-                byte[] buffer = new byte[4096];
-                int count;
-                while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+                lock (this.clients)
                 {
-                    for (int i = 0; i < count; i++)
+                    this.clients.Add(stream);
+                }
+
+                try
+                {
+                    List<byte> pending = new List<byte>();
+                    byte[] buffer = new byte[4096];
+                    int count;
+                    while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
                     {
-                        if (buffer[i] != 0)
+                        for (int i = 0; i < count; i++)
                         {
-                            pending.Add(buffer[i]);
-                            continue;
-                        }
+                            if (buffer[i] != 0)
+                            {
+                                pending.Add(buffer[i]);
+                                continue;
+                            }
 
-                        BaseMessage msg = SparkEngine.ParseMessage(Encoding.UTF8.GetString(pending.ToArray()));
-                        pending.Clear();
-                        if (msg == null)
-                        {
-                            continue;
-                        }
+                            BaseMessage msg = SparkEngine.ParseMessage(Encoding.UTF8.GetString(pending.ToArray()));
+                            pending.Clear();
+                            if (msg == null)
+                            {
+                                continue;
+                            }
 
-                        foreach (BaseMessage reply in this.Answer(msg))
-                        {
-                            byte[] bytes = Encoding.UTF8.GetBytes(this.protocol.SerializeAsXML(reply) + "\0");
-                            stream.Write(bytes, 0, bytes.Length);
-                        }
+                            this.Send(stream, this.Answer(msg));
 
-                        if (msg is ShutdownRequest)
-                        {
-                            this.Stop();
-                            return;
+                            if (msg is ShutdownRequest)
+                            {
+                                this.Stop();
+                                return;
+                            }
                         }
+                    }
+                }
+                finally
+                {
+                    lock (this.clients)
+                    {
+                        this.clients.Remove(stream);
                     }
                 }
             }

@@ -55,6 +55,9 @@ namespace DalteRix.Tests.Session
             container.RegisterInstance<IVideoService>(new Mock<IVideoService>().Object);
             container.RegisterInstance<IFlareCapabilityManager>(new Mock<IFlareCapabilityManager>().Object);
             container.RegisterInstance<IReflectionUtility>(new Flare.Framework.Utility.ReflectionUtility());
+            Mock<IApplicationSettings> applicationSettings = new Mock<IApplicationSettings>();
+            applicationSettings.Setup(s => s.GetActiveCultureName()).Returns("en-US");
+            container.RegisterInstance<IApplicationSettings>(applicationSettings.Object);
             container.RegisterType<ISessionProxyManager, SessionProxyManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<ISessionService, SessionService>(new ContainerControlledLifetimeManager());
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
