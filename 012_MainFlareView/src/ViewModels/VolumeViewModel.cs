@@ -16,6 +16,7 @@ namespace MainFlareView.ViewModels
         public const double VolumeStep = 10;
 
         private double volume;
+        private bool isVolumeSet;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -27,6 +28,7 @@ namespace MainFlareView.ViewModels
                 if (volume != value)
                 {
                     volume = value;
+                    isVolumeSet = true;
                     ServiceLocator.Current.GetInstance<IConfigurationService>().SetVolumeForActiveAudioDevices(value);
                     if (PropertyChanged != null)
                     {
@@ -37,14 +39,18 @@ namespace MainFlareView.ViewModels
         }
 
         /// <summary>
-        /// Moves the volume one step up (1) or down (-1) from the active speaker's volume.
+        /// Moves the volume one step up (1) or down (-1): from the volume set here, or the first
+        /// time from the active speaker's volume (the engine reports a change only later).
         /// </summary>
         public void StepVolume(int direction)
         {
-            IAudioSettings audioSettings = ServiceLocator.Current.GetInstance<IConfigurationService>().AudioSettings;
-            var speaker = audioSettings == null || audioSettings.SpeakerDevices == null
-                ? null : audioSettings.SpeakerDevices.FirstOrDefault(device => device.state);
-            double current = speaker == null ? volume : speaker.volume;
+            double current = volume;
+            if (!isVolumeSet)
+            {
+                IAudioSettings audioSettings = ServiceLocator.Current.GetInstance<IConfigurationService>().AudioSettings;
+                var speaker = audioSettings.SpeakerDevices == null ? null : audioSettings.SpeakerDevices.FirstOrDefault(device => device.state);
+                current = speaker == null ? volume : speaker.volume;
+            }
             Volume = Math.Max(0, Math.Min(MaximumVolume, current + direction * VolumeStep));
         }
     }

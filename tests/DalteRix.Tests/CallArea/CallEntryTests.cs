@@ -6,17 +6,18 @@ using Flare.SessionService.Enums;
 using Flare.SessionService.Interfaces;
 using MainFlareView.ViewModels;
 using Microsoft.Practices.ServiceLocation;
-using Moq;
 using SparkManager;
 using SpotlightView.Enums;
 using SpotlightView.ViewModels;
 using Xunit;
+using ConfigurationService = Flare.ConfigurationService.Service.ConfigurationService;
 
 namespace DalteRix.Tests.CallArea
 {
     /// <summary>
     /// The call area's entries as their views bind them (the dial pad's keys, the voice mail
-    /// button), through SessionService and the engine class against the engine stand-in.
+    /// button, the volume keys), through SessionService, the configuration service and the engine
+    /// class against the engine stand-in.
     /// </summary>
     [Collection("ServiceLocator")]
     public class CallEntryTests
@@ -50,23 +51,56 @@ namespace DalteRix.Tests.CallArea
         }
 
         [Fact]
-        public void TheVoiceMailButtonCallsTheMessagingService()
+        public void TheVoiceMailButtonCallsTheEnginesMessagingNumber()
         {
             using (SessionHarness harness = new SessionHarness())
             {
-                // The messaging number as the configuration service reads it from the engine.
-                Mock<IConfigurationService> config = new Mock<IConfigurationService>();
-                config.Setup(c => c.GetSettingByName("MessagingAppPhoneNumber")).Returns(new Value { stringValue = "8000" });
-                ServiceLocator.Current.GetInstance<IUnityContainer>().RegisterInstance<IConfigurationService>(config.Object);
+                StartConfiguration();
                 SessionHarness.PumpUntil(() => false, 1600);
 
                 new VoiceMailViewModel().DialMessagingServiceCommand.Execute();
 
                 Assert.True(SessionHarness.PumpUntil(() => harness.States.Any(e => e.CurrentState == SessionState.ESTABLISHED)));
                 IFlareSession call = harness.States.First(e => e.CurrentState == SessionState.ESTABLISHED).Session;
-                Assert.Equal("8000", call.Participants.Single().UriHandle);
+                Assert.Equal("2999", call.Participants.Single().UriHandle);
                 Assert.False(call.IsVideo);
             }
+        }
+
+        [Fact]
+        public void VolumeKeysStepTheActiveDevicesFromTheSpeakersVolume()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IConfigurationService config = StartConfiguration();
+                VolumeViewModel volume = new VolumeViewModel();
+
+                // ImmersiveView on Ctrl+Shift+Up, then Ctrl+Shift+Down twice.
+                volume.StepVolume(1);
+                Assert.True(SessionHarness.PumpUntil(() => config.AudioSettings.SpeakerDevices.Single(d => d.state).volume == 60));
+                volume.StepVolume(-1);
+                volume.StepVolume(-1);
+
+                Assert.True(SessionHarness.PumpUntil(() => config.AudioSettings.RingerDevices.Single(d => d.state).volume == 40));
+                Assert.Equal(40, volume.Volume);
+            }
+        }
+
+        /// <summary>
+        /// The configuration service as the program has it: in the container, started against the
+        /// engine, with the engine's settings and audio devices read.
+        /// </summary>
+        private static IConfigurationService StartConfiguration()
+        {
+            ConfigurationService config = new ConfigurationService();
+            List<string> added = new List<string>();
+            config.SettingAdded += (sender, e) => added.Add(e.SettingName);
+            config.SettingUpdated += (sender, e) => { };
+            config.ConfigSvcStateChanged += (sender, e) => { };
+            ServiceLocator.Current.GetInstance<IUnityContainer>().RegisterInstance<IConfigurationService>(config);
+            config.Start("en");
+            Assert.True(SessionHarness.PumpUntil(() => added.Contains("AudioSettings") && added.Contains("MessagingAppPhoneNumber")));
+            return config;
         }
     }
 }
