@@ -55,6 +55,8 @@ namespace EngineStandIn
 
         private readonly Dictionary<int, CallHistoryData> calls = new Dictionary<int, CallHistoryData>();
 
+        private readonly List<CallHistoryData> callLog = new List<CallHistoryData>();
+
         private readonly ManualResetEvent shutdown = new ManualResetEvent(false);
 
         private TcpListener listener;
@@ -62,6 +64,20 @@ namespace EngineStandIn
         private readonly Dictionary<int, int> conferences = new Dictionary<int, int>();
 
         private readonly Dictionary<string, List<string>> imParticipants = new Dictionary<string, List<string>>();
+
+        private readonly List<DeviceStatus> audioDevices = new List<DeviceStatus>();
+
+        private SetAudioDevicesRequest audioChoice;
+
+        private readonly string[] cameras = { "Stand-in camera", "Stand-in second camera" };
+
+        private readonly Dictionary<string, Timer> metricMonitors = new Dictionary<string, Timer>();
+
+        private readonly List<NetworkStream> clients = new List<NetworkStream>();
+
+        private bool acquireCamera;
+
+        private SearchDirectory searchDirectory = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
 
         private int lastConnectionId;
 
@@ -91,6 +107,13 @@ namespace EngineStandIn
                 }
 
                 this.settings[parts[1]] = new Parameter { name = parts[1], value = value };
+            }
+
+            // Two devices of each kind; the first is the active one until the client chooses.
+            foreach (string type in new[] { "playback", "microphone", "ringer" })
+            {
+                this.audioDevices.Add(new DeviceStatus { guid = "standin-" + type, type = type, name = "Stand-in " + type, available = true, state = true, volume = 50, volumeSpecified = true });
+                this.audioDevices.Add(new DeviceStatus { guid = "standin-headset-" + type, type = type, name = "Stand-in headset", available = true, volume = 50, volumeSpecified = true });
             }
 
             foreach (string line in ReadLines(Path.Combine(directory, "contacts.txt")))
@@ -129,6 +152,15 @@ namespace EngineStandIn
         {
             this.shutdown.Set();
             this.listener.Stop();
+            lock (this.syncLock)
+            {
+                foreach (Timer monitor in this.metricMonitors.Values)
+                {
+                    monitor.Dispose();
+                }
+
+                this.metricMonitors.Clear();
+            }
         }
 
         /// <summary>
@@ -190,6 +222,10 @@ namespace EngineStandIn
                 foreach (Parameter p in ((SetSettingsRequest)msg).data ?? new Parameter[0])
                 {
                     this.settings[p.name] = p;
+                    if (p.name == "VideoPreferredCamera" && p.value != null && this.cameras.Contains(p.value.stringValue))
+                    {
+                        replies.Add(new CameraSelectionChangeEvent { selectedCamera = p.value.stringValue, acquireCameraMode = this.acquireCamera });
+                    }
                 }
             }
             else if (msg is LoginRequest)
@@ -269,7 +305,7 @@ namespace EngineStandIn
             }
             else if (msg is GetCallHistoryEntriesRequest)
             {
-                ((GetCallHistoryEntriesResponse)response).callHistoryList = new CallHistoryList { callHistoryData = this.calls.Values.ToArray() };
+                ((GetCallHistoryEntriesResponse)response).callHistoryList = new CallHistoryList { callHistoryData = this.callLog.ToArray() };
             }
             else if (msg is CreateSessionRequest)
             {
@@ -293,7 +329,14 @@ namespace EngineStandIn
             else if (msg is AcceptSessionRequest)
             {
                 AcceptSessionRequest accept = (AcceptSessionRequest)msg;
+                ((AcceptSessionResponse)response).connectionId = accept.connectionId;
                 replies.Add(new EstablishedEvent { connectionId = accept.connectionId, lineId = 1, mediaType = accept.type });
+            }
+            else if (msg is JoinSessionRequest)
+            {
+                JoinSessionRequest join = (JoinSessionRequest)msg;
+                ((JoinSessionResponse)response).connectionId = join.connectionId;
+                replies.Add(new EstablishedEvent { connectionId = join.connectionId, lineId = 1, mediaType = join.type });
             }
             else if (msg is EndSessionRequest || msg is DenySessionRequest)
             {
@@ -305,15 +348,14 @@ namespace EngineStandIn
                 else
                 {
                     ((DenySessionResponse)response).connectionId = connectionId;
+                    if (this.calls.ContainsKey(connectionId))
+                    {
+                        // An incoming call that is ignored is logged as missed.
+                        this.calls[connectionId].missed = true;
+                    }
                 }
 
-                CallHistoryData entry;
-                if (this.calls.TryGetValue(connectionId, out entry))
-                {
-                    entry.duration = Now() - entry.startTime;
-                }
-
-                replies.Add(new SessionEndedEvent { connectionId = connectionId, cause = "normal" });
+                this.EndCall(connectionId, "normal", replies);
             }
             else if (msg is HoldSessionRequest)
             {
@@ -331,10 +373,10 @@ namespace EngineStandIn
             {
                 TransferSessionRequest transfer = (TransferSessionRequest)msg;
                 ((TransferSessionResponse)response).connectionId = transfer.connectionId;
-                replies.Add(new SessionEndedEvent { connectionId = transfer.connectionId, cause = "transferred" });
+                this.EndCall(transfer.connectionId, "transferred", replies);
                 if (transfer.transferTargetConnectionIdSpecified)
                 {
-                    replies.Add(new SessionEndedEvent { connectionId = transfer.transferTargetConnectionId, cause = "transferred" });
+                    this.EndCall(transfer.transferTargetConnectionId, "transferred", replies);
                 }
             }
             else if (msg is CreateConferenceRequest)
@@ -348,7 +390,7 @@ namespace EngineStandIn
                 created.conferenceIdSpecified = true;
                 created.connectionId = connectionId;
                 created.connectionIdSpecified = true;
-                Conference conference = new Conference { conferenceName = "Conference " + conferenceId, participantIds = new string[0] };
+                Conference conference = new Conference { conferenceName = "Conference " + conferenceId, participantIds = new string[0], webConferenceURI = this.WebCollabAddress(conferenceId) };
                 replies.Add(new ConferenceCreatedEvent { conferenceId = conferenceId, conference = conference });
                 replies.Add(new ConferenceUpdatedEvent { conferenceId = conferenceId, conference = conference });
                 replies.Add(new SessionUpdatedEvent { connectionId = connectionId, conferenceId = conferenceId, conferenceIdSpecified = true, mediaType = create.mediaType, propertyList = new[] { new Property { name = "isfocus", value = "true" } } });
@@ -368,7 +410,7 @@ namespace EngineStandIn
                 CallHistoryData call;
                 string address = this.calls.TryGetValue(move.connectionId, out call) ? call.remoteUsers[0].farEndAddress : move.phoneNumberToAdd;
                 replies.Add(new ConferenceParticipantEnteredEvent { conferenceId = move.conferenceId, participants = new[] { this.Participant(address) } });
-                replies.Add(new SessionEndedEvent { connectionId = move.connectionId, cause = "merged" });
+                this.EndCall(move.connectionId, "merged", replies);
             }
             else if (msg is AddParticipantRequest)
             {
@@ -389,6 +431,8 @@ namespace EngineStandIn
             else if (msg is MuteParticipantRequest)
             {
                 MuteParticipantRequest mute = (MuteParticipantRequest)msg;
+                ((MuteParticipantResponse)response).conferenceId = mute.conferenceId;
+                ((MuteParticipantResponse)response).participantIds = mute.participantIds;
                 foreach (string participantId in mute.participantIds ?? new string[0])
                 {
                     replies.Add(new ConferenceParticipantUpdatedEvent { conferenceId = mute.conferenceId, participant = new ConferenceParticipant { participantId = participantId, participantAudioMuted = mute.muteState, participantAudioMutedSpecified = true, participationState = ConferenceParticipationState.TYPE.CONNECTED } });
@@ -407,12 +451,14 @@ namespace EngineStandIn
             else if (msg is ChangeConferenceAttributeRequest)
             {
                 ChangeConferenceAttributeRequest change = (ChangeConferenceAttributeRequest)msg;
+                ((ChangeConferenceAttributeResponse)response).conferenceId = change.conferenceId;
                 replies.Add(new ConferenceUpdatedEvent
                 {
                     conferenceId = change.conferenceId,
                     conference = new Conference
                     {
                         participantIds = new string[0],
+                        webConferenceURI = this.WebCollabAddress(change.conferenceId),
                         conferenceLocked = change.enableLock,
                         conferenceLockedSpecified = change.enableLockSpecified,
                         conferenceLectureOn = change.lectureMode,
@@ -423,6 +469,20 @@ namespace EngineStandIn
                         conferenceContinueAfterModeratorHangupSpecified = change.continueAfterModeratorHangupSpecified
                     }
                 });
+            }
+            else if (msg is AcceptConferenceRequest)
+            {
+                AcceptConferenceRequest accept = (AcceptConferenceRequest)msg;
+                int connectionId;
+                if (!this.conferences.TryGetValue(accept.conferenceId, out connectionId))
+                {
+                    response.statusCode = (int)ReturnCode.RC_NOT_FOUND;
+                    return;
+                }
+
+                ((AcceptConferenceResponse)response).conferenceId = accept.conferenceId;
+                replies.Add(new ConferenceCreatedEvent { conferenceId = accept.conferenceId, conference = new Conference { conferenceName = "Conference " + accept.conferenceId, participantIds = new string[0], webConferenceURI = this.WebCollabAddress(accept.conferenceId) } });
+                replies.Add(new EstablishedEvent { connectionId = connectionId, conferenceId = accept.conferenceId, conferenceIdSpecified = true, lineId = 1, mediaType = accept.mediaType });
             }
             else if (msg is EndConferenceRequest)
             {
@@ -488,18 +548,196 @@ namespace EngineStandIn
             else if (msg is GetAudioDevicesRequest)
             {
                 GetAudioDevicesResponse devices = (GetAudioDevicesResponse)response;
-                devices.playbackList = new[] { new DeviceStatus { guid = "standin-playback", name = "Stand-in speaker", available = true, volume = 50, volumeSpecified = true } };
-                devices.microphoneList = new[] { new DeviceStatus { guid = "standin-microphone", name = "Stand-in microphone", available = true, volume = 50, volumeSpecified = true } };
-                devices.ringerList = new[] { new DeviceStatus { guid = "standin-ringer", name = "Stand-in ringer", available = true, volume = 50, volumeSpecified = true } };
+                devices.playbackList = this.audioDevices.Where(d => d.type == "playback").ToArray();
+                devices.microphoneList = this.audioDevices.Where(d => d.type == "microphone").ToArray();
+                devices.ringerList = this.audioDevices.Where(d => d.type == "ringer").ToArray();
+                if (this.audioChoice != null)
+                {
+                    devices.enableRingerDevice = this.audioChoice.enableRingerDevice;
+                    devices.enableRingerDeviceSpecified = this.audioChoice.enableRingerDeviceSpecified;
+                    devices.enableRingViaSecondDevice = this.audioChoice.enableRingViaSecondDevice;
+                    devices.enableRingViaSecondDeviceSpecified = this.audioChoice.enableRingViaSecondDeviceSpecified;
+                }
+            }
+            else if (msg is SetAudioDevicesRequest)
+            {
+                this.audioChoice = (SetAudioDevicesRequest)msg;
+                foreach (DeviceStatus device in this.audioDevices)
+                {
+                    string chosen = device.type == "playback" ? this.audioChoice.playbackDeviceGUID : device.type == "ringer" ? this.audioChoice.ringerDeviceGUID : this.audioChoice.recordDeviceGUID;
+                    device.state = string.IsNullOrEmpty(chosen) ? device.state : device.guid == chosen;
+                }
+            }
+            else if (msg is SetVolumeRequest)
+            {
+                SetVolumeRequest volume = (SetVolumeRequest)msg;
+                DeviceStatus device = this.audioDevices.FirstOrDefault(d => d.guid == volume.deviceGUID && d.type == AudioDeviceType.GetNameFromType(volume.deviceType));
+                if (device == null)
+                {
+                    response.statusCode = (int)ReturnCode.RC_NOT_FOUND;
+                    return;
+                }
+
+                device.volume = volume.volume;
+                replies.Add(new VolumeUpdatedEvent { deviceType = device.type, deviceName = device.name, deviceGUID = device.guid, volume = device.volume });
             }
             else if (msg is GetVideoCameraInfoRequest)
             {
-                ((GetVideoCameraInfoResponse)response).selectedCamera = "Stand-in camera";
-                ((GetVideoCameraInfoResponse)response).cameraList = new[] { "Stand-in camera" };
+                ((GetVideoCameraInfoResponse)response).selectedCamera = this.settings["VideoPreferredCamera"].value.stringValue;
+                ((GetVideoCameraInfoResponse)response).cameraList = this.cameras;
+            }
+            else if (msg is SetCameraAcquireModeRequest)
+            {
+                this.acquireCamera = ((SetCameraAcquireModeRequest)msg).acquireCamera;
+            }
+            else if (msg is ChangeSessionVideoRequest)
+            {
+                ChangeSessionVideoRequest change = (ChangeSessionVideoRequest)msg;
+                VideoInformation[] streams = change.videoInformation ?? new VideoInformation[0];
+                ((ChangeSessionVideoResponse)response).videoInformation = streams;
+                VideoActivityInformation[] activity = streams.Select(v => new VideoActivityInformation { videoActive = true, videoHold = false, videoHoldSpecified = true, videoInformation = v }).ToArray();
+                replies.Add(new SessionMediaVideoActivityEvent
+                {
+                    connectionId = change.connectionId,
+                    conferenceId = change.conferenceId,
+                    videoActivityInfo = activity.Length > 0 ? activity : new[] { new VideoActivityInformation { videoActive = false, videoInformation = new VideoInformation() } }
+                });
+            }
+            else if (msg is MuteSessionRequest || msg is UnmuteSessionRequest)
+            {
+                MuteSessionRequest mute = msg as MuteSessionRequest;
+                UnmuteSessionRequest unmute = msg as UnmuteSessionRequest;
+                int connectionId = mute != null ? mute.connectionId : unmute.connectionId;
+                bool video = (mute != null ? mute.type : unmute.type) == MediaType.TYPE.VIDEO;
+                if (mute != null)
+                {
+                    ((MuteSessionResponse)response).connectionId = connectionId;
+                }
+                else
+                {
+                    ((UnmuteSessionResponse)response).connectionId = connectionId;
+                }
+
+                replies.Add(video
+                    ? new MuteStateEvent { connectionId = connectionId, videoMuted = mute != null, videoMutedSpecified = true }
+                    : new MuteStateEvent { connectionId = connectionId, audioMuted = mute != null, audioMutedSpecified = true });
+            }
+            else if (msg is StartMetricMonitorRequest)
+            {
+                string query = ((StartMetricMonitorRequest)msg).XPathQuery ?? "";
+                if (!this.metricMonitors.ContainsKey(query))
+                {
+                    this.metricMonitors[query] = new Timer(state => this.SendMetrics(), null, 1000, 1000);
+                }
+            }
+            else if (msg is EndMetricMonitorRequest)
+            {
+                Timer monitor;
+                if (this.metricMonitors.TryGetValue(((EndMetricMonitorRequest)msg).XPathQuery ?? "", out monitor))
+                {
+                    monitor.Dispose();
+                    this.metricMonitors.Remove(((EndMetricMonitorRequest)msg).XPathQuery ?? "");
+                }
             }
             else if (msg is GetSearchDirectoryRequest)
             {
-                ((GetSearchDirectoryResponse)response).searchDir = new SearchDirectory { id = 1, name = "Stand-in directory", address = "127.0.0.1", port = 389, type = DirectoryType.TYPE.ACTIVEDIRECTORY, bindOption = LDAPBindOptions.TYPE.SIMPLE };
+                ((GetSearchDirectoryResponse)response).searchDir = this.searchDirectory;
+            }
+            else if (msg is ChangeSearchDirectoryRequest)
+            {
+                this.searchDirectory = ((ChangeSearchDirectoryRequest)msg).searchDir ?? this.searchDirectory;
+            }
+        }
+
+        /// <summary>
+        /// The web collaboration address of a conference, on the SIP domain; the client adds its
+        /// locale as a further query parameter.
+        /// </summary>
+        private string WebCollabAddress(int conferenceId)
+        {
+            return string.Format("https://{0}/collab?conference={1}", this.settings["SipDomain"].value.stringValue, conferenceId);
+        }
+
+        /// <summary>
+        /// What a running metric monitor reports each second: the audio metrics of the newest call
+        /// still up, counted from its start (20 ms G.711 packets, none lost).
+        /// </summary>
+        private void SendMetrics()
+        {
+            MediaMetricEvent metrics;
+            lock (this.syncLock)
+            {
+                if (this.calls.Count == 0)
+                {
+                    return;
+                }
+
+                int connectionId = this.calls.Keys.Max();
+                int packets = (int)(Now() - this.calls[connectionId].startTime) * 50;
+                Func<CommonRxTxMediaMetrics> stream = () => new CommonRxTxMediaMetrics { mediaFormat = new MediaFormat { codecString = "G.711" }, mediaState = MediaStates.TYPE.ACTIVE, packetCount = packets, bytesCount = packets * 160 };
+                metrics = new MediaMetricEvent
+                {
+                    connectionId = connectionId,
+                    connectionIdSpecified = true,
+                    audioMediaMetrics = new AudioMediaMetrics
+                    {
+                        sessionMetrics = new SessionMediaMetrics(),
+                        rxMetrics = new AudioRxMediaMetrics { commonRxTx = stream(), recvNetworkQuality = AudioQuality.TYPE.GOOD },
+                        txMetrics = new AudioTxMediaMetrics { commonRxTx = stream() }
+                    }
+                };
+            }
+
+            this.Push(metrics);
+        }
+
+        /// <summary>
+        /// Sends an event that no request answers to every connected client.
+        /// </summary>
+        private void Push(BaseMessage message)
+        {
+            lock (this.clients)
+            {
+                foreach (NetworkStream stream in this.clients)
+                {
+                    try
+                    {
+                        this.Send(stream, new[] { message });
+                    }
+                    catch (IOException)
+                    {
+                        // The client has dropped its connection; its Serve thread removes it.
+                    }
+                }
+            }
+        }
+
+        private void Send(NetworkStream stream, IEnumerable<BaseMessage> messages)
+        {
+            lock (stream)
+            {
+                foreach (BaseMessage message in messages)
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(this.protocol.SerializeAsXML(message) + "\0");
+                    stream.Write(bytes, 0, bytes.Length);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Ends a call: the session ended event and, for a call the stand-in placed or received,
+        /// its entry in the call log and the call history event.
+        /// </summary>
+        private void EndCall(int connectionId, string cause, List<BaseMessage> replies)
+        {
+            replies.Add(new SessionEndedEvent { connectionId = connectionId, cause = cause });
+            CallHistoryData entry;
+            if (this.calls.TryGetValue(connectionId, out entry))
+            {
+                this.calls.Remove(connectionId);
+                entry.duration = Now() - entry.startTime;
+                this.callLog.Add(entry);
+                replies.Add(new CallHistoryEntryEvent { callHistoryEntry = entry });
             }
         }
 
@@ -553,37 +791,48 @@ namespace EngineStandIn
             using (client)
             {
                 NetworkStream stream = client.GetStream();
-                List<byte> pending = new List<byte>();
-                byte[] buffer = new byte[4096];
-                int count;
-                while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+                lock (this.clients)
                 {
-                    for (int i = 0; i < count; i++)
+                    this.clients.Add(stream);
+                }
+
+                try
+                {
+                    List<byte> pending = new List<byte>();
+                    byte[] buffer = new byte[4096];
+                    int count;
+                    while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
                     {
-                        if (buffer[i] != 0)
+                        for (int i = 0; i < count; i++)
                         {
-                            pending.Add(buffer[i]);
-                            continue;
-                        }
+                            if (buffer[i] != 0)
+                            {
+                                pending.Add(buffer[i]);
+                                continue;
+                            }
 
-                        BaseMessage msg = SparkEngine.ParseMessage(Encoding.UTF8.GetString(pending.ToArray()));
-                        pending.Clear();
-                        if (msg == null)
-                        {
-                            continue;
-                        }
+                            BaseMessage msg = SparkEngine.ParseMessage(Encoding.UTF8.GetString(pending.ToArray()));
+                            pending.Clear();
+                            if (msg == null)
+                            {
+                                continue;
+                            }
 
-                        foreach (BaseMessage reply in this.Answer(msg))
-                        {
-                            byte[] bytes = Encoding.UTF8.GetBytes(this.protocol.SerializeAsXML(reply) + "\0");
-                            stream.Write(bytes, 0, bytes.Length);
-                        }
+                            this.Send(stream, this.Answer(msg));
 
-                        if (msg is ShutdownRequest)
-                        {
-                            this.Stop();
-                            return;
+                            if (msg is ShutdownRequest)
+                            {
+                                this.Stop();
+                                return;
+                            }
                         }
+                    }
+                }
+                finally
+                {
+                    lock (this.clients)
+                    {
+                        this.clients.Remove(stream);
                     }
                 }
             }

@@ -16,6 +16,7 @@ namespace SpotlightView.CustomControl
     using Flare.SessionService.Interfaces;
     using SpotlightView.Commands;
     using SpotlightView.CustomControl.Carousel.CustomControl;
+    using SpotlightView.CustomControl.Channel_Buttons;
     using SpotlightView.CustomControl.MessageWindow;
     using SpotlightView.CustomControl.Spotlight.Enum;
     using SpotlightView.Enums;
@@ -72,6 +73,10 @@ namespace SpotlightView.CustomControl
             this.WebCollabController.WebCollabWindowOpened += this.WebCollabWindowOpenedEventHandler;
             this.WebCollabController.WebCollabWindowClosed += this.WebCollabWindowClosedEventHandler;
 
+            this.ChannelButtonsRow.DataContext = new ChannelButtonsViewModel { SpotlightRootPanel = this, WebCollab = this.WebCollabController, ConfigService = configService, LoginService = loginService };
+            this.ChannelButtonsRow.ConfigurationService = configService;
+            this.ChannelButtonsRow.ChannelButtonClicked += this.ChannelButtonClickedEventHandler;
+
             this.sessionService.SessionAdded += this.SessionAddedEventHandler;
             this.sessionService.SessionStateChanged += this.SessionStateChangedEventHandler;
             this.sessionService.MuteStateChanged += this.MuteStateChangedEventHandler;
@@ -113,6 +118,8 @@ namespace SpotlightView.CustomControl
                 {
                     value.FakePerSessionMuteSessionRequestController = this.muteRequestController;
                     value.FlareLogger = this.logger;
+                    this.ChannelButtonsRow.ViewModel.SpotlightRootPanelViewModel = value;
+                    value.InitiateSessionUsingCallingModeRequestEvent += this.InitiateSessionUsingCallingModeRequestEventHandler;
                 }
             }
         }
@@ -250,6 +257,9 @@ namespace SpotlightView.CustomControl
             }
 
             SpotlightViewModel viewModel = slSession.StateMachine.SpotlightController.SpotlightViewModelReference;
+            // A bridged call that is not taken here yet can be picked up from its spotlight.
+            viewModel.CanShowCallPickup = session is IBridgedSession && !((IBridgedSession)session).IsOffHook;
+            viewModel.CallPickupEnabled = viewModel.CanShowCallPickup;
             foreach (IParticipant participant in session.Participants)
             {
                 viewModel.AddParticipant(participant, SpotlightParticipantAddedTriggerType.NetworkSessionEventDriven);
@@ -289,6 +299,7 @@ namespace SpotlightView.CustomControl
             IFlareSession session = slSession.NetworkSession;
             slSession.NetworkSession = null;
             slSession.StopSessionDurationTickTimer();
+            slSession.StateMachine.SpotlightController.SpotlightViewModelReference.CanShowCallPickup = false;
 
             if (session is IAacConference && this.RootPanelDataContext != null)
             {
@@ -428,7 +439,7 @@ namespace SpotlightView.CustomControl
                 case SpotlightActionEnum.MORE_SESSION_OPTIONS:
                     if (this.RootPanelDataContext != null && slSession.NetworkSession != null)
                     {
-                        this.RootPanelDataContext.ShowModeratorControls(slSession.NetworkSession, this.sessionService, slSession, false);
+                        this.RootPanelDataContext.ShowModeratorControls(slSession.NetworkSession, this.sessionService, slSession, true);
                     }
                     break;
                 case SpotlightActionEnum.REQUEST_OPEN_VOICE_DIALPAD:
@@ -788,6 +799,59 @@ namespace SpotlightView.CustomControl
         #endregion
 
         #region Private methods
+
+        /// <summary>
+        /// The dial pad asks for a call of the main spotlight's carousel participants when the
+        /// spotlight has no session yet: one participant gets a two-party call, several an ad hoc
+        /// conference, both made from the occupied spotlight.
+        /// </summary>
+        private void InitiateSessionUsingCallingModeRequestEventHandler(Flare.Framework.Enums.CallingMode callingMode)
+        {
+            SpotlightSession main = this.RootPanelDataContext.SpotlightSessionInMainPosition;
+            if (main == null || main.NetworkSession != null)
+            {
+                return;
+            }
+
+            IList<SpotlightView.CustomControl.Carousel.Interfaces.IDataNode> nodes = main.StateMachine.SpotlightController.SpotlightViewModelReference.CarouselViewModel.Participants;
+            this.logger.Write(TraceEventType.Information, string.Format("SpotlightRootPanel - starting mode={0} for {1} participants of spotlight id={2}", callingMode, nodes.Count, main.Id));
+            if (nodes.Count == 1)
+            {
+                ITwoPartySession session = this.sessionService.CreateOutgoingSessionFromOccupiedSpotlight(main.Id);
+                if (session != null)
+                {
+                    this.sessionService.RequestAddParticipant(session, this.sessionService.CreateParticipant(nodes[0].Uri, nodes[0].Contact == null ? string.Empty : nodes[0].Contact.FullName, nodes[0].Contact));
+                    this.sessionService.RequestStartSession(session, callingMode);
+                }
+            }
+            else if (nodes.Count > 1)
+            {
+                SparkManager.MediaType.TYPE media = callingMode == Flare.Framework.Enums.CallingMode.NormalAudio ? SparkManager.MediaType.TYPE.Audio : SparkManager.MediaType.TYPE.AudioVideoShared;
+                IAacConference conference = this.sessionService.CreateAacConference(true, media, main.Id);
+                if (conference != null)
+                {
+                    this.sessionService.RequestCreateAdHocConference(conference, true, media, main.Id, nodes);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The collaboration button adds collaboration to the main spotlight's call: a conference
+        /// announces it (CollabToggleActionEvent) and opens its collaboration window, a two-party
+        /// call is escalated into a conference with collaboration.
+        /// </summary>
+        private void ChannelButtonClickedEventHandler(object sender, ChannelButtonEventArgs e)
+        {
+            SpotlightSession main = this.GetSpotlightSessionAtPosition(SpotlightPositionEnum.Main);
+            this.logger.Write(TraceEventType.Information, string.Format("SpotlightRootPanel - channel button={0} clickable={1}", e.ButtonType, this.ChannelButtonsRow.ViewModel.isCollabButtonClickable));
+            if (e.ButtonType != ChannelButton.btnCollaboration || main == null || main.NetworkSession == null || !this.ChannelButtonsRow.ViewModel.isCollabButtonClickable)
+            {
+                return;
+            }
+
+            main.NetworkSession.AddCollabMedia();
+            this.WebCollabController.ActivateCollaboration(main);
+        }
 
         private void WebCollabWindowOpenedEventHandler(object sender, EventArgs e)
         {
