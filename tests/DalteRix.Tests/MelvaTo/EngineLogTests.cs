@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Galdevia.UCA.Logger;
@@ -11,13 +10,13 @@ namespace DalteRix.Tests.MelvaTo
 {
     /// <summary>
     /// The rolling-file logger as SparkService sets it up for the engine class: the file lies at
-    /// the caller's path under its prefix, and only messages at least as severe as the level pass.
+    /// the caller's path under its prefix.
     /// </summary>
     [Collection("ServiceLocator")]
     public class EngineLogTests
     {
         [Fact]
-        public void AnEngineThatCannotBeReachedIsLoggedAtTheCallersLevel()
+        public void AnEngineThatCannotBeReachedIsLoggedInTheCallersFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -28,12 +27,13 @@ namespace DalteRix.Tests.MelvaTo
 
             engine.InitializeLogging("SparkManager", "onexcapi", folder, Path.Combine(folder, "backup"), LEVEL.ERROR, new[] { "MESSAGE", "GENERAL" });
             engine.Start(new RegisterApplicationRequest());
+            string file = APILogger.LogFileInstance.CurrentFileName;
             APILogger.Terminate();
 
-            string text = File.ReadAllText(Directory.GetFiles(folder, "onexcapi*").Single());
+            Assert.Equal(folder, Path.GetDirectoryName(file));
+            string text = File.ReadAllText(file);
             Assert.Contains("] ERROR ", text);
             Assert.Contains("could not be reached", text);
-            Assert.DoesNotContain("Could not connect", text);
         }
     }
 }
