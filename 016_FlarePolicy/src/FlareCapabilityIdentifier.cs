@@ -56,25 +56,16 @@ namespace FlarePolicy
         , AllowBlindTransfer 
         , AllowAgentMode
         // Capabilities the other parts query.
-        , AACModeratorOperations
-        , AACWebCollaborationPPMPolicyMoreAAC
-        , AddCall
         , CONFERENCE_BUILD
         , CallHistoryAccessOntoOnexpserver
         , CanDialOut
-        , CapabilityDesktopAsams
         , CapabilityForceLinkAggregation
         , CirrusWSCollaboration
         , CollaborationAllowed
-        , CollaborationEnabled
         , ConferenceAllowModeratedCollabOption
-        , Conferencing
         , ContactPanelLingering
         , ConverencingMeConference
         , FlareCapability_IPOCanSetUserToOnBusy
-        , JoinCall
-        , LaunchConference
-        , ManagePersonalContacts
         , PMAvailable
         , RequestAddAudioShare
         , SHOW_ADDRESS_IN_PARTICIPANT_NAME
@@ -129,6 +120,15 @@ namespace FlarePolicy
         , CreateAdHocConference = AdhocConferences
         , Video = VideoCalls
         , VideoCalling = VideoCalls
+        , AACModeratorOperations = ModeratorControls
+        , AACWebCollaborationPPMPolicyMoreAAC = WebCollab
+        , AddCall = MergeCallToConf
+        , JoinCall = MergeCalls
+        , Conferencing = AdhocConferences
+        , LaunchConference = IPOAdhocConference
+        , ManagePersonalContacts = IPOExpandedPersonalContactCard
+        , CapabilityDesktopAsams = AllowChangePassword
+        , CollaborationEnabled = WebCollab
     }
   
 }
