@@ -296,10 +296,10 @@ namespace EngineStandIn
                 replies.Add(new ConferenceUpdatedEvent { conferenceId = conferenceId, conference = conference });
                 replies.Add(new SessionUpdatedEvent { connectionId = connectionId, conferenceId = conferenceId, conferenceIdSpecified = true, mediaType = create.mediaType, propertyList = new[] { new Property { name = "isfocus", value = "true" } } });
                 replies.Add(new EstablishedEvent { connectionId = connectionId, conferenceId = conferenceId, conferenceIdSpecified = true, lineId = 1, mediaType = create.mediaType });
-                // The local user enters the conference it made, as its moderator.
+                // The local user enters the conference it made, as its moderator if it asked to be.
                 ConferenceParticipant local = this.Participant(this.userName ?? "local");
                 local.localUser = true;
-                local.participantModerator = true;
+                local.participantModerator = create.isModerator;
                 local.participantModeratorSpecified = true;
                 replies.Add(new ConferenceParticipantEnteredEvent { conferenceId = conferenceId, participants = new[] { local } });
             }
