@@ -1756,7 +1756,7 @@ namespace Flare.SessionService
         {
             if (SessionState.Active == this.CallState)
             {
-                this.AddParticipantToBeAdded(dialedOutAddress, contact);
+                this.InviteParticipant(dialedOutAddress, contact);
             }
             else
             {

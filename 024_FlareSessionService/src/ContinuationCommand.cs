@@ -112,10 +112,10 @@ namespace Flare.SessionService
 
                         this.Service.SparkResponseReceived(conference, SparkResponseStatusType.ContinuationCommandEventSuccess, responseData);
 
-                        // The confirming event is also passed on as a bridge-start success for the
-                        // conference.
+                        // The confirming event is passed on as a conference update, as the other
+                        // attribute commands do, so the conference takes the new value.
                         CommandResponseHandler.HandleCommandRequestResponse(new FlareCreateConferenceResponse(conference,
-                            conferenceUpdatedEvent, SparkResponseStatusType.StartConfBridgeSuccess));
+                            conferenceUpdatedEvent, SparkResponseStatusType.SET_CONFERENCE_ATTRIBUTE_EVENT_SUCESS));
 
                         // True tells the caller the event was used by this command.
                         return true;

@@ -925,6 +925,12 @@ namespace Flare.SessionService
                     session.IsVideo = false;
                 }
                 service.ChangeState(session, SessionState.ESTABLISHED);
+                // The engine names the far end as the call is answered.
+                if (session is ITwoPartySession && session.Participants.Count > 0)
+                {
+                    IParticipant remote = session.Participants[0];
+                    service.ProcessSessionParticipantUpdated(session, remote, ((Participant)remote).Update(establishedEvent.remoteUserName, null));
+                }
                 // Monitoring asks for video metrics only when the session is video; the
                 // pipe-separated list names the metric groups.
                 service.RequestStartMediaMonitoring(session.IsVideo ? "audioMediaMetrics|videoMediaMetrics" : "audioMediaMetrics");

@@ -1841,8 +1841,8 @@ namespace Flare.SessionService
         }
 
         /// <summary>
-        /// Held is reported twice: once as a conference property change and once as a session state
-        /// change to Held. Resuming reports only the property change.
+        /// Held and resumed are each reported twice: once as a conference property change and once
+        /// as a session state change.
         /// </summary>
         private void NotifyConferenceHeld(IAacConference conference, List<ConferenceProperties> heldProperty)
         {
@@ -1856,6 +1856,10 @@ namespace Flare.SessionService
         private void NotifyConferenceResumed(IAacConference conference, List<ConferenceProperties> unheldProperty)
         {
             NotifyConferenceChanged(conference, unheldProperty);
+
+            var previousState = conference.CurrentState;
+            conference.CurrentState = SessionState.RESUMED;
+            NotifySessionStateChange(conference, SessionState.RESUMED, previousState, SessionError.None);
         }
 
         private void NotifySessionObjectChanged(IFlareSession newSession, IFlareSession oldSession)

@@ -761,7 +761,8 @@ namespace Flare.SessionService.Service
         /// <param name="currentState"></param>
         private void UpdateStateDependentProperties(SessionState currentState)
         {
-            // CurrentState is the only input here. OnHold and Established set IsHeld.
+            // CurrentState is the only input here. OnHold sets IsHeld; Established and OffHold
+            // (resumed) clear it.
             // ConferenceEstablished marks a merge as pending, and the three conference control
             // states clear that mark. Other states leave both flags untouched.
             switch (currentState)
@@ -771,6 +772,7 @@ namespace Flare.SessionService.Service
                     break;
 
                 case SessionState.Established:
+                case SessionState.OffHold:
                     IsHeld = false;
                     break;
 

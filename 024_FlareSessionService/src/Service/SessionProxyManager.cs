@@ -116,7 +116,7 @@ namespace Flare.SessionService.Service
         public int GetAvailableLineCount()
         {
             Value setting = ServiceLocator.Current.GetInstance<IConfigurationService>().GetSettingByName(SessionParams.MaxSessionAppearances);
-            int numberOfLines = setting != null ? setting.intValue : DefaultNumberOfLines;
+            int numberOfLines = setting != null && setting.intValueSpecified ? setting.intValue : DefaultNumberOfLines;
             int available = numberOfLines - this.ActiveSessionCount();
             return available > 0 ? available : 0;
         }

@@ -121,5 +121,6 @@ namespace DalteRix.Tests.Session
                 Assert.Same(session, harness.Service.GetSessionFromConnectionId(session.ConnectionId));
             }
         }
+
     }
 }

@@ -22,7 +22,11 @@ namespace DalteRix.Tests.Session
                 Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
                 Assert.True(session.ConnectionId > 0);
                 Assert.Same(session, harness.Service.GetSessionFromConnectionId(session.ConnectionId));
-                Assert.Equal("2002", session.Participants.Single().UriHandle);
+                IParticipant remote = session.Participants.Single();
+                Assert.Equal("2002", remote.UriHandle);
+                // The engine names the far end as the call is answered.
+                Assert.Equal(Flare.Framework.Enums.ParticipationState.Connected, remote.ParticipationState);
+                Assert.False(string.IsNullOrWhiteSpace(remote.DisplayName) || remote.DisplayName == "2002");
                 Assert.Contains(session.Proxy, harness.ProxyManager.SessionsManaged);
             }
         }
@@ -59,6 +63,7 @@ namespace DalteRix.Tests.Session
 
                 harness.Service.RequestUnHoldSession(session);
                 Assert.True(harness.Reached(session, SessionState.RESUMED));
+                Assert.False(session.IsHeld);
                 Assert.Contains(harness.States, e => e.Session == session && e.CurrentState == SessionState.UNHOLDING);
             }
         }

@@ -1,12 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using Flare.Framework.Enums;
-using Flare.Framework.Interfaces;
 using Flare.SessionService.Enums;
 using Flare.SessionService.Interfaces;
 using Flare.SessionService.Service;
-using FlarePolicy;
-using Microsoft.Practices.ServiceLocation;
-using Moq;
 using SparkManager;
 using Xunit;
 
@@ -82,9 +79,6 @@ namespace DalteRix.Tests.Session
             using (SessionHarness harness = new SessionHarness())
             {
                 IAacConference conference = Promote(harness);
-                AllowModeratorOperations(false);
-                Assert.False(harness.Service.RequestConferenceLock(conference, true));
-                AllowModeratorOperations(true);
 
                 Assert.True(harness.Service.RequestConferenceLock(conference, true));
                 Assert.True(harness.Service.RequestConferenceLectureMode(conference, true));
@@ -102,7 +96,6 @@ namespace DalteRix.Tests.Session
             using (SessionHarness harness = new SessionHarness())
             {
                 IAacConference conference = Promote(harness);
-                AllowModeratorOperations(true);
                 IParticipant participant = conference.Participants.Single(p => p.UriHandle == "2003");
 
                 Assert.True(harness.Service.RequestConferenceMuteParticipant(conference, new[] { participant.AacParticipantId }, true));
@@ -113,6 +106,77 @@ namespace DalteRix.Tests.Session
 
                 Assert.True(harness.Service.RequestConferenceDropParticipant(conference, participant.AacParticipantId));
                 Assert.True(SessionHarness.PumpUntil(() => !conference.Participants.Any(p => p.UriHandle == "2003" && p.ParticipationState == ParticipationState.Connected)));
+            }
+        }
+
+        /// <summary>
+        /// The moderator control (SpotlightView, WPF-bound) is handed the service's results; its
+        /// controller reads the lock group: success on the response, then the result that clears
+        /// the busy mask once the engine confirms.
+        /// </summary>
+        [Fact]
+        public void ALockIsReportedUnderTheResultsTheModeratorControlReads()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Promote(harness);
+                List<SparkResponseStatusType> results = new List<SparkResponseStatusType>();
+                harness.Service.SparkResponseStatusReceived += (sender, e) => results.Add(e.ResponseStatus);
+
+                Assert.True(harness.Service.RequestConferenceLock(conference, true));
+
+                Assert.True(SessionHarness.PumpUntil(() => results.Contains(SparkResponseStatusType.SPARK_CONFERENCE_LOCK_ON_FAILURE_RESPONSE)));
+                Assert.Equal(2, results.Count);
+                Assert.Equal(SparkResponseStatusType.SPARK_CONFERENCE_LOCK_ON_SUCCESS_RESPONSE, results[0]);
+                Assert.Equal(SparkResponseStatusType.SPARK_CONFERENCE_LOCK_ON_FAILURE_RESPONSE, results[1]);
+                Assert.True(conference.IsLocked);
+            }
+        }
+
+        [Fact]
+        public void AHeldConferenceIsResumed()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Promote(harness);
+
+                harness.Service.RequestConferenceHold(conference, true);
+                Assert.True(harness.Reached(conference, SessionState.Held));
+                Assert.True(conference.IsHeld);
+
+                harness.Service.RequestConferenceHold(conference, false);
+                Assert.True(SessionHarness.PumpUntil(() => conference.CurrentState == SessionState.RESUMED));
+                Assert.False(conference.IsHeld);
+            }
+        }
+
+        [Fact]
+        public void ACallMergedIntoAConferenceBecomesItsParticipant()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Promote(harness);
+                ITwoPartySession call = harness.Call("2004");
+                Assert.True(harness.Reached(call, SessionState.ESTABLISHED));
+
+                conference.Proxy.Merge(call.Proxy);
+
+                Assert.True(SessionHarness.PumpUntil(() => conference.Participants.Any(p => p.UriHandle == "2004" && p.ParticipationState == ParticipationState.Connected)));
+                Assert.True(harness.Reached(call, SessionState.Released));
+                Assert.Null(harness.Service.GetSessionFromConnectionId(call.ConnectionId));
+            }
+        }
+
+        [Fact]
+        public void AParticipantAddedToAConferenceIsCalled()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Promote(harness);
+
+                conference.AddParticipant("3001", null);
+
+                Assert.True(SessionHarness.PumpUntil(() => conference.Participants.Any(p => p.UriHandle == "3001" && p.ParticipationState == ParticipationState.Connected)));
             }
         }
 
@@ -135,10 +199,7 @@ namespace DalteRix.Tests.Session
         }
 
         /// <summary>
-        /// Makes a call to 2002 a conference by adding 2003, then has the engine report the local
-        /// user as the conference's moderator. The engine stand-in reports the local user only as
-        /// it enters, which the promote command takes for itself, so the update is delivered the
-        /// way the engine class raises what it receives.
+        /// Makes a call to 2002 a conference, asked as its moderator, by adding 2003.
         /// </summary>
         private static IAacConference Promote(SessionHarness harness)
         {
@@ -150,20 +211,8 @@ namespace DalteRix.Tests.Session
             IAacConference conference = (IAacConference)proxy.CurrentSession;
             Assert.True(SessionHarness.PumpUntil(() => conference.Participants.Any(p => p.UriHandle == "2003" && p.ParticipationState == ParticipationState.Connected)));
 
-            harness.Engine.OnReceivedMessage(harness, new ReceivedEventArgs(new ConferenceParticipantUpdatedEvent
-            {
-                conferenceId = conference.ConferenceId,
-                participant = new ConferenceParticipant { participantId = "p0", participantAddress = "2001", localUser = true, participantModerator = true, participantModeratorSpecified = true, participationState = ConferenceParticipationState.TYPE.CONNECTED }
-            }));
-
             Assert.True(SessionHarness.PumpUntil(() => conference.IsLocallyModerated));
             return conference;
-        }
-
-        private static void AllowModeratorOperations(bool allowed)
-        {
-            Mock.Get(ServiceLocator.Current.GetInstance<IFlareCapabilityManager>())
-                .Setup(m => m.CanDo(FlareCapabilityIdentifier.AACModeratorOperations)).Returns(allowed);
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Threading;
+using DalteRix.Client.Library.Events;
+using DalteRix.Client.Library.Module;
 using EngineStandIn;
 using Flare.AggregatedContactsService.Interfaces;
 using Flare.ConfigurationService.Interfaces;
@@ -16,6 +18,7 @@ using Flare.SessionService.Service;
 using Flare.VideoService.Interfaces;
 using FlarePolicy;
 using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.ServiceLocation;
 using Moq;
 using SparkManager;
@@ -46,18 +49,26 @@ namespace DalteRix.Tests.Session
             IUnityContainer container = new UnityContainer();
             container.RegisterInstance<IUnityContainer>(container);
             container.RegisterInstance<IEngine>(this.Engine);
-            container.RegisterInstance<IEventAggregator>(new EventAggregator());
+            EventAggregator eventAggregator = new EventAggregator();
+            container.RegisterInstance<IEventAggregator>(eventAggregator);
             container.RegisterInstance<ILogger>(new Mock<ILogger>().Object);
             container.RegisterInstance<ILoginService>(new Mock<ILoginService>().Object);
             container.RegisterInstance<IConfigurationService>(new Mock<IConfigurationService>().Object);
             container.RegisterInstance<IAggregatedContactsService>(new Mock<IAggregatedContactsService>().Object);
             container.RegisterInstance<IAdapterService>(new Mock<IAdapterService>().Object);
             container.RegisterInstance<IVideoService>(new Mock<IVideoService>().Object);
-            container.RegisterInstance<IFlareCapabilityManager>(new Mock<IFlareCapabilityManager>().Object);
             container.RegisterInstance<IReflectionUtility>(new Flare.Framework.Utility.ReflectionUtility());
             container.RegisterType<ISessionProxyManager, SessionProxyManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<ISessionService, SessionService>(new ContainerControlledLifetimeManager());
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+
+            // The capabilities as the policies grant them: the policy module applies the base and
+            // Aura policies once the main module reports loaded, as at the program's start.
+            container.RegisterInstance<IFlareCapabilityManager>(new FlareCapabilityManager());
+            ModuleCatalog catalog = new ModuleCatalog();
+            catalog.AddModule(new ModuleInfo(FlareModuleIdentifier.PolicyModule, typeof(PolicyModule).AssemblyQualifiedName));
+            new PolicyModule(null, eventAggregator, catalog).Initialize();
+            eventAggregator.GetEvent<MainModuleLoadedEvent>().Publish(new ExtendedModuleInfo { ModuleInfo = new ModuleInfo(FlareModuleIdentifier.MainModule, FlareModuleIdentifier.MainModule) });
 
             this.Engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
             this.Service = (SessionService)ServiceLocator.Current.GetInstance<ISessionService>();

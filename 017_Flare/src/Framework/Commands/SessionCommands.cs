@@ -326,7 +326,7 @@ namespace Flare.Framework.Commands
         {
             return new CreateSessionRequest
             {
-                remoteAddress = this.Session.SessionRemoteAddress,
+                remoteAddress = this.Session.Participants[0].UriHandle,
                 mediaType = this.Session.IsVideo ? MediaType.TYPE.VIDEO : MediaType.TYPE.AUDIO,
                 applyDialingRules = this.isDialingRuleApplied,
                 applyDialingRulesSpecified = true

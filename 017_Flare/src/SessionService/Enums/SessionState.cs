@@ -78,7 +78,6 @@ namespace Flare.SessionService.Enums
         InConference,
         InLockout,
         InPromoteToConference,
-        InUse,
         InboundRinging,
         InitialOffering,
         InitializationError,
@@ -144,6 +143,7 @@ namespace Flare.SessionService.Enums
         ENDING = Ending,
         TERMINATING = Terminating,
         TERMINATED = Terminated,
-        InCall = Active
+        InCall = Active,
+        InUse = Active
     }
 }

@@ -674,12 +674,12 @@ namespace Flare.SessionService.Service.Commands
         private readonly SessionPropertyListUtility sessionPropertyUtil = new SessionPropertyListUtility();
 
         // Constructors
-        internal CreateConferenceCommand(ICommandResponseHandler commandResponseHandler, IConference conference, MediaType.TYPE mediaType, MediaDirection.TYPE videoDirection, ILogger logger, VideoConferenceSetupModel remoteVideoWindows)
+        internal CreateConferenceCommand(ICommandResponseHandler commandResponseHandler, IConference conference, MediaType.TYPE mediaType, MediaDirection.TYPE videoDirection, ILogger logger, VideoConferenceSetupModel remoteVideoWindows, bool isModerator = false)
             : base(logger)
         {
             CommandResponseHandler = commandResponseHandler;
             this.conference = (AacConference)conference;
-            CurrentRequest = new Flare.SessionService.Service.Requests.CreateConferenceRequest(this, mediaType, videoDirection, remoteVideoWindows);
+            CurrentRequest = new Flare.SessionService.Service.Requests.CreateConferenceRequest(this, mediaType, videoDirection, remoteVideoWindows, isModerator);
         }
 
         #region FlowMessage Implementation

@@ -125,7 +125,8 @@ namespace Flare.SessionService.Service.Commands
                 mediaType,
                 videoDirection,
                 logger,
-                Service.CurrentRemoteVideoWindows));
+                Service.CurrentRemoteVideoWindows,
+                isModerator));
 
             commandsQueue.Enqueue(new MergeP2PToConferenceCommand(Service, this, targetConference, p2pTarget, logger));
 

@@ -109,7 +109,7 @@ namespace Flare.SessionService.Service.Commands
 			commandsQueue.Enqueue(new CreateConferenceCommand(this
 				, targetConference, mediaType, p2pToPromote.IsVideoMuted
 					? MediaDirection.TYPE.SENDONLY
-					: MediaDirection.TYPE.SENDRECV, logger, Service.CurrentRemoteVideoWindows));
+					: MediaDirection.TYPE.SENDRECV, logger, Service.CurrentRemoteVideoWindows, isModerator));
 
 			var mergeCommand = new MergeP2PToConferenceCommand
 					   (Service, this, targetConference, p2pToPromote, logger);

@@ -126,10 +126,15 @@ namespace Flare.SessionService.Service.OperationalCapability
         }
 
         /// <summary>
-        /// Re-evaluates every capability from the owner's current state.
+        /// Re-evaluates every capability from the owner's current state: each owner property the
+        /// updater depends on is handled as if it had just changed.
         /// </summary>
         protected virtual void UpdateAllCapabilities()
         {
+            foreach (System.Reflection.PropertyInfo property in this.CapabilityOwner.GetType().GetProperties())
+            {
+                this.CapabilityOwnerPropertyChangedHandler(this.CapabilityOwner, new PropertyChangedEventArgs(property.Name));
+            }
         }
 
         protected abstract bool IsUpdatorDependentOnProperty(string propertyName);

@@ -14,14 +14,14 @@ namespace Flare.SessionService.Service.Requests
         private const string DefaultConferenceCode = "0";
         private const string DefaultBridgeName = "0";
 
-        internal CreateConferenceRequest(FlowMessage flowMessage, MediaType.TYPE mediaType, MediaDirection.TYPE videoDirection, VideoConferenceSetupModel remoteVideoWindows)
+        internal CreateConferenceRequest(FlowMessage flowMessage, MediaType.TYPE mediaType, MediaDirection.TYPE videoDirection, VideoConferenceSetupModel remoteVideoWindows, bool isModerator)
         {
             FlowMessage = flowMessage;
             SparkManager.CreateConferenceRequest sparkMessage = new SparkManager.CreateConferenceRequest
                 {
                     phoneNumber = DefaultPhoneNumber,
                     conferenceCode = DefaultConferenceCode,
-                    isModerator = false,
+                    isModerator = isModerator,
                     bridgeName = DefaultBridgeName,
                     mediaType = mediaType,
                     targetId = MsgId.Auto
