@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DalteRix.Tests.Services;
 using Flare.Framework.Base;
 using Flare.Framework.Commands;
@@ -24,6 +25,7 @@ namespace DalteRix.Tests.Framework
             ServiceTestSupport.Container(support.ScriptedEngine);
             Mock<ITwoPartySession> session = new Mock<ITwoPartySession>();
             session.SetupProperty(s => s.ConnectionId, 5);
+            session.Setup(s => s.Participants).Returns(new List<IParticipant> { Mock.Of<IParticipant>(p => p.UriHandle == "2002") });
             Mock<ICommandResponseHandler> handler = new Mock<ICommandResponseHandler>();
             CreateP2PSessionCommand command = new CreateP2PSessionCommand(session.Object, true, handler.Object);
 

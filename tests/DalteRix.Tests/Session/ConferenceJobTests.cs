@@ -82,8 +82,9 @@ namespace DalteRix.Tests.Session
 
                 Assert.True(harness.Service.RequestConferenceLock(conference, true));
                 Assert.True(harness.Service.RequestConferenceLectureMode(conference, true));
+                Assert.True(harness.Service.RequestConferenceContinueAfterModeratorHangup(conference, true));
 
-                Assert.True(SessionHarness.PumpUntil(() => conference.IsLocked && conference.IsLectureModeOn));
+                Assert.True(SessionHarness.PumpUntil(() => conference.IsLocked && conference.IsLectureModeOn && conference.ContinueAfterModeratorHangup));
 
                 harness.Service.RequestEndConference(conference, true);
                 Assert.True(harness.Reached(conference, SessionState.ENDED));
@@ -195,6 +196,9 @@ namespace DalteRix.Tests.Session
             target.Proxy.Merge(source.Proxy);
 
             Assert.True(SessionHarness.PumpUntil(() => proxy.CurrentSession is IAacConference));
+            // The source call's line is given up once it has moved in.
+            Assert.True(harness.Reached(source, SessionState.Released));
+            Assert.Null(harness.Service.GetSessionFromConnectionId(source.ConnectionId));
             return (IAacConference)proxy.CurrentSession;
         }
 

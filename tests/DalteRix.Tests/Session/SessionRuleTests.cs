@@ -1,7 +1,11 @@
 using System;
+using Flare.ConfigurationService.Constants;
+using Flare.ConfigurationService.Interfaces;
 using Flare.SessionService;
 using Flare.SessionService.Enums;
 using Flare.SessionService.Interfaces;
+using Microsoft.Practices.ServiceLocation;
+using Moq;
 using SparkManager;
 using Xunit;
 
@@ -29,6 +33,9 @@ namespace DalteRix.Tests.Session
         {
             using (SessionHarness harness = new SessionHarness())
             {
+                // A setting without a value leaves the default of three lines.
+                Mock.Get(ServiceLocator.Current.GetInstance<IConfigurationService>())
+                    .Setup(c => c.GetSettingByName(SessionParams.MaxSessionAppearances)).Returns(new Value());
                 Assert.Equal(3, harness.ProxyManager.GetAvailableLineCount());
                 for (int i = 0; i < 3; i++)
                 {

@@ -296,7 +296,7 @@ namespace Flare.SessionService.Service.Commands
 						CommandResponseHandler.HandleCommandRequestResponse(
 							new FlareAddParticipantResponse(
 								targetConference, participantUpdatedEvent, conferenceParticipant,
-								SparkResponseStatusType.ParticipantUpdatedEventReceivedAsSucess));
+								SparkResponseStatusType.ConferenceParticipantUpdatedEvent));
 						return true;
 					}
 				}
