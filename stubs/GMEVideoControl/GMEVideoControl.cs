@@ -1,31 +1,28 @@
 // Stand-in for the native video renderer control (GMEVideoControl). It renders nothing: the engine
-// draws video into the surface whose settings block m_pGMEVideoControlSettings points at; here the
-// block is allocated but never drawn into.
+// draws video into the surface that m_pGMEVideoControlSettings names; here that is a number unique
+// to each control, which the client hands to the engine as a decimal string.
 using System;
-using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Controls;
 
 namespace GMEVideoControlNamespace
 {
     /// <summary>
-    /// A video surface placed in WPF markup. The engine is given the address of its settings block
-    /// (as a decimal string) to render into.
+    /// A video surface placed in WPF markup. The engine is given its settings handle (as a decimal
+    /// string) to render into.
     /// </summary>
     public class GMEVideoControl : Border
     {
+        private static int lastHandle;
+
         /// <summary>
-        /// Address of the control's native settings block.
+        /// Handle of the control's settings block.
         /// </summary>
         public IntPtr m_pGMEVideoControlSettings;
 
         public GMEVideoControl()
         {
-            this.m_pGMEVideoControlSettings = Marshal.AllocHGlobal(IntPtr.Size);
-        }
-
-        ~GMEVideoControl()
-        {
-            Marshal.FreeHGlobal(this.m_pGMEVideoControlSettings);
+            this.m_pGMEVideoControlSettings = new IntPtr(Interlocked.Increment(ref lastHandle));
         }
     }
 }

@@ -173,6 +173,15 @@ namespace CommonViews.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Send statistics.
+        /// </summary>
+        public static string CallStatistics_SendStatistics {
+            get {
+                return ResourceManager.GetString("CallStatistics_SendStatistics", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to {0} kbps.
         /// </summary>
         public static string CallStatistics_ValueInKilobitsPerSecond {

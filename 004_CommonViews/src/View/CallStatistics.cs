@@ -35,7 +35,13 @@ namespace CommonViews.View
             var tabs = new TabControl();
             tabs.Items.Add(audioTab);
             tabs.Items.Add(videoTab);
-            this.Content = tabs;
+            var sendButton = new Button { Content = Properties.Resources.CallStatistics_SendStatistics };
+            sendButton.SetBinding(Button.CommandProperty, new Binding("SendAudioVideoStatisticsCommand"));
+            var panel = new DockPanel();
+            DockPanel.SetDock(sendButton, Dock.Bottom);
+            panel.Children.Add(sendButton);
+            panel.Children.Add(tabs);
+            this.Content = panel;
         }
 
         [Dependency]

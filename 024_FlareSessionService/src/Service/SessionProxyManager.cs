@@ -198,6 +198,7 @@ namespace Flare.SessionService.Service
             }
 
             this.logger.Write(TraceEventType.Information, "Session added to proxy manager. Session=>{0}", session);
+            this.eventAggregator.GetEvent<SessionServiceChangeEvent>().Publish(new SessionServiceChangeInfo(SessionServiceEventType.Added, proxy));
             return proxy;
         }
 
@@ -238,15 +239,23 @@ namespace Flare.SessionService.Service
         /// </summary>
         private void SessionReleasedHandler(FlareSessionChangeInfo info)
         {
+            IFlareSession proxy;
             lock (this.syncRoot)
             {
-                IFlareSession proxy = this.sessionsManaged.FirstOrDefault(
+                proxy = this.sessionsManaged.FirstOrDefault(
                     s => s == info.Session || (((SessionProxy)s).CurrentSession == info.Session && ((SessionProxy)s).TargetSession == null));
                 if (proxy != null)
                 {
                     this.sessionsManaged.Remove(proxy);
                     this.logger.Write(TraceEventType.Information, "Session removed from proxy manager. Session=>{0}", info.Session);
                 }
+            }
+
+            // The subscribers learn of the removal and of the line it frees outside the lock.
+            if (proxy != null)
+            {
+                this.eventAggregator.GetEvent<SessionServiceChangeEvent>().Publish(new SessionServiceChangeInfo(SessionServiceEventType.Removed, proxy));
+                this.eventAggregator.GetEvent<SessionServiceChangeEvent>().Publish(new SessionServiceChangeInfo(SessionServiceEventType.LinesAvailableChange, this.GetAvailableLineCount()));
             }
         }
 

@@ -73,6 +73,22 @@ namespace SpotlightView.WebCollab
         }
 
         /// <summary>
+        /// When the moderator closes the window of a running web collaboration, it is ended for
+        /// all participants once the moderator agrees.
+        /// </summary>
+        protected override void OnClosed(EventArgs e)
+        {
+            IAacConference conference = this.Session == null ? null : this.Session.NetworkSession as IAacConference;
+            if (conference != null && conference.IsLocallyModerated && conference.IsWebConferenceActive
+                && CustomControls.FlareMessageBox.DisplayMessage(CustomControls.FlareMessageBoxIcon.Attention, Properties.Resources.Prompt_EndCollaboration))
+            {
+                this.sessionService.RequestEndWebCollaboration(conference);
+            }
+
+            base.OnClosed(e);
+        }
+
+        /// <summary>
         /// Closes the window once its conference no longer has web collaboration.
         /// </summary>
         public void OnConferenceStateChanged()

@@ -15,7 +15,7 @@ namespace SpotlightView.WebCollab.Authentication
     /// Manages authentication tokens for collaboration. Tokens are cached by conference ID for reuse, and
     /// refreshed as they approach expiry.
     /// </summary>
-    class AuthenticationTokenManager
+    public class AuthenticationTokenManager
     {
         #region Constants
 
@@ -142,7 +142,7 @@ namespace SpotlightView.WebCollab.Authentication
         /// <summary>
         /// To be used to invalidate all tokens when the server certificate is changed in an in-progress call.
         /// </summary>
-        internal void ForceEraseAllTokens()
+        public void ForceEraseAllTokens()
         {
             lock (tokenDictionary)
             {

@@ -53,6 +53,24 @@ namespace Flare.VideoView.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Pause.
+        /// </summary>
+        internal static string ButtonText_PauseVideo {
+            get {
+                return ResourceManager.GetString("ButtonText_PauseVideo", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Video.
+        /// </summary>
+        internal static string ButtonText_Video {
+            get {
+                return ResourceManager.GetString("ButtonText_Video", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to The camera could not be started.
         /// </summary>
         internal static string Error_AcquireCameraGeneric {

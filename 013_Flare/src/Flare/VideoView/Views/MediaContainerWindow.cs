@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using Flare.Views.VideoView.View;
 using Flare.Views.VideoView.ViewModel;
 
@@ -29,11 +30,23 @@ namespace Flare.VideoView.Views
             }
 
             this.VideoControl = new DualStreamVideoControl();
-            this.VideoControl.DataContext = new DualStreamVideoViewModel();
+            this.VideoControl.ViewModel = new DualStreamVideoViewModel();
             this.CollabMediaComponent = new CollabMediaComponent();
             this.CollabMediaComponent.Visibility = Visibility.Collapsed;
 
+            var videoButton = new Button { Content = Properties.Resources.ButtonText_Video };
+            videoButton.SetBinding(IsEnabledProperty, new Binding("IsVideoButtonEnabled"));
+            videoButton.Click += (sender, e) => this.ViewModel.OnVideoButtonClick();
+            var pauseButton = new Button { Content = Properties.Resources.ButtonText_PauseVideo };
+            pauseButton.SetBinding(IsEnabledProperty, new Binding("IsVideoActive"));
+            pauseButton.Click += (sender, e) => this.ViewModel.OnPauseButtonClick();
+            var buttons = new StackPanel { Orientation = Orientation.Horizontal };
+            buttons.Children.Add(videoButton);
+            buttons.Children.Add(pauseButton);
+
             var panel = new DockPanel();
+            DockPanel.SetDock(buttons, Dock.Bottom);
+            panel.Children.Add(buttons);
             DockPanel.SetDock(this.CollabMediaComponent, Dock.Right);
             panel.Children.Add(this.CollabMediaComponent);
             panel.Children.Add(this.VideoControl);

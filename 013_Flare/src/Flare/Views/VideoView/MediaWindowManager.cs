@@ -911,6 +911,9 @@ namespace Flare.Views.VideoView
                 //set the media window to free if there are no sessions associated with it
                 if (mediaWindows.ViewModel.ConcreteSession == null)
                 {
+                    // The first free window is this one, so its video surfaces are bound into the
+                    // engine before it takes the session.
+                    this.eventAggregator.GetEvent<RegisterVideoControlsEvent>().Publish(null);
                     // the order is important: set the session before calling RefreshAvailableWindowList()
                     logger.Write(TraceEventType.Information, "Attached the new session to a new converged window");
                     mediaWindows.ViewModel.ConcreteSession = session;

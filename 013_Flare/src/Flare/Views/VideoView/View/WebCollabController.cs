@@ -8,7 +8,7 @@ using Galdevia.UCA.Logger;
 using Flare.ConfigurationService.Interfaces;
 using Flare.Framework.CustomEventArgs;
 using Flare.SessionService.Interfaces;
-using Flare.Views.VideoView.Authentication;
+using SpotlightView.WebCollab.Authentication;
 using Framework.Base;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;

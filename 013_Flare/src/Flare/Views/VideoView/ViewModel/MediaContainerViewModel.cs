@@ -273,13 +273,13 @@ namespace Flare.Views.VideoView.ViewModel
         }
 
         /// <summary>
-        /// The session is to become a video conference: the service is asked to escalate it with
-        /// this window's stream layout.
+        /// The service was asked to escalate the session to video: the window shows the request
+        /// as pending until the service answers.
         /// </summary>
         public void OnVideoEscalationRequested(object sender, DataEventArgs<IFlareSession> e)
         {
             this.PendingVideoOperationResponse = true;
-            this.videoService.RequestEscalateVideo(e.Value, new VideoConferenceSetupModel(this.VideoConferenceStreamCount, this.RemoteWindowsData, this.SendWindowsData));
+            this.UpdateMediaButtonState();
         }
 
         public void OnSessionStateChanged(object sender, SessionStatusEventArgs e)
@@ -342,6 +342,37 @@ namespace Flare.Views.VideoView.ViewModel
             this.window.ShowCollaboration(true);
             this.window.Show();
             this.WebCollabController.ActivateCollaboration(session);
+        }
+
+        /// <summary>
+        /// The window's video button: video is added to the shown session, or removed while it is
+        /// active, through the session's proxy.
+        /// </summary>
+        public void OnVideoButtonClick()
+        {
+            if (this.IsVideoActive)
+            {
+                this.SessionProxy.RemoveVideoMedia();
+            }
+            else
+            {
+                this.SessionProxy.AddVideoMedia();
+            }
+        }
+
+        /// <summary>
+        /// The window's pause button: the shown session's video is paused, or resumed while paused.
+        /// </summary>
+        public void OnPauseButtonClick()
+        {
+            if (this.IsLocalVideoPaused)
+            {
+                this.videoService.UnPauseVideoRequest(this.ConcreteSession);
+            }
+            else
+            {
+                this.videoService.PauseVideoRequest(this.ConcreteSession);
+            }
         }
 
         internal void RemoveMediaFromWindow(WindowMedia media)
