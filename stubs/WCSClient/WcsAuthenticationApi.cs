@@ -1,4 +1,6 @@
 // Stand-in for the WCSClient library (not served by any registry): only the members SpotlightView calls.
+// The client names only the server (ProtocolAndHost, from the conference's web conference URI) and
+// no sign-in path, so both requests are posted to the server's root; the form fields tell them apart.
 using System;
 using System.IO;
 using System.Net;
@@ -20,7 +22,7 @@ namespace WCSClient
         public void BeginRequestTokenByMemberLogin(string brandId, string login, string password,
             Action<string, object> success, Action<WebExceptionStatus, string, object> error, object userData)
         {
-            this.BeginRequest("/auth/token/member",
+            this.BeginRequest(
                 string.Format("brandId={0}&login={1}&password={2}", Encode(brandId), Encode(login), Encode(password)),
                 success, error, userData);
         }
@@ -28,7 +30,7 @@ namespace WCSClient
         public void BeginRequestTokenByMeeting(string brandId, string meetingId, string email, string login, string password,
             Action<string, object> success, Action<WebExceptionStatus, string, object> error, object userData)
         {
-            this.BeginRequest("/auth/token/meeting",
+            this.BeginRequest(
                 string.Format("brandId={0}&meetingId={1}&email={2}&login={3}&password={4}", Encode(brandId), Encode(meetingId), Encode(email), Encode(login), Encode(password)),
                 success, error, userData);
         }
@@ -38,10 +40,10 @@ namespace WCSClient
             return HttpUtility.UrlEncode(value ?? string.Empty);
         }
 
-        private void BeginRequest(string path, string form,
+        private void BeginRequest(string form,
             Action<string, object> success, Action<WebExceptionStatus, string, object> error, object userData)
         {
-            var request = (HttpWebRequest)WebRequest.Create(this.ProtocolAndHost + path);
+            var request = (HttpWebRequest)WebRequest.Create(this.ProtocolAndHost + "/");
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
             using (var writer = new StreamWriter(request.GetRequestStream()))
