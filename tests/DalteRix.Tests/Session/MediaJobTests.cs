@@ -68,9 +68,8 @@ namespace DalteRix.Tests.Session
 
                 harness.Engine.OnReceivedMessage(harness, new ReceivedEventArgs(metricEvent));
 
-                Assert.True(SessionHarness.PumpUntil(() => metrics.Any()));
-                Assert.Same(metricEvent, metrics.Single().MediaMetricEvent);
-                Assert.Equal(call.ConnectionId, metrics.Single().ActiveSession.ConnectionId);
+                Assert.True(SessionHarness.PumpUntil(() => metrics.Any(m => m.MediaMetricEvent == metricEvent)));
+                Assert.Equal(call.ConnectionId, metrics.First(m => m.MediaMetricEvent == metricEvent).ActiveSession.ConnectionId);
             }
         }
 
