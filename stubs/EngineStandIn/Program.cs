@@ -3,6 +3,7 @@
 // requests with SparkManager's own message classes and answers each with the responses and events
 // the client waits for, computed from the request. The directory comes from contacts.txt and the
 // settings from settings.txt beside the program. Other arguments of the engine are ignored.
+// Lines typed on standard input raise what only the far end starts (see FarEnd).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,6 +31,17 @@ namespace EngineStandIn
             StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
             standIn.Start(port);
             Console.WriteLine("Engine stand-in listening on 127.0.0.1:{0}", standIn.Port);
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    if (!standIn.FarEnd(line))
+                    {
+                        Console.Error.WriteLine("usage: call N | conference N | im N text | presence N state | custom name [key=value ...]");
+                    }
+                }
+            }) { IsBackground = true }.Start();
             standIn.WaitForShutdown();
             return 0;
         }
@@ -190,6 +202,88 @@ namespace EngineStandIn
             }
 
             return replies;
+        }
+
+        /// <summary>
+        /// Raises for the connected clients what the far end starts, from one command line:
+        /// "call N" (an incoming call), "conference N" (an incoming conference), "im N text" (an
+        /// instant message from N), "presence N state" (a state name such as Busy) and
+        /// "custom name key=value ..." (a CustomEvent). Returns false for a line it can't read.
+        /// </summary>
+        public bool FarEnd(string line)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length < 2)
+            {
+                return false;
+            }
+
+            List<BaseMessage> events = new List<BaseMessage>();
+            lock (this.syncLock)
+            {
+                string address = words[1];
+                Contact known = this.contacts.FirstOrDefault(c => c.numberList[0].data == address);
+                string name = known != null ? known.displayName : address;
+                if (words[0] == "call")
+                {
+                    int connectionId = ++this.lastConnectionId;
+                    this.calls[connectionId] = new CallHistoryData
+                    {
+                        callHistoryId = connectionId,
+                        remoteUsers = new[] { new RemoteUser { name = name, farEndAddress = address, farEndExtension = address } },
+                        startTime = Now(),
+                        type = MediaType.GetNameFromType(MediaType.TYPE.AUDIO),
+                        incoming = true
+                    };
+                    events.Add(new IncomingSessionEvent { connectionId = connectionId, remoteAddress = address, remoteUserName = name, mediaType = MediaType.TYPE.AUDIO });
+                }
+                else if (words[0] == "conference")
+                {
+                    int conferenceId = ++this.lastConferenceId;
+                    this.conferences[conferenceId] = ++this.lastConnectionId;
+                    events.Add(new IncomingConferenceEvent { conferenceId = conferenceId, connectionId = this.lastConnectionId, remoteAddress = address, remoteName = name, mediaType = MediaType.TYPE.AUDIO });
+                }
+                else if (words[0] == "im" && words.Length == 3)
+                {
+                    string sessionId = this.imParticipants.Where(p => p.Value.Count == 1 && p.Value[0] == address).Select(p => p.Key).FirstOrDefault();
+                    if (sessionId == null)
+                    {
+                        sessionId = "im" + (++this.lastImSessionId);
+                        this.imParticipants[sessionId] = new List<string> { address };
+                        events.Add(new InstantMessageSessionCreatedEvent { incoming = true, session = new InstantMessageSession { sessionId = sessionId, from = address, to = this.userName, remoteUser = address } });
+                    }
+
+                    events.Add(new InstantMessageReceivedEvent { message = new InstantMessage { sessionId = sessionId, from = address, to = this.userName, body = words[2], type = InstantMessageType.TYPE.RECEIVED, timestamp = DateTime.UtcNow.ToString("yyyyMMdd'T'HH:mm:ss") } });
+                }
+                else if (words[0] == "presence" && words.Length == 3)
+                {
+                    PresenceState.TYPE state = Enum.GetValues(typeof(PresenceState.TYPE)).Cast<PresenceState.TYPE>().FirstOrDefault(t => string.Equals(PresenceState.GetNameFromType(t), words[2], StringComparison.OrdinalIgnoreCase));
+                    if (state == PresenceState.TYPE.UNDEFINED)
+                    {
+                        return false;
+                    }
+
+                    Contact personal = this.personalContacts.Values.FirstOrDefault(c => c.URI == address || (c.numberList ?? new ContactNumber[0]).Any(n => n.data == address));
+
+                    events.Add(new PresenceEvent { presData = new[] { new PresenceData { userId = address, contactId = personal != null ? personal.id : 0, contactIdSpecified = personal != null, personData = new PresenceElement { state = state } } } });
+                }
+                else if (words[0] == "custom")
+                {
+                    string[] pairs = words.Length == 3 ? words[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+                    events.Add(new CustomEvent { eventName = address, eventData = pairs.Select(p => p.Split(new[] { '=' }, 2)).Select(p => new Property { name = p[0], value = p.Length > 1 ? p[1] : "" }).ToArray() });
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            foreach (BaseMessage message in events)
+            {
+                this.Push(message);
+            }
+
+            return true;
         }
 
         private static IEnumerable<string> ReadLines(string path)
