@@ -918,6 +918,10 @@ namespace EngineStandIn
                         }
                     }
                 }
+                catch (IOException)
+                {
+                    // The client dropped its connection; the other clients are still served.
+                }
                 finally
                 {
                     lock (this.clients)
