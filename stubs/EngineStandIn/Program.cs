@@ -1,9 +1,11 @@
 // Stand-in for the engine, the outside program that the client drives over its XML port. It is
 // not the engine: it listens on 127.0.0.1 at the port given as /xmlport=N, reads the client's
 // requests with SparkManager's own message classes and answers each with the responses and events
-// the client waits for, computed from the request. The directory comes from contacts.txt and the
-// settings from settings.txt beside the program. Other arguments of the engine are ignored.
-// Lines typed on standard input raise what only the far end starts (see FarEnd).
+// the client waits for, computed from the request and what it holds (settings and the account,
+// personal contacts, calls and the call log, audio devices, the search directory). The directory
+// comes from contacts.txt and the settings from settings.txt beside the program. Other arguments
+// of the engine are ignored. Lines typed on standard input raise what only the far end starts
+// (see FarEnd).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -264,7 +266,6 @@ namespace EngineStandIn
                     }
 
                     Contact personal = this.personalContacts.Values.FirstOrDefault(c => c.URI == address || (c.numberList ?? new ContactNumber[0]).Any(n => n.data == address));
-
                     events.Add(new PresenceEvent { presData = new[] { new PresenceData { userId = address, contactId = personal != null ? personal.id : 0, contactIdSpecified = personal != null, personData = new PresenceElement { state = state } } } });
                 }
                 else if (words[0] == "custom")
