@@ -109,6 +109,70 @@ namespace DalteRix.Tests.Services2
             }
         }
 
+        [Fact]
+        public void AMessageFromTheFarEndOpensAnIncomingSessionAndArrives()
+        {
+            this.WithService((service, standIn) =>
+            {
+                IInstantMessageSession created = null;
+                List<string> arrived = new List<string>();
+                service.InstantMessageSessionCreated += (sender, e) =>
+                {
+                    created = e.Session;
+                    e.Session.InstantMessageReceived += (s, m) => arrived.Add(m.Message.Content);
+                };
+
+                standIn.FarEnd("im bob@example.com hello there");
+
+                Assert.True(SessionHarness.PumpUntil(() => arrived.Count > 0));
+                Assert.Equal("bob@example.com", created.RemoteUser);
+                Assert.Equal(new[] { "hello there" }, arrived);
+            });
+        }
+
+        [Fact]
+        public void AParticipantAddedToAChatMakesItAGroupChat()
+        {
+            this.WithService((service, standIn) =>
+            {
+                IInstantMessageSession created = null;
+                service.InstantMessageSessionCreated += (sender, e) => created = e.Session;
+                service.StartInstantMessageSession("bob@example.com");
+                Assert.True(SessionHarness.PumpUntil(() => created != null));
+
+                created.AddParticipants(new List<IContact> { Contact("carol@example.com") });
+
+                Assert.True(SessionHarness.PumpUntil(() => created.IsMultiUser));
+            });
+        }
+
+        /// <summary>
+        /// The instant message service over the engine class, connected to the engine stand-in.
+        /// </summary>
+        private void WithService(Action<InstantMessageService, StandIn> job)
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = new UnityContainer();
+            container.RegisterInstance<IEngine>(engine);
+            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                var contacts = Fake.Of<IAggregatedContactsService>(new Dictionary<string, Func<object[], object>>
+                {
+                    { "GetChatContact", args => Contact((string)args[0]) },
+                });
+                job(new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>()), standIn);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
+        }
+
         private static IContact Contact(string address)
         {
             return Fake.Of<IContact>(new Dictionary<string, Func<object[], object>>
