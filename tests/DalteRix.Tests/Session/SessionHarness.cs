@@ -55,9 +55,6 @@ namespace DalteRix.Tests.Session
             container.RegisterInstance<IVideoService>(new Mock<IVideoService>().Object);
             container.RegisterInstance<IFlareCapabilityManager>(new Mock<IFlareCapabilityManager>().Object);
             container.RegisterInstance<IReflectionUtility>(new Flare.Framework.Utility.ReflectionUtility());
-            Mock<IApplicationSettings> applicationSettings = new Mock<IApplicationSettings>();
-            applicationSettings.Setup(s => s.GetActiveCultureName()).Returns("en-US");
-            container.RegisterInstance<IApplicationSettings>(applicationSettings.Object);
             container.RegisterType<ISessionProxyManager, SessionProxyManager>(new ContainerControlledLifetimeManager());
             container.RegisterType<ISessionService, SessionService>(new ContainerControlledLifetimeManager());
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
@@ -66,6 +63,11 @@ namespace DalteRix.Tests.Session
             this.Service = (SessionService)ServiceLocator.Current.GetInstance<ISessionService>();
             this.ProxyManager = (SessionProxyManager)ServiceLocator.Current.GetInstance<ISessionProxyManager>();
             this.Service.SessionStateChanged += (sender, e) => this.States.Add(e);
+
+            // A conference reads the user's language for its web collaboration address.
+            Mock<IApplicationSettings> applicationSettings = new Mock<IApplicationSettings>();
+            applicationSettings.Setup(s => s.GetActiveCultureName()).Returns("en-US");
+            container.RegisterInstance<IApplicationSettings>(applicationSettings.Object);
         }
 
         internal SparkEngine Engine { get; private set; }
