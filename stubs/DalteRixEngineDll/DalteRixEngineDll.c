@@ -2,7 +2,9 @@
  * Stand-in for the native DalteRixEngineDll that Flare.SparkService P/Invokes (Cdecl, UTF-16
  * arguments). It is not the engine launcher: DalteRixEngineStart starts the engine stand-in
  * (EngineStandIn.exe, which must lie beside this library) with the arguments it is given, and
- * DalteRixEngineStop ends that process. Both return a C BOOL (non-zero on success).
+ * DalteRixEngineStop ends that process. Both return a C BOOL (non-zero on success). On Windows the
+ * stand-in gets a console of its own, where the far-end lines it reads from standard input are typed;
+ * on Mono it shares the caller's terminal.
  *
  * Build it into the program's output folder, beside EngineStandIn.exe:
  *   Windows: cl /LD DalteRixEngineDll.c      (or: gcc -shared -o DalteRixEngineDll.dll DalteRixEngineDll.c)
@@ -64,7 +66,7 @@ EXPORT int DalteRixEngineStart(const uint16_t *arguments)
     wcscat(commandLine, L"EngineStandIn.exe ");
     wcsncat(commandLine, (const wchar_t *)arguments, 1000);
     STARTUPINFOW startup = { sizeof(startup) };
-    return CreateProcessW(NULL, commandLine, NULL, NULL, FALSE, CREATE_NO_WINDOW, NULL, NULL, &startup, &engine);
+    return CreateProcessW(NULL, commandLine, NULL, NULL, FALSE, CREATE_NEW_CONSOLE, NULL, NULL, &startup, &engine);
 #else
     char program[4096], text[2048];
     char *argv[64];
