@@ -319,7 +319,7 @@ namespace EngineStandIn
                     this.settings[p.name] = p;
                     if (p.name == "VideoPreferredCamera" && p.value != null && this.cameras.Contains(p.value.stringValue))
                     {
-                        replies.Add(new CameraSelectionChangeEvent { selectedCamera = p.value.stringValue, acquireCameraMode = this.acquireCamera });
+                        replies.Add(new CameraSelectionChangeEvent { selectedCamera = p.value.stringValue, acquireCameraMode = this.acquireCamera, cameraDriverInfo = new CameraDriverInfo { uniqueName = p.value.stringValue } });
                     }
                 }
             }

@@ -78,8 +78,6 @@ namespace DalteRix.Tests.Session
         {
             using (SessionHarness harness = new SessionHarness())
             {
-                Mock.Get(ServiceLocator.Current.GetInstance<IFlareCapabilityManager>())
-                    .Setup(m => m.CanDo(FlareCapabilityIdentifier.AACWebCollaborationPPMPolicyMoreAAC)).Returns(true);
                 List<BaseMessage> received = new List<BaseMessage>();
                 harness.Engine.MessageReceived += (sender, e) => received.Add(e.msg);
                 var conference = new Mock<IAacConference>();
