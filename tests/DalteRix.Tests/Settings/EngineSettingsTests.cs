@@ -4,6 +4,7 @@ using System.Linq;
 using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
 using EngineStandIn;
+using Flare.ConfigurationService.Interfaces;
 using SparkManager;
 using Xunit;
 using ConfigurationService = Flare.ConfigurationService.Service.ConfigurationService;
@@ -29,6 +30,29 @@ namespace DalteRix.Tests.Settings
                 Assert.True(SessionHarness.PumpUntil(() => config.AudioSettings.RingerDevices.Single(d => d.state).volume == 80));
                 Assert.Equal(80, config.AudioSettings.SpeakerDevices.Single(d => d.state).volume);
                 Assert.Equal(50, config.AudioSettings.SpeakerDevices.Single(d => !d.state).volume);
+            });
+        }
+
+        [Fact]
+        public void ChosenAudioDevicesBecomeTheActiveOnes()
+        {
+            this.WithConfiguration((config, added) =>
+            {
+                Assert.True(SessionHarness.PumpUntil(() => added.Contains("AudioSettings")));
+                IAudioSettings audio = config.AudioSettings;
+                string speaker = audio.SpeakerDevices.First(d => !d.state).name;
+                audio.SpeakerDevices = audio.SpeakerDevices.OrderBy(d => d.state).ToArray();
+
+                // The settings page puts the chosen device of each kind first.
+                config.HandleNewAudioParams(audio);
+
+                // The engine keeps the choice: the configuration read at the next start shows it.
+                ConfigurationService next = new ConfigurationService();
+                next.SettingAdded += (sender, e) => { };
+                next.SettingUpdated += (sender, e) => { };
+                next.ConfigSvcStateChanged += (sender, e) => { };
+                next.Start("en");
+                Assert.True(SessionHarness.PumpUntil(() => next.AudioSettings.SpeakerDevices.Single(d => d.state).name == speaker));
             });
         }
 
