@@ -7,7 +7,7 @@ using DalteRix.Client.Library.Events;
 using DalteRix.Client.Library.Module;
 using DalteRix.Experience;
 using DalteRix.Shell;
-using DalteRix.Tests.Services2;
+using DalteRix.Tests.Services;
 using Flare.AggregatedContactsService.Interfaces;
 using Flare.CallHistoryService.Interfaces;
 using Flare.ConfigurationService.Interfaces;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Reflection;
 using DalteRix.Modules.Management.VersionChecker;
 using DalteRix.Tests.Services;
-using DalteRix.Tests.Services2;
 using Flare.ConfigurationService.Interfaces;
 using Flare.Framework.Interfaces;
 using Xunit;

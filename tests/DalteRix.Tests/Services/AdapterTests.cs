@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DalteRix.Tests.Services2;
 using Flare.ConfigurationService.Interfaces;
 using Flare.Framework.Enums;
 using Flare.Framework.Interfaces;

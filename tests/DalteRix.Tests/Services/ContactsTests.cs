@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Modules.Common.Base.Enums;
-using DalteRix.Tests.Services2;
 using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService;

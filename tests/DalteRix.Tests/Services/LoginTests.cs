@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using DalteRix.Tests.Services2;
 using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.ConfigurationService.Constants;

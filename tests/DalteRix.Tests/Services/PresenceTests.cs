@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Client.Library.Enumerations;
-using DalteRix.Tests.Services2;
 using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService.Enums;

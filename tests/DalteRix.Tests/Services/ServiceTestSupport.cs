@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CommonServiceLocator;
-using DalteRix.Tests.Services2;
 using Flare.Framework.Interfaces;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;

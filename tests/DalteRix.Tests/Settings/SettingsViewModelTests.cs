@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DalteRix.Tests.Services2;
+using DalteRix.Tests.Services;
 using Flare.ConfigurationService.Interfaces;
 using Flare.Framework.Enums;
 using Flare.LoginService.Interfaces;

@@ -15,7 +15,7 @@ using SparkManager;
 using Unity;
 using Xunit;
 
-namespace DalteRix.Tests.Services2
+namespace DalteRix.Tests.Services
 {
     /// <summary>
     /// A video escalation asked of the video service goes to the engine stand-in as a change-video

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CommonServiceLocator;
-using DalteRix.Tests.Services2;
+using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService.Interfaces;
@@ -21,7 +21,7 @@ using Unity;
 using Xunit;
 using ImMessage = Flare.InstantMessageService.InstantMessage;
 
-namespace DalteRix.Tests.Views2
+namespace DalteRix.Tests.InstantMessage
 {
     /// <summary>
     /// The chat window's view model over the instant message service and the engine stand-in.

@@ -9,7 +9,7 @@ using FlarePolicy;
 using Microsoft.Practices.Prism.Events;
 using Xunit;
 
-namespace DalteRix.Tests.Services2
+namespace DalteRix.Tests.Services
 {
     /// <summary>
     /// Only one call at a time can hold web collaboration: while one call is locally connected,

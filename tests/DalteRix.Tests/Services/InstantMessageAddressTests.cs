@@ -1,6 +1,4 @@
 using System.Linq;
-using DalteRix.Tests.Services;
-using DalteRix.Tests.Services2;
 using Flare.AggregatedContactsService;
 using Flare.AggregatedContactsService.Interfaces;
 using Flare.ConfigurationService.Interfaces;
@@ -10,7 +8,7 @@ using Flare.LoginService.Interfaces;
 using SparkManager;
 using Xunit;
 
-namespace DalteRix.Tests.AuditC
+namespace DalteRix.Tests.Services
 {
     /// <summary>
     /// A chat started from a contact's chat address (the contacts fan's chat menu) asks the engine

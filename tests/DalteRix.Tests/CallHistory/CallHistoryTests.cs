@@ -10,7 +10,7 @@ using Flare.SessionService.Interfaces;
 using Moq;
 using Xunit;
 
-namespace DalteRix.Tests.Views1
+namespace DalteRix.Tests.CallHistory
 {
     /// <summary>
     /// The call history fan's view model. Its entries (CallHistoryItemViewModel) build context

@@ -7,7 +7,7 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 
-namespace DalteRix.Tests.Services2
+namespace DalteRix.Tests.Services
 {
     /// <summary>
     /// Stand-in objects for the large service interfaces the services are built with: every

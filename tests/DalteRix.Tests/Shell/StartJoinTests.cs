@@ -8,7 +8,6 @@ using DalteRix.Shell;
 using DalteRix.Tests.Session;
 using Flare.CallHistoryService.Interfaces;
 using DalteRix.Tests.Services;
-using DalteRix.Tests.Services2;
 using Flare.ConfigurationService.CustomEventArgs;
 using Flare.ConfigurationService.Constants;
 using Flare.ConfigurationService.Interfaces;
@@ -22,7 +21,7 @@ using Unity;
 using Xunit;
 using LoginService = Flare.LoginService.LoginService;
 
-namespace DalteRix.Tests.AuditA
+namespace DalteRix.Tests.Shell
 {
     /// <summary>
     /// The start (jobs 1-2, 33): the login service's first state change, read under the names of the

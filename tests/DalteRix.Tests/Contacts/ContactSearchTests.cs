@@ -7,7 +7,7 @@ using DalteRix.Tests.Session;
 using Microsoft.Practices.Prism.Events;
 using Xunit;
 
-namespace DalteRix.Tests.Views1
+namespace DalteRix.Tests.Contacts
 {
     /// <summary>
     /// Searching contacts from the contacts fan's header and its search options.

@@ -4,7 +4,6 @@ using System.Linq;
 using DalteRix.Client.Modules.Contacts.Enumerations;
 using DalteRix.Client.Modules.Contacts.ViewModels;
 using DalteRix.Tests.Services;
-using DalteRix.Tests.Services2;
 using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService;
@@ -20,7 +19,7 @@ using SparkManager;
 using Xunit;
 using ContactsService = Flare.AggregatedContactsService.AggregatedContactsService;
 
-namespace DalteRix.Tests.Views1
+namespace DalteRix.Tests.Contacts
 {
     /// <summary>
     /// Adding and deleting a contact through the contacts fan's confirmation dialog model (the

@@ -17,7 +17,7 @@ using Unity;
 using Xunit;
 using ImMessage = Flare.InstantMessageService.InstantMessage;
 
-namespace DalteRix.Tests.Services2
+namespace DalteRix.Tests.Services
 {
     /// <summary>
     /// A chat started through the instant message service goes to the engine stand-in, comes back

@@ -1,6 +1,4 @@
 using System.Linq;
-using DalteRix.Tests.Services;
-using DalteRix.Tests.Services2;
 using Flare.AggregatedContactsService;
 using Flare.AggregatedContactsService.CustomEventArgs;
 using Flare.AggregatedContactsService.Interfaces;
@@ -13,7 +11,7 @@ using Unity;
 using Xunit;
 using ContactsService = Flare.AggregatedContactsService.AggregatedContactsService;
 
-namespace DalteRix.Tests.AuditC
+namespace DalteRix.Tests.Services
 {
     /// <summary>
     /// The engine's refusal of a personal contact reaches the contacts fan as a failed add, which

@@ -6,7 +6,7 @@ using Flare.SessionService.Interfaces;
 using Moq;
 using Xunit;
 
-namespace DalteRix.Tests.Views2
+namespace DalteRix.Tests.ConferenceRoster
 {
     /// <summary>
     /// Roster entries of a conference. The roster's participant commands (silence, drop, promote)
