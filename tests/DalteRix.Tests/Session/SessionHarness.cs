@@ -125,8 +125,16 @@ namespace DalteRix.Tests.Session
                 }
             }, Dispatcher.CurrentDispatcher);
             timer.Start();
-            Dispatcher.PushFrame(frame);
-            timer.Stop();
+            try
+            {
+                Dispatcher.PushFrame(frame);
+            }
+            finally
+            {
+                // A condition that throws fails its own test, not the later ones on this thread.
+                timer.Stop();
+            }
+
             return done();
         }
 

@@ -48,10 +48,12 @@ namespace DalteRix.Tests.Settings
 
                 // The engine keeps the choice: the configuration read at the next start shows it.
                 ConfigurationService next = new ConfigurationService();
-                next.SettingAdded += (sender, e) => { };
+                List<string> nextAdded = new List<string>();
+                next.SettingAdded += (sender, e) => nextAdded.Add(e.SettingName);
                 next.SettingUpdated += (sender, e) => { };
                 next.ConfigSvcStateChanged += (sender, e) => { };
                 next.Start("en");
+                Assert.True(SessionHarness.PumpUntil(() => nextAdded.Contains("AudioSettings")));
                 Assert.True(SessionHarness.PumpUntil(() => next.AudioSettings.SpeakerDevices.Single(d => d.state).name == speaker));
             });
         }
