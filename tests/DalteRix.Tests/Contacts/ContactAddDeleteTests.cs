@@ -5,7 +5,6 @@ using DalteRix.Client.Modules.Contacts.Enumerations;
 using DalteRix.Client.Modules.Contacts.ViewModels;
 using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
-using EngineStandIn;
 using Flare.AggregatedContactsService;
 using Flare.AggregatedContactsService.CustomEventArgs;
 using Flare.AggregatedContactsService.Interfaces;
@@ -15,7 +14,6 @@ using Flare.LoginService.Interfaces;
 using Flare.PresenceService.Interfaces;
 using Microsoft.Practices.ServiceLocation;
 using Moq;
-using SparkManager;
 using Xunit;
 using ContactsService = Flare.AggregatedContactsService.AggregatedContactsService;
 
@@ -67,21 +65,16 @@ namespace DalteRix.Tests.Contacts
         [Fact]
         public void ConfirmedAddAndDeleteChangeThePersonalContactsAtTheEngine()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = ServiceTestSupport.Container(engine);
-            container.RegisterInstance<ILoginService>(Fake.Of<ILoginService>());
-            container.RegisterInstance<IConfigurationService>(Fake.Of<IConfigurationService>());
-            container.RegisterType<IContactsCache, ContactsCache>(new Unity.Lifetime.ContainerControlledLifetimeManager());
-            container.RegisterType<IContactRetrievalCoordinator, ContactRetrievalCoordinator>(new Unity.Lifetime.ContainerControlledLifetimeManager());
-            var service = new ContactsService(container.Resolve<ILoginService>(), Fake.Of<IPresenceService>(), container.Resolve<IConfigurationService>());
-            container.RegisterInstance<IAggregatedContactsService>(service);
-            ContactsDeletedEventArgs deleted = null;
-            service.ContactsDeleted += (sender, e) => deleted = e;
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                container.RegisterInstance<ILoginService>(Fake.Of<ILoginService>());
+                container.RegisterInstance<IConfigurationService>(Fake.Of<IConfigurationService>());
+                container.RegisterType<IContactsCache, ContactsCache>(new Unity.Lifetime.ContainerControlledLifetimeManager());
+                container.RegisterType<IContactRetrievalCoordinator, ContactRetrievalCoordinator>(new Unity.Lifetime.ContainerControlledLifetimeManager());
+                var service = new ContactsService(container.Resolve<ILoginService>(), Fake.Of<IPresenceService>(), container.Resolve<IConfigurationService>());
+                container.RegisterInstance<IAggregatedContactsService>(service);
+                ContactsDeletedEventArgs deleted = null;
+                service.ContactsDeleted += (sender, e) => deleted = e;
 
                 Dialog(ContactOperation.Add, ContactBuilder.BuildContact("Erin", "Evans", "4001", null)).ExecuteOperationCommand.Execute(null);
                 Assert.True(SessionHarness.PumpUntil(() => service.Contacts.Any(c => c.ContactFirstName == "Erin")));
@@ -91,12 +84,7 @@ namespace DalteRix.Tests.Contacts
                 Assert.True(SessionHarness.PumpUntil(() => deleted != null));
                 Assert.Same(erin, deleted.Contacts.Single());
                 Assert.DoesNotContain(erin, service.Contacts);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
 
         private ConfirmationDialogViewModel Dialog(ContactOperation operation, IContact dialogContact = null)

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
+using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
-using EngineStandIn;
 using Flare.Framework.Base;
 using Flare.Framework.Commands;
 using Flare.Framework.Enums;
 using Flare.Framework.Interfaces;
-using Microsoft.Practices.ServiceLocation;
 using SparkManager;
 using Xunit;
 
@@ -66,24 +65,11 @@ namespace DalteRix.Tests.Framework
 
         private void RunWithEngine(Action<SparkEngine> test)
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = new UnityContainer();
-            container.RegisterInstance<IUnityContainer>(container);
-            container.RegisterInstance<IEngine>(engine);
-            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
                 Assert.True(engine.Connected);
                 test(engine);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
     }
 }

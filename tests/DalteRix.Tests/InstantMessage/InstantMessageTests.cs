@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CommonServiceLocator;
 using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
-using EngineStandIn;
 using Flare.AggregatedContactsService.Interfaces;
 using Flare.ConfigurationService.Interfaces;
 using Flare.Framework.Interfaces;
@@ -14,10 +12,8 @@ using Flare.InstantMessageService;
 using Flare.LoginService.Interfaces;
 using Flare.SessionService.Interfaces;
 using InstantMessageView.ViewModels;
-using Microsoft.Practices.ServiceLocation;
 using Moq;
 using SparkManager;
-using Unity;
 using Xunit;
 using ImMessage = Flare.InstantMessageService.InstantMessage;
 
@@ -80,28 +76,16 @@ namespace DalteRix.Tests.InstantMessage
 
         private static void RunWithService(Action<InstantMessageService, List<BaseMessage>> test)
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = new UnityContainer();
-            container.RegisterInstance<IEngine>(engine);
-            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
-            List<BaseMessage> received = new List<BaseMessage>();
-            engine.MessageReceived += (sender, e) => received.Add(e.msg);
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                List<BaseMessage> received = new List<BaseMessage>();
+                engine.MessageReceived += (sender, e) => received.Add(e.msg);
                 var contacts = Fake.Of<IAggregatedContactsService>(new Dictionary<string, Func<object[], object>>
                 {
                     { "GetChatContact", args => Contact((string)args[0]) },
                 });
                 test(new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>()), received);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Modules.Common.Base.Enums;
 using DalteRix.Tests.Session;
-using EngineStandIn;
 using Flare.AggregatedContactsService;
 using Flare.AggregatedContactsService.CustomEventArgs;
 using Flare.AggregatedContactsService.Interfaces;
@@ -29,15 +28,11 @@ namespace DalteRix.Tests.Services
         [Fact]
         public void DirectorySearchFindsTheDirectoryEntries()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            ContactsService service = Service(engine);
-            List<DirectorySearchEventArgs> completed = new List<DirectorySearchEventArgs>();
-            service.DirectorySearchCompleted += (sender, e) => completed.Add(e);
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                ContactsService service = Service(engine);
+                List<DirectorySearchEventArgs> completed = new List<DirectorySearchEventArgs>();
+                service.DirectorySearchCompleted += (sender, e) => completed.Add(e);
 
                 int searchId = service.StartDirectorySearch("bob");
 
@@ -48,26 +43,17 @@ namespace DalteRix.Tests.Services
                 Assert.Equal("2002", bob.DefaultPhoneAddress);
                 Assert.False(bob.HasContactId);
                 Assert.Equal(ContactDataSource.TYPE.LDAP, bob.DataSource);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
 
         [Fact]
         public void AddedContactIsShownAndDeletedContactLeaves()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            ContactsService service = Service(engine);
-            ContactsDeletedEventArgs deleted = null;
-            service.ContactsDeleted += (sender, e) => deleted = e;
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                ContactsService service = Service(engine);
+                ContactsDeletedEventArgs deleted = null;
+                service.ContactsDeleted += (sender, e) => deleted = e;
 
                 Assert.True(service.AddContact(ContactBuilder.BuildContact("Erin", "Evans", "4001", null)));
                 Assert.True(SessionHarness.PumpUntil(() => service.Contacts.Any(contact => contact.ContactFirstName == "Erin")));
@@ -81,12 +67,7 @@ namespace DalteRix.Tests.Services
                 Assert.Same(erin, deleted.Contacts.Single());
                 Assert.False(deleted.HasDeleteFailed);
                 Assert.DoesNotContain(erin, service.Contacts);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CommonServiceLocator;
 using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService.Interfaces;
@@ -11,7 +10,6 @@ using Flare.InstantMessage.CustomEventArgs;
 using Flare.InstantMessage.Interfaces;
 using Flare.InstantMessageService;
 using Flare.LoginService.Interfaces;
-using Microsoft.Practices.ServiceLocation;
 using SparkManager;
 using Unity;
 using Xunit;
@@ -29,22 +27,10 @@ namespace DalteRix.Tests.Services
         [Fact]
         public void StartedChatBecomesASessionThatSendsThroughTheEngineAndEnds()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = new UnityContainer();
-            container.RegisterInstance<IEngine>(engine);
-            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
-            List<BaseMessage> received = new List<BaseMessage>();
-            engine.MessageReceived += (sender, e) => received.Add(e.msg);
-            try
+            this.WithService((service, engine, standIn) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
-                var contacts = Fake.Of<IAggregatedContactsService>(new Dictionary<string, Func<object[], object>>
-                {
-                    { "GetChatContact", args => Contact((string)args[0]) },
-                });
-                var service = new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>());
+                List<BaseMessage> received = new List<BaseMessage>();
+                engine.MessageReceived += (sender, e) => received.Add(e.msg);
                 IInstantMessageSession created = null;
                 IInstantMessageSession ended = null;
                 service.InstantMessageSessionCreated += (sender, e) => created = e.Session;
@@ -65,31 +51,14 @@ namespace DalteRix.Tests.Services
                 Assert.True(SessionHarness.PumpUntil(() => ended != null));
                 Assert.Same(created, ended);
                 Assert.Null(service.FindSession(created.SessionId));
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
 
         [Fact]
         public void SecondChatWithTheSameUserReplacesTheFirstOneToOneSession()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = new UnityContainer();
-            container.RegisterInstance<IEngine>(engine);
-            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
-            try
+            this.WithService((service, engine, standIn) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
-                var contacts = Fake.Of<IAggregatedContactsService>(new Dictionary<string, Func<object[], object>>
-                {
-                    { "GetChatContact", args => Contact((string)args[0]) },
-                });
-                var service = new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>());
                 List<IInstantMessageSession> created = new List<IInstantMessageSession>();
                 service.InstantMessageSessionCreated += (sender, e) => created.Add(e.Session);
 
@@ -101,18 +70,13 @@ namespace DalteRix.Tests.Services
                 Assert.NotEqual(created[0].SessionId, created[1].SessionId);
                 Assert.Null(service.FindSession(created[0].SessionId));
                 Assert.Same(created[1], service.FindSession(created[1].SessionId));
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
 
         [Fact]
         public void AMessageFromTheFarEndOpensAnIncomingSessionAndArrives()
         {
-            this.WithService((service, standIn) =>
+            this.WithService((service, engine, standIn) =>
             {
                 IInstantMessageSession created = null;
                 List<string> arrived = new List<string>();
@@ -133,7 +97,7 @@ namespace DalteRix.Tests.Services
         [Fact]
         public void AParticipantAddedToAChatMakesItAGroupChat()
         {
-            this.WithService((service, standIn) =>
+            this.WithService((service, engine, standIn) =>
             {
                 IInstantMessageSession created = null;
                 service.InstantMessageSessionCreated += (sender, e) => created = e.Session;
@@ -149,28 +113,16 @@ namespace DalteRix.Tests.Services
         /// <summary>
         /// The instant message service over the engine class, connected to the engine stand-in.
         /// </summary>
-        private void WithService(Action<InstantMessageService, StandIn> job)
+        private void WithService(Action<InstantMessageService, SparkEngine, StandIn> job)
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = new UnityContainer();
-            container.RegisterInstance<IEngine>(engine);
-            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
                 var contacts = Fake.Of<IAggregatedContactsService>(new Dictionary<string, Func<object[], object>>
                 {
                     { "GetChatContact", args => Contact((string)args[0]) },
                 });
-                job(new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>()), standIn);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+                job(new InstantMessageService(contacts, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), Fake.Of<IConfigurationService>()), engine, standIn);
+            });
         }
 
         private static IContact Contact(string address)

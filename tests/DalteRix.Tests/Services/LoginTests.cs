@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using DalteRix.Tests.Session;
-using EngineStandIn;
 using Flare.ConfigurationService.Constants;
 using Flare.ConfigurationService.CustomEventArgs;
 using Flare.ConfigurationService.Interfaces;
@@ -35,14 +34,8 @@ namespace DalteRix.Tests.Services
         [Fact]
         public void ConfigurationThenLoginAndLogoutGoThroughTheEngine()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = this.Container(engine);
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                // What SparkService.ConnectToSpark does once the native engine runs.
-                engine.Start(new RegisterApplicationRequest { applicationName = "Galdevia Communicator" });
                 ConfigurationService config = new ConfigurationService();
                 config.SettingAdded += (sender, e) => { };
                 config.SettingUpdated += (sender, e) => { };
@@ -63,12 +56,7 @@ namespace DalteRix.Tests.Services
                 Assert.True(new[] { LoginState.UNINIT, LoginState.LOGGING_IN, LoginState.LOGGED_IN, LoginState.LOGGING_OUT, LoginState.NOT_LOGGED_IN, LoginState.UNINIT }.SequenceEqual(states));
                 Assert.True(this.policyLogoutHandled);
                 Assert.Equal("2001", config.OnexPServerClientConfig.Extension);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            }, this.Container);
         }
 
         [Fact]
@@ -125,13 +113,8 @@ namespace DalteRix.Tests.Services
         [Fact]
         public void WrongPasswordIsRefusedAndReturnsToUninitWithLoginInvalid()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = this.Container(engine);
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "Galdevia Communicator" });
                 ConfigurationService config = new ConfigurationService();
                 config.SettingAdded += (sender, e) => { };
                 config.SettingUpdated += (sender, e) => { };
@@ -146,12 +129,7 @@ namespace DalteRix.Tests.Services
                 Assert.True(SessionHarness.PumpUntil(() => last.Error == LoginError.LOGIN_INVALID));
                 Assert.Equal(LoginState.UNINIT, login.CurrentState);
                 Assert.Equal(ReturnCode.RC_FAILURE_AUTHORIZATION, last.DetailedError);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            }, this.Container);
         }
 
         [Fact]

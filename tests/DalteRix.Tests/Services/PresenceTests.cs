@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Client.Library.Enumerations;
 using DalteRix.Tests.Session;
-using EngineStandIn;
 using Flare.AggregatedContactsService.Enums;
 using Flare.Framework.Interfaces;
 using Flare.PresenceService.CustomEventArgs;
@@ -25,15 +24,10 @@ namespace DalteRix.Tests.Services
         [Fact]
         public void OwnPresenceAndNoteGoToTheEngineAndAreReported()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            ServiceTestSupport.Container(engine);
-            List<BaseMessage> received = new List<BaseMessage>();
-            engine.MessageReceived += (sender, e) => received.Add(e.msg);
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                List<BaseMessage> received = new List<BaseMessage>();
+                engine.MessageReceived += (sender, e) => received.Add(e.msg);
                 PresenceService presence = new PresenceService(Fake.Of<ILogger>());
                 IPresenceData reported = null;
                 presence.UserPresenceUpdated += (sender, e) => reported = e.UserPresence;
@@ -48,12 +42,7 @@ namespace DalteRix.Tests.Services
                 Assert.Contains("Note", note.ContactId);
                 Assert.Equal("In a meeting", note.Message);
                 Assert.False(reported.IsCalculated);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
 
         [Fact]

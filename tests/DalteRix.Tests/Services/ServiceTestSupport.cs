@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CommonServiceLocator;
+using EngineStandIn;
 using Flare.Framework.Interfaces;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.ServiceLocation;
@@ -10,8 +11,8 @@ using Unity;
 namespace DalteRix.Tests.Services
 {
     /// <summary>
-    /// The container the services resolve their engine, logger and event aggregator from, and an
-    /// engine double for the error paths the engine stand-in does not produce: it keeps what is
+    /// The container the services resolve their engine, logger and event aggregator from, the
+    /// engine class against the engine stand-in, and an engine double for the error paths the engine stand-in does not produce: it keeps what is
     /// sent (numbering requests like the engine class) and delivers the messages a test raises.
     /// </summary>
     internal sealed class ServiceTestSupport
@@ -44,6 +45,29 @@ namespace DalteRix.Tests.Services
             container.RegisterInstance<IEventAggregator>(new EventAggregator());
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
             return container;
+        }
+
+        /// <summary>
+        /// Runs the job against the engine class connected to a fresh engine stand-in on 127.0.0.1,
+        /// in the container above (or the one the test makes), started as SparkService starts it
+        /// once the engine runs; both are stopped afterwards.
+        /// </summary>
+        public static void WithStandIn(Action<SparkEngine, StandIn, IUnityContainer> job, Func<IEngine, IUnityContainer> makeContainer = null)
+        {
+            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
+            standIn.Start(0);
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
+            IUnityContainer container = (makeContainer ?? Container)(engine);
+            try
+            {
+                engine.Start(new RegisterApplicationRequest { applicationName = "Galdevia Communicator" });
+                job(engine, standIn, container);
+            }
+            finally
+            {
+                engine.Stop();
+                standIn.Stop();
+            }
         }
 
         public void Raise(BaseMessage message)

@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CommonServiceLocator;
 using DalteRix.Tests.Session;
-using EngineStandIn;
 using Flare.ConfigurationService.Interfaces;
 using Flare.Framework.Base;
 using Flare.Framework.Enums;
 using Flare.Framework.Interfaces;
 using Flare.Framework.Models;
 using Flare.SessionService.Interfaces;
-using Microsoft.Practices.ServiceLocation;
 using SparkManager;
-using Unity;
 using Xunit;
 
 namespace DalteRix.Tests.Services
@@ -27,17 +23,10 @@ namespace DalteRix.Tests.Services
         [Fact]
         public void EscalationIsSentToTheEngineAndItsAnswerReachesTheSession()
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            IUnityContainer container = new UnityContainer();
-            container.RegisterInstance<IEngine>(engine);
-            ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
-            List<BaseMessage> received = new List<BaseMessage>();
-            engine.MessageReceived += (sender, e) => received.Add(e.msg);
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "DalteRix tests" });
+                List<BaseMessage> received = new List<BaseMessage>();
+                engine.MessageReceived += (sender, e) => received.Add(e.msg);
                 var service = new Flare.Services.VideoService.VideoService(Fake.Of<ISessionService>(), Fake.Of<ILogger>(), Fake.Of<IConfigurationService>());
                 Assert.True(SessionHarness.PumpUntil(() => service.AvailableCameras.Contains("Stand-in camera")));
 
@@ -57,12 +46,7 @@ namespace DalteRix.Tests.Services
                 Assert.True(SessionHarness.PumpUntil(() => answers.Any()));
                 Assert.Equal(SparkResponseStatusType.IM_VIDEO_ESCALATED, answers.Single().ResponseType);
                 Assert.Single(received.OfType<ChangeSessionVideoResponse>());
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
     }
 }

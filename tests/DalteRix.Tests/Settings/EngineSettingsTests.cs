@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
-using EngineStandIn;
 using Flare.ConfigurationService.Interfaces;
-using SparkManager;
 using Xunit;
 using ConfigurationService = Flare.ConfigurationService.Service.ConfigurationService;
 
@@ -76,13 +74,8 @@ namespace DalteRix.Tests.Settings
 
         private void WithConfiguration(Action<ConfigurationService, List<string>> job)
         {
-            StandIn standIn = new StandIn(AppDomain.CurrentDomain.BaseDirectory);
-            standIn.Start(0);
-            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = standIn.Port };
-            ServiceTestSupport.Container(engine);
-            try
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
             {
-                engine.Start(new RegisterApplicationRequest { applicationName = "Galdevia Communicator" });
                 ConfigurationService config = new ConfigurationService();
                 List<string> added = new List<string>();
                 config.SettingAdded += (sender, e) => added.Add(e.SettingName);
@@ -90,12 +83,7 @@ namespace DalteRix.Tests.Settings
                 config.ConfigSvcStateChanged += (sender, e) => { };
                 config.Start("en");
                 job(config, added);
-            }
-            finally
-            {
-                engine.Stop();
-                standIn.Stop();
-            }
+            });
         }
     }
 }
