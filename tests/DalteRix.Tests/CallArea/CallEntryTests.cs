@@ -83,6 +83,7 @@ namespace DalteRix.Tests.CallArea
 
                 Assert.True(SessionHarness.PumpUntil(() => config.AudioSettings.RingerDevices.Single(d => d.state).volume == 40));
                 Assert.Equal(40, volume.Volume);
+                Assert.Equal(50, config.AudioSettings.SpeakerDevices.Single(d => !d.state).volume);
             }
         }
 

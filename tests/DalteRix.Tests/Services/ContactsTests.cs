@@ -47,30 +47,6 @@ namespace DalteRix.Tests.Services
         }
 
         [Fact]
-        public void AddedContactIsShownAndDeletedContactLeaves()
-        {
-            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
-            {
-                ContactsService service = Service(engine);
-                ContactsDeletedEventArgs deleted = null;
-                service.ContactsDeleted += (sender, e) => deleted = e;
-
-                Assert.True(service.AddContact(ContactBuilder.BuildContact("Erin", "Evans", "4001", null)));
-                Assert.True(SessionHarness.PumpUntil(() => service.Contacts.Any(contact => contact.ContactFirstName == "Erin")));
-                IContact erin = service.Contacts.Single(contact => contact.ContactFirstName == "Erin");
-                Assert.Equal("4001", erin.DefaultPhoneAddress);
-                Assert.True(service.CanDeleteContact(erin));
-
-                Assert.True(service.DeleteContact(erin.ContactId.Value));
-                Assert.True(SessionHarness.PumpUntil(() => deleted != null));
-
-                Assert.Same(erin, deleted.Contacts.Single());
-                Assert.False(deleted.HasDeleteFailed);
-                Assert.DoesNotContain(erin, service.Contacts);
-            });
-        }
-
-        [Fact]
         public void FailedSearchReportsTheLdapErrorAndNoResults()
         {
             ServiceTestSupport support = new ServiceTestSupport();

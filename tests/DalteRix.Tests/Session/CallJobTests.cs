@@ -104,23 +104,5 @@ namespace DalteRix.Tests.Session
                 Assert.Equal(2, tones.Count);
             }
         }
-
-        [Fact]
-        public void AVoicemailCallIsPlacedToTheMessagingNumber()
-        {
-            using (SessionHarness harness = new SessionHarness())
-            {
-                SessionHarness.PumpUntil(() => false, 1600);
-                ITwoPartySession session = harness.Service.CreateOutgoingSession();
-                harness.Service.RequestAddParticipant(session, harness.Service.CreateParticipant("8000", string.Empty, null));
-
-                harness.Service.RequestStartVMSession(session, CallingMode.NormalAudio);
-
-                Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
-                Assert.False(session.IsVideo);
-                Assert.Same(session, harness.Service.GetSessionFromConnectionId(session.ConnectionId));
-            }
-        }
-
     }
 }

@@ -17,21 +17,6 @@ namespace DalteRix.Tests.Settings
     public class EngineSettingsTests
     {
         [Fact]
-        public void VolumeChangeReachesTheActiveDevices()
-        {
-            this.WithConfiguration((config, added) =>
-            {
-                Assert.True(SessionHarness.PumpUntil(() => added.Contains("AudioSettings")));
-
-                config.SetVolumeForActiveAudioDevices(80);
-
-                Assert.True(SessionHarness.PumpUntil(() => config.AudioSettings.RingerDevices.Single(d => d.state).volume == 80));
-                Assert.Equal(80, config.AudioSettings.SpeakerDevices.Single(d => d.state).volume);
-                Assert.Equal(50, config.AudioSettings.SpeakerDevices.Single(d => !d.state).volume);
-            });
-        }
-
-        [Fact]
         public void ChosenAudioDevicesBecomeTheActiveOnes()
         {
             this.WithConfiguration((config, added) =>
