@@ -20,7 +20,7 @@ namespace Flare.SessionService.Service
 
     /// <summary>
     /// Manages the SessionProxy objects of the calls and keeps the list of sessions in use. A
-    /// session enters the list when it gets its proxy and leaves it when it is released.
+    /// session enters the list when it gets its proxy and leaves it when it ends or is released.
     /// </summary>
     public class SessionProxyManager : ISessionProxyManager
     {
@@ -47,7 +47,18 @@ namespace Flare.SessionService.Service
             this.eventAggregator.GetEvent<FlareSessionChangeEvent>().Subscribe(
                 this.SessionReleasedHandler, ThreadOption.PublisherThread, true,
                 x => x.Type == FlareSessionEventType.FlareSessionReleased);
-            ServiceLocator.Current.GetInstance<ISessionService>().SessionObjectChanging += this.SessionObjectChangingHandler;
+            ISessionService sessionService = ServiceLocator.Current.GetInstance<ISessionService>();
+            sessionService.SessionObjectChanging += this.SessionObjectChangingHandler;
+
+            // The service reports a call that ends (hung up here or at the far end, ignored) as
+            // Ended and releases only sessions replaced in a promotion or merge.
+            sessionService.SessionStateChanged += (sender, e) =>
+            {
+                if (e.CurrentState == SessionState.Ended)
+                {
+                    this.SessionReleasedHandler(new FlareSessionChangeInfo(e.Session, FlareSessionEventType.FlareSessionReleased));
+                }
+            };
         }
 
         #endregion
@@ -234,8 +245,8 @@ namespace Flare.SessionService.Service
         }
 
         /// <summary>
-        /// A released session (or its proxy) leaves the managed sessions; a proxy whose call goes
-        /// on in a pending target stays.
+        /// An ended or released session (or its proxy) leaves the managed sessions; a proxy whose
+        /// call goes on in a pending target stays.
         /// </summary>
         private void SessionReleasedHandler(FlareSessionChangeInfo info)
         {
