@@ -40,7 +40,7 @@ namespace EngineStandIn
                 {
                     if (!standIn.FarEnd(line))
                     {
-                        Console.Error.WriteLine("usage: call N | conference N | im N text | presence N state | custom name [key=value ...]");
+                        Console.Error.WriteLine("usage: call N | conference N | im N text | presence N state | custom name [key=value ...] | network down|up");
                     }
                 }
             }) { IsBackground = true }.Start();
@@ -104,6 +104,8 @@ namespace EngineStandIn
         private int lastContactId;
 
         private string userName;
+
+        private bool registered;
 
         public StandIn(string directory)
         {
@@ -210,7 +212,8 @@ namespace EngineStandIn
         /// Raises for the connected clients what the far end starts, from one command line:
         /// "call N" (an incoming call), "conference N" (an incoming conference), "im N text" (an
         /// instant message from N), "presence N state" (a state name such as Busy) and
-        /// "custom name key=value ..." (a CustomEvent). Returns false for a line it can't read.
+        /// "custom name key=value ..." (a CustomEvent) and "network down" / "network up" (the
+        /// engine's link to the network). Returns false for a line it can't read.
         /// </summary>
         public bool FarEnd(string line)
         {
@@ -273,6 +276,17 @@ namespace EngineStandIn
                     string[] pairs = words.Length == 3 ? words[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
                     events.Add(new CustomEvent { eventName = address, eventData = pairs.Select(p => p.Split(new[] { '=' }, 2)).Select(p => new Property { name = p[0], value = p.Length > 1 ? p[1] : "" }).ToArray() });
                 }
+                else if (words[0] == "network" && (address == "down" || address == "up"))
+                {
+                    // The engine reports its link; a user who is logged in loses the registration
+                    // with it and logs in again only when the client asks.
+                    events.Add(new NetworkStatusEvent { type = "lan_ethernet_link", data = address });
+                    if (address == "down" && this.registered)
+                    {
+                        this.registered = false;
+                        events.Add(new LoginStatusEvent { registered = false, userName = this.userName, prevUserName = this.userName });
+                    }
+                }
                 else
                 {
                     return false;
@@ -333,6 +347,7 @@ namespace EngineStandIn
                 }
 
                 this.userName = login.username;
+                this.registered = true;
                 replies.Add(new LoginStatusEvent { registered = true, userName = this.userName, statusCode = 0 });
                 if (this.personalContacts.Count > 0)
                 {
@@ -379,6 +394,7 @@ namespace EngineStandIn
             }
             else if (msg is LogoffRequest)
             {
+                this.registered = false;
                 replies.Add(new LoginStatusEvent { registered = false, userName = this.userName, prevUserName = this.userName });
             }
             else if (msg is SetLocalUserPresenceRequest)
