@@ -211,7 +211,7 @@ namespace EngineStandIn
         /// <summary>
         /// Raises for the connected clients what the far end starts, from one command line:
         /// "call N" (an incoming call), "conference N" (an incoming conference), "im N text" (an
-        /// instant message from N), "presence N state" (a state name such as Busy) and
+        /// instant message from N), "presence N state" (a state name such as Busy),
         /// "custom name key=value ..." (a CustomEvent) and "network down" / "network up" (the
         /// engine's link to the network). Returns false for a line it can't read.
         /// </summary>
