@@ -63,7 +63,7 @@ namespace DalteRix.Tests.Session
             ServiceLocator.SetLocatorProvider(() => new UnityServiceLocator(container));
 
             // The capabilities as the policies grant them: the policy module applies the base and
-            // Aura policies once the main module reports loaded, as at the program's start.
+            // AuraPolicy policies once the main module reports loaded, as at the program's start.
             container.RegisterInstance<IFlareCapabilityManager>(new FlareCapabilityManager());
             ModuleCatalog catalog = new ModuleCatalog();
             catalog.AddModule(new ModuleInfo(FlareModuleIdentifier.PolicyModule, typeof(PolicyModule).AssemblyQualifiedName));
