@@ -838,12 +838,27 @@ namespace SpotlightView.CustomControl
         /// <summary>
         /// The collaboration button adds collaboration to the main spotlight's call: a conference
         /// announces it (CollabToggleActionEvent) and opens its collaboration window, a two-party
-        /// call is escalated into a conference with collaboration.
+        /// call is escalated into a conference with collaboration. The video button adds video to
+        /// the main spotlight's call, or removes it.
         /// </summary>
         private void ChannelButtonClickedEventHandler(object sender, ChannelButtonEventArgs e)
         {
             SpotlightSession main = this.GetSpotlightSessionAtPosition(SpotlightPositionEnum.Main);
             this.logger.Write(TraceEventType.Information, string.Format("SpotlightRootPanel - channel button={0} clickable={1}", e.ButtonType, this.ChannelButtonsRow.ViewModel.isCollabButtonClickable));
+            if (e.ButtonType == ChannelButton.btnVideo && main != null && main.NetworkSession != null)
+            {
+                if (main.NetworkSession.IsVideo)
+                {
+                    main.NetworkSession.RemoveVideoMedia();
+                }
+                else
+                {
+                    main.NetworkSession.AddVideoMedia();
+                }
+
+                return;
+            }
+
             if (e.ButtonType != ChannelButton.btnCollaboration || main == null || main.NetworkSession == null || !this.ChannelButtonsRow.ViewModel.isCollabButtonClickable)
             {
                 return;
