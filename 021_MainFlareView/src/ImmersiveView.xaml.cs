@@ -170,7 +170,6 @@ namespace MainFlareView
             rootPanelViewModel.AdapterService = adapterService;
             rootPanelViewModel.ContactsService = contactService;
             spotlightPanel.RootPanelDataContext = rootPanelViewModel;
-            spotlightPanel.EmailSender = container.Resolve<IEmailSender>();
             GridSpotlight.Children.Insert(0, spotlightPanel);
             // Confirmed call and video links (URIHandler, started in InitializeUriHandler) are placed by the call area.
             uriHandler.CallRequestFromURI += spotlightPanel.RootPanelDataContext.CallRequestFromURIEventHandler;
