@@ -1,13 +1,9 @@
-using MainFlareView.ViewModels;
-
 namespace MainFlareView
 {
     /// <summary>
-    /// The volume control the main window hosts; its model sets the volume through the
-    /// configuration service.
+    /// The volume control the main window hosts.
     /// </summary>
     public interface IVolumeControl
     {
-        VolumeViewModel Model { get; }
     }
 }

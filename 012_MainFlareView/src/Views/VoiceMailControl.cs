@@ -14,7 +14,7 @@ namespace MainFlareView.Views
         public VoiceMailControl()
         {
             DataContext = model;
-            Content = new Button { Command = model.DialMessagingServiceCommand };
+            Content = new Button { Content = "Voice mail", Command = model.DialMessagingServiceCommand };
         }
 
         public VoiceMailViewModel Model

@@ -19,10 +19,5 @@ namespace MainFlareView.Views
             slider.SetBinding(Slider.ValueProperty, new Binding("Volume"));
             Content = slider;
         }
-
-        public VolumeViewModel Model
-        {
-            get { return model; }
-        }
     }
 }
