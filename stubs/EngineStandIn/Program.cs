@@ -654,7 +654,7 @@ namespace EngineStandIn
             }
             else if (msg is MuteAdaptorRequest || msg is UnmuteAdaptorRequest)
             {
-                replies.Add(new MuteStateEvent { connectionId = this.lastConnectionId, audioMuted = msg is MuteAdaptorRequest, audioMutedSpecified = true });
+                replies.Add(new MuteStateEvent { connectionId = this.calls.Count > 0 ? this.calls.Keys.Max() : this.lastConnectionId, audioMuted = msg is MuteAdaptorRequest, audioMutedSpecified = true });
             }
             else if (msg is GetAudioDevicesRequest)
             {
