@@ -9,8 +9,8 @@ using Flare.CallHistoryService.Interfaces;
 namespace Flare.CallHistoryService
 {
     /// <summary>
-    /// Registers the IPOffice call history service (FlareModuleIdentifier.IPOfficeCallHistoryServiceModule) in the container
-    /// when the IPOffice policy names this module in a services change.
+    /// Registers the phone system's call history service (FlareModuleIdentifier.IPOfficeCallHistoryServiceModule) in the container
+    /// when IPOfficePolicy names this module in a services change.
     /// </summary>
     public class IPOfficeCallHistoryServiceModule : ServiceModule
     {

@@ -16,7 +16,7 @@ namespace Flare.AggregatedContactsService
     using SparkManager;
 
     /// <summary>
-    /// The contacts the client shows: engine and Outlook contacts from the contact retrieval coordinator,
+    /// The contacts the client shows: engine and mail program contacts from the contact retrieval coordinator,
     /// kept up to date from its events, with the contacts' presence from the presence service. Adding and
     /// deleting personal contacts goes to the engine, which answers with contact list events.
     /// </summary>
@@ -27,7 +27,7 @@ namespace Flare.AggregatedContactsService
         protected readonly IConfigurationService configService;
 
         /// <summary>
-        /// The shown contacts, keyed by engine contact id or, for Outlook contacts, by their guid.
+        /// The shown contacts, keyed by engine contact id or, for the mail program's contacts, by their guid.
         /// </summary>
         protected readonly Dictionary<string, IContact> myContacts = new Dictionary<string, IContact>();
 
@@ -73,7 +73,7 @@ namespace Flare.AggregatedContactsService
         }
 
         /// <summary>
-        /// Whether Outlook contacts may be merged into the contacts standing for the same person.
+        /// Whether the mail program's contacts may be merged into the contacts standing for the same person.
         /// </summary>
         protected virtual bool AllowAggregation
         {
@@ -338,7 +338,7 @@ namespace Flare.AggregatedContactsService
         }
 
         /// <summary>
-        /// Cleared engine contacts leave the shown contacts; the Outlook contacts stay.
+        /// Cleared engine contacts leave the shown contacts; the mail program's contacts stay.
         /// </summary>
         private void CoordinatorContactsCleared(object sender, EventArgs e)
         {

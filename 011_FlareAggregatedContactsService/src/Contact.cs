@@ -11,7 +11,7 @@ namespace Flare.AggregatedContactsService
     using SparkManager;
 
     /// <summary>
-    /// A contact of the engine, a directory or Outlook, possibly merged with the contacts of other sources
+    /// A contact of the engine, a directory or the mail program, possibly merged with the contacts of other sources
     /// that stand for the same person.
     /// </summary>
     public class Contact : IContact

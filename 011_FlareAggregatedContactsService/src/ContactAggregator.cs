@@ -40,13 +40,13 @@ namespace Flare.AggregatedContactsService
     }
 
     /// <summary>
-    /// Merges Outlook contacts into the phone system contacts that stand for the same person.
+    /// Merges the mail program's contacts into the phone system contacts that stand for the same person.
     /// </summary>
     public static class ContactAggregatorModule
     {
         /// <summary>
-        /// Each Outlook contact that matches a phone system contact is merged into it and leaves the
-        /// shown contacts, which are keyed by phone system id or by Outlook guid.
+        /// Each mail program contact that matches a phone system contact is merged into it and leaves the
+        /// shown contacts, which are keyed by phone system id or by mail program guid.
         /// </summary>
         public static void Run(Dictionary<string, IContact> contacts, Dictionary<int, IContact> systemContacts, List<IContact> outlookContacts)
         {

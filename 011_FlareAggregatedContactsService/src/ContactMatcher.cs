@@ -65,7 +65,7 @@ namespace Flare.AggregatedContactsService
         }
 
         /// <summary>
-        /// Two results of Outlook searches are the same Outlook contact when their ids are equal, or, without
+        /// Two results of mail program searches are the same mail program contact when their ids are equal, or, without
         /// ids, when their names and default e-mail addresses are equal.
         /// </summary>
         public static bool MatchOutlookContacts(IContact contact1, IContact contact2)

@@ -6,7 +6,7 @@ namespace Flare.AggregatedContactsService
     using Microsoft.Practices.Unity;
 
     /// <summary>
-    /// Gives the Outlook contacts that the contact retrieval coordinator has fetched.
+    /// Gives the mail program's contacts that the contact retrieval coordinator has fetched.
     /// </summary>
     public static class ContactsRetriever
     {

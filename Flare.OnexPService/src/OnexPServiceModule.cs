@@ -8,8 +8,8 @@ using Microsoft.Practices.Prism.Regions;
 namespace Flare.OnexPService
 {
     /// <summary>
-    /// Registers the IPOffice adapter service, one shared instance for the container, and starts it when
-    /// the IPOffice policy names this module in a services change.
+    /// Registers the adapter service, one shared instance for the container, and starts it when
+    /// IPOfficePolicy names this module in a services change.
     /// </summary>
     public class OnexPServiceModule : ServiceModule
     {

@@ -184,7 +184,7 @@ namespace DalteRix.Client.Modules.Contacts.ViewModels
         }
 
         /// <summary>
-        /// IPOffice offers its system (corporate) and personal contacts; other systems offer the
+        /// With isIPO the phone system offers its system (corporate) and personal contacts; other systems offer the
         /// user's contacts and the enterprise directory.
         /// </summary>
         public void SetSearchOptionsText(bool isIPO)

@@ -31,7 +31,7 @@ namespace Flare.AggregatedContactsService.Service
         }
 
         /// <summary>
-        /// The fetch of Outlook contacts runs as a search of the Outlook directory.
+        /// The fetch of the mail program's contacts runs as a search of its directory.
         /// </summary>
         public bool IsOutlookSearch
         {

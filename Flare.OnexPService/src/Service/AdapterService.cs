@@ -30,7 +30,7 @@ namespace Flare.OnexPService.Service
     /// <summary>
     /// The adapter service, reached through the engine: it signs in to the portal (the OneXPortal* messages)
     /// after the login, keeps the user's personal contacts, changes the user's password and passes the
-    /// presence and instant message services of the client on to the views of the IPOffice policy.
+    /// presence and instant message services of the client on to the views of IPOfficePolicy.
     /// </summary>
     public class AdapterService : IAdapterService
     {
@@ -118,7 +118,7 @@ namespace Flare.OnexPService.Service
         public bool IsLoginCompleted { get; set; }
 
         /// <summary>
-        /// Whether the client runs under the IPOffice policy; a change tells the users of the services to fetch them again.
+        /// Whether the client runs under IPOfficePolicy; a change tells the users of the services to fetch them again.
         /// </summary>
         public bool IsIPO
         {
@@ -146,7 +146,7 @@ namespace Flare.OnexPService.Service
         }
 
         /// <summary>
-        /// The presence service; the adapter passes its events on to the views of the IPOffice policy.
+        /// The presence service; the adapter passes its events on to the views of IPOfficePolicy.
         /// </summary>
         public IPresenceService ChangePresenceService
         {

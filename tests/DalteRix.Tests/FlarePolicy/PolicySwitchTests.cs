@@ -14,7 +14,7 @@ namespace DalteRix.Tests.Policy
 {
     /// <summary>
     /// The policy module applies the base and AuraPolicy policies once the main module reports loaded,
-    /// and switches to IPOffice on the engine's custom event.
+    /// and switches to IPOfficePolicy on the engine's custom event.
     /// </summary>
     // Test classes that set the global service locator share this collection, so they never run at once.
     [Collection("ServiceLocator")]
@@ -72,7 +72,7 @@ namespace DalteRix.Tests.Policy
             Assert.Empty(this.opened);
 
             this.RaiseCustomEvent(2);
-            // AuraPolicy's views are reset, then the IPOffice views open.
+            // AuraPolicy's views are reset, then IPOfficePolicy's views open.
             Assert.Equal(new[] { FlareModuleIdentifier.CallHistoryModule, FlareModuleIdentifier.InstantMessageFanModule, FlareModuleIdentifier.IPOContactsModule }, this.opened.GetRange(0, 3));
             Assert.Contains(FlareModuleIdentifier.IpoConversationModule, this.opened);
             Assert.True(this.capabilityManager.CanDo(FlareCapabilityIdentifier.IPOAuthCode));

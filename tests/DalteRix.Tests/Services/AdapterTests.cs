@@ -13,7 +13,7 @@ using ClientConfig = Flare.ConfigurationService.Service.ClientConfig;
 namespace DalteRix.Tests.Services
 {
     /// <summary>
-    /// Change password (job 5) through the IPOffice adapter service and the engine.
+    /// Change password (job 5) through the adapter service and the engine.
     /// </summary>
     [Collection("ServiceLocator")]
     public class AdapterTests

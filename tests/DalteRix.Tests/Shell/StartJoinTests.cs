@@ -63,7 +63,7 @@ namespace DalteRix.Tests.Shell
             bootstrapper.ConfigureContainer(ModulesConfigurationSectionHandler.ReadModules(config.SelectSingleNode("/configuration/" + ModulesConfigurationSectionHandler.SectionName)));
             bootstrapper.Container.RegisterInstance<IRegionManager>(Fake.Of<IRegionManager>());
             bootstrapper.InitializeServiceModules();
-            // By name: the IPOffice service's base class holds a WPF field, which Mono cannot load.
+            // By name: IPOfficeCallHistoryService's base class holds a WPF field, which Mono cannot load.
             Func<string> callHistory = () => bootstrapper.Container.Registrations.Last(r => r.RegisteredType == typeof(ICallHistoryService)).MappedToType.FullName;
 
             Assert.Equal("Flare.CallHistoryService.CallHistoryService", callHistory());
