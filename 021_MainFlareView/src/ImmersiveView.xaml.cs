@@ -482,10 +482,6 @@ namespace MainFlareView
         private void InitializeVideoSubsystem()
         {
             this.mediaWindowManager = new MediaWindowManager(this.videoService, this.collabService, this.loggerService, this.shell, this.sessionService, this.configService, eventAggregator);
-            // The call statistics window is made once, with its view model, which follows the
-            // media metrics of the calls from now on.
-            this.container.Resolve<CommonViews.View.ICallStatistics>();
-            this.container.Resolve<CommonViews.ViewModel.ICallStatisticsViewModel>().SubcribeToEvents();
         }
 
         #endregion

@@ -127,12 +127,6 @@ namespace IxleRa.Core
         {
             this.CallStateChanged?.Invoke(this, new CallStateChangedEventArgs(callId, state));
         }
-
-        /// <summary>The device's mute button was pressed.</summary>
-        public void OnMuteToggled()
-        {
-            this.MuteToggled?.Invoke(this, EventArgs.Empty);
-        }
     }
 
     public class SessionManager

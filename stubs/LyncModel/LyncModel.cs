@@ -45,12 +45,6 @@ namespace Microsoft.Lync.Model
         {
             return this.availability;
         }
-
-        public void SetAvailability(ContactAvailability value)
-        {
-            this.availability = value;
-            this.ContactInformationChanged?.Invoke(this, new ContactInformationChangedEventArgs(new[] { ContactInformationType.Availability }));
-        }
     }
 
     public class Self

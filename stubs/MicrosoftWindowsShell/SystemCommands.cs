@@ -13,7 +13,6 @@ namespace Microsoft.Windows.Shell
             CloseWindowCommand = new RoutedCommand("CloseWindow", typeof(SystemCommands));
             MaximizeWindowCommand = new RoutedCommand("MaximizeWindow", typeof(SystemCommands));
             MinimizeWindowCommand = new RoutedCommand("MinimizeWindow", typeof(SystemCommands));
-            RestoreWindowCommand = new RoutedCommand("RestoreWindow", typeof(SystemCommands));
         }
 
         public static RoutedCommand CloseWindowCommand { get; private set; }
@@ -21,8 +20,6 @@ namespace Microsoft.Windows.Shell
         public static RoutedCommand MaximizeWindowCommand { get; private set; }
 
         public static RoutedCommand MinimizeWindowCommand { get; private set; }
-
-        public static RoutedCommand RestoreWindowCommand { get; private set; }
 
         public static void CloseWindow(Window window)
         {

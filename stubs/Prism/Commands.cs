@@ -138,15 +138,6 @@ namespace Microsoft.Practices.Prism.Commands
             }
         }
 
-        public void UnregisterCommand(ICommand command)
-        {
-            if (this.registeredCommands.Remove(command))
-            {
-                command.CanExecuteChanged -= this.OnRegisteredCommandCanExecuteChanged;
-                this.OnRegisteredCommandCanExecuteChanged(this, EventArgs.Empty);
-            }
-        }
-
         public bool CanExecute(object parameter)
         {
             return this.registeredCommands.Count > 0 && this.registeredCommands.All(c => c.CanExecute(parameter));

@@ -82,8 +82,6 @@ namespace Microsoft.Practices.Prism.Regions
     public interface IRegionCollection : IEnumerable<IRegion>
     {
         IRegion this[string regionName] { get; }
-
-        bool ContainsRegionWithName(string regionName);
     }
 
     public interface IRegionManager
@@ -215,11 +213,6 @@ namespace Microsoft.Practices.Prism.Regions
 
                     return region;
                 }
-            }
-
-            public bool ContainsRegionWithName(string regionName)
-            {
-                return this.Any(r => r.Name == regionName);
             }
         }
     }

@@ -5,9 +5,5 @@ namespace CommonViews.ViewModel
     /// </summary>
     public interface ICallStatisticsViewModel
     {
-        /// <summary>
-        /// Starts listening to the session and video services; call after they are injected.
-        /// </summary>
-        void SubcribeToEvents();
     }
 }

@@ -16,9 +16,8 @@ using Xunit;
 namespace DalteRix.Tests.Session
 {
     /// <summary>
-    /// The media of a running call: video escalation as the media window asks for it, the media
-    /// metrics for the call statistics and the end of a web collaboration, each through the
-    /// session service and the engine stand-in.
+    /// The media of a running call: video escalation as the media window asks for it and the end
+    /// of a web collaboration, each through the session service and the engine stand-in.
     /// </summary>
     [Collection("ServiceLocator")]
     public class MediaJobTests
@@ -48,28 +47,6 @@ namespace DalteRix.Tests.Session
                 SessionHarness.PumpUntil(() => false, 300);
                 Assert.Single(received.OfType<ChangeSessionVideoResponse>());
                 Assert.Equal(1, escalationsShown);
-            }
-        }
-
-        /// <summary>
-        /// CallStatisticsViewModel holds WPF types and does not load under Mono; the test stops at
-        /// the session service event that its SubcribeToEvents subscribes to.
-        /// </summary>
-        [Fact]
-        public void TheEnginesMediaMetricsOfACallReachTheStatisticsEvent()
-        {
-            using (SessionHarness harness = new SessionHarness())
-            {
-                List<ActiveCallMediaMetrics> metrics = new List<ActiveCallMediaMetrics>();
-                harness.Service.MediaMetricEventReceived += (sender, e) => metrics.Add(e.Value);
-                ITwoPartySession call = harness.Call("2002");
-                Assert.True(harness.Reached(call, SessionState.ESTABLISHED));
-                var metricEvent = new MediaMetricEvent { connectionId = call.ConnectionId, audioMediaMetrics = new AudioMediaMetrics() };
-
-                harness.Engine.OnReceivedMessage(harness, new ReceivedEventArgs(metricEvent));
-
-                Assert.True(SessionHarness.PumpUntil(() => metrics.Any(m => m.MediaMetricEvent == metricEvent)));
-                Assert.Equal(call.ConnectionId, metrics.First(m => m.MediaMetricEvent == metricEvent).ActiveSession.ConnectionId);
             }
         }
 

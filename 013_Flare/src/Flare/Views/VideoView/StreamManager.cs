@@ -23,15 +23,6 @@ namespace Flare.Views.VideoView
         }
 
         /// <summary>
-        /// The remote streams of the session; empty when none were reported.
-        /// </summary>
-        public IList<VideoRemoteStreamModel> GetRemoteStreams(IFlareSession session)
-        {
-            List<VideoRemoteStreamModel> streams;
-            return session != null && this.remoteStreams.TryGetValue(session, out streams) ? streams : new List<VideoRemoteStreamModel>();
-        }
-
-        /// <summary>
         /// A session whose video stopped drops its streams.
         /// </summary>
         private void OnVideoActivityChanged(object sender, VideoActivityEventArgs e)

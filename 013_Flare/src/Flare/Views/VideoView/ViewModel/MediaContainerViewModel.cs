@@ -188,14 +188,6 @@ namespace Flare.Views.VideoView.ViewModel
         }
 
         /// <summary>
-        /// The user chose another number of conference streams in this window.
-        /// </summary>
-        public void ChooseStreamCount(VideoSettingStreamCount streamCount)
-        {
-            this.NotifyStreamCountChoiceChanged(streamCount.ToString());
-        }
-
-        /// <summary>
         /// Binds the window's video surfaces into the engine.
         /// </summary>
         public void HandleVideoControlsEvent()
