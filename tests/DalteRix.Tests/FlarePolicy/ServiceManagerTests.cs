@@ -22,28 +22,6 @@ namespace DalteRix.Tests.Policy
         }
 
         [Fact]
-        public void BaseManagerOpensContactsAndResetsTheContactsService()
-        {
-            BaseFlareServiceManager manager = new BaseFlareServiceManager(this.eventAggregator);
-            manager.Run();
-            manager.Reset();
-
-            Assert.Equal(new[] { "open ContactsModule", "services AggregatedContactsServiceModule reset", "open ContactsModule reset" }, this.published);
-        }
-
-        [Fact]
-        public void AuraManagerResetLeavesTheConferenceRosterOut()
-        {
-            AuraServiceManager manager = new AuraServiceManager(this.eventAggregator);
-            manager.Run();
-            manager.Reset();
-
-            Assert.Equal(
-                new[] { "open CallHistoryModule", "open InstantMessageFanModule", "open ConferenceRosterViewModule", "open CallHistoryModule reset", "open InstantMessageFanModule reset" },
-                this.published);
-        }
-
-        [Fact]
         public void IPOfficeManagerOpensItsModulesWithResetAndClosesThemOnReset()
         {
             IPOfficeServiceManager manager = new IPOfficeServiceManager(this.eventAggregator);

@@ -86,6 +86,23 @@ namespace DalteRix.Tests.Services
         }
 
         [Fact]
+        public void RefusedAddIsReportedAsAFailedAddOfThatContact()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            ContactsService service = Service(support.ScriptedEngine);
+            ContactsAddedEventArgs added = null;
+            service.ContactsAdded += (sender, e) => added = e;
+            IContact erin = ContactBuilder.BuildContact("Erin", "Evans", "4001", null);
+
+            Assert.True(service.AddContact(erin));
+            support.Raise(new AddContactResponse { requestId = support.Sent.OfType<AddContactRequest>().Single().requestId, statusCode = (int)ReturnCode.TIMEOUT });
+
+            Assert.True(added.HasAddFailed);
+            Assert.Same(erin, added.Contacts.Single());
+            Assert.Empty(service.Contacts);
+        }
+
+        [Fact]
         public void PresenceTheEngineReportsForAContactIdIsSetOnThatContact()
         {
             ServiceTestSupport support = new ServiceTestSupport();
@@ -102,7 +119,7 @@ namespace DalteRix.Tests.Services
         }
 
         /// <summary>
-        /// The contacts service as the contacts module registers it, with the Exchange directory
+        /// The contacts service as the contacts module registers it, with the company directory
         /// (LDAP) switched on in the configuration.
         /// </summary>
         private static ContactsService Service(IEngine engine, IPresenceService presenceService = null)
