@@ -29,7 +29,7 @@ namespace Flare.Framework.Enums
 		HasJoinedWebConference,
 		ParticipantHasVideo,
 		ParticipantHasAudio,
-    // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
-    ConferenceOwnerChange
-}
+		// Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+		ConferenceOwnerChange
+	}
 }

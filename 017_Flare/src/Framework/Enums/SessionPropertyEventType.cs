@@ -54,6 +54,6 @@ namespace Flare.Framework.Enums
         SessionState = CurrentState,
         State = CurrentState,
         WebConferenceUriChanged = WebConferenceUri
-    }
+	}
 
 }

@@ -14,12 +14,12 @@ namespace SpotlightView.CustomControl
        IM,
        Email,
        Collaboration,
-    // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
-    btnCall = Call,
-    btnCollaboration = Collaboration,
-    btnEmail = Email,
-    btnIM = IM,
-    btnVideo = Video
-};
+       // Names the other parts use; where a part names an existing value differently, that name is an alias of it.
+       btnCall = Call,
+       btnCollaboration = Collaboration,
+       btnEmail = Email,
+       btnIM = IM,
+       btnVideo = Video
+    };
     #endregion
 }
