@@ -73,7 +73,7 @@ namespace DalteRix.Modules.WidgetModules.DialogWidget
 
         public void OpenInformationDialog<T>(string message, string buttonText, string subject, bool isModal) where T : MessageDialog, new()
         {
-            // The first commit's one-button message view shows information too.
+            // CommonViews' one-button error dialog view shows the information.
             OpenErrorDialog(message, buttonText, null, FlareIconType.Information, subject, isModal);
         }
 

@@ -9,7 +9,7 @@ namespace DalteRix.Shell.Properties {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Resources {
+    public class Resources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -104,7 +104,7 @@ namespace DalteRix.Shell.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Settings.
         /// </summary>
-        internal static string Message_Settings {
+        public static string Message_Settings {
             get {
                 return ResourceManager.GetString("Message_Settings", resourceCulture);
             }
