@@ -10,7 +10,7 @@ namespace Flare.AggregatedContactsService
 
     /// <summary>
     /// Registers the contacts cache, the contact retrieval coordinator and the contacts service, one shared
-    /// instance each. A services change naming this module (back from the IPOffice policy) puts a new
+    /// instance each. A services change naming this module (back from IPOfficePolicy) puts a new
     /// contacts service of this kind in place.
     /// </summary>
     public class AggregatedContactsServiceModule : ServiceModule

@@ -8,7 +8,7 @@ namespace Flare.AggregatedContactsService
     using Microsoft.Practices.Prism.Regions;
 
     /// <summary>
-    /// Puts the IPOffice contacts service in place of the contacts service when the IPOffice policy
+    /// Puts the IPOfficeAggregatedContactService in place of the contacts service when IPOfficePolicy
     /// names this module in a services change.
     /// </summary>
     public class IPOfficeAggregatedContactsServiceModule : ServiceModule
