@@ -11,7 +11,8 @@ namespace Flare.SessionService
     /// <summary>
     /// A participant of an ad hoc (AAC) conference. Besides the address and contact of every
     /// participant it holds what the conference bridge reports about it: its bridge id
-    /// (AacParticipantId), moderator and local-user flags, mute, hold and talking states.
+    /// (AacParticipantId, which the views read as NetworkId), moderator and local-user flags, mute,
+    /// hold and talking states.
     /// </summary>
     public class ConferenceParticipant : Participant, IConferenceParticipant
     {
@@ -64,7 +65,7 @@ namespace Flare.SessionService
         public bool IsSelfMuted { get; set; }
         public bool IsOnHold { get; set; }
         public bool HasVideo { get; set; }
-        public string NetworkId { get; set; }
+        public string NetworkId { get { return this.AacParticipantId; } set { this.AacParticipantId = value; } }
 
         DateTime? IConferenceParticipant.StartTime
         {
@@ -280,7 +281,6 @@ namespace Flare.SessionService
             this.IsOnHold = conferenceParticipant.IsOnHold;
             this.IsTalking = conferenceParticipant.IsTalking;
             this.HasVideo = conferenceParticipant.HasVideo;
-            this.NetworkId = conferenceParticipant.NetworkId;
             this.EngineParticipantAudioId = conferenceParticipant.EngineParticipantAudioId;
             this.EngineParticipantVideoId = conferenceParticipant.EngineParticipantVideoId;
             this.HasJoinedWebConference = conferenceParticipant.HasJoinedWebConference;

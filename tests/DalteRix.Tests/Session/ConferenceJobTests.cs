@@ -49,6 +49,29 @@ namespace DalteRix.Tests.Session
             }
         }
 
+        /// <summary>
+        /// The views know a conference participant by its NetworkId (the carousel's nodes, the
+        /// moderator control's requests): it is the id the engine reported for it, and the
+        /// moderator control's presenter request for the selected participant goes through with it.
+        /// </summary>
+        [Fact]
+        public void AMergedConferencesParticipantsCarryTheEnginesIdsAndOneIsMadePresenter()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                List<string> engineIds = new List<string>();
+                harness.Engine.MessageReceived += (sender, e) => { if (e.msg is ConferenceParticipantEnteredEvent) engineIds.AddRange(((ConferenceParticipantEnteredEvent)e.msg).participants.Select(p => p.participantId)); };
+                IAacConference conference = Merge(harness);
+                Assert.True(SessionHarness.PumpUntil(() => conference.Participants.Count(p => p.ParticipationState == ParticipationState.Connected) == 3));
+
+                Assert.Equal(engineIds.OrderBy(id => id), conference.ConferenceParticipants.Select(p => p.NetworkId).OrderBy(id => id));
+
+                IConferenceParticipant selected = conference.ConferenceParticipants.Single(p => p.UriHandle == "2003");
+                Assert.True(harness.Service.RequestConferenceMakePresenter(conference, new[] { selected.NetworkId }));
+                Assert.True(SessionHarness.PumpUntil(() => selected.IsPresenter));
+            }
+        }
+
         [Fact]
         public void ATransferEndsBothCallsAndABlindTransferEndsTheCall()
         {
@@ -205,7 +228,7 @@ namespace DalteRix.Tests.Session
         /// <summary>
         /// Makes a call to 2002 a conference, asked as its moderator, by adding 2003.
         /// </summary>
-        private static IAacConference Promote(SessionHarness harness)
+        internal static IAacConference Promote(SessionHarness harness)
         {
             ITwoPartySession call = harness.Call("2002");
             Assert.True(harness.Reached(call, SessionState.ESTABLISHED));
