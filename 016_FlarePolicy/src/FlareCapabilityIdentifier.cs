@@ -61,8 +61,6 @@ namespace FlarePolicy
         , CanDialOut
         , CapabilityForceLinkAggregation
         , CirrusWSCollaboration
-        , CollaborationAllowed
-        , ConferenceAllowModeratedCollabOption
         , ContactPanelLingering
         , ConverencingMeConference
         , FlareCapability_IPOCanSetUserToOnBusy
@@ -129,6 +127,8 @@ namespace FlarePolicy
         , ManagePersonalContacts = IPOExpandedPersonalContactCard
         , CapabilityDesktopAsams = AllowChangePassword
         , CollaborationEnabled = WebCollab
+        , ConferenceAllowModeratedCollabOption = WebCollab
+        , CollaborationAllowed = ConferenceAllowModeratedCollab
     }
   
 }

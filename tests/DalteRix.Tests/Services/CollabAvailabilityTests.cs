@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Flare.Framework.Enums;
 using Flare.Framework.Interfaces;
 using Flare.Services.CollabService.Service;
 using Flare.SessionService.CustomEventArgs;
@@ -48,6 +49,26 @@ namespace DalteRix.Tests.Services
                 stateChanged(sessionService, new SessionStatusEventArgs(first, SessionState.Ended, SessionState.Active, SessionError.CallSuccess));
                 Assert.False(service.IsCollabAvailableForSession(first));
                 Assert.True(service.IsCollabAvailableForSession(second));
+            }
+        }
+
+        /// <summary>
+        /// A call made a conference as its moderator is offered collaboration once the engine
+        /// names the conference's collaboration address; the collaboration button's start
+        /// (MediaContainerViewModel.OnCollabButtonClick, WPF-bound) then joins it.
+        /// </summary>
+        [Fact]
+        public void AModeratedConferenceWithACollaborationAddressIsOfferedItAndJoinsIt()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                CollabService service = ServiceLocator.Current.GetInstance<CollabService>();
+                IAacConference conference = ConferenceJobTests.Promote(harness);
+                Assert.StartsWith("https://example.com/collab?conference=", conference.WebConferenceUri.ToString());
+
+                Assert.True(SessionHarness.PumpUntil(() => service.IsCollabAvailableForSession(conference)));
+                service.RequestStartCollabSession(conference);
+                Assert.Equal(CollaborationState.JoinedMM, conference.WebCollaborationState);
             }
         }
 
