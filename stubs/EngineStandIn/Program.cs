@@ -40,7 +40,7 @@ namespace EngineStandIn
                 {
                     if (!standIn.FarEnd(line))
                     {
-                        Console.Error.WriteLine("usage: call N | conference N | im N text | presence N state | custom name [key=value ...] | network down|up");
+                        Console.Error.WriteLine("usage: call N | bridged N | conference N | im N text | presence N state | custom name [key=value ...] | network down|up");
                     }
                 }
             }) { IsBackground = true }.Start();
@@ -210,8 +210,9 @@ namespace EngineStandIn
 
         /// <summary>
         /// Raises for the connected clients what the far end starts, from one command line:
-        /// "call N" (an incoming call), "conference N" (an incoming conference), "im N text" (an
-        /// instant message from N), "presence N state" (a state name such as Busy),
+        /// "call N" (an incoming call), "bridged N" (a call with N on a shared line, which a join
+        /// picks up), "conference N" (an incoming conference), "im N text" (an instant message
+        /// from N), "presence N state" (a state name such as Busy),
         /// "custom name key=value ..." (a CustomEvent) and "network down" / "network up" (the
         /// engine's link to the network). Returns false for a line it can't read.
         /// </summary>
@@ -229,7 +230,7 @@ namespace EngineStandIn
                 string address = words[1];
                 Contact known = this.contacts.FirstOrDefault(c => c.numberList[0].data == address);
                 string name = known != null ? known.displayName : address;
-                if (words[0] == "call")
+                if (words[0] == "call" || words[0] == "bridged")
                 {
                     int connectionId = ++this.lastConnectionId;
                     this.calls[connectionId] = new CallHistoryData
@@ -240,7 +241,10 @@ namespace EngineStandIn
                         type = MediaType.GetNameFromType(MediaType.TYPE.AUDIO),
                         incoming = true
                     };
-                    events.Add(new IncomingSessionEvent { connectionId = connectionId, remoteAddress = address, remoteUserName = name, mediaType = MediaType.TYPE.AUDIO });
+                    // A bridged call is one with N on a line this user shares: in use, not picked up here yet.
+                    events.Add(words[0] == "call"
+                        ? (BaseMessage)new IncomingSessionEvent { connectionId = connectionId, remoteAddress = address, remoteUserName = name, mediaType = MediaType.TYPE.AUDIO }
+                        : new SessionCreatedEvent { connectionId = connectionId, subject = "incoming bridged call", remoteAddress = address, remoteUserName = name, mediaType = MediaType.TYPE.AUDIO });
                 }
                 else if (words[0] == "conference")
                 {
@@ -447,7 +451,14 @@ namespace EngineStandIn
             {
                 JoinSessionRequest join = (JoinSessionRequest)msg;
                 ((JoinSessionResponse)response).connectionId = join.connectionId;
-                replies.Add(new EstablishedEvent { connectionId = join.connectionId, lineId = 1, mediaType = join.type });
+                CallHistoryData call;
+                if (!this.calls.TryGetValue(join.connectionId, out call))
+                {
+                    response.statusCode = (int)ReturnCode.RC_NOT_FOUND;
+                    return;
+                }
+
+                replies.Add(new EstablishedEvent { connectionId = join.connectionId, remoteUserName = call.remoteUsers[0].name, lineId = 1, mediaType = join.type });
             }
             else if (msg is EndSessionRequest || msg is DenySessionRequest)
             {

@@ -85,6 +85,32 @@ namespace DalteRix.Tests.Session
             }
         }
 
+        /// <summary>
+        /// A call with 2003 on a shared line is offered as a bridged appearance that is not taken
+        /// here; the spotlight's pick-up (SpotlightViewModel.PickupCallCommandExecute) joins it.
+        /// </summary>
+        [Fact]
+        public void ABridgedAppearanceIsPickedUp()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                List<JoinSessionResponse> joined = new List<JoinSessionResponse>();
+                harness.Engine.MessageReceived += (sender, e) => { if (e.msg is JoinSessionResponse) joined.Add((JoinSessionResponse)e.msg); };
+                harness.StandIn.FarEnd("bridged 2003");
+                Assert.True(SessionHarness.PumpUntil(() => harness.States.Count > 0));
+                IBridgedSession bridged = (IBridgedSession)harness.States[0].Session;
+                Assert.False(bridged.IsOffHook);
+                Assert.Equal(SessionState.PrincipalIdle, bridged.CallState);
+                Assert.Equal("2003", bridged.Participants.Single().ParticipantAddress);
+
+                harness.Service.JoinBridgedCall(bridged.ConnectionId, false);
+
+                Assert.True(SessionHarness.PumpUntil(() => harness.States.Count(e => e.Session == bridged && e.CurrentState == SessionState.ESTABLISHED) == 2));
+                Assert.Equal(0, joined.Single().statusCode);
+                Assert.Same(bridged, harness.Service.GetSessionFromConnectionId(joined.Single().connectionId));
+            }
+        }
+
         [Fact]
         public void DigitsInACallAreSentAsTonesAndOthersAreNot()
         {

@@ -83,6 +83,14 @@ namespace DalteRix.Tests.Session
 
         internal SparkEngine Engine { get; private set; }
 
+        /// <summary>
+        /// The engine stand-in, for what the far end starts (FarEnd).
+        /// </summary>
+        internal StandIn StandIn
+        {
+            get { return this.standIn; }
+        }
+
         internal SessionService Service { get; private set; }
 
         internal SessionProxyManager ProxyManager { get; private set; }
