@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
 using Flare.AggregatedContactsService.Interfaces;
@@ -11,6 +14,7 @@ using Flare.InstantMessage.Interfaces;
 using Flare.InstantMessageService;
 using Flare.LoginService.Interfaces;
 using Flare.SessionService.Interfaces;
+using InstantMessageView.Model;
 using InstantMessageView.ViewModels;
 using Moq;
 using SparkManager;
@@ -22,7 +26,7 @@ namespace DalteRix.Tests.InstantMessage
     /// <summary>
     /// The chat window's view model over the instant message service and the engine stand-in.
     /// The windows, and the chat panel's entries (their menus are PresentationCore types), do not
-    /// run under Mono.
+    /// run under Mono; what the chat panel shows of an entry is read from its item template.
     /// </summary>
     [Collection("ServiceLocator")]
     public class InstantMessageTests
@@ -38,8 +42,12 @@ namespace DalteRix.Tests.InstantMessage
                 window.SentIM = "hello";
                 window.SendMessageCommand.Execute(null);
 
-                Assert.Equal("hello", window.InstantMessageDetails.Single().Message);
-                Assert.True(window.InstantMessageDetails.Single().IsOriginator);
+                InstantMessageDetails entry = window.InstantMessageDetails.Single();
+                Assert.Equal("hello", entry.Message);
+                Assert.True(entry.IsOriginator);
+                string[] shown = ChatPanelBindings().Select(path => (string)typeof(InstantMessageDetails).GetProperty(path).GetValue(entry)).ToArray();
+                Assert.Contains("hello", shown);
+                Assert.Contains(entry.ParticipantName + ", " + entry.DateTimestamp, shown);
                 Assert.Equal(string.Empty, window.SentIM);
                 Assert.False(window.SendMessageCommand.CanExecute(null));
                 Assert.True(SessionHarness.PumpUntil(() => received.OfType<SendInstantMessageResponse>().Any()));
@@ -61,6 +69,16 @@ namespace DalteRix.Tests.InstantMessage
             Assert.Equal(2, window.InstantMessageDetails.Count);
             Assert.Equal("hello" + Environment.NewLine + "again", window.InstantMessageDetails[0].Message);
             Assert.Equal("hi", window.InstantMessageDetails[1].Message);
+        }
+
+        /// <summary>
+        /// The binding paths of the chat panel's item template in the chat window's XAML.
+        /// </summary>
+        private static IEnumerable<string> ChatPanelBindings()
+        {
+            XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+            XElement panel = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InstantMessageWindow.xaml")).Descendants().Single(e => (string)e.Attribute(x + "Name") == "ChatPanel");
+            return panel.Descendants().Attributes().Select(a => Regex.Match(a.Value, @"^\{Binding (\w+)\}$")).Where(m => m.Success).Select(m => m.Groups[1].Value);
         }
 
         private static IInstantMessageSession StartChat(InstantMessageService service, string address)
