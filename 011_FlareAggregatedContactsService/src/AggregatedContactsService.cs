@@ -519,6 +519,11 @@ namespace Flare.AggregatedContactsService
                 numbers.Add(new ContactNumber { data = address.Address, type = ContactNumberType.TYPE.EMAIL });
             }
 
+            foreach (IContactAddress address in contact.ChatAddresses)
+            {
+                numbers.Add(new ContactNumber { data = address.Address, type = ContactNumberType.TYPE.HANDLE, handleType = HandleType.TYPE.XMPP });
+            }
+
             return new SparkManager.Contact
                 {
                     firstName = contact.ContactFirstName,

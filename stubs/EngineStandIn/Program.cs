@@ -140,7 +140,8 @@ namespace EngineStandIn
                     firstName = parts[0],
                     lastName = parts[1],
                     displayName = parts[0] + " " + parts[1],
-                    numberList = new[] { new ContactNumber { data = parts[2], type = ContactNumberType.TYPE.WORK } },
+                    // The URI is also the entry's chat address, reported as the engine reports one (an XMPP handle).
+                    numberList = new[] { new ContactNumber { data = parts[2], type = ContactNumberType.TYPE.WORK }, new ContactNumber { data = parts[3], type = ContactNumberType.TYPE.HANDLE, handleType = HandleType.TYPE.XMPP } },
                     URI = parts[3]
                 });
             }
@@ -250,6 +251,8 @@ namespace EngineStandIn
                 }
                 else if (words[0] == "im" && words.Length == 3)
                 {
+                    // A listed number writes from its chat address.
+                    address = known != null ? known.URI : address;
                     string sessionId = this.imParticipants.Where(p => p.Value.Count == 1 && p.Value[0] == address).Select(p => p.Key).FirstOrDefault();
                     if (sessionId == null)
                     {
@@ -639,7 +642,15 @@ namespace EngineStandIn
                     return;
                 }
 
-                participants.AddRange((add.participants ?? new string[0]).Except(participants).ToList());
+                // A participant named by its URI and by its bare address is one participant, listed once.
+                Func<string, string> bare = p => System.Text.RegularExpressions.Regex.Replace(p, "^(sips?|xmpp):", "");
+                foreach (string participant in add.participants ?? new string[0])
+                {
+                    if (!participants.Any(p => bare(p) == bare(participant)))
+                    {
+                        participants.Add(participant);
+                    }
+                }
                 replies.Add(new InstantMessageParticipantsUpdatedEvent { sessionId = add.sessionId, participants = participants.Select(p => new InstantMessageContactIdentity { identity = p }).ToArray() });
             }
             else if (msg is SendInstantMessageRequest)

@@ -76,9 +76,10 @@ namespace DalteRix.Tests.Contacts
                 ContactsDeletedEventArgs deleted = null;
                 service.ContactsDeleted += (sender, e) => deleted = e;
 
-                Dialog(ContactOperation.Add, ContactBuilder.BuildContact("Erin", "Evans", "4001", null)).ExecuteOperationCommand.Execute(null);
+                Dialog(ContactOperation.Add, ContactBuilder.BuildContact("Erin", "Evans", "4001", null, "erin@example.com", null)).ExecuteOperationCommand.Execute(null);
                 Assert.True(SessionHarness.PumpUntil(() => service.Contacts.Any(c => c.ContactFirstName == "Erin")));
                 IContact erin = service.Contacts.Single(c => c.ContactFirstName == "Erin");
+                Assert.Equal("erin@example.com", erin.DefaultChatAddress);
 
                 Dialog(ContactOperation.Delete, erin).ExecuteOperationCommand.Execute(null);
                 Assert.True(SessionHarness.PumpUntil(() => deleted != null));

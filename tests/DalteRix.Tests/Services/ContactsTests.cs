@@ -41,6 +41,7 @@ namespace DalteRix.Tests.Services
                 IContact bob = completed[0].Results.Single();
                 Assert.Equal("Bob Baker", bob.FullName);
                 Assert.Equal("2002", bob.DefaultPhoneAddress);
+                Assert.Equal("2002@example.com", bob.DefaultChatAddress);
                 Assert.False(bob.HasContactId);
                 Assert.Equal(ContactDataSource.TYPE.LDAP, bob.DataSource);
             });
