@@ -563,7 +563,7 @@ namespace MainFlareView
             windowClosingCallbackAlreadyReceived = true;
 
             // If we are not already shutting down, tell the services to what's going on.
-            if (sparkService.CurrentState == SparkState.Started)
+            if (sparkService.CurrentState == SparkState.Started || sparkService.CurrentState == SparkState.Connecting || sparkService.CurrentState == SparkState.Connected)
             {
                 // While the Spark engine is running, the close is always cancelled. The real close
                 // happens later, when the SparkState.Terminated status calls Close() again. By
@@ -870,7 +870,7 @@ namespace MainFlareView
 
             // A failure after Started is a runtime error and the main window is visible. Otherwise
             // the splash screen is still the only window shown.
-            if (statusEvent.PreviousState == SparkState.Started)
+            if (statusEvent.PreviousState == SparkState.Started || statusEvent.PreviousState == SparkState.Connecting || statusEvent.PreviousState == SparkState.Connected)
             {
                 // This is a runtime error, display the notification in modal window
                 CustomControlsMessageBox.DisplayMessage(messageKey);

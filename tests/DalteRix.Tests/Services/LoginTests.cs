@@ -60,7 +60,7 @@ namespace DalteRix.Tests.Services
         }
 
         [Fact]
-        public void SparkStartLaunchesTheEngineAndListenersSeeConnectedThenDown()
+        public void SparkStartLaunchesTheEngineAndStopEndsItWithTheStatesBothMainWindowsWaitFor()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -75,11 +75,17 @@ namespace DalteRix.Tests.Services
             // (libDalteRixEngineDll.so, which .ci/run builds), as the program launches the engine.
             spark.Start();
             bool connected = SessionHarness.PumpUntil(() => { lock (states) { return states.Contains(SparkState.Connected); } }, 15000);
+            // ImmersiveView shows its shell on Connected; MainWindow's close (Window_Closing) stops the
+            // engine while it runs (Started, Connecting or Connected) and closes the window on Terminated.
+            SparkState whenClosed = spark.CurrentState;
             spark.Stop();
-            bool down = SessionHarness.PumpUntil(() => { lock (states) { return states.Contains(SparkState.Down); } }, 15000);
+            bool down = SessionHarness.PumpUntil(() => { lock (states) { return states.Contains(SparkState.Terminated) && states.Contains(SparkState.Down); } }, 15000);
 
             Assert.True(connected);
+            Assert.Equal(SparkState.Connected, whenClosed);
             Assert.True(down);
+            // The native stop ended the engine stand-in: its port is closed.
+            Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", freePort));
         }
 
         [Fact]

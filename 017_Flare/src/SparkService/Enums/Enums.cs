@@ -68,7 +68,6 @@ namespace Flare.SparkService.Enums
         InitializingSpark,
         Loaded,
         Loading,
-        Terminated,
         Unloading,
         Connected = ExternalLaunch,
         Down = ShutDown,
@@ -76,6 +75,7 @@ namespace Flare.SparkService.Enums
         Started = Launched,
         Starting = LaunchInProgress,
         Stopping = ShuttingDown,
+        Terminated = ShutDown,
         Uninitalized = UnLaunched
     }
 
