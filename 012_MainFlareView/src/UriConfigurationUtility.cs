@@ -40,7 +40,10 @@ namespace DalteRix.Modules.Management.UriConfigurator
 
             logger.Write(TraceEventType.Information, "Applying {0} parameters from a URI configuration request.", parameters.Count);
             configService.HandleNewParams(parameters);
-            configService.HandleNewSearchDirectoryParams(searchSettings);
+            if (searchSettings != null)
+            {
+                configService.HandleNewSearchDirectoryParams(searchSettings);
+            }
         }
     }
 }
