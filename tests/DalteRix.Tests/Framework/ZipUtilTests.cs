@@ -30,7 +30,7 @@ namespace DalteRix.Tests.Framework
 
         /// <summary>
         /// Report an issue zips with the pattern list the program ships (the shell's App.config,
-        /// copied beside the tests as DalteRix.Shell.exe.config).
+        /// copied beside the tests as GaldeviaCommunicator.exe.config).
         /// </summary>
         [Fact]
         public void SelectiveZipWithTheShippedPatternsTakesRecentMatchesAndMandatoryFilesAndIndexesEveryFile()
@@ -45,7 +45,7 @@ namespace DalteRix.Tests.Framework
             File.WriteAllText(Path.Combine(folder, "crash.dmp"), "unlisted");
             string zip = Path.Combine(NewFolder(), "logs.zip");
             XmlDocument config = new XmlDocument();
-            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DalteRix.Shell.exe.config"));
+            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldeviaCommunicator.exe.config"));
             string shippedPatterns = config.SelectSingleNode("/configuration/appSettings/add[@key='IssueReportIncludedFilenamePatternList']/@value").Value;
 
             bool result = ZipUtil.SelectivelyZipDirectories(new List<string> { folder, Path.Combine(folder, "missing") }, zip, 24, shippedPatterns, new List<string> { "configuration.xml" });

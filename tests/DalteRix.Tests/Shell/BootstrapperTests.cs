@@ -94,12 +94,12 @@ namespace DalteRix.Tests.Shell
 
         /// <summary>
         /// The &lt;modules&gt; catalogue of the shell's App.config (copied beside the tests as
-        /// DalteRix.Shell.exe.config), read by the shell's own reader.
+        /// GaldeviaCommunicator.exe.config), read by the shell's own reader.
         /// </summary>
         private static List<ModuleInfo> ShellCatalogue()
         {
             XmlDocument config = new XmlDocument();
-            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DalteRix.Shell.exe.config"));
+            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldeviaCommunicator.exe.config"));
             return ModulesConfigurationSectionHandler.ReadModules(config.SelectSingleNode("/configuration/" + ModulesConfigurationSectionHandler.SectionName));
         }
 

@@ -58,7 +58,7 @@ namespace DalteRix.Tests.Shell
         public void TheStartKeepsTheEngineCallHistoryUntilTheIPOfficePolicyNamesItsModule()
         {
             XmlDocument config = new XmlDocument();
-            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DalteRix.Shell.exe.config"));
+            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldeviaCommunicator.exe.config"));
             Bootstrapper bootstrapper = new Bootstrapper();
             bootstrapper.ConfigureContainer(ModulesConfigurationSectionHandler.ReadModules(config.SelectSingleNode("/configuration/" + ModulesConfigurationSectionHandler.SectionName)));
             bootstrapper.Container.RegisterInstance<IRegionManager>(Fake.Of<IRegionManager>());
