@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Json;
 using System.Reflection;
-using System.Xml;
 using DalteRix.Modules.Management.UriConfigurator;
 using DalteRix.Shell;
 using DalteRix.Tests.Services;
@@ -64,10 +62,8 @@ namespace DalteRix.Tests.Links
             }, engine =>
             {
                 // The shell's start (ImmersiveView makes the UriConfigurationUtility), with the engine at the stand-in.
-                XmlDocument shellConfig = new XmlDocument();
-                shellConfig.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldeviaCommunicator.exe.config"));
                 Bootstrapper bootstrapper = new Bootstrapper();
-                bootstrapper.ConfigureContainer(ModulesConfigurationSectionHandler.ReadModules(shellConfig.SelectSingleNode("/configuration/" + ModulesConfigurationSectionHandler.SectionName)));
+                bootstrapper.ConfigureContainer(DalteRix.Tests.Shell.BootstrapperTests.ShellCatalogue());
                 bootstrapper.Container.RegisterInstance<IEngine>(engine);
                 bootstrapper.Container.RegisterInstance<IRegionManager>(Fake.Of<IRegionManager>());
                 bootstrapper.InitializeServiceModules();

@@ -96,7 +96,7 @@ namespace DalteRix.Tests.Shell
         /// The &lt;modules&gt; catalogue of the shell's App.config (copied beside the tests as
         /// GaldeviaCommunicator.exe.config), read by the shell's own reader.
         /// </summary>
-        private static List<ModuleInfo> ShellCatalogue()
+        internal static List<ModuleInfo> ShellCatalogue()
         {
             XmlDocument config = new XmlDocument();
             config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldeviaCommunicator.exe.config"));

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml;
 using DalteRix.Client.Library.Events;
 using DalteRix.Shell;
 using DalteRix.Tests.Session;
@@ -57,10 +55,8 @@ namespace DalteRix.Tests.Shell
         [Fact]
         public void TheStartKeepsTheEngineCallHistoryUntilTheIPOfficePolicyNamesItsModule()
         {
-            XmlDocument config = new XmlDocument();
-            config.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaldeviaCommunicator.exe.config"));
             Bootstrapper bootstrapper = new Bootstrapper();
-            bootstrapper.ConfigureContainer(ModulesConfigurationSectionHandler.ReadModules(config.SelectSingleNode("/configuration/" + ModulesConfigurationSectionHandler.SectionName)));
+            bootstrapper.ConfigureContainer(BootstrapperTests.ShellCatalogue());
             bootstrapper.Container.RegisterInstance<IRegionManager>(Fake.Of<IRegionManager>());
             bootstrapper.InitializeServiceModules();
             // By name: IPOfficeCallHistoryService's base class holds a WPF field, which Mono cannot load.
