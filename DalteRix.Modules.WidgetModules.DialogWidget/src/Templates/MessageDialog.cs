@@ -1,8 +1,8 @@
 namespace DalteRix.Modules.WidgetModules.DialogWidget.Templates
 {
     /// <summary>
-    /// A dialog with a subject, a message and one button; its templates name the kind of message
-    /// that OpenInformationDialog shows.
+    /// The base type that names an information dialog's kind for OpenInformationDialog&lt;T&gt;; the
+    /// dialog shown is the same whatever the kind.
     /// </summary>
     public abstract class MessageDialog : DialogBase
     {
