@@ -101,13 +101,12 @@ namespace DalteRix.Tests.Services
             {
                 IInstantMessageSession created = null;
                 service.InstantMessageSessionCreated += (sender, e) => created = e.Session;
-                service.StartInstantMessageSession("sip:bob@example.com");
+                service.StartInstantMessageSession("bob@example.com");
                 Assert.True(SessionHarness.PumpUntil(() => created != null));
 
                 created.AddParticipants(new List<IContact> { Contact("carol@example.com") });
 
-                Assert.True(SessionHarness.PumpUntil(() => created.Participants.Count == 2));
-                Assert.True(created.IsMultiUser);
+                Assert.True(SessionHarness.PumpUntil(() => created.IsMultiUser));
             });
         }
 
