@@ -282,7 +282,10 @@ namespace MainFlareView
                                 return;
                             }
                             configurationService.HandleNewParams(parameters);
-                            configurationService.HandleNewSearchDirectoryParams(searchSettings);
+                            if (searchSettings != null)
+                            {
+                                configurationService.HandleNewSearchDirectoryParams(searchSettings);
+                            }
                         }));
             }
             catch (Exception ex)
