@@ -257,7 +257,7 @@ namespace EngineStandIn
                 {
                     // A listed number writes from its chat address.
                     address = known != null ? known.URI : address;
-                    string sessionId = this.imParticipants.Where(p => p.Value.Count == 1 && p.Value[0] == address).Select(p => p.Key).FirstOrDefault();
+                    string sessionId = this.imParticipants.Where(p => p.Value.Count == 1 && SameParticipant(p.Value[0], address)).Select(p => p.Key).FirstOrDefault();
                     if (sessionId == null)
                     {
                         sessionId = "im" + (++this.lastImSessionId);
@@ -316,6 +316,12 @@ namespace EngineStandIn
         private static ulong Now()
         {
             return (ulong)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+        }
+
+        private static bool SameParticipant(string a, string b)
+        {
+            Func<string, string> bare = p => System.Text.RegularExpressions.Regex.Replace(p, "^(sips?|xmpp):", "");
+            return bare(a) == bare(b);
         }
 
         /// <summary>
@@ -654,10 +660,9 @@ namespace EngineStandIn
                 }
 
                 // A participant named by its URI and by its bare address is one participant, listed once.
-                Func<string, string> bare = p => System.Text.RegularExpressions.Regex.Replace(p, "^(sips?|xmpp):", "");
                 foreach (string participant in add.participants ?? new string[0])
                 {
-                    if (!participants.Any(p => bare(p) == bare(participant)))
+                    if (!participants.Any(p => SameParticipant(p, participant)))
                     {
                         participants.Add(participant);
                     }

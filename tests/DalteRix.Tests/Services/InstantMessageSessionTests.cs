@@ -91,6 +91,14 @@ namespace DalteRix.Tests.Services
                 Assert.True(SessionHarness.PumpUntil(() => arrived.Count > 0));
                 Assert.Equal("bob@example.com", created.RemoteUser);
                 Assert.Equal(new[] { "hello there" }, arrived);
+
+                // A card's Message opens the chat with the bare address; listed 2002 writes from its sip: URI into it.
+                service.StartInstantMessageSession("2002@example.com");
+                Assert.True(SessionHarness.PumpUntil(() => created.RemoteUser == "2002@example.com"));
+                IInstantMessageSession card = created;
+                standIn.FarEnd("im 2002 hi");
+                Assert.True(SessionHarness.PumpUntil(() => arrived.Count > 1));
+                Assert.Same(card, created);
             });
         }
 
