@@ -577,7 +577,7 @@ namespace EngineStandIn
                 changed.participantId = change.participantId;
                 changed.participationMode = change.participationMode;
                 bool presenter = change.participationMode == ConferenceParticipantType.TYPE.PRESENTER;
-                replies.Add(new ConferenceParticipantUpdatedEvent { conferenceId = change.conferenceId, participant = new ConferenceParticipant { participantId = change.participantId, participantModerator = change.participationMode == ConferenceParticipantType.TYPE.MODERATOR, participantModeratorSpecified = !presenter, isPresenter = presenter, isPresenterSpecified = presenter, participationState = ConferenceParticipationState.TYPE.CONNECTED } });
+                replies.Add(new ConferenceParticipantUpdatedEvent { conferenceId = change.conferenceId, participant = new ConferenceParticipant { participantId = change.participantId, participantModerator = change.participationMode == ConferenceParticipantType.TYPE.MODERATOR, participantModeratorSpecified = !presenter, isPresenter = presenter, isPresenterSpecified = presenter || change.participationMode == ConferenceParticipantType.TYPE.PARTICIPANT, participationState = ConferenceParticipationState.TYPE.CONNECTED } });
             }
             else if (msg is ChangeConferenceAttributeRequest)
             {

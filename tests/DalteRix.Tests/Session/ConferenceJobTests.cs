@@ -52,7 +52,8 @@ namespace DalteRix.Tests.Session
         /// <summary>
         /// The views know a conference participant by its NetworkId (the carousel's nodes, the
         /// moderator control's requests): it is the id the engine reported for it, and the
-        /// moderator control's presenter request for the selected participant goes through with it.
+        /// moderator control's presenter request for the selected participant, and the one that sets
+        /// it back to participant, go through with it.
         /// </summary>
         [Fact]
         public void AMergedConferencesParticipantsCarryTheEnginesIdsAndOneIsMadePresenter()
@@ -69,6 +70,9 @@ namespace DalteRix.Tests.Session
                 IConferenceParticipant selected = conference.ConferenceParticipants.Single(p => p.UriHandle == "2003");
                 Assert.True(harness.Service.RequestConferenceMakePresenter(conference, new[] { selected.NetworkId }));
                 Assert.True(SessionHarness.PumpUntil(() => selected.IsPresenter));
+
+                Assert.True(harness.Service.RequestConferenceMakeParticipant(conference, new[] { selected.NetworkId }));
+                Assert.True(SessionHarness.PumpUntil(() => !selected.IsPresenter));
             }
         }
 
