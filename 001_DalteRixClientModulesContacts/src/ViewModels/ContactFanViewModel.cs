@@ -952,6 +952,12 @@ namespace DalteRix.Client.Modules.Contacts.ViewModels
 
         protected void DirectorySearchCompletedEventHandler(object sender, DirectorySearchEventArgs e)
         {
+            if (!CheckAccess())
+            {
+                Dispatcher.BeginInvoke(DispatcherPriority.Normal, new EventHandler<DirectorySearchEventArgs>(DirectorySearchCompletedEventHandler), sender, e);
+                return;
+            }
+
             lock (lockEnterpriseSearch)
             {
                 // Results for an older or cancelled search are dropped. For example, if searches 4
@@ -1820,7 +1826,8 @@ namespace DalteRix.Client.Modules.Contacts.ViewModels
         /// <returns>The new instance.</returns>
         protected override System.Windows.Freezable CreateInstanceCore()
         {
-            return base.CreateInstance();
+            return new ContactFanViewModel(aggregatedContactsService, sessionService, configurationService,
+                instantMessageService, loginService, instantMessageWindowManager, emailSender, adapterService);
         }
         #endregion
         #region Tab height
