@@ -128,7 +128,7 @@ namespace Flare.CallHistoryService
             {
               logger.Write(TraceEventType.Error, iex, "Another GetCallHistoryEntriesResponse is already being processed - ignoring this response which almost certainly contains duplicate information");
             }
-            // HistoryReady is raised later by PostProcessHistory once the worker is done, so it
+            // HistoryReady is raised later on the UI thread once the worker is done, so it
             // must not also be raised here.
             return;
           }
@@ -384,8 +384,8 @@ namespace Flare.CallHistoryService
 
     private CallHistoryData[] pendingCallHistoryData = null;
     // The BackgroundWorker is needed because a GetCallHistoryEntriesResponse message from SparkManager.dll can contain a lot of data - potentially
-    // many megabytes of data which can result in the UI locking up for multiple seconds. PostProcessHistory is called from a callback from 
-    // the background thread (bwProcessHistory) after it has allowed the UI thread to catch up.
+    // many megabytes of data which can result in the UI locking up for multiple seconds. PostProcessHistory is called on 
+    // the background thread (bwProcessHistory) and HistoryReady is then raised on the UI thread.
     private BackgroundWorker bwProcessHistory;
 
     /// <summary>
@@ -399,8 +399,8 @@ namespace Flare.CallHistoryService
       // snapshot is replaced and no reader ever sees a half-built list.
       lock (historyItemsLock)
       {
-        // The list is emptied here and refilled only later on the UI thread, so between this point
-        // and PostProcessHistory readers get an empty list.
+        // The list is emptied and refilled under this lock, so readers and event handlers never
+        // see it empty in between.
         if (historyItems.Any())
           historyItems.Clear();
 
@@ -412,7 +412,7 @@ namespace Flare.CallHistoryService
           populatedItems.Add(historyItem);
         }
 
-        // When the BackgroundWorker thread is done post back to the UI thread. Passing off a post-processing callback to be run on the UI thread
+        // When the BackgroundWorker thread is done post back to the UI thread. Passing off the HistoryReady notification to be run on the UI thread
         // so that we don't get the dread "This type of CollectionView does not support changes to its SourceCollection from a thread different from the Dispatcher thread" exception.
         // BeginInvoke is non-blocking
         initialApp = initialApp ?? Application.Current;
@@ -424,9 +424,10 @@ namespace Flare.CallHistoryService
         {
           throw new InvalidOperationException();
         }
-        // The post-processing is queued with BeginInvoke and the lock is released without waiting
-        // for it, so a delete or add arriving first is applied to the emptied list.
-        Application.Current.Dispatcher.BeginInvoke(new Action(() => PostProcessHistory(populatedItems)));
+        // The list is refilled before the lock is released and only HistoryReady is queued with
+        // BeginInvoke, so a delete or add arriving afterwards is applied to the refilled list.
+        PostProcessHistory(populatedItems);
+        Application.Current.Dispatcher.BeginInvoke(new Action(SendHistoryReady));
       }
     }
 
@@ -447,7 +448,6 @@ namespace Flare.CallHistoryService
           AddHistoryItem(item, false);
         }
       }
-      SendHistoryReady();
     }
     #endregion
 
@@ -656,9 +656,14 @@ namespace Flare.CallHistoryService
 
     public void ChangeServiceReferences()
     {
-      // Handlers stay attached to the previous contact service; events from the newly located one
-      // are not received.
+      // Handlers are moved from the previous contact service to the newly located one.
+      contactService.ContactsReady -= HandleContactsReady;
+      contactService.ContactsAdded -= ContactsAddedHandler;
+      contactService.ContactsDeleted -= ContactsDeletedHandler;
       contactService = ServiceLocator.Current.GetInstance(typeof(IAggregatedContactsService)) as IAggregatedContactsService;
+      contactService.ContactsReady += HandleContactsReady;
+      contactService.ContactsAdded += ContactsAddedHandler;
+      contactService.ContactsDeleted += ContactsDeletedHandler;
     }
 
     #endregion
