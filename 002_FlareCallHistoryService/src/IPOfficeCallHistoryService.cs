@@ -165,7 +165,6 @@ namespace Flare.CallHistoryService
             // they reach listeners.
             e.HistoryItem.CallHistoryCapabilities.CanShowNumberOfCalls = false;
             HistoryAdded(this, e);
-            this.adapterService.ServerLinkStateChanged += new EventHandler<ServerStatusUpdatedEventArgs>(ServerLinkStateChangedEventHandler);
         }
 
        
