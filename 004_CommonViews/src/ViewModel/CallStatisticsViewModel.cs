@@ -646,7 +646,7 @@ namespace CommonViews.ViewModel
                 this.VideoStreamStatisticViewModels[1].IsVideoStreamStatisticTabEnabled = true;
 
                 // Guarded because a session can report metrics before any participant is listed.
-                if (activeSession.Participants.Count > 0)
+                if (activeSession != null && activeSession.Participants.Count > 0)
                 {
                     this.VideoStreamStatisticViewModels[1].HeaderName = activeSession.Participants[0].DisplayName;
                 }
