@@ -143,7 +143,9 @@ namespace ConferenceRosterView.ViewModels
             // non-null.
             set
             {
+                this.participant.PropertyChanged -= this.ParticipantPropertyChanged;
                 this.participant = value;
+                this.participant.PropertyChanged += this.ParticipantPropertyChanged;
                 this.OnPropertyChanged("Participant");
                 this.OnPropertyChanged("FullName");
                 this.SetCallChannelIcon();
@@ -205,9 +207,10 @@ namespace ConferenceRosterView.ViewModels
             {
                 if (!string.IsNullOrEmpty(this.FullName))
                 {
-                    return this.FullName.Split().Length > 1
-                               ? this.FullName.Split()[1][0]
-                               : this.FullName.Split()[0][0];
+                    var words = this.FullName.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                    return words.Length > 1
+                               ? words[1][0]
+                               : words[0][0];
                 }
 
                 return '0';

@@ -56,6 +56,17 @@ namespace DalteRix.Tests.ConferenceRoster
             Assert.Equal("Disconnected", item.StatusText);
         }
 
+        [Fact]
+        public void TwoSpacesBetweenTheNamesStillIndexByTheLastName()
+        {
+            var participant = Participant(ParticipationState.Queued);
+            participant.Setup(p => p.DisplayName).Returns("Ann  Lee");
+
+            var item = new ConferenceRosterItemViewModel(false, participant.Object);
+
+            Assert.Equal('L', item.FirstCharacter);
+        }
+
         private static Mock<IConferenceParticipant> Participant(ParticipationState state)
         {
             var participant = new Mock<IConferenceParticipant>();
