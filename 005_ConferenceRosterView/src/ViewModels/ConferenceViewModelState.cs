@@ -573,7 +573,8 @@ namespace ConferenceRosterView.ViewModels
         private bool CallContactCommandCanExecute(object phoneNumber)
         {
             // The call entries are enabled only while the selected participant is not connected.
-            return !SelectedRosterItem.Participant.IsConnected;
+            return (SelectedRosterItem != null)
+                    && !SelectedRosterItem.Participant.IsConnected;
         }
 
         private void CallContactCommandExecute(object phoneNumber)
