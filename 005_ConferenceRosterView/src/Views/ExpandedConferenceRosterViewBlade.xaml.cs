@@ -53,7 +53,7 @@ namespace ConferenceRosterView.Views
             this.dragScope.PreviewDragOver += DragScopePreviewDragOver;
             AdornerLayer layer = AdornerLayer.GetAdornerLayer(this.dragScope);
 
-            if (layer != null)
+            if (layer != null && this.dragAdorner != null)
                 layer.Add(this.dragAdorner);
 
             currentWindow.PreviewDragOver -= DragScopePreviewDragOver;
