@@ -371,9 +371,16 @@ namespace Flare.LoginService
                
                 configService.HandleCredentialInfo(username, password);
                 performer.DoLogin(username, password, forced);
-                // The timer starts after the request has been sent. When it fires, it resets to
-                // UNINIT with a TIMEOUT error unless some state change has stopped it first.
-                loginServiceTimer.Start();
+                // The timer starts after the request has been sent, if the login is still pending.
+                // When it fires, it resets to UNINIT with a TIMEOUT error unless some state change
+                // has stopped it first.
+                lock (stateLock)
+                {
+                    if (currentState == LoginState.LOGGING_IN)
+                    {
+                        loginServiceTimer.Start();
+                    }
+                }
             }
         }
 

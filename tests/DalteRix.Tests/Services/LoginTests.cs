@@ -154,6 +154,20 @@ namespace DalteRix.Tests.Services
         }
 
         [Fact]
+        public void LoginTheEngineAcceptsAtOnceOutlastsTheLoginTimeout()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            // The engine reports the registration before the login request has returned.
+            LoginService login = this.Login(support, e => { if (e.CurrentState == LoginState.LOGGING_IN) support.Raise(new LoginStatusEvent { registered = true }); });
+
+            login.StartLogin("2001", "pw");
+
+            Assert.True(login.IsLoggedIn);
+            // LoginServiceTimeout is 10 s.
+            Assert.False(SessionHarness.PumpUntil(() => !login.IsLoggedIn, 11000));
+        }
+
+        [Fact]
         public void FailedLogoffKeepsTheUserLoggedIn()
         {
             ServiceTestSupport support = new ServiceTestSupport();
