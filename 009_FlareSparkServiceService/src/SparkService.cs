@@ -189,13 +189,22 @@ namespace Flare.SparkService.Service
 
         /// <summary>
         /// Runs on a BackgroundWorker thread started by Start. The state ends in Started only when
-        /// the native engine launched; an early return puts it back to Uninitalized with an error
+        /// the native engine launched; a failed check puts it back to Uninitalized with an error
         /// code, so listeners can tell why launch did not happen and Start can be called again.
+        /// It holds actionLock, so a Stop waits for the launch, and after a Stop that came first
+        /// nothing is launched.
         /// </summary>
         private void bwStartSpark_DoWork(object sender, DoWorkEventArgs e)
         {
+            bool lockTaken = false;
             try
             {
+                System.Threading.Monitor.Enter(actionLock, ref lockTaken);
+                if (CurrentState != SparkState.Loading)
+                {
+                    return;
+                }
+
                 // Start the spark engine
                 string parms = string.Format("/xmlport={0} /disableautologin=true /reghklmpath={1}", engine.Port, "SOFTWARE\\Galdevia\\Galdevia Communicator\\Settings");
 
@@ -244,6 +253,13 @@ namespace Flare.SparkService.Service
                 ChangeState(SparkState.Starting, SparkServiceError.COULD_NOT_LAUNCH);
 
                 throw;
+            }
+            finally
+            {
+                if (lockTaken)
+                {
+                    System.Threading.Monitor.Exit(actionLock);
+                }
             }
         }
 

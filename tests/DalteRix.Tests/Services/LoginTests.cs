@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using DalteRix.Tests.Session;
 using Flare.ConfigurationService.Constants;
 using Flare.ConfigurationService.CustomEventArgs;
@@ -165,6 +166,29 @@ namespace DalteRix.Tests.Services
             Assert.True(login.IsLoggedIn);
             // LoginServiceTimeout is 10 s.
             Assert.False(SessionHarness.PumpUntil(() => !login.IsLoggedIn, 11000));
+        }
+
+        [Fact]
+        public void StopWhileTheEngineIsStillLaunchingLeavesItStopped()
+        {
+            ManualResetEvent stopped = new ManualResetEvent(false);
+            // The launch reads the engine's port first; here that read waits until the stop is through (1 s at most).
+            this.Container(Fake.Of<IEngine>(new Dictionary<string, Func<object[], object>> { { "get_Port", args => { stopped.WaitOne(1000); return 0; } } }));
+            SparkService spark = new SparkService(Fake.Of<ILogger>());
+            List<SparkState> states = new List<SparkState>();
+            spark.StatusChanged += (sender, e) => { lock (states) { states.Add(e.CurrentState); } if (e.CurrentState == SparkState.Shutdown) stopped.Set(); };
+            try
+            {
+                spark.Start();
+                spark.Stop();
+
+                Assert.True(SessionHarness.PumpUntil(() => stopped.WaitOne(0)));
+                Assert.False(SessionHarness.PumpUntil(() => { lock (states) { return states.Last() != SparkState.Shutdown; } }, 2000));
+            }
+            finally
+            {
+                SparkService.DalteRixEngineStop();
+            }
         }
 
         [Fact]
