@@ -777,6 +777,7 @@ namespace DalteRix.Shell.Views
                     // Starts a new instance after the corrupt file is deleted, passing "/restart"
                     // followed directly by this process id, e.g. id 4312 gives "/restart4312".
                     Process.Start(Application.ResourceAssembly.Location, "/restart" + Process.GetCurrentProcess().Id);
+                    Environment.Exit(0);
                 }
                 else
                 {
