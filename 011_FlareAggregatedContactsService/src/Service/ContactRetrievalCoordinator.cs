@@ -215,6 +215,7 @@ namespace Flare.AggregatedContactsService.Service
         {
             loginService.LoginStatusChanged -= loginService_LoginStatusChanged;
             configService.SettingUpdated -= configService_SettingUpdated;
+            engine.MessageReceived -= Engine_MessageReceived;
             contactsTimer.Tick -= contactsTimerElapsed;
         }
 
@@ -350,7 +351,7 @@ namespace Flare.AggregatedContactsService.Service
                     var addedEngineContacts = requestedEvent.list;
                     // The response length becomes the target count, so AddEngineContacts can
                     // finish initialization in the same call once the cache holds that many.
-                    expectedEngineContactsCount = addedEngineContacts.Length;
+                    expectedEngineContactsCount = (addedEngineContacts != null) ? addedEngineContacts.Length : 0;
                     AddEngineContacts(addedEngineContacts);
                 }
             }
@@ -380,6 +381,7 @@ namespace Flare.AggregatedContactsService.Service
                     {
                         // A failed Outlook search still raises ContactsReady so listeners do not
                         // wait for it.
+                        picturelessOutlookContactsRetrievalInProgress = false;
                         NotifyContactsReady();
                     }
                     else
@@ -783,6 +785,10 @@ namespace Flare.AggregatedContactsService.Service
                     {
                         NotifyOutlookContactsAdded(searchResults, true);
                     }
+                }
+                else
+                {
+                    OutlookContactsInitializationFinished();
                 }
 
                 picturelessOutlookContactsRetrievalInProgress = false;

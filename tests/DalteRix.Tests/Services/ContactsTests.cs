@@ -104,6 +104,21 @@ namespace DalteRix.Tests.Services
         }
 
         [Fact]
+        public void ContactListWithNoContactsMakesTheContactsReady()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            ContactsService service = Service(support.ScriptedEngine);
+            bool ready = false;
+            service.ContactsReady += (sender, e) => ready = true;
+
+            // A user without personal contacts: the engine's contact list comes with no list.
+            support.Raise(new GetContactListResponse());
+
+            Assert.True(ready);
+            Assert.Empty(service.Contacts);
+        }
+
+        [Fact]
         public void PresenceTheEngineReportsForAContactIdIsSetOnThatContact()
         {
             ServiceTestSupport support = new ServiceTestSupport();
