@@ -59,9 +59,9 @@ namespace Flare.AggregatedContactsService.Service
         /// </summary>
         public Dictionary<int, IContact> EngineContacts
         {
-            // Returns a shallow copy taken without the lock; the IContact instances are shared
+            // Returns a shallow copy taken under the lock; the IContact instances are shared
             // with the cache, so changes to them are seen by the cache.
-            get { return new Dictionary<int, IContact>(engineContacts);}
+            get { lock (lockContacts) { return new Dictionary<int, IContact>(engineContacts); } }
         }
 
         /// <summary>
@@ -233,9 +233,12 @@ namespace Flare.AggregatedContactsService.Service
         /// </summary>
         public void ClearEngineContacts()
         {        
-                // Unlike the other members this runs without the lock.
+            lock (lockContacts)
+            {
+                // Like the other engine members this runs under the lock.
                 engineContacts.Clear();
                 this.Log("Cache-ContactCount-clearengine=" + engineContacts.Count);           
+            }
         }
 
         /// <summary>
