@@ -781,7 +781,7 @@ namespace MainFlareView
                 // instead of recovering. Recovery then waits for SIGNALING_SERVICE_AVAILABLE.
                 if (IsSignalingServerDown)
                 {
-                    DisplayConnectivityError(Resources.Message_ServerUnavailableStatus);
+                    Application.Current.Dispatcher.BeginInvoke((Action)(() => DisplayConnectivityError(Resources.Message_ServerUnavailableStatus)), DispatcherPriority.Send);
                 }                
 
                 else
