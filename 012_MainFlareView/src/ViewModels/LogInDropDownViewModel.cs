@@ -409,9 +409,9 @@ namespace MainFlareView.ViewModels
                 if (String.IsNullOrEmpty(presenceMessage))
                     presenceMessage = String.Empty;
                 // Sends the message only when it differs from the current one, to avoid a
-                // redundant presence update on every logout click. This reads presenceViewModel
-                // without a null check, so PresenceViewModel must be set before logout.
-                if (presenceMessage != presenceViewModel.PresenceDataModel.PresenceMessage)
+                // redundant presence update on every logout click. With no PresenceViewModel set,
+                // nothing is sent.
+                if (presenceViewModel != null && presenceMessage != presenceViewModel.PresenceDataModel.PresenceMessage)
                 {
                     // Need to set the presence message regardless of whether the drop-down is enabled or not.
                     SendPresenceMessageUpdate(presenceMessage);
