@@ -117,6 +117,7 @@ namespace MainFlareView.ViewModels
             presenceService.PresenceCapabilitiesChanged -= PresenceCapabilitiesChangedEventHandler;
             presenceService.UserPresenceUpdated -= UserPresenceUpdated;
             presenceService.PresenceServerStatusUpdated -= IPOfficePresenceServerStatusUpdated;
+            presenceService.PresenceServerStatusUpdated -= PresenceServerStatusUpdated;
         }
 
         /// <summary>
