@@ -235,10 +235,13 @@ namespace Flare.Views.VideoView
             switch (e.SettingKey)
             {
                 case "VideoConferenceStreamCount":
-                    // This runs while the setting is still changing. SetNumberOfRemoteVideoStreams
-                    // writes the same key again and saves. Whether the settings class raises
-                    // SettingChanging again for that write decides if this repeats.
-                    this.SetNumberOfRemoteVideoStreams(e.NewValue.ToString());
+                    // This runs while the setting is still changing, so only the free windows are
+                    // updated here and the key itself is left to the write in progress.
+                    MediaContainerWindow unassignedMediaWindow = this.FindFirstUnassignedWindow();
+                    if (unassignedMediaWindow != null)
+                    {
+                        this.UpdateStreamCountOnFreeWindows(e.NewValue.ToString(), unassignedMediaWindow);
+                    }
                     break;
             }
         }
