@@ -203,11 +203,12 @@ namespace Flare.Views.VideoView.View
         {
             var uriBuilder = new UriBuilder(conference.WebConferenceUri);
 
-            // UriBuilder.Query keeps its leading '?', which Substring(1) removes, so the base Uri
-            // must carry a query, or Substring throws ArgumentOutOfRangeException. For example, a
+            // UriBuilder.Query keeps its leading '?', which Substring(1) removes; a base Uri
+            // without a query gets only the random number and the token. For example, a
             // query of "?id=7" with token "abc" becomes "rnd=123&id=7&token=abc", and the random
             // number gives each call a different Uri.
-            uriBuilder.Query = string.Format("rnd={0}&{1}&token={2}", new Random().Next(), uriBuilder.Query.Substring(1), token);
+            var existingQuery = uriBuilder.Query;
+            uriBuilder.Query = string.Format("rnd={0}&{1}token={2}", new Random().Next(), existingQuery.Length > 1 ? existingQuery.Substring(1) + "&" : string.Empty, token);
 
             Uri webConferenceUri = uriBuilder.Uri;
             OnOpenWebConferenceUri(new WebConferenceUriArgs(webConferenceUri));
