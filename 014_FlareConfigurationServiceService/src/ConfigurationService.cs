@@ -653,9 +653,10 @@ namespace Flare.ConfigurationService.Service
                     param.value = boolvalue;
                     break;
 
-                // These values keep their case, because URIs, camera names and window behaviour
-                // strings can be case-sensitive.
+                // These values keep their case, because URIs, camera names, window behaviour
+                // strings and passwords can be case-sensitive.
                 case "ConferenceFactoryURI":
+                case "InstantMsgPassword":
                 case "VideoPreferredCamera":
                 case "WindowBehaviorOnX":
                     param.value = new Value();
@@ -745,7 +746,7 @@ namespace Flare.ConfigurationService.Service
 
             // This goes through HandleNewParams, so InstantMsgEnabled, InstantMsgDomain and
             // InstantMsgPassword are stored and announced like user changes. The domain is
-            // lower-cased there and the password is lower-cased too.
+            // lower-cased there and the password keeps its case.
             HandleNewParams(imParameters);
 
         }
@@ -756,9 +757,10 @@ namespace Flare.ConfigurationService.Service
         /// <returns>System.String</returns>
         public string GetPassword()
         {
-            // This throws NullReferenceException if SipUserPassword has never been loaded, because
-            // GetSettingByName then returns null.
-            return GetSettingByName("SipUserPassword").stringValue ?? string.Empty;
+            // If SipUserPassword has never been loaded, GetSettingByName returns null and an empty
+            // string is returned.
+            Value passwordSetting = GetSettingByName("SipUserPassword");
+            return (passwordSetting != null ? passwordSetting.stringValue : null) ?? string.Empty;
         }
 
         /// <summary>
@@ -834,20 +836,19 @@ namespace Flare.ConfigurationService.Service
         {
             SetAudioDevicesRequest setAudioDevicesRequest = new SetAudioDevicesRequest();
 
-            // Only element 0 of each list is sent as the selected device. Indexing throws
-            // IndexOutOfRangeException on an empty array, because the null check covers the
-            // element, not an empty list.
-            if (settings.SpeakerDevices[0] != null)
+            // Only element 0 of each list is sent as the selected device. An empty list sends no
+            // device of that type.
+            if (settings.SpeakerDevices.Any() && settings.SpeakerDevices[0] != null)
             {
                 setAudioDevicesRequest.playbackDevice = settings.SpeakerDevices[0].name;
                 setAudioDevicesRequest.playbackDeviceGUID = settings.SpeakerDevices[0].guid;
             }
-            if (settings.RingerDevices[0] != null)
+            if (settings.RingerDevices.Any() && settings.RingerDevices[0] != null)
             {
                 setAudioDevicesRequest.ringerDevice = settings.RingerDevices[0].name;
                 setAudioDevicesRequest.ringerDeviceGUID = settings.RingerDevices[0].guid;
             }
-            if (settings.MicrophoneDevices[0] != null)
+            if (settings.MicrophoneDevices.Any() && settings.MicrophoneDevices[0] != null)
             {
                 setAudioDevicesRequest.recordDevice = settings.MicrophoneDevices[0].name;
                 setAudioDevicesRequest.recordDeviceGUID = settings.MicrophoneDevices[0].guid;
@@ -912,9 +913,11 @@ namespace Flare.ConfigurationService.Service
             {
                 GetSettingsResponse getSettingsResponse = (GetSettingsResponse)msg;
 
+                lock (lockVariable_settings)
+                {
                 foreach (Parameter parameter in getSettingsResponse.data)
                 {
-                    // This write to settings is not under lockVariable_settings, unlike
+                    // This write to settings is under lockVariable_settings, like
                     // UpdateSettings and GetSettingByName.
                     if (settings.ContainsKey(parameter.name))
                     {
@@ -928,6 +931,7 @@ namespace Flare.ConfigurationService.Service
 
                         RaiseSettingsChangeEvent(Flare.Framework.Enums.SettingsEventType.Add, parameter.name, parameter.value);
                     }
+                }
                 }
 
                 // After the first successful load, later responses only refresh the cache and

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
+using Flare.ConfigurationService.Constants;
 using Flare.ConfigurationService.Interfaces;
 using Xunit;
 using ConfigurationService = Flare.ConfigurationService.Service.ConfigurationService;
@@ -54,6 +55,20 @@ namespace DalteRix.Tests.Settings
                 // The service reads the directory again once the engine has taken the change.
                 Assert.True(SessionHarness.PumpUntil(() => added.Count(name => name == "SearchDirectorySettings") == 2));
                 Assert.Equal("ldap.example.com", config.SearchDirectorySettings.Address);
+            });
+        }
+
+        [Fact]
+        public void InstantMessagePasswordKeepsItsCase()
+        {
+            this.WithConfiguration((config, added) =>
+            {
+                Assert.True(SessionHarness.PumpUntil(() => config.CurrentState == ConfigServiceState.Ready));
+
+                // The login hands the user's password on for instant messages.
+                config.HandleCredentialInfo("2001", "Secret");
+
+                Assert.Equal("Secret", config.GetSettingByName("InstantMsgPassword").stringValue);
             });
         }
 
