@@ -32,13 +32,16 @@ namespace Flare.Framework.Base
         }
 
         /// <summary>
-        /// Property callback; it calls the two-argument overload, not the parameterless one.
+        /// Property callback; it calls the two-argument overload, then the parameterless one.
         /// </summary>
         public static void OnIsActiveChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
             ActiveAwareView activeAwareO = o as ActiveAwareView;
             if (activeAwareO != null)
+            {
                 activeAwareO.OnIsActiveChanged((bool)e.OldValue, (bool)e.NewValue);
+                activeAwareO.OnIsActiveChanged();
+            }
         }
 
         public virtual void OnIsActiveChanged(bool oldValue, bool newValue) { }
