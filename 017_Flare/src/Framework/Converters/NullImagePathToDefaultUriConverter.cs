@@ -21,6 +21,8 @@ namespace Flare.Framework.Converters
             else
             {
                 uri = value as Uri;
+                if ((uri == null) && (value is string))
+                    uri = new Uri((string)value, UriKind.RelativeOrAbsolute);
             }
             return uri;
         }
