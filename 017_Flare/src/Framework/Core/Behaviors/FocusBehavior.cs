@@ -23,8 +23,8 @@ namespace Flare.Framework.Core.Behaviors
         }
 
         /// <summary>
-        /// The first assignment (old value null) subscribes the focus handlers; later true values
-        /// focus the element and keep them, a later false unsubscribes.
+        /// Any non-null value keeps the focus handlers subscribed once; later true values
+        /// focus the element.
         /// </summary>
         public static void AttachIsFocusedCommand(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
@@ -44,8 +44,10 @@ namespace Flare.Framework.Core.Behaviors
                     }), System.Windows.Threading.DispatcherPriority.ContextIdle);
                 }
 
-                if (e.OldValue == null || (bool)e.NewValue)
+                if (e.NewValue != null)
                 {
+                    element.GotFocus -= GotFocusEventHandler;
+                    element.LostFocus -= LostFocusEventHandler;
                     element.GotFocus += GotFocusEventHandler;
                     element.LostFocus += LostFocusEventHandler;
                 }
