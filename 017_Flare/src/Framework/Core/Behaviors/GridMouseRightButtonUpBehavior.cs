@@ -28,29 +28,32 @@ namespace Flare.Framework.Core.Behaviors
             var grid = sender as Grid;
             if (grid != null)
             {                
-                MouseButtonEventHandler handler = (sender1, e1) =>
-                                                    {
-                                                        // The command is read when the event fires, so
-                                                        // rebinding needs no resubscription.
-                                                        ICommand command = GetMouseRightButtonUpCommand(grid);
-
-                                                        if (command != null)
-                                                        {
-                                                            // The DataContext lets one command serve many
-                                                            // templated rows, each passing its own item.
-                                                            command.Execute((sender1 as Grid).DataContext);
-                                                        }
-                                                    };
+                MouseButtonEventHandler handler = OnGridMouseRightButtonUp;
 
                 
                 if (e.NewValue != null && e.NewValue is ICommand)
                 {
+                    grid.MouseRightButtonUp-=handler;
                     grid.MouseRightButtonUp+=handler;
                 }
                 else
                 {
                     grid.MouseRightButtonUp-=handler;
                 }
+            }
+        }
+
+        private static void OnGridMouseRightButtonUp(object sender1, MouseButtonEventArgs e1)
+        {
+            // The command is read when the event fires, so
+            // rebinding needs no resubscription.
+            ICommand command = GetMouseRightButtonUpCommand((DependencyObject)sender1);
+
+            if (command != null)
+            {
+                // The DataContext lets one command serve many
+                // templated rows, each passing its own item.
+                command.Execute((sender1 as Grid).DataContext);
             }
         }
     }
