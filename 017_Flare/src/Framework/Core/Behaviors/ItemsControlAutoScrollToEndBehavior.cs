@@ -13,6 +13,9 @@ namespace Flare.Framework.Core.Behaviors
         public static readonly DependencyProperty CanAutoScrollToEndProperty =
             DependencyProperty.RegisterAttached("CanAutoScrollToEnd", typeof(bool?), typeof(ItemsControlAutoScrollToEndBehavior), new PropertyMetadata(AttachCanAutoScrollToEndCommand));
 
+        private static readonly DependencyProperty AutoScrollHandlerProperty =
+            DependencyProperty.RegisterAttached("AutoScrollHandler", typeof(System.Collections.Specialized.NotifyCollectionChangedEventHandler), typeof(ItemsControlAutoScrollToEndBehavior), new PropertyMetadata(null));
+
         public static bool GetCanAutoScrollToEnd(DependencyObject element)
         {
             return (bool)element.GetValue(CanAutoScrollToEndProperty);
@@ -32,6 +35,10 @@ namespace Flare.Framework.Core.Behaviors
                 // Requires the items source to raise collection change notifications; otherwise
                 // this cast yields null.
                 var observableCollection = items.SourceCollection as System.Collections.Specialized.INotifyCollectionChanged;
+                if (observableCollection == null)
+                {
+                    return;
+                }
                 var shouldScrollToBottom = (bool)e.NewValue;
 
                 System.Collections.Specialized.NotifyCollectionChangedEventHandler changedHandler = (sender1, e1) =>
@@ -64,12 +71,14 @@ namespace Flare.Framework.Core.Behaviors
                 if (shouldScrollToBottom)
                 {
                     observableCollection.CollectionChanged += changedHandler;
+                    itemsControl.SetValue(AutoScrollHandlerProperty, changedHandler);
                 }
                 else
                 {
-                    // A new lambda is built on every call, so this removal never matches the
-                    // delegate added earlier.
-                    observableCollection.CollectionChanged -= changedHandler;
+                    // A new lambda is built on every call, so the delegate added earlier is
+                    // kept on the control and removed here.
+                    observableCollection.CollectionChanged -= (System.Collections.Specialized.NotifyCollectionChangedEventHandler)itemsControl.GetValue(AutoScrollHandlerProperty);
+                    itemsControl.ClearValue(AutoScrollHandlerProperty);
                 }
             }
         }        
