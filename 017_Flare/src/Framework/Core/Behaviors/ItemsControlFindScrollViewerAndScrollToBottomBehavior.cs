@@ -16,6 +16,9 @@ namespace Flare.Framework.Core.Behaviors
         public static readonly DependencyProperty ShouldAutoScrollToBottomProperty =
             DependencyProperty.RegisterAttached("ShouldAutoScrollToBottom", typeof(bool?), typeof(ItemsControlFindScrollViewerAndScrollToBottomBehavior), new PropertyMetadata(AttachShouldAutoScrollToBottomCommand));
 
+        private static readonly DependencyProperty ScrollHandlerProperty =
+            DependencyProperty.RegisterAttached("ScrollHandler", typeof(NotifyCollectionChangedEventHandler), typeof(ItemsControlFindScrollViewerAndScrollToBottomBehavior));
+
         public static bool GetShouldAutoScrollToBottom(DependencyObject element)
         {
             return (bool)element.GetValue(ShouldAutoScrollToBottomProperty);
@@ -48,13 +51,20 @@ namespace Flare.Framework.Core.Behaviors
                     }
                 };
 
+                var previousHandler = itemsControl.GetValue(ScrollHandlerProperty) as NotifyCollectionChangedEventHandler;
+                if (previousHandler != null)
+                {
+                    observableCollection.CollectionChanged -= previousHandler;
+                }
+
                 if (shouldScrollToBottom)
                 {
                     observableCollection.CollectionChanged += changedHandler;
+                    itemsControl.SetValue(ScrollHandlerProperty, changedHandler);
                 }
                 else
                 {
-                    observableCollection.CollectionChanged -= changedHandler;
+                    itemsControl.ClearValue(ScrollHandlerProperty);
                 }
             }), System.Windows.Threading.DispatcherPriority.ContextIdle);
         }
@@ -65,6 +75,10 @@ namespace Flare.Framework.Core.Behaviors
         public static DependencyObject FindContainingScrollViewer(DependencyObject itemsControl)
         {
             DependencyObject parent = VisualTreeHelper.GetParent(itemsControl);
+            if (parent == null)
+            {
+                return null;
+            }
             if (parent is ScrollViewer)
             {
                 return parent;
