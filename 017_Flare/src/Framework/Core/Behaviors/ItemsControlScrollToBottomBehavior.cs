@@ -13,6 +13,9 @@ namespace Flare.Framework.Core.Behaviors
         public static readonly DependencyProperty ShouldScrollToBottomProperty =
             DependencyProperty.RegisterAttached("ShouldScrollToBottom", typeof(bool?), typeof(ItemsControlScrollToBottomBehavior), new PropertyMetadata(AttachShouldScrollToBottomCommand));
 
+        private static readonly DependencyProperty ScrollToBottomHandlerProperty =
+            DependencyProperty.RegisterAttached("ScrollToBottomHandler", typeof(System.Collections.Specialized.NotifyCollectionChangedEventHandler), typeof(ItemsControlScrollToBottomBehavior), new PropertyMetadata(null));
+
         public static readonly DependencyProperty ContainerScrollViewerProperty =
             DependencyProperty.RegisterAttached("ContainerScrollViewer", typeof(ScrollViewer), typeof(ItemsControlScrollToBottomBehavior), new PropertyMetadata(AttachContainerScrollViewerCommand));
 
@@ -64,10 +67,12 @@ namespace Flare.Framework.Core.Behaviors
                 if (shouldScrollToBottom)
                 {
                     observableCollection.CollectionChanged += changedHandler;
+                    itemsControl.SetValue(ScrollToBottomHandlerProperty, changedHandler);
                 }
                 else
                 {
-                    observableCollection.CollectionChanged -= changedHandler;
+                    observableCollection.CollectionChanged -= (System.Collections.Specialized.NotifyCollectionChangedEventHandler)itemsControl.GetValue(ScrollToBottomHandlerProperty);
+                    itemsControl.ClearValue(ScrollToBottomHandlerProperty);
                 }
             }), System.Windows.Threading.DispatcherPriority.ContextIdle);
         }
