@@ -27,29 +27,32 @@ namespace Flare.Framework.Core.Behaviors
             var slider = sender as Slider;
             if (slider != null)
             {
-                RoutedPropertyChangedEventHandler<double> handler = (sender1, e1) =>
-                    {
-                        // The command is fetched per event, so a rebound command is used without
-                        // resubscribing.
-                        ICommand command = GetValueChanged(slider);
-
-                        if (command != null)
-                        {
-                            command.Execute(e1.NewValue);
-                        }
-                    };
+                RoutedPropertyChangedEventHandler<double> handler = OnSliderValueChanged;
  
  
-                // Setting a non-command value unsubscribes; since each call builds a new lambda,
-                // that removal has no earlier delegate to match.
+                // Setting a non-command value unsubscribes; the handler wraps the same static
+                // method on each call, so that removal matches the earlier subscription.
                 if (e.NewValue != null && e.NewValue is ICommand)
                 {
+                    slider.ValueChanged -= handler;
                     slider.ValueChanged += handler;
                 }
                 else
                 {
                     slider.ValueChanged -= handler;
                 }
+            }
+        }
+
+        private static void OnSliderValueChanged(object sender1, RoutedPropertyChangedEventArgs<double> e1)
+        {
+            // The command is fetched per event, so a rebound command is used without
+            // resubscribing.
+            ICommand command = GetValueChanged((DependencyObject)sender1);
+
+            if (command != null)
+            {
+                command.Execute(e1.NewValue);
             }
         }
     }
