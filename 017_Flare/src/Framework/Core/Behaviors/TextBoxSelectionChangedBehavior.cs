@@ -28,29 +28,32 @@ namespace Flare.Framework.Core.Behaviors
             var textbox = sender as TextBoxBase;
             if (textbox != null)
             {
-                RoutedEventHandler handler = (sender1, e1) =>
-                {
-                    ICommand command = GetSelectionChanged(textbox);
-
-                    if (command != null)
-                    {
-                        // The sender is cast to TextBox because SelectedText is not on
-                        // TextBoxBase.
-                        command.Execute(((TextBox)sender1).SelectedText);
-                    }
-                };
+                RoutedEventHandler handler = OnSelectionChanged;
 
 
                 if (e.NewValue != null && e.NewValue is ICommand)
                 {
+                    textbox.SelectionChanged -= handler;
                     textbox.SelectionChanged += handler;
                 }
                 else
                 {
-                    // A new lambda is built on each call, so this removal does not match the
-                    // earlier subscription.
+                    // The handler wraps the same static method on each call, so this removal
+                    // matches the earlier subscription.
                     textbox.SelectionChanged -= handler;
                 }
+            }
+        }
+
+        private static void OnSelectionChanged(object sender1, RoutedEventArgs e1)
+        {
+            ICommand command = GetSelectionChanged((DependencyObject)sender1);
+
+            if (command != null)
+            {
+                // SelectedText is not on TextBoxBase, so the sender is cast to its concrete type.
+                var richTextBox = sender1 as RichTextBox;
+                command.Execute(richTextBox != null ? richTextBox.Selection.Text : ((TextBox)sender1).SelectedText);
             }
         }
     }
