@@ -124,7 +124,7 @@ namespace Flare.Framework
             if (oldString != null)
             {
                 strRemovedFileName = oldString;
-                // Repeats until no frame still holds both markers.
+                // Repeats until no ") in" marker is followed by a ":line" marker.
                 while ((strRemovedFileName.Contains(") in")) && (strRemovedFileName.Contains(":line")))
                 {
                     int indexofIn = strRemovedFileName.IndexOf(") in");
@@ -132,6 +132,10 @@ namespace Flare.Framework
                     if (indexofLine > -1)
                     {
                         strRemovedFileName = strRemovedFileName.Remove(indexofIn + 1, indexofLine - indexofIn - 1);
+                    }
+                    else
+                    {
+                        break;
                     }
                 }
             }
