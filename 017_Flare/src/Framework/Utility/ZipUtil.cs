@@ -77,10 +77,11 @@ namespace Flare.Framework.Utility
 			ILogger log = ServiceLocator.Current.GetInstance<IUnityContainer>().Resolve<ILogger>();
 			try
 			{
-				// The archive is opened at outputFile, so Save in AddFiles writes back to that
+				// The archive is named outputFile, so Save in AddFiles writes to that
 				// same path.
-				using (var zipFile = new ZipFile(outputFile))
+				using (var zipFile = new ZipFile())
 				{
+					zipFile.Name = outputFile;
 					foreach (var directory in directories)
 					{
 						// A missing directory is logged and skipped instead of failing the whole
