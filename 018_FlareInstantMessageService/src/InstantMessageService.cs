@@ -762,7 +762,7 @@ namespace Flare.InstantMessageService
             request.sessionId = session.SessionId;
             request.to = session.RemoteUser;
             request.type = InstantMessageType.TYPE.RECEIVED;
-            request.sessionState = InstantMessageSessionState.TYPE.TYPING;
+            request.sessionState = InstantMessageSessionState.TYPE.ACTIVE;
 
             engine.RequestSendInstantMessage(request);
         }

@@ -55,6 +55,25 @@ namespace DalteRix.Tests.Services
         }
 
         [Fact]
+        public void ASentMessageTellsTheFarEndTheChatIsActiveNotTyping()
+        {
+            this.WithService((service, engine, standIn) =>
+            {
+                List<BaseMessage> received = new List<BaseMessage>();
+                engine.MessageReceived += (sender, e) => received.Add(e.msg);
+                IInstantMessageSession created = null;
+                service.InstantMessageSessionCreated += (sender, e) => created = e.Session;
+                service.StartInstantMessageSession("bob@example.com");
+                Assert.True(SessionHarness.PumpUntil(() => created != null));
+
+                created.SendMessage(new ImMessage { Content = "hello" });
+
+                Assert.True(SessionHarness.PumpUntil(() => received.OfType<InstantMessageDeliveredEvent>().Any()));
+                Assert.Equal(InstantMessageSessionState.TYPE.ACTIVE, received.OfType<InstantMessageDeliveredEvent>().Single().message.sessionState);
+            });
+        }
+
+        [Fact]
         public void SecondChatWithTheSameUserReplacesTheFirstOneToOneSession()
         {
             this.WithService((service, engine, standIn) =>
