@@ -115,9 +115,10 @@ namespace Flare.InstantMessageView
             this.imService.InstantMessageSessionCreated -= new EventHandler<InstantMessageSessionEventArgs>(this.InstantMessageSessionCreatedEventHandler);
             // A new delegate over the same instance and method compares equal, so this removes the
             // handler attached earlier. Unsubscribing first keeps handlers from firing twice when
-            // the locator returns the same service. Only the session events move; the error
-            // handler stays on the service given to the constructor.
+            // the locator returns the same service. The session events and the error handler
+            // all move to the new service.
             this.imService.InstantMessageSessionEnded -= new EventHandler<InstantMessageSessionEventArgs>(this.InstantMessageSessionEndedEventHandler);
+            this.imService.InstantMessageError -= this.InstantMessageErrorHandler;
 
             //Get the new reference
             this.imService = ServiceLocator.Current.GetInstance<IInstantMessageService>();
@@ -125,6 +126,7 @@ namespace Flare.InstantMessageView
             //Subscribe to new session created and removed events
             this.imService.InstantMessageSessionCreated += new EventHandler<InstantMessageSessionEventArgs>(this.InstantMessageSessionCreatedEventHandler);
             this.imService.InstantMessageSessionEnded += new EventHandler<InstantMessageSessionEventArgs>(this.InstantMessageSessionEndedEventHandler);
+            this.imService.InstantMessageError += this.InstantMessageErrorHandler;
         }
 
         /// <summary>
