@@ -6,11 +6,11 @@ using System;
 public struct FlashWInfo
 {
     /// <summary>
-    /// Field order and int widths must match the native structure, since it is passed by reference
+    /// Field order and widths must match the native structure, since it is passed by reference
     /// to FlashWindowEx.
     /// </summary>
     public int structSize;
-    public int windowHandle;
+    public IntPtr windowHandle;
     public int flashStatusFlags;
     public int flashCount;
     public int flashTimeout;

@@ -64,7 +64,7 @@ namespace InstantMessageView.Views
             flashWInfo.structSize = Marshal.SizeOf(typeof(FlashWInfo));
             // The handle is zero until the window has been shown, so flashing before then has no
             // target.
-            flashWInfo.windowHandle = new WindowInteropHelper(this).Handle.ToInt32();
+            flashWInfo.windowHandle = new WindowInteropHelper(this).Handle;
             flashWInfo.flashStatusFlags = (int)(FlashWInfoFlags.All | FlashWInfoFlags.Timer);
             flashWInfo.flashTimeout = 0;
             FlashWindowEx(ref flashWInfo);
@@ -78,7 +78,7 @@ namespace InstantMessageView.Views
             // Stop is zero, which ends any flashing started by StartFlashingContinuous.
             FlashWInfo flashWInfo = new FlashWInfo();
             flashWInfo.structSize = Marshal.SizeOf(typeof(FlashWInfo));
-            flashWInfo.windowHandle = new WindowInteropHelper(this).Handle.ToInt32();
+            flashWInfo.windowHandle = new WindowInteropHelper(this).Handle;
             flashWInfo.flashStatusFlags = (int)FlashWInfoFlags.Stop;
             flashWInfo.flashTimeout = 0;
             FlashWindowEx(ref flashWInfo);
