@@ -682,7 +682,14 @@ namespace Galdevia.UCA.Logger
                         // Get name of directory in order to create it....
                         if (true == ValidateDirectoryPath(logFileName))
                         {
-                            writeLog = new StreamWriter(logFileName, bAppend);
+                            try
+                            {
+                                writeLog = new StreamWriter(logFileName, bAppend);
+                            }
+                            catch (Exception)
+                            {
+                                return false;
+                            }
                         }
                         else
                         {
@@ -879,6 +886,8 @@ namespace Galdevia.UCA.Logger
                         {
                             Close();
 
+                            ValidateDirectoryPath(GenerateRolloverName(LogRollMaximumFiles));
+
                             // First, see if we have maxxed out the number of files allowed...
                             if (true == File.Exists(GenerateRolloverName(LogRollMaximumFiles)))
                             {
@@ -950,9 +959,7 @@ namespace Galdevia.UCA.Logger
 
                                 File.Move(sOldLogName, CurrentFileName);
 
-                                Start();
-
-                                bSuccess = true;
+                                bSuccess = StartAppendToFile();
                             }
                         }
                         else

@@ -35,5 +35,20 @@ namespace DalteRix.Tests.MelvaTo
             Assert.Contains("] ERROR ", text);
             Assert.Contains("could not be reached", text);
         }
+
+        [Fact]
+        public void AnEngineLogThatAnotherProgramHoldsLeavesTheFatalNoteInsteadOfFailingTheStart()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            APILogger.Terminate();
+
+            using (new FileStream(Path.Combine(folder, "onexcapi.txt"), FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+            {
+                new SparkEngine().InitializeLogging("SparkManager", "onexcapi", folder, Path.Combine(folder, "backup"), LEVEL.ERROR, new[] { "MESSAGE", "GENERAL" });
+            }
+
+            Assert.Contains("Fatal Error Attempting to Open Log File", File.ReadAllText(Path.Combine(folder, "onexcapi.fatal")));
+        }
     }
 }
