@@ -167,13 +167,13 @@ namespace Galdevia.UCA.Logger
         }
 
         /// <summary>
-        /// Bypasses the category and level filtering in Write and always logs at EMERGENCY. Throws
-        /// when e has no TargetSite or StackTrace, as with an exception that was created but never
-        /// thrown.
+        /// Bypasses the category and level filtering in Write and always logs at EMERGENCY. When
+        /// e has no TargetSite or StackTrace, as with an exception that was created but never
+        /// thrown, those parts are left empty.
         /// </summary>
         public void LogException(T eLogCategory, System.Exception e)
         {
-            string sExceptionInfo = string.Format("{0} Exception:{1} Stack Trace {2}", e.TargetSite.Name.Trim(), e.Message.Trim(), e.StackTrace.ToString().Trim());
+            string sExceptionInfo = string.Format("{0} Exception:{1} Stack Trace {2}", (null == e.TargetSite) ? string.Empty : e.TargetSite.Name.Trim(), e.Message.Trim(), (null == e.StackTrace) ? string.Empty : e.StackTrace.ToString().Trim());
             LogFileInstance.Write(LEVEL.EMERGENCY, eLogCategory.ToString(), m_sClassName, sExceptionInfo);
         }
 
