@@ -172,11 +172,11 @@ namespace IxleRa.Plugins.OneXPlugin
             // and an add-in are both present.
             if (swList.Contains("lynccomm"))
             {
-                this.procManagerCommunicatorNew = new ProcessManager("communicator.exe");
-                this.procManagerCommunicatorNew.ProcessCreated += new ProcessEventHandler(this.procManagerLync_ProcessCreated);
-                this.procManagerCommunicatorNew.ProcessDeleted += new ProcessEventHandler(this.procManagerLync_ProcessDeleted);
-                this.procManagerCommunicatorNew.ProcessModified += new ProcessEventHandler(this.procManagerLync_ProcessModified);
-                this.procManagerCommunicatorNew.Start();
+                this.procManagerCommunicator = new ProcessManager("communicator.exe");
+                this.procManagerCommunicator.ProcessCreated += new ProcessEventHandler(this.procManagerLync_ProcessCreated);
+                this.procManagerCommunicator.ProcessDeleted += new ProcessEventHandler(this.procManagerLync_ProcessDeleted);
+                this.procManagerCommunicator.ProcessModified += new ProcessEventHandler(this.procManagerLync_ProcessModified);
+                this.procManagerCommunicator.Start();
             }
 
             if (swList.Contains("lynccomm"))
