@@ -21,8 +21,8 @@ namespace Flare.SessionService.Service
         {
             IsConferenceVideoEnabled = isVideoEnabled;
             TargetId = session.TargetId;
-            // Subscribes to the service events here; the established-state handler is what later
-            // removes these subscriptions.
+            // Subscribes to the service events here; the established-state handler, Ignore or End
+            // later removes these subscriptions.
             RegisterEventHandlers();
 
             SetSessionName(Properties.Resources.CMConference_DisplayName);
@@ -32,6 +32,7 @@ namespace Flare.SessionService.Service
         {
             AbstractCommand IgnoreIncomingEvent = new IgnoreIncomingSessionCommand(Proxy, ConnectionId, 0, this);
             IgnoreIncomingEvent.ExecuteNext();
+            UnregisterEventHandlers();
         }
 
         public override void Accept()
@@ -47,6 +48,7 @@ namespace Flare.SessionService.Service
         {
             AbstractCommand EndUpgradeSessionCommand = new EndP2PSessionCommand(Proxy, this);
             EndUpgradeSessionCommand.ExecuteNext();
+            UnregisterEventHandlers();
             // Raised after the end command is issued, so listeners see the property change without
             // waiting for a response.
             RaiseSessionChangeEvent(FlareSessionEventType.SessionRelatedPropertyChanged);
@@ -70,8 +72,15 @@ namespace Flare.SessionService.Service
         private void RegisterEventHandlers()
         {
             ShouldHandleSessionChangedEvent = true;
+            UnregisterEventHandlers();
             service.SessionObjectChanged += SessionObjectChangeHandler;
             service.SessionStateChanged += SessionStateChangeHandler;
+        }
+
+        private void UnregisterEventHandlers()
+        {
+            service.SessionObjectChanged -= SessionObjectChangeHandler;
+            service.SessionStateChanged -= SessionStateChangeHandler;
         }
 
         private void SessionObjectChangeHandler(object sender, SessionObjectChangedEventArgs e)
