@@ -196,6 +196,25 @@ namespace DalteRix.Tests.Session
         }
 
         [Fact]
+        public void AnotherCallFailingWhileACallBecomesAConferenceLeavesTheConferenceUp()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                ITwoPartySession other = harness.Call("2004");
+                Assert.True(harness.Reached(other, SessionState.ESTABLISHED));
+                ITwoPartySession call = harness.Call("2002");
+                Assert.True(harness.Reached(call, SessionState.ESTABLISHED));
+                SessionProxy proxy = (SessionProxy)call.Proxy;
+
+                harness.Service.RequestPromoteP2PToConference(true, MediaType.TYPE.MEDIATYPE_AUDIO, "2003", null, call, false);
+                harness.Engine.OnReceivedMessage(harness, new ReceivedEventArgs(new FailedEvent { connectionId = other.ConnectionId }));
+
+                Assert.True(SessionHarness.PumpUntil(() => proxy.CurrentSession is IAacConference
+                    && proxy.CurrentSession.Participants.Any(p => p.UriHandle == "2003" && p.ParticipationState == ParticipationState.Connected)));
+            }
+        }
+
+        [Fact]
         public void AParticipantAddedToAConferenceIsCalled()
         {
             using (SessionHarness harness = new SessionHarness())

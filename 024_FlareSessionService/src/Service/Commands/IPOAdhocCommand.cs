@@ -257,7 +257,7 @@ namespace Flare.SessionService.Service.Commands
 
                         // Since we are doing an adhoc conference, rest the participant's image back to group image since the UI uses the participant's
                         // uri to when setting the Video image uri on the PictureInPicture Window
-                        if (((IFlareSession)adhocSession).Participants != null)
+                        if (((IFlareSession)adhocSession).Participants != null && ((IFlareSession)adhocSession).Participants.Count > 0)
                         {
                             ((Participant)((IFlareSession)adhocSession).Participants[0]).ImageUri = new Uri("pack://application:,,,/DalteRix.Modules.Common.Resources;component/Images/avatar-group-dark.png", UriKind.Absolute);
                         }
@@ -313,8 +313,8 @@ namespace Flare.SessionService.Service.Commands
                 if (adhocSession != null && evt.connectionId == ((IFlareSession)adhocSession).ConnectionId)
                 {
                     logger.Write(TraceEventType.Information, String.Format("IPOAdhocCommand::HandleEvent() UnheldEvent for SessionID={0}", evt.connectionId));
-                    // An unheld event on the adhoc session sets its state to RemoteHold.
-                    this.Service.ChangeState(adhocSession, SessionState.RemoteHold);
+                    // An unheld event on the adhoc session sets its state to Established.
+                    this.Service.ChangeState(adhocSession, SessionState.Established);
                     retVal = true;
                 }
                 else
@@ -782,7 +782,7 @@ namespace Flare.SessionService.Service.Commands
                     return true;
                 }
             }
-            else if ((failedEvent = incomingEvent as FailedEvent) != null)
+            else if ((failedEvent = incomingEvent as FailedEvent) != null && failedEvent.connectionId == conference.ConnectionId)
             {
                 conference.HandleCommandRequestResponse(new CommandBaseResponse(this, SparkResponseStatusType.ConferenceEndedEventResponse));
                 
