@@ -121,12 +121,18 @@ namespace Flare.SessionService.Service.Commands
             // is destroyed at once.
             if (muteResponse.statusCode == (int)ReturnCode.RC_Normal)
             {
-                ((FlareSession)sessionToLocalMute).IsAudioMuted = true;
+                if (MediaType.TYPE.MEDIA_TYPE_AUDIO == mediaType)
+                {
+                    ((FlareSession)sessionToLocalMute).IsAudioMuted = true;
+                }
                 CommandResponseHandler.HandleCommandRequestResponse(new Response.FlareLocalMuteResponse(sessionToLocalMute, muteResponse, mediaType, SparkResponseStatusType.LOCAL_AUDIOMUTE_COMMAND_RESPONSE_SUCCESS));
             }
             else
             {
-                ((FlareSession)sessionToLocalMute).IsAudioMuted = false;
+                if (MediaType.TYPE.MEDIA_TYPE_AUDIO == mediaType)
+                {
+                    ((FlareSession)sessionToLocalMute).IsAudioMuted = false;
+                }
                 CommandResponseHandler.HandleCommandRequestResponse(new Response.FlareLocalMuteResponse(sessionToLocalMute, muteResponse, mediaType, SparkResponseStatusType.LOCAL_AUDIOMUTE_COMMAND_RESPONSE_FAILURE));
                 Destroy();
             }
@@ -138,12 +144,18 @@ namespace Flare.SessionService.Service.Commands
             // On success the command waits for the mute state event before it is destroyed.
             if (unmuteResponse.statusCode == (int)ReturnCode.RC_Normal)
             {
-                ((FlareSession)sessionToLocalMute).IsAudioMuted = false;
+                if (MediaType.TYPE.MEDIA_TYPE_AUDIO == mediaType)
+                {
+                    ((FlareSession)sessionToLocalMute).IsAudioMuted = false;
+                }
                 CommandResponseHandler.HandleCommandRequestResponse(new Response.FlareLocalMuteResponse(sessionToLocalMute, unmuteResponse, mediaType, SparkResponseStatusType.LOCAL_UNMUTE_COMMAND_RESPONSE_SUCCESS));
             }
             else
             {
-                ((FlareSession)sessionToLocalMute).IsAudioMuted = true;
+                if (MediaType.TYPE.MEDIA_TYPE_AUDIO == mediaType)
+                {
+                    ((FlareSession)sessionToLocalMute).IsAudioMuted = true;
+                }
                 CommandResponseHandler.HandleCommandRequestResponse(new Response.FlareLocalMuteResponse(sessionToLocalMute, unmuteResponse, mediaType, SparkResponseStatusType.LOCAL_UNMUTE_COMMAND_RESPONSE_FAILURE));
                 Destroy();
             }
