@@ -577,6 +577,7 @@ namespace Flare.SessionService.Service.Commands
                 p2pTarget.HandleCommandRequestResponse(new MultiSessionOperationResponse(this,
                     SparkResponseStatusType.SPARK_RESPONSE_STATUS_TYPE_PROCESS_MERGE_SESSION_FAILED, p2pSource,
                     p2pTarget));
+                commandsQueue.Clear();
                 Destroy();
             }
         }
