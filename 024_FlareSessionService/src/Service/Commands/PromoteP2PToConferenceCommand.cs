@@ -104,11 +104,11 @@ namespace Flare.SessionService.Service.Commands
 		// in the selection logic of SetupNextCommand() & SetupCurrentMemento()
 		private void InitCommandStack(MediaType.TYPE mediaType, bool isModerator)
 		{
-			// The conference starts SENDONLY on video when the call's video is muted, so the
+			// The conference starts RECVONLY on video when the call's video is muted, so the
 			// camera stays off after the merge.
 			commandsQueue.Enqueue(new CreateConferenceCommand(this
 				, targetConference, mediaType, p2pToPromote.IsVideoMuted
-					? MediaDirection.TYPE.SENDONLY
+					? MediaDirection.TYPE.RECVONLY
 					: MediaDirection.TYPE.SENDRECV, logger, Service.CurrentRemoteVideoWindows, isModerator));
 
 			var mergeCommand = new MergeP2PToConferenceCommand
