@@ -197,7 +197,7 @@ namespace Flare.SessionService.Service
 
             if (connectionId < 0)
             {
-                this.ConnectionId = (GetHashCode() * -1);
+                connectionId = (GetHashCode() * -1);
             }
 
             // Set before the capability factories receive this object, so ConcreteType is already
@@ -219,11 +219,11 @@ namespace Flare.SessionService.Service
             IsAudioMuted = isAudioMuted;
             IsVideoMuted = isVideoMuted;
             IsHeld = isHeld;
-            // Each of these two assignments that differs from the stored state runs the full
+            // The CallState assignment, when it differs from the stored state, runs the full
             // CallState setter, including SessionService.ChangeState, while this object is still
             // being constructed.
             CallState = callState;
-            CallState = currentState;
+            CurrentState = currentState;
             Direction = direction;
             IsVideo = isVideo;
             AssociatedSpotlightSessionId = associatedSpotlightId;
@@ -489,7 +489,7 @@ namespace Flare.SessionService.Service
                 // The first participant in list order that passes the check wins; null is returned
                 // when none does. A null uri throws ArgumentNullException from Regex.Replace
                 // above.
-                if (SipUriUtil.DoesEndWith(uri, p.UriHandle))
+                if (SipUriUtil.DoesEndWith(extractedUri, p.UriHandle))
                     return p;
             }
 
