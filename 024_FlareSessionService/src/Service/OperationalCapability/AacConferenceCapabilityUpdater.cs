@@ -95,6 +95,7 @@ namespace Flare.SessionService.Service.OperationalCapability
             IsWebConferenceActive(aac.IsWebConferenceActive);
             CallStateChangedHandler(aac.CallState);
             ParticipantsChangedHandler(aac.Participants);
+            AllowStartWebCollabChangeHandler(aac.AllowStartWebCollab);
             // The count adds members already in the call to those still to be added; for example,
             // 2 present and 1 pending gives 3.
             UpdateAllowStartCapability(this.proxyManager.GetAvailableLineCount(), aac.CallState, aac.Participants.Count + aac.ParticipantsToAdd.Count);
