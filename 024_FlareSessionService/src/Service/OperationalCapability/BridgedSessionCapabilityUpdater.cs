@@ -50,7 +50,7 @@ namespace Flare.SessionService.Service.OperationalCapability
         {
             IBridgedSession session = (IBridgedSession)CapabilityOwner;
             // The call state is handled first and the line-in-use flag last, so transfer ends up
-            // following the line-in-use flag even when the session is active.
+            // following the line-in-use handler, which applies the active-state rule too.
             CallStateChangedHandler(session.CallState);
             OnHoldSessionStateHandler(session.IsHeld);
             IsInLineInUseStateHandler(session.IsInLineInUseState);
@@ -131,9 +131,11 @@ namespace Flare.SessionService.Service.OperationalCapability
         {
             bool isInLineInUseState = (bool)propertyValue;
             IBridgedSession session = (IBridgedSession) CapabilityOwner;
-            // Unlike the active-state rule, this does not check the application's transfer
-            // permission.
-            UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceTransferCall,!isInLineInUseState);
+            // Like the active-state rule, this checks the application's transfer
+            // permission and the call state.
+            UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceTransferCall,
+                (true == ApplicationCapabilityManager.CanDo(FlareCapabilityIdentifier.CallTransfer)) &&
+                (session.CallState == SessionState.Active) && !isInLineInUseState);
             UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceSwitchTo, (isInLineInUseState && !session.IsHeld));
 
         }
