@@ -201,7 +201,8 @@ namespace Flare.SessionService
                             command.TransferTarget));
                     // Only TransfereeName is read from the first participant; an empty list makes
                     // FirstOrDefault return null.
-                    if (null != command.TransfereeSession && null != command.TransfereeSession.Participants)
+                    if (null != command.TransfereeSession && null != command.TransfereeSession.Participants
+                        && command.TransfereeSession.Participants.Any())
                     {
                         this.eventAggregator.GetEvent<TransferSucceededEvent>().Publish(
                             new TransferActors
