@@ -10,7 +10,7 @@ namespace SparkManager
         {
         }
 
-        public virtual bool Equals(object obj)
+        public override bool Equals(object obj)
         {
             if (obj as BaseMessage == null)
             {
@@ -22,7 +22,7 @@ namespace SparkManager
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return 0;
         }
 
         public virtual void Deserialize(string sXML)
