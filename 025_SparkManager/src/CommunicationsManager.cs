@@ -109,6 +109,8 @@ namespace SparkManager
                 // ignore socket exception, but log it
                 // the socket could of already been closed so this would throw errors
                 WriteLineTimeStamp("COMM_MAN: Close: ERROR: {0}[{1}]: {2}", se.SocketErrorCode, se.ErrorCode, se.Message);
+                m_Client.Close ();
+                m_Client = null;
             }
             catch (ObjectDisposedException ode)
             {
@@ -177,10 +179,11 @@ namespace SparkManager
         {
             // This runs on a thread-pool thread, and the socket may already have been closed and
             // set to null by the time it arrives.
-            if ( m_Client == null ) {
+            Socket client = m_Client;
+            if ( client == null ) {
                 return;
             }
-            if (!m_Client.Connected) {
+            if (!client.Connected) {
                 return;
             }
 
@@ -204,13 +207,11 @@ namespace SparkManager
                     return;
                 }
 
-                // UTF-8 never yields more chars than bytes, so iRx chars is always enough room.
-                char[] chars = new char[iRx];
- 
+                // The packet's decoder keeps bytes of a character split across reads, so the
+                // room needed is asked of it before decoding.
                 // Extract the characters as a buffer
-                System.Text.Decoder d = System.Text.Encoding.UTF8.GetDecoder();
-                // A fresh decoder is used each time, so a multibyte character split across two
-                // reads is not joined and is decoded as invalid bytes.
+                System.Text.Decoder d = theSockId.decoder;
+                char[] chars = new char[d.GetCharCount(theSockId.dataBuffer, 0, iRx)];
                 int charLen = d.GetChars(theSockId.dataBuffer, 0, iRx, chars, 0);
 
                 // This is the string we recieved from our server
@@ -249,7 +250,7 @@ namespace SparkManager
                 else 
                 {
                     // Continue to listen for all of the data until the message end character is received
-                    m_Client.BeginReceive( theSockId.dataBuffer,
+                    theSockId.thisSocket.BeginReceive( theSockId.dataBuffer,
                         0, theSockId.dataBuffer.Length,
                         SocketFlags.None,
                         pfnCallBack,
@@ -335,6 +336,9 @@ namespace SparkManager
             /// Each read takes at most 1000 bytes; longer messages arrive over several callbacks.
             /// </summary>
             public byte[] dataBuffer = new byte[1000];
+
+            // Keeps partial multibyte characters between reads of this packet
+            public System.Text.Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
 
             // This accumulates all data that has ben recieved from
             // the client in one context

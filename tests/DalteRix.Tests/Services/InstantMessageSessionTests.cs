@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using DalteRix.Tests.Session;
 using EngineStandIn;
 using Flare.AggregatedContactsService.Interfaces;
@@ -119,6 +122,37 @@ namespace DalteRix.Tests.Services
                 Assert.True(SessionHarness.PumpUntil(() => arrived.Count > 1));
                 Assert.Same(card, created);
             });
+        }
+
+        [Fact]
+        public void AMessageWhoseLetterIsSplitBetweenTwoReadsArrivesWhole()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            SparkEngine engine = new SparkEngine { Address = "127.0.0.1", Port = ((IPEndPoint)listener.LocalEndpoint).Port };
+            List<BaseMessage> received = new List<BaseMessage>();
+            engine.MessageReceived += (sender, e) => received.Add(e.msg);
+            InstantMessageReceivedEvent sent = new InstantMessageReceivedEvent { message = new SparkManager.InstantMessage { sessionId = "im1", from = "bob@example.com", body = "Grüße" } };
+            try
+            {
+                engine.Start(new RegisterApplicationRequest());
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    // The engine class reads 1000 bytes at a time; the ü starts at the last of them.
+                    string xml = engine.SerializeAsXML(sent);
+                    sent.message.body = new string('a', 997 - Encoding.UTF8.GetByteCount(xml.Substring(0, xml.IndexOf("Grüße")))) + "Grüße";
+                    byte[] bytes = Encoding.UTF8.GetBytes(engine.SerializeAsXML(sent) + "\0");
+                    client.GetStream().Write(bytes, 0, bytes.Length);
+                    Assert.True(SessionHarness.PumpUntil(() => received.Any()));
+                }
+            }
+            finally
+            {
+                engine.Stop();
+                listener.Stop();
+            }
+
+            Assert.Equal(sent.message.body, ((InstantMessageReceivedEvent)received[0]).message.body);
         }
 
         [Fact]
