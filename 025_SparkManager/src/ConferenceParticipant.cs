@@ -345,7 +345,7 @@ using System.Xml;
 			{
 				// Fractional seconds are not written, so a value read back keeps whole seconds
 				// only and may not equal the one that was sent.
-				xmlWriter.WriteElementString("startTime", startTime.ToString("yyyy-MM-ddTHH:mm:ssZ"));
+				xmlWriter.WriteElementString("startTime", startTime.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ"));
 			}
 			if (webConferenceJoinedSpecified)
 			{
