@@ -468,6 +468,7 @@ namespace SparkManager
         /// </summary>
         public void CommitTransactionAndWait()
         {
+            commitAutoResetEvent.Reset();
             CommitTransaction();
             // True only when a request was sent, or an earlier commit is still outstanding.
             // WaitOne has no timeout, so the caller blocks until a SetSettingsResponse arrives.
@@ -495,8 +496,16 @@ namespace SparkManager
             {
                 // Restores the recorded old value in the cache. The key is already in
                 // pendingUpdates, so this call does not add to the dictionary being enumerated.
-                // Only configData changes.
-                SetConfigSetting(param.Key, param.Value, true);
+                // Only configData changes. A null old value means the key was not cached before,
+                // so it is removed from the cache.
+                if (param.Value == null)
+                {
+                    configData.Remove(param.Key);
+                }
+                else
+                {
+                    SetConfigSetting(param.Key, param.Value, true);
+                }
             }
             // Nothing is sent to the engine. Pending values were never sent, so there is nothing
             // to undo there.
