@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.IO;
 
 namespace SparkManager
 {
@@ -108,9 +109,13 @@ namespace SparkManager
         
         public override void SerializeProperties (XmlTextWriter xmlWriter)
         {
-            // Elements are written in field order, connectionId then denialCode.
+            // Elements are written in field order, connectionId, denialCode, then reason when set.
             xmlWriter.WriteElementString ("connectionId", Convert.ToString (connectionId));
             xmlWriter.WriteElementString ("denialCode", Convert.ToString (denialCode));
+            if (reason != null)
+            {
+                xmlWriter.WriteElementString ("reason", reason);
+            }
         }
         
         
@@ -118,6 +123,22 @@ namespace SparkManager
         {
             connectionId = GetElementAsInt (sXML, "connectionId");
             denialCode = GetElementAsInt (sXML, "denialCode");
+            reason = GetReasonElement (sXML);
+        }
+
+
+        private static string GetReasonElement (string sXML)
+        {
+            XmlReaderSettings settings = new XmlReaderSettings ();
+            settings.ConformanceLevel = ConformanceLevel.Auto;
+            using (XmlReader reader = XmlReader.Create (new StringReader (sXML), settings))
+            {
+                if (reader.ReadToFollowing ("reason"))
+                {
+                    return reader.ReadElementContentAsString ();
+                }
+            }
+            return null;
         }
     }
 }
