@@ -26,8 +26,7 @@ namespace SparkManager.Helpers
                 throw new ArgumentNullException("config");
             }
             this.config = config;
-            // The engine is resolved only here; the two-argument constructor leaves it unset, so a
-            // Discovery built that way has no engine to register with or send requests to.
+            // The engine is resolved from the container in both constructors.
             this.engine = ServiceLocator.Current.GetInstance<IUnityContainer>().Resolve<IEngine>();
         }
 
@@ -51,7 +50,7 @@ namespace SparkManager.Helpers
                 throw new ArgumentNullException("directory");
             }
             this.config = config;
-            // The engine is not resolved in this constructor, only in the one-argument form.
+            this.engine = ServiceLocator.Current.GetInstance<IUnityContainer>().Resolve<IEngine>();
             this.directory = directory;
         }
 
@@ -781,9 +780,9 @@ namespace SparkManager.Helpers
                         case "ENABLEGSSBIND":
                             Nullable<bool> bindOption = null;
                             this.StringToBool(p.value.stringValue, ref bindOption);
-                            // bindOption is null when the value is not a boolean, and reading
-                            // Value then throws InvalidOperationException.
-                            if (bindOption.Value == true)
+                            // bindOption is null when the value is not a boolean, which is
+                            // treated as false.
+                            if (bindOption == true)
                             {
                                 directory.bindOption = LDAPBindOptions.TYPE.GSSBIND;
                             }
