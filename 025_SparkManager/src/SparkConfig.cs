@@ -79,7 +79,7 @@ public partial class SparkConfig
 		else if ( sParameterName =="MMCSVideoGroup2BandwidthReductionTolerance")			return( etConfigParameter.eCONFIG_MMCS_VIDEO_GROUP2_BANDWIDTH_REDUCTION_TOLERANCE);
 		else if ( sParameterName =="EnableAutoVideoLayout") 					return( etConfigParameter.eCONFIG_ENABLE_AUTO_VIDEO_LAYOUT);
 		else if ( sParameterName =="EnableOnePlusThreeLayout") 						return( etConfigParameter.eCONFIG_ENABLE_ONE_PLUS_THREE_LAYOUT);
-		else if ( sParameterName =="SignalPConferenceSIPHeader ")			return( etConfigParameter.eCONFIG_SIGNAL_P_CONFERENCE_SIP_HEADER);
+		else if ( sParameterName =="SignalPConferenceSIPHeader")			return( etConfigParameter.eCONFIG_SIGNAL_P_CONFERENCE_SIP_HEADER);
 		else if ( sParameterName =="PConfOutdialPrompt")			return( etConfigParameter.eCONFIG_P_CONF_OUTDIAL_PROMPT);
 		else if ( sParameterName =="PConfFeedbackPrompts")			return( etConfigParameter.eCONFIG_P_CONF_FEEDBACK_PROMPTS);
 
