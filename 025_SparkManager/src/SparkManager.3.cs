@@ -562,7 +562,8 @@ public class SessionInformation : XMLObject {
 		connectionId = GetElementAsInt(sXML, "connectionId");
 		mediaType = MediaType.GetTypeFromName(GetElement(sXML, "mediaType"));
 		remoteAddress = GetElement(sXML, "remoteAddress");
-		remoteUserExtension = GetElement(sXML, "remoteUserExtension");
+		string sessionOnlyXML = WithoutNestedElement(sXML, "bridgeInformation");
+		remoteUserExtension = GetElement(sessionOnlyXML, "remoteUserExtension");
 		remoteUserName = GetElement(sXML, "remoteUserName");
 		remoteUserContactId = GetElementAsInt(sXML, "remoteUserContactId", ref tempControlVarsubElementSpecified);
 		remoteUserContactIdSpecified = tempControlVarsubElementSpecified;
@@ -609,7 +610,23 @@ public class SessionInformation : XMLObject {
 		bridgeInformation.DeserializeProperties( bridgeInformationSubData ) ;
 		}
 		isConferenceSession = GetElementAsBool(sXML, "isConferenceSession");
-		connectionState = GetElement(sXML, "connectionState");
+		connectionState = GetElement(sessionOnlyXML, "connectionState");
+		}
+		
+		private static string WithoutNestedElement(string sXML, string elementName)
+		{
+		int start = sXML.IndexOf("<" + elementName + ">", StringComparison.Ordinal);
+		if (start < 0)
+		{
+		return sXML;
+		}
+		string endTag = "</" + elementName + ">";
+		int end = sXML.IndexOf(endTag, start, StringComparison.Ordinal);
+		if (end < 0)
+		{
+		return sXML;
+		}
+		return sXML.Remove(start, end + endTag.Length - start);
 		}
 }
 
