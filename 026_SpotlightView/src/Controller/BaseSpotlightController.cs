@@ -354,8 +354,6 @@ namespace SpotlightView.Controller
                     break;
 
                 case SpotlightSessionEvent.OnNetworkMute:
-                    SpotlightViewModelReference.IsSessionLocallyMuted = true;
-
                     // Casts to IAacConference without a check, so this event must only arrive for
                     // AAC conferences or the cast throws.
                     if (!((IAacConference)session.NetworkSession).IsLocallyModerated && ((IAacConference)session.NetworkSession).IsLectureModeOn)
