@@ -610,6 +610,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                     {
                         this.storyBoard.Completed -= this.PostCarouselRotationAnimationOperation;
                         this.storyBoard = null;
+                        this.RaiseQueuedPrimaryAnimationRequestProcessedEvent();
                     }
                 }
             }
@@ -689,6 +690,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                 {
                     this.storyBoard.Completed -= this.PostCarouselRotationAnimationOperation;
                     this.storyBoard = null;
+                    this.RaiseQueuedPrimaryAnimationRequestProcessedEvent();
                 }
             }
         }       
@@ -779,7 +781,8 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                         this.storyBoard = new Storyboard();
                         this.storyBoard.Completed += new EventHandler(PostCarouselRotationAnimationOperation);
                         // The lock is set before building the storyboard. It is released in
-                        // PostCarouselRotationAnimationOperation when the storyboard completes.
+                        // PostCarouselRotationAnimationOperation when the storyboard completes, or
+                        // below when the storyboard is empty.
                         this.IsAnimationInProgress = true;
 
                         // The controller for the current count is used because committing a
@@ -811,6 +814,13 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                             case SpotlightParticipantAddedTriggerType.AACParticipantEventDriven:
                                 this.parentViewModel.RaiseCarouselStatusChangeEvent(CarouselStatusUpdateType.ParticipantAddedByNetwork, this.dataNodeCollection.Count, node);
                                 break;
+                        }
+
+                        // With no storyboard begun, the lock is released here, after the status
+                        // event, so a queued request runs only once this one is reported.
+                        if (this.storyBoard == null)
+                        {
+                            this.RaiseQueuedPrimaryAnimationRequestProcessedEvent();
                         }
                     }
                 }
@@ -977,6 +987,13 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                             {
                                 this.parentViewModel.RaiseCarouselStatusChangeEvent(CarouselStatusUpdateType.ParticipantRemoved, this.dataNodeCollection.Count, node);
                             }                   
+
+                            // With no storyboard begun, the lock is released here, after the
+                            // status event, so a queued request runs only once this one is reported.
+                            if (this.storyBoard == null)
+                            {
+                                this.RaiseQueuedPrimaryAnimationRequestProcessedEvent();
+                            }
                         }
                     }
                 }
@@ -1125,6 +1142,13 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                                 this.parentViewModel.RaiseCarouselStatusChangeEvent(CarouselStatusUpdateType.ParticipantAddedByNetwork, this.dataNodeCollection.Count, node);
                                 break;
                         }
+                    }
+
+                    // With no storyboard begun, the lock is released here, after the status
+                    // event, so a queued request runs only once this one is reported.
+                    if (this.storyBoard == null)
+                    {
+                        this.RaiseQueuedPrimaryAnimationRequestProcessedEvent();
                     }
                 }
                 else
