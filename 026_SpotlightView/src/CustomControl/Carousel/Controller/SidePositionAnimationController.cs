@@ -491,12 +491,12 @@ namespace SpotlightView.CustomControl.Carousel.Controller
 						}
 
 						// Failed wins over everything; a mix of connected and dialing reads as
-						// connected. If all nodes are connected, no state is set here.
+						// connected. If all nodes are connected, the group also reads as connected.
 						if (foundFailed) 
 						{
 							this.GroupConnectionState = ParticipantFrameGroupConnectionState.AtLeastOneFailed;
 						}
-						else if (foundConnected && foundConnecting)
+						else if (foundConnected)
 						{
 							this.GroupConnectionState = ParticipantFrameGroupConnectionState.AtLeastOneConnected;
 						}
@@ -656,6 +656,8 @@ namespace SpotlightView.CustomControl.Carousel.Controller
 		/// </summary>
 		private void PostAnimationOperation(object sender, EventArgs args)
 		{
+			// Old timelines are removed so the next Begin does not replay them.
+			this.storyBoard.Children.Clear();
 
 			if (queuedRequests.Count > 0)
 			{
@@ -666,8 +668,6 @@ namespace SpotlightView.CustomControl.Carousel.Controller
 			{
 				this.animationInProgress = false;
 			}
-			// Old timelines are removed so the next Begin does not replay them.
-			this.storyBoard.Children.Clear();
 			// Runs after the queued handler returns, so it also clears any request that handler
 			// has just set.
 			requestInProgress = null;
