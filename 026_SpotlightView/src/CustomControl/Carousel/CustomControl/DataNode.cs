@@ -1102,8 +1102,8 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
         /// </summary>
         internal void ResetNodeProperties()
         {
-            Contact = null;
-            Participant = null;
+            contact = null;
+            participant = null;
             EmailAddress = string.Empty;
             InstantMessageAddress = string.Empty;
             FirstName = string.Empty;
