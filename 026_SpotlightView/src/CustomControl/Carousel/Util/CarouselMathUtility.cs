@@ -74,9 +74,10 @@ namespace SpotlightView.CustomControl.Carousel.Util
         {
             double minimizedFromRadAngle = MinimizedRad(fromRadAngle);
             double minimizedToRadAngle = MinimizedRad(toRadAngle);
-            // Both angles keep their sign after reduction, so the raw difference can reach almost
-            // 4π. The wrap below subtracts only one turn, so inputs of opposite sign can still
-            // give a result above π.
+            if (minimizedFromRadAngle < 0.0d) minimizedFromRadAngle += 2 * Math.PI;
+            if (minimizedToRadAngle < 0.0d) minimizedToRadAngle += 2 * Math.PI;
+            // Both angles are shifted into [0, 2π), so the raw difference stays below 2π and the
+            // single wrap below always gives a result no greater than π.
             double absDeltaRadAngle = Math.Abs(minimizedFromRadAngle - minimizedToRadAngle);
 
             if (absDeltaRadAngle > Math.PI)
