@@ -1182,10 +1182,10 @@ namespace SpotlightView.CustomControl
                                     }
                             }
 
-                            // e.Source is taken as a CarouselParticipant here. The handler is
-                            // attached only to CarouselParticipant visuals, so this relies on the
-                            // event being raised from that element.
-                            carouselParticipant = e.Source as CarouselParticipant;
+                            // The sender is taken as a CarouselParticipant here. The handler is
+                            // attached only to CarouselParticipant visuals, so the sender is
+                            // always that element.
+                            carouselParticipant = sender as CarouselParticipant;
                             if (carouselParticipant.ViewModel.Data.Contact != null)
                             {
                                 contact = carouselParticipant.ViewModel.Data.Contact;
