@@ -215,7 +215,7 @@ namespace SpotlightView.CustomControl
                 // This is reached only when press and release both land on this button's ellipse
                 // with no MouseLeave in between. Releasing after dragging off the button, or
                 // pressing elsewhere and releasing here, raises no click.
-                ChannelButtonClicked(this, clickEventArgs);
+                if (ChannelButtonClicked != null) ChannelButtonClicked(this, clickEventArgs);
             }
 
             // Clear mouse down event indication
@@ -289,7 +289,7 @@ namespace SpotlightView.CustomControl
                 // Subscribers tell the buttons apart only by ButtonType, because the sender is
                 // always this control.
                 clickEventArgs.ButtonType = ChannelButton.btnVideo;
-                ChannelButtonClicked(this, clickEventArgs);
+                if (ChannelButtonClicked != null) ChannelButtonClicked(this, clickEventArgs);
             }
 
             // Clear mouse down event indication
@@ -360,7 +360,7 @@ namespace SpotlightView.CustomControl
                 // pack event args;
                 var clickEventArgs = new ChannelButtonEventArgs();
                 clickEventArgs.ButtonType = ChannelButton.btnEmail;
-                ChannelButtonClicked(this, clickEventArgs);
+                if (ChannelButtonClicked != null) ChannelButtonClicked(this, clickEventArgs);
             }
 
             // Clear mouse down event indication
@@ -429,7 +429,7 @@ namespace SpotlightView.CustomControl
                 // pack event args;
                 var clickEventArgs = new ChannelButtonEventArgs();
                 clickEventArgs.ButtonType = ChannelButton.btnIM;
-                ChannelButtonClicked(this, clickEventArgs);
+                if (ChannelButtonClicked != null) ChannelButtonClicked(this, clickEventArgs);
             }
 
             // Clear mouse down event indication
@@ -558,7 +558,7 @@ namespace SpotlightView.CustomControl
                 // pack event args;
                 var clickEventArgs = new ChannelButtonEventArgs();
                 clickEventArgs.ButtonType = ChannelButton.btnCollaboration;
-                ChannelButtonClicked(this, clickEventArgs);
+                if (ChannelButtonClicked != null) ChannelButtonClicked(this, clickEventArgs);
             }
 
             // Clear mouse down event indication
