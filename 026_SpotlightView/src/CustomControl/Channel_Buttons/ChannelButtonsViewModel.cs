@@ -146,13 +146,14 @@ namespace SpotlightView.CustomControl.Channel_Buttons
                     loginService.LoginStatusChanged -= loginService_LoginStatusChanged;
                 }
                 
-                // No recalculation runs here, so IsLoggedIn keeps its old value until the next
-                // event or until another dependency is assigned.
+                // The recalculation below refreshes IsLoggedIn from the newly assigned service.
                 loginService = value;
                 
                 if (loginService != null) {   //re-register
                     loginService.LoginStatusChanged += loginService_LoginStatusChanged;
                 }
+
+                UpdateValues();
             }
         }
 
