@@ -124,7 +124,16 @@ namespace SpotlightView.CustomControl
                 {
                     // The URI text is turned back into an image source through the standard
                     // converter, which decides how it is loaded.
-                    ImageSource imageSource = new ImageSourceConverter().ConvertFromString(newContactImgUri.ToString()) as ImageSource;
+                    ImageSource imageSource;
+                    try
+                    {
+                        imageSource = new ImageSourceConverter().ConvertFromString(newContactImgUri.ToString()) as ImageSource;
+                    }
+                    catch (Exception)
+                    {
+                        // An image that cannot be loaded leaves the current image in place.
+                        return;
+                    }
                     drawingContext.DrawImage(imageSource, rect);
                     drawingContext.Close();
                 }
