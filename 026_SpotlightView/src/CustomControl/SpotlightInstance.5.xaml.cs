@@ -559,10 +559,9 @@ namespace SpotlightView.CustomControl
                 switch (command.OperationType)
                 {
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_IN_CALL_CONTROLS_AND_PARTICIPANTS_WITH_DATA:
-                        // The direct path calls the fade in that takes no participant arguments.
-                        // The uri and names in the command are used only when the request comes
-                        // off the queue.
-                        FadeInCallControlControlsAndParticipants();
+                        // The direct path passes the participant's uri and names stored in the
+                        // command to the single-participant fade in, as the queued path does.
+                        FadeInCallControlsAndParticipant(command.ParticipantUri, command.FirstName, command.LastName);
                         break;
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_IN_CALL_CONTROLS:
                         FadeInCallControlControls();
