@@ -80,8 +80,13 @@ namespace SpotlightView.CustomControl
 
         public string GetDisplayName()
         {
-            // participant is null for the contact-only and name-based constructors, so this throws
-            // for them.
+            // participant is null for the contact-only and name-based constructors, so the name is
+            // built from the stored first and last names for them.
+            if (participant == null)
+            {
+                return (firstName + " " + lastName).Trim();
+            }
+
             return participant.DisplayName;
         }
 
