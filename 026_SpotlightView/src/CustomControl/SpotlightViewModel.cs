@@ -1382,7 +1382,7 @@ namespace SpotlightView.CustomControl
                     // A second Disconnected, Rejected or Failed for the same node reuses its timer
                     // instead of adding one, because Dictionary.Add would throw on a duplicate
                     // key. The countdown restarts from the full retention period, and the timer
-                    // keeps the state it was created with, not the latest one.
+                    // takes the latest state.
                     removeParticipantTimers.TryGetValue(nodeToUpdate, out removeTimer);
                     if (removeTimer == null)
                     {
@@ -1395,6 +1395,7 @@ namespace SpotlightView.CustomControl
                     }
                     else
                     {
+                        removeTimer.State = participationState;
                         if (removeTimer.IsEnabled)
                         {
                             removeTimer.Stop();
