@@ -240,7 +240,7 @@ namespace SpotlightView.CustomControl.ViewModel
                     if (!isLecutreModeMuted)
                     {
                         //Don't clear mute state if we are locally muted
-                        if (!this.isLocallyMuted)
+                        if (!this.isLocallyMuted && !this.isModeratorMuted)
                         {
                             this.DoShowMuteState = isLecutreModeMuted;
                         }
