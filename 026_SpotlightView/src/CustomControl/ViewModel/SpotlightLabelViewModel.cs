@@ -108,7 +108,11 @@ namespace SpotlightView.CustomControl.ViewModel
                     // change has been announced.
                     this.NotifyOfPropertyChanged(() => DoShowLabel);
                     // Notify for data object
-                    this.labelNeedsToShowHandler(this, new ShowLabelEventArgs(value));
+                    EventHandler<ShowLabelEventArgs> handler = this.labelNeedsToShowHandler;
+                    if (handler != null)
+                    {
+                        handler(this, new ShowLabelEventArgs(value));
+                    }
                 }
             }
         }
