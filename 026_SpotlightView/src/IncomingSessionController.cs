@@ -292,6 +292,7 @@ namespace SpotlightView
                 // old entry stays in place.
                 sessionsBeingProcessed.Add(newSession, sessionsBeingProcessed[oldSession]);
                 sessionsBeingProcessed.Remove(oldSession);
+                panelsBeingProcessed[sessionsBeingProcessed[newSession]] = newSession;
             }
             else if (sessionsBeingAnswered.ContainsKey(oldSession))
             {
@@ -310,6 +311,7 @@ namespace SpotlightView
             {
                 toastPanelsBySession.Add(newSession, toastPanelsBySession[oldSession]);
                 toastPanelsBySession.Remove(oldSession);
+                toastPanelsBeingProcessed[toastPanelsBySession[newSession]] = newSession;
             }
             else if (toastPanelsBeingProcessed.ContainsValue(oldSession))
             {
