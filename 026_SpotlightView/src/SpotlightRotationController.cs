@@ -184,6 +184,9 @@ namespace SpotlightView
             }
             else
             {
+                // mark as in progress so that the commands below are queued and run in order by the checkup
+                this.isAnimationInProgress = true;
+
                 // add the spotlight into the root panel so that is becomes part of visual tree
                 this.slRootPanel.AddNewSpotlightIntoView(smToAdd.SpotlightController.SpotlightReference);
 
@@ -1019,6 +1022,11 @@ namespace SpotlightView
                     }
 
                     this.RotateAllSpotlightsInDirection(SpotlightSessionEvent.RotateRight);
+                }
+                else
+                {
+                    // update visible spotlights based on queued items
+                    this.DoPostRotationQueueCheckup();
                 }
 
                 this.LogCurrentVisibleSpotlights("Visible SM position check", 56);
