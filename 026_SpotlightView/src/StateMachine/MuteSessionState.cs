@@ -38,9 +38,9 @@ namespace SpotlightView.StateMachine
                             return this;
                         }
                     }
-                    // Not locally muted means the mute flag is already cleared, so the session
-                    // goes straight back to active.
-                    if (!tempViewModel.IsSessionLocallyMuted)
+                    // Neither locally nor moderator muted means the mute flags are already cleared,
+                    // so the session goes straight back to active.
+                    if (!tempViewModel.IsSessionLocallyMuted && !tempViewModel.IsSessionModeratorMuted)
                     {
                         return stateMachine.GetStateInstance(StateTypeEnum.ACTIVE_SESSION_STATE);
                     }
