@@ -140,6 +140,7 @@ namespace SpotlightView.StateMachine
                     logger.Write(System.Diagnostics.TraceEventType.Information, String.Format("Spotlight Session count={0}", slController.SpotlightRootPanelReference.SpotlightSessionCount));
                     // Ending a call during the rotation leaves at once and does not wait for
                     // RotateCompleted.
+                    this.ResetToAndFromState();
                     return this.stateMachine.GetStateInstance(StateTypeEnum.EMPTY_MAIN_SESSION_STATE);
                 case SpotlightSessionEvent.OnMute:
                 case SpotlightSessionEvent.OnNetworkMute:
@@ -198,6 +199,10 @@ namespace SpotlightView.StateMachine
                             this.ToState =
                                 this.stateMachine.GetStateInstance(StateTypeEnum.PENDING_UNMUTE_SESSION_STATE);
                         }
+                    }
+                    else if (FromState is OffMainMuteSessionState && spotlightVm.IsSessionLocallyMuted)
+                    {
+                        this.ToState = this.stateMachine.GetStateInstance(StateTypeEnum.MUTE_SESSION_STATE);
                     }
                     else
                     {
