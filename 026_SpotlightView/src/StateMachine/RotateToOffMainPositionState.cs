@@ -171,6 +171,10 @@ namespace SpotlightView.StateMachine
                             ToState = this.stateMachine.GetStateInstance(StateTypeEnum.OFF_MAIN_HOLD_AND_MUTE_SESSION_STATE);
                         }
                     }
+                    else if (FromState is HoldSessionState || FromState is OffMainHoldSessionState)
+                    {
+                        ToState = this.stateMachine.GetStateInstance(StateTypeEnum.OFF_MAIN_HOLD_SESSION_STATE);
+                    }
                     else if (FromState is PendingUnholdSessionState)
                     {
                         ToState = this.stateMachine.GetStateInstance(StateTypeEnum.OFF_MAIN_PENDING_UNHOLD_SESSION_STATE);
