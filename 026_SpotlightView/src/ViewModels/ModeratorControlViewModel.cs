@@ -832,9 +832,10 @@ namespace SpotlightView.ViewModels
                     if (messageBox != null)
                     {
                         // Setting DialogResult ends the open mute or promote dialog, so its
-                        // ShowDialog call returns false and the command that opened it goes on
-                        // from there.
+                        // ShowDialog call returns false; clearing the field tells the command
+                        // that opened it not to send its request.
                         messageBox.DialogResult = false;
+                        messageBox = null;
                         // The error window is queued at ApplicationIdle so it opens only after the
                         // closed dialog has unwound, not nested inside it.
                         Application.Current.MainWindow.Dispatcher.BeginInvoke(new Action(() =>
@@ -1193,6 +1194,10 @@ namespace SpotlightView.ViewModels
                         // does not try to close a box that is gone.
                         if (messageBox.ShowDialog() != null)
                         {
+                            if (messageBox == null)
+                            {
+                                return;
+                            }
                             messageBox = null;
                         }
                     }
@@ -1522,6 +1527,7 @@ namespace SpotlightView.ViewModels
             if (messageBox != null)
             {
                 messageBox.DialogResult = false;
+                messageBox = null;
                 Application.Current.MainWindow.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     SpotlightErrorMessageWindow msgWindow = new SpotlightErrorMessageWindow();
