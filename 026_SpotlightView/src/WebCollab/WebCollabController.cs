@@ -373,7 +373,7 @@ namespace SpotlightView.WebCollab
                 // Rebuilds the query as a random rnd value, then the original query with its
                 // leading '?' removed, then the token. The random number makes each URL unique. If
                 // the original query is empty, this produces "rnd=N&&token=T".
-                builder.Query = string.Format(System.Globalization.CultureInfo.CurrentUICulture, "rnd={0}&{1}&token={2}", new Random().Next(), builder.Query.Substring(1), token);
+                builder.Query = string.Format(System.Globalization.CultureInfo.CurrentUICulture, "rnd={0}&{1}&token={2}", new Random().Next(), builder.Query.Length > 0 ? builder.Query.Substring(1) : string.Empty, token);
                 Uri webConferenceUri = builder.Uri;
 
                 if (CollaborationWindow != null)
