@@ -48,5 +48,20 @@ namespace DalteRix.Tests.Services
                 Assert.Single(received.OfType<ChangeSessionVideoResponse>());
             });
         }
+
+        [Fact]
+        public void CameraChosenWhileNoneIsSelectedBecomesTheSelectedOne()
+        {
+            ServiceTestSupport.WithStandIn((engine, standIn, container) =>
+            {
+                var service = new Flare.Services.VideoService.VideoService(Fake.Of<ISessionService>(), Fake.Of<ILogger>(), Fake.Of<IConfigurationService>());
+                Assert.True(SessionHarness.PumpUntil(() => service.AvailableCameras.Contains("Stand-in second camera")));
+
+                // The settings page passes on the camera the user picked.
+                service.SetActiveCamera("Stand-in second camera");
+
+                Assert.True(SessionHarness.PumpUntil(() => service.SelectedCameraName == "Stand-in second camera"));
+            });
+        }
     }
 }

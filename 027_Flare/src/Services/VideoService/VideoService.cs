@@ -288,9 +288,9 @@ namespace Flare.Services.VideoService
         /// <param name="cameraName">The name of the camera to select</param>
         public void SetActiveCamera(string cameraName)
         {
-            // Nothing is sent while no camera is selected yet, or when the same camera is
-            // requested again. Either case also drops any stored fallback camera.
-            if (this.SelectedCameraName != null && !SelectedCameraName.Equals(cameraName))
+            // Nothing is sent when the same camera is requested again. That case also drops any
+            // stored fallback camera.
+            if (!string.Equals(SelectedCameraName, cameraName))
             {
                 // Only the first camera in a chain of changes is remembered. Changing A to B to C
                 // keeps A as the fallback.
@@ -797,9 +797,11 @@ namespace Flare.Services.VideoService
                         ((ICommandResponseHandler)pendingRequest.PendingFlareSession).HandleCommandRequestResponse(new CommandBaseResponse(this, SparkResponseStatusType.ICC_VIDEO_DEESCALATE_FAILED));
                     }
                 }
-                else if (0 == changeSessionVideoResponse.statusCode)
+                else if (0 == changeSessionVideoResponse.statusCode
+                    && (pendingRequest.PendingRequestType == VideoRequestType.VideoEscalation
+                        || pendingRequest.PendingRequestType == VideoRequestType.VideoDeescalate))
                 {
-                    // Any pending type other than VideoEscalation is reported as deescalated on
+                    // Only escalation and deescalation requests are reported to the session on
                     // success.
                     SparkResponseStatusType responseStatusType = pendingRequest.PendingRequestType == VideoRequestType.VideoEscalation ? SparkResponseStatusType.IM_VIDEO_ESCALATED : SparkResponseStatusType.ICC_VIDEO_DEESCALATED;
 
