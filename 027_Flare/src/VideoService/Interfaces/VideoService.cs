@@ -114,10 +114,9 @@ namespace Flare.VideoService.Interfaces
 
         public void SetActiveCamera(string cameraName)
         {
-            // The request is sent only when a camera is already selected and the new name differs.
-            // Choosing the same camera, or choosing one while none is selected, instead clears the
-            // restore point.
-            if (SelectedCameraName != null && !SelectedCameraName.Equals(cameraName))
+            // The request is sent when no camera is selected or the new name differs.
+            // Choosing the same camera instead clears the restore point.
+            if (SelectedCameraName == null || !SelectedCameraName.Equals(cameraName))
             {
                 // Store current camera to restore to previous if requested
                 if (previousCameraName == null)
