@@ -38,6 +38,10 @@ namespace Flare.Framework.Core.Behaviors
             {
                 ItemCollection items = itemsControl.Items;
                 var observableCollection = items.SourceCollection as INotifyCollectionChanged;
+                if (observableCollection == null)
+                {
+                    return;
+                }
                 var shouldScrollToBottom = (bool)e.NewValue;
 
                 NotifyCollectionChangedEventHandler changedHandler = (sender1, e1) =>
