@@ -50,6 +50,10 @@ namespace Flare.Framework.Core.Behaviors
             {
                 ItemCollection items = itemsControl.Items;
                 var observableCollection = items.SourceCollection as System.Collections.Specialized.INotifyCollectionChanged;
+                if (observableCollection == null)
+                {
+                    return;
+                }
                 var shouldScrollToBottom = (bool)e.NewValue;
 
                 System.Collections.Specialized.NotifyCollectionChangedEventHandler changedHandler = (sender1, e1) =>
