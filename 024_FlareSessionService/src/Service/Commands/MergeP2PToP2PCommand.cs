@@ -113,11 +113,11 @@ namespace Flare.SessionService.Service.Commands
         private void InitCommandStack(MediaType.TYPE mediaType, bool isModerator)
         {
             // A non-video target keeps SEND_RECV. A video target whose video is muted creates the
-            // conference as SEND_ONLY, so the muted camera state carries over.
+            // conference as RECVONLY, so the muted camera state carries over.
             var videoDirection = MediaDirection.TYPE.SEND_RECV;
             if (p2pTarget.IsVideo)
             {
-                videoDirection = p2pTarget.IsVideoMuted ? MediaDirection.TYPE.SEND_ONLY : MediaDirection.TYPE.SEND_RECV;
+                videoDirection = p2pTarget.IsVideoMuted ? MediaDirection.TYPE.RECVONLY : MediaDirection.TYPE.SEND_RECV;
             }
             commandsQueue.Enqueue(new CreateConferenceCommand(
                 this,
