@@ -3261,9 +3261,13 @@ namespace Flare.SessionService
                     break;
                 case SparkResponseStatusType.TransferP2PToP2PCompleted:
                     loggingService.Write(TraceEventType.Information, string.Format("Transfer success: sourceSession={0} targetSession={1}", command.TransfereeSession, command.TransferTargetSession));
-                    // Both sessions must still have a participant when completion arrives,
-                    // otherwise FirstOrDefault returns null and reading DisplayName throws.
-                    eventAggregator.GetEvent<TransferSucceededEvent>().Publish(new TransferActors() { TransfereeName = command.TransfereeSession.Participants.FirstOrDefault().DisplayName, TargetName = command.TransferTargetSession.Participants.FirstOrDefault().DisplayName});
+                    // A transferee without participants is not announced. The target must still
+                    // have a participant, otherwise FirstOrDefault returns null and reading
+                    // DisplayName throws.
+                    if (command.TransfereeSession.Participants.Any())
+                    {
+                        eventAggregator.GetEvent<TransferSucceededEvent>().Publish(new TransferActors() { TransfereeName = command.TransfereeSession.Participants.FirstOrDefault().DisplayName, TargetName = command.TransferTargetSession.Participants.FirstOrDefault().DisplayName});
+                    }
                     break;
             }
         }
