@@ -181,6 +181,10 @@ namespace SpotlightView.StateMachine
                                 this.stateMachine.GetStateInstance(StateTypeEnum.HOLD_AND_MUTE_SESSION_STATE);
                         }
                     }
+                    else if (FromState is OffMainHoldSessionState)
+                    {
+                        this.ToState = this.stateMachine.GetStateInstance(StateTypeEnum.HOLD_SESSION_STATE);
+                    }
                     else if (FromState is OffMainPendingUnholdSessionState)
                     {
                         this.ToState =
