@@ -139,7 +139,7 @@ using Microsoft.Practices.Unity;
             else if (SparkConfig.etConfigParameter.eCONFIG_ENABLE_ONE_PLUS_THREE_LAYOUT == eParam)
                 return "EnableOnePlusThreeLayout";
             else if (SparkConfig.etConfigParameter.eCONFIG_SIGNAL_P_CONFERENCE_SIP_HEADER == eParam)
-                return "SignalPConferenceSIPHeader ";
+                return "SignalPConferenceSIPHeader";
             else if (SparkConfig.etConfigParameter.eCONFIG_P_CONF_OUTDIAL_PROMPT == eParam)
                 return "PConfOutdialPrompt";
             else if (SparkConfig.etConfigParameter.eCONFIG_P_CONF_FEEDBACK_PROMPTS == eParam)
