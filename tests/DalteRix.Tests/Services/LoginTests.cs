@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using DalteRix.Tests.Session;
 using Flare.ConfigurationService.Constants;
 using Flare.ConfigurationService.CustomEventArgs;
@@ -151,6 +152,43 @@ namespace DalteRix.Tests.Services
 
             Assert.True(new[] { LoginState.LOGGING_IN, LoginState.LOGGED_IN, LoginState.LOGGING_OUT, LoginState.NOT_LOGGED_IN, LoginState.UNINIT }.SequenceEqual(states));
             Assert.True(this.policyLogoutHandled);
+        }
+
+        [Fact]
+        public void LoginTheEngineAcceptsAtOnceOutlastsTheLoginTimeout()
+        {
+            ServiceTestSupport support = new ServiceTestSupport();
+            // The engine reports the registration before the login request has returned.
+            LoginService login = this.Login(support, e => { if (e.CurrentState == LoginState.LOGGING_IN) support.Raise(new LoginStatusEvent { registered = true }); });
+
+            login.StartLogin("2001", "pw");
+
+            Assert.True(login.IsLoggedIn);
+            // LoginServiceTimeout is 10 s.
+            Assert.False(SessionHarness.PumpUntil(() => !login.IsLoggedIn, 11000));
+        }
+
+        [Fact]
+        public void StopWhileTheEngineIsStillLaunchingLeavesItStopped()
+        {
+            ManualResetEvent stopped = new ManualResetEvent(false);
+            // The launch reads the engine's port first; here that read waits until the stop is through (1 s at most).
+            this.Container(Fake.Of<IEngine>(new Dictionary<string, Func<object[], object>> { { "get_Port", args => { stopped.WaitOne(1000); return 0; } } }));
+            SparkService spark = new SparkService(Fake.Of<ILogger>());
+            List<SparkState> states = new List<SparkState>();
+            spark.StatusChanged += (sender, e) => { lock (states) { states.Add(e.CurrentState); } if (e.CurrentState == SparkState.Shutdown) stopped.Set(); };
+            try
+            {
+                spark.Start();
+                spark.Stop();
+
+                Assert.True(SessionHarness.PumpUntil(() => stopped.WaitOne(0)));
+                Assert.False(SessionHarness.PumpUntil(() => { lock (states) { return states.Last() != SparkState.Shutdown; } }, 2000));
+            }
+            finally
+            {
+                SparkService.DalteRixEngineStop();
+            }
         }
 
         [Fact]
