@@ -237,7 +237,7 @@ namespace Flare.SessionService
         public IParticipant CreateParticipant(string dialedOutAddress, string participantAddress, string displayName, IContact contact)
         {
             return new Participant(dialedOutAddress, participantAddress, displayName, contact,
-                /// NGUE-5146: we need to check if the remote user is CM. Set default value first.
+                /// we need to check if the remote user is CM. Set default value first.
                 false, ParticipationState.Ringing);
         }
 
@@ -351,7 +351,7 @@ namespace Flare.SessionService
         {
             // Stamping the time here makes the IPO conversion count toward the rate limit, so an
             // outgoing session cannot start immediately after it.
-            lastSessionExecutionTime = DateTime.Now.Ticks;//added per NGUE-31045 - IPO trunk 0 not blocked until spotlight 5 (restart still causing issues with blocking)
+            lastSessionExecutionTime = DateTime.Now.Ticks;// IPO trunk 0 not blocked until spotlight 5 (restart still causing issues with blocking)
             var ipoSession = new IPOAdhocSession(SessionDirection.In, -1)
                            {
                                ConnectionId = sessionCreatedEvent.connectionId,
@@ -397,7 +397,7 @@ namespace Flare.SessionService
         /// <summary>
         /// Gets or sets the Short form local UserId, 
         /// do not append domain onto why you set this UserId ( SessionService will do it ).
-        /// NGUE-5746: Add properity to session Service for saving short form user ID
+        /// Add properity to session Service for saving short form user ID
         /// </summary>
         /// <value>The short form user id.</value>
         internal string ShortFormLocalUserId
@@ -738,7 +738,7 @@ namespace Flare.SessionService
                 else if (flareCapabilityManager.CanDo(FlareCapabilityIdentifier.ConverencingMeConference) 
                     && !string.IsNullOrWhiteSpace(sessionUpdatedEvent.remoteUserName) && sessionUpdatedEvent.remoteUserName.Contains("Conf "))
                 {
-                    #region NGUE-18873
+                    #region CM conference picture
 
                     ChangeState(session, SessionState.InUse);
                     // Participants[0] is read only after a null check on the list. An empty list
@@ -766,7 +766,7 @@ namespace Flare.SessionService
 
         /// <summary>
         /// Does a call on the remote connection get video call.
-        /// NGUE-5146: fix the issue of not being able to see content or video
+        /// fix the issue of not being able to see content or video
         /// </summary>
         /// <param name="sessionUpdatedEvent">The session updated event.</param>
         /// <returns></returns>
@@ -853,8 +853,8 @@ namespace Flare.SessionService
                             properties = sessionPropertyUtil.RemoveProperty(properties, "isfocus");
                             var modifiedProperties = ((Participant)matchingParticipant).Update(Properties.Resources.CMConference_DisplayName, properties);
 
-                            /// NGUE-5146: we need to check if the remote user is CM.
-                            #region NGUE-9586: Theme Changes for Phase 2
+                            /// we need to check if the remote user is CM.
+                            #region CM conference picture
                             ((Participant)matchingParticipant).ImageUri = new Uri("pack://application:,,,/DalteRix.Modules.Common.Resources;component/Images/avatar-group-dark.png", UriKind.Absolute);
                             #endregion
                             ((Participant)matchingParticipant).DisplayName = Properties.Resources.CMConference_DisplayName;
@@ -949,12 +949,12 @@ namespace Flare.SessionService
                             properties = sessionPropertyUtil.RemoveProperty(properties, "isfocus");
                             var modifiedProperties = ((Participant)matchingParticipant).Update(sessionUpdatedEvent.remoteUserName, properties);
                             
-                            #region NGUE-18873
+                            #region CM conference name
                             ((Participant)matchingParticipant).DisplayName = Properties.Resources.CMConference_DisplayName;
                             #endregion
 
-                            /// NGUE-5146: we need to check if the remote user is CM.
-                            #region NGUE-9586: Theme Changes for Phase 2
+                            /// we need to check if the remote user is CM.
+                            #region CM conference picture
                             ((Participant)matchingParticipant).ImageUri = new Uri("pack://application:,,,/DalteRix.Modules.Common.Resources;component/Images/avatar-group-dark.png", UriKind.Absolute);
                             #endregion
                             ProcessSessionParticipantUpdated(session, matchingParticipant, modifiedProperties);
@@ -995,7 +995,7 @@ namespace Flare.SessionService
         /// <param name="newParticipantDisplayName">The new participant display name.</param>
         internal void InjectParticipantIntoFlareSession(IFlareSession session, string newParticipantUri, string newParticipantDisplayName, bool updateRemoteParticipant)
         {
-            /// NGUE-17795: FIX -GUI does not create/query aggregated contact service for non-outbound sessions.
+            /// GUI does not create/query aggregated contact service for non-outbound sessions.
             IContact crtContact = null;
             // CM conferences get no contact lookup. Their participant represents the bridge, not a
             // person.
@@ -1007,8 +1007,8 @@ namespace Flare.SessionService
             }
             var newParticipant = CreateParticipant(newParticipantUri, string.Empty, newParticipantDisplayName, crtContact);
 
-            /// NGUE-5146: we need to check if the remote user is CM.
-            #region NGUE-18873 Theme Changes for Phase 2
+            /// we need to check if the remote user is CM.
+            #region CM conference picture and name
             if (session is CMConference)
             {
                 ((Participant)newParticipant).ImageUri = new Uri("pack://application:,,,/DalteRix.Modules.Common.Resources;component/Images/avatar-group-dark.png", UriKind.Absolute);
@@ -1373,7 +1373,6 @@ namespace Flare.SessionService
             }
             else if (p2pToPromote is CMConference)
             {
-                //NGUE-16968
                 loggingService.Write(TraceEventType.Error, "Check your CM config", new InvalidCastException("Incorrect type for p2p escalation to conference.  Check your CM config. NGUE-16968"));
             }
             else
@@ -1673,7 +1672,7 @@ namespace Flare.SessionService
                         // cleared, so listeners still see the sessions when they react.
                         performer.ClearSessionsCache();
 
-                        ///NGUE-17319     Clear logging make a call: reply as busy will lead to no -call history in GUI(no call history in server)
+                        /// Clear logging make a call: reply as busy will lead to no -call history in GUI(no call history in server)
                         ///clear the session cache here if application close.
 
                         break;
@@ -2359,7 +2358,7 @@ namespace Flare.SessionService
                 throw new ArgumentException(string.Format("Either targetConference or sourceSession is null.  targetConf={0} sourceSession={1}", targetConference, sourceSession));
             }
 
-            /// NGUE-3302 - expanding this to intercept the CM conference and promote a p2p 
+            /// expanding this to intercept the CM conference and promote a p2p 
             if (flareCapabilityManager.CanDo(FlareCapabilityIdentifier.CreateAdHocConference) ||
                 flareCapabilityManager.CanDo(FlareCapabilityIdentifier.AddCall) ||
                 flareCapabilityManager.CanDo(FlareCapabilityIdentifier.JoinCall))
@@ -2371,7 +2370,7 @@ namespace Flare.SessionService
                 FlowMessage command = new Flare.SessionService.Service.Commands.MergeP2PToConferenceCommand(this, this, (AacConference)targetConference, (TwoPartySession)sourceSession, loggingService);
                 performer.QueueFlowMessage(command);
 
-                // NGUE-22947: set sourceSession's state to "SessionHasReadyToTransfer"
+                // set sourceSession's state to "SessionHasReadyToTransfer"
                 // before CONF created and updated event are received from server to avoid issue,
                 // otherwise, if P2P call is not ended, participants of conferenceSession may be failed to be added.
                 if (sourceSession != null && sourceSession.CurrentState != SessionState.SessionHasReadyToTransfer)
@@ -2399,7 +2398,7 @@ namespace Flare.SessionService
                 {
                     ApplyNewParticipationState(conference, participantToMerge, ParticipationState.ToBeMerged);
 
-                    /// NGUE-22947: set the state to "SessionHasReadyToTransfer"
+                    /// set the state to "SessionHasReadyToTransfer"
                     ChangeState(fromSession, SessionState.SessionHasReadyToTransfer);
 
                     ApplyNewParticipationState(fromSession, fromSession.Participants[0], ParticipationState.ToBeMerged);
@@ -2414,7 +2413,7 @@ namespace Flare.SessionService
         }
 
         // MOVE TO CONFERENCE OR MOVE BOTH TO CONFERENCE
-        // NGUE-22294 Assertion when MoveBothToConference from Spotlight
+        // Assertion when MoveBothToConference from Spotlight
         public void RequestPromoteP2PToConference(bool isModerator, MediaType.TYPE mediaType, int spotlightSessionID,
             string uriToInvite, IContact contactToInvite, SpotlightView.CustomControl.Carousel.Interfaces.IDataNode nodeToInvite, ITwoPartySession sessionToMerge, SpotlightView.CustomControl.Carousel.Interfaces.IDataNode nodeToMerge, bool doStartCollabOnPromote)
         {
@@ -2442,7 +2441,7 @@ namespace Flare.SessionService
 
             PrepareParticipantToMergeToConference(targetConference, sessionToMerge);
 
-            // NGUE-22588 Build the local user's conference participant out of components.
+            // Build the local user's conference participant out of components.
             // ShortFormLocalUserId is a login UID, includes host and sip: 
             FlowMessage command = new Flare.SessionService.Service.Commands.PromoteP2PToConferenceCommand(this, performer, this, targetConference, firstConferenceParticipant, new ConferenceParticipant(ShortFormLocalUserId,
                                                                                                                                           string.Empty,
@@ -2467,10 +2466,10 @@ namespace Flare.SessionService
             PrepareParticipantToMergeToConference(targetConference, p2pTarget);
             PrepareParticipantToMergeToConference(targetConference, p2pSource);
 
-            ///NGUE-22594 mediaType needs to be audio for a P2P to P2P merge - because if video we hear crackling 
+            /// mediaType needs to be audio for a P2P to P2P merge - because if video we hear crackling 
             /// and do not see video.   Collab should add the video.    
 
-            /// NGUE-22588 Build the local user's conference participant out of components.
+            /// Build the local user's conference participant out of components.
             FlowMessage command = new Flare.SessionService.Service.Commands.MergeP2PToP2PCommand(this, performer, this, targetConference, p2pTarget, p2pSource, new ConferenceParticipant(ShortFormLocalUserId,
                   string.Empty,
                   aggregatedContactsService.GetContact(ShortFormLocalUserId)), mediaType, isModerator,                                                                                          
@@ -2662,7 +2661,7 @@ namespace Flare.SessionService
             /// that value except in the case of TWO SessionCreatedEvent for the same connection id.
             /// The second one is can happen if the finished connecting session raises the event twice
             /// in the driver.  Since it had a targeted id and this one does not we need to
-            /// NGUE-7298: that slot is showing an outbound call (with events).  second session created event (again)
+            /// that slot is showing an outbound call (with events).  second session created event (again)
             /// added CM participants without removing existing p2p participants
             if (knownSession.Participants.Count == 0)
             {
@@ -3383,7 +3382,7 @@ namespace Flare.SessionService
                 participantToAdd = ((AacConference)targetSession).ParticipantsToAdd[0]; //is used to just bootstrap today, will be needed in fuure once we move away from p2p bootstrapping approach
             }
 
-            /// NGUE-22588 Build the local user's conference participant out of components.  string.Empty -> local displayname             
+            /// Build the local user's conference participant out of components.  string.Empty -> local displayname             
             IParticipant participantCreator = new ConferenceParticipant(ShortFormLocalUserId,
             string.Empty,
             aggregatedContactsService.GetContact(ShortFormLocalUserId));

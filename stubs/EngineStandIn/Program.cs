@@ -325,7 +325,7 @@ namespace EngineStandIn
         }
 
         /// <summary>
-        /// Fills in the response fields the client reads and adds the events of engine.md §3.
+        /// Fills in the response fields the client reads and adds the events the engine sends after that request.
         /// </summary>
         private void AddEvents(BaseMessage msg, BaseResponse response, List<BaseMessage> replies)
         {

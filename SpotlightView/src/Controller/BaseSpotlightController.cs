@@ -248,7 +248,7 @@ namespace SpotlightView.Controller
                             }
                         }
 
-                        if (SpotlightViewModelReference.FlareVariant == ApplicationVariant.Engage) // CRM-67352: Desktop Engage Controller - Remove Add Icon From Spotlight
+                        if (SpotlightViewModelReference.FlareVariant == ApplicationVariant.Engage) // Desktop Engage Controller - Remove Add Icon From Spotlight
                         {
                             SpotlightReference.QueueSpotlightComponentAnimationOperation(new SpotlightComponentAnimationCommand(SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_OUT_ADD_PARTICIPANT_ICON));
                         }

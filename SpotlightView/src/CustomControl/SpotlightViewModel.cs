@@ -933,7 +933,7 @@ namespace SpotlightView.CustomControl
 
         public void AddParticipant(IParticipant participant, SpotlightParticipantAddedTriggerType triggerType)
         {
-            //Bug 117805 - Flare to function properly in CM mode when call is initiated from both H323/SIP and XMPP ends.
+            //Flare to function properly in CM mode when call is initiated from both H323/SIP and XMPP ends.
             //NetworkId will be empty and hence not possible to update Display Name - 
             //The code will proceed to add a new user.
             //Now the NetworkId would have a value return from the AAC via InviteRsp.

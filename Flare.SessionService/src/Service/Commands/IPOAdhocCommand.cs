@@ -110,7 +110,7 @@ namespace Flare.SessionService.Service.Commands
              
         internal override  void Destroy()
         {
-            //Bug 441002 - If Adhoc Session Fails then remove the Adhoc Session
+            //If Adhoc Session Fails then remove the Adhoc Session
             if (!this.isSuccess)
                 this.RunReversionLogic();
 
@@ -166,7 +166,7 @@ namespace Flare.SessionService.Service.Commands
                 SessionUpdatedEvent evt = (SessionUpdatedEvent)incomingEvent;
                 if (adhocSession != null && evt.connectionId == ((IFlareSession)adhocSession).ConnectionId)
                 {
-                    #region Fixes 469305 - Display Name is empty when changing from video call
+                    #region Display Name is empty when changing from video call
                     // The participant is replaced only when the display name has changed, so
                     // repeated updates with the same name do nothing.
                     if (((IFlareSession)adhocSession).Participants.Count > 0 && ((IFlareSession)adhocSession).Participants[0].DisplayName != evt.remoteUserName)
@@ -187,7 +187,7 @@ namespace Flare.SessionService.Service.Commands
                     }
                     else
                         retVal = true;
-                    #endregion Fixes 469305 - Display Name is empty when changing from video call
+                    #endregion Display Name is empty when changing from video call
                 }
                 else
                     retVal = false;
@@ -484,9 +484,9 @@ namespace Flare.SessionService.Service.Commands
             {
                 SessionMediaVideoActivityEvent evt = (SessionMediaVideoActivityEvent)incomingEvent;
 
-                // Bug 458042 - The remote video mute/unmute IPO does not work when the call is going through Aura service position
+                // The remote video mute/unmute IPO does not work when the call is going through Aura service position
                 if (conference.ConferenceId != evt.conferenceId || 
-                    // Bug 458598: Tone heard when changing from voice to video call
+                    // Tone heard when changing from voice to video call
                     // Don't handle SessionMediaVideoActivityEvent with ConferenceId = -1
                     conference.ConferenceId == -1)
                 {

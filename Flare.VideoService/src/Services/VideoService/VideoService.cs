@@ -1458,7 +1458,7 @@ namespace Flare.Services.VideoService
                 VideoInformation informaiton = new VideoInformation();
                 informaiton.direction = MediaDirection.TYPE.DirectionOut | MediaDirection.TYPE.DirectionIn;
                 
-                // Fixing this to HD resolution for now as FTP-5366.
+                // Fixing this to HD resolution for now.
                 informaiton.size = new VideoSize();
                 informaiton.size.height = 720;
                 informaiton.size.width = 1280;
@@ -1543,7 +1543,7 @@ namespace Flare.Services.VideoService
                     VideoInformation localInformation = new VideoInformation();
                     localInformation.direction = MediaDirection.TYPE.DirectionOut;
                     
-                    // Fixing this to HD resolution for now as FTP-5366.
+                    // Fixing this to HD resolution for now.
                     localInformation.size = new VideoSize();
                     localInformation.size.height = 720;
                     localInformation.size.width = 1280;
