@@ -238,7 +238,7 @@ namespace SpotlightView
                         {
                             this.spotlightsInFrontPosition.AddLast(smToAdd);
                         }
-                        else if (this.spotlightsInFrontPosition.Count < 3)
+                        else if (this.spotlightsInFrontPosition.Count < MAXVISIBLESPOTLIGHTS)
                         {
                             // queue the rotation request to free up the position first
                             this.QueueRotationOperation(new SpotlightRotationCommand(OperationType.FreeUpSpotlightPosition, position));
