@@ -1434,10 +1434,10 @@ namespace SpotlightView.CustomControl
             ClearSessionModes();
             HostedSessionType = SessionType.Inactive;
             //Timer unhooking
-            foreach (var kvPair in removeParticipantTimers.Values)
+            foreach (var timer in removeParticipantTimers.Values)
             {
-                kvPair.Stop();
-                kvPair.Tick -= RemoveParticipantTimerTask;
+                timer.Stop();
+                timer.Tick -= RemoveParticipantTimerTask;
             }
             removeParticipantTimers.Clear();
 
