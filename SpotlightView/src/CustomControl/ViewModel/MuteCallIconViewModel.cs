@@ -21,7 +21,7 @@ namespace SpotlightView.CustomControl.ViewModel
         bool isMuteEnabled = true;
         bool isLocallyMuted;
         bool isModeratorMuted;
-        bool isLecutreModeMuted;
+        bool isLectureModeMuted;
         bool isControlHitTestable;
         ILogger logger;
         #endregion Fields
@@ -164,7 +164,7 @@ namespace SpotlightView.CustomControl.ViewModel
 
                     // The mute state clears only when all three sources are off. Unmuting locally
                     // while a moderator or lecture mute is still active leaves the icon on.
-                    if (!isLocallyMuted && !this.isModeratorMuted && !this.isLecutreModeMuted) 
+                    if (!isLocallyMuted && !this.isModeratorMuted && !this.isLectureModeMuted) 
                     {
                         this.DoShowMuteState = false;
                     }
@@ -195,7 +195,7 @@ namespace SpotlightView.CustomControl.ViewModel
                     if (!isModeratorMuted) 
                     {
                         //Don't clear mute state if we are locally muted
-                        if (!this.isLocallyMuted && !this.isLecutreModeMuted)
+                        if (!this.isLocallyMuted && !this.isLectureModeMuted)
                         {
                             this.DoShowMuteState = isModeratorMuted;
                         }
@@ -226,29 +226,29 @@ namespace SpotlightView.CustomControl.ViewModel
         {
             get
             {
-                return this.isLecutreModeMuted;
+                return this.isLectureModeMuted;
             }
             set
             {
-                if (value != this.isLecutreModeMuted)
+                if (value != this.isLectureModeMuted)
                 {
-                    this.Logger.Write(TraceEventType.Information, string.Format("MuteCallICon View Model - Setting {0} to {1}", "isLecutreModeMuted", value.ToString()));
+                    this.Logger.Write(TraceEventType.Information, string.Format("MuteCallICon View Model - Setting {0} to {1}", "isLectureModeMuted", value.ToString()));
 
                     
-                    this.isLecutreModeMuted = value;
+                    this.isLectureModeMuted = value;
 
-                    if (!isLecutreModeMuted)
+                    if (!isLectureModeMuted)
                     {
                         //Don't clear mute state if we are locally muted
                         if (!this.isLocallyMuted && !this.isModeratorMuted)
                         {
-                            this.DoShowMuteState = isLecutreModeMuted;
+                            this.DoShowMuteState = isLectureModeMuted;
                         }
                     }
                     else
                     {
                         //Since we are a moderator/lecture mute, turn on the mute icon.
-                        this.DoShowMuteState = isLecutreModeMuted;
+                        this.DoShowMuteState = isLectureModeMuted;
                         //Don't show the "Moderator Muted text if we are in lecture mode and moderator muted"
                         this.IsModeratorMuted = false;
                     }
@@ -256,13 +256,13 @@ namespace SpotlightView.CustomControl.ViewModel
 
                 // This runs even when the value did not change, so the moderator text is hidden
                 // whenever lecture mode is on.
-                if (isLecutreModeMuted && this.DoShowModeratorMutedState)
+                if (isLectureModeMuted && this.DoShowModeratorMutedState)
                 {
                     this.DoShowModeratorMutedState = false;
                 }
 
                 //Set the local properties that trigger this VM property apply
-                this.DoShowLectureModeMuteState = isLecutreModeMuted;
+                this.DoShowLectureModeMuteState = isLectureModeMuted;
             }
         }
 
