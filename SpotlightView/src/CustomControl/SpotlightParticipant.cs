@@ -100,9 +100,8 @@ namespace SpotlightView.CustomControl
             return string.Format(CultureInfo.CurrentUICulture, "Participant URL={0}, Last Name={1}, First Name={2}", contactUrl, lastName, firstName);
         }
 
-        public Uri GetParticipantUri()
+        public Uri GetContactImageUri()
         {
-            // Despite the name, this returns the image URI held for the participant.
             return contactImgUrl;
         }
 
