@@ -279,7 +279,7 @@ namespace SpotlightView.CustomControl
         /// <summary>
         /// Fades in the call controls and the carousel of participants.
         /// </summary>
-        public void FadeInCallControlControlsAndParticipants()
+        public void FadeInCallControlsAndParticipants()
         {
             List<Timeline> timelines = this.GetCallControlFades(true);
             timelines.Add(this.CarouselView.Model.GetFadeInCarouselViewportAnimation(COMPONENT_FADE_DURATION, 0));
@@ -292,7 +292,7 @@ namespace SpotlightView.CustomControl
         public void FadeInCallControlsAndParticipant(Uri participantUri, string firstName, string lastName)
         {
             this.logger.Write(TraceEventType.Information, string.Format("SpotlightInstance - FadeInCallControlsAndParticipant - {0} {1} {2}", participantUri, firstName, lastName));
-            this.FadeInCallControlControlsAndParticipants();
+            this.FadeInCallControlsAndParticipants();
         }
 
         public void FadeOutCallControlControls()
