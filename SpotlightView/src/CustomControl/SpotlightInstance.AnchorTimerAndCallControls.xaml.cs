@@ -476,7 +476,7 @@ namespace SpotlightView.CustomControl
                         FadeInCallControlsAndParticipant(command.ParticipantUri, command.FirstName, command.LastName);
                         break;
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_IN_CALL_CONTROLS:
-                        FadeInCallControlControls();
+                        FadeInCallControls();
                         break;
                     // The synchronous operations below finish by calling DequeueWaitingRequest,
                     // which returns here. A run of such requests is worked through as nested calls
@@ -564,7 +564,7 @@ namespace SpotlightView.CustomControl
                         FadeInCallControlsAndParticipant(command.ParticipantUri, command.FirstName, command.LastName);
                         break;
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_IN_CALL_CONTROLS:
-                        FadeInCallControlControls();
+                        FadeInCallControls();
                         break;
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.ReadyToShowCallControls:
                         ReadyToShowCallControls();

@@ -271,7 +271,7 @@ namespace SpotlightView.CustomControl
         /// <summary>
         /// Fades in the end, mute, dialpad and hold icons, and the conference icon on the BASIC variant.
         /// </summary>
-        public void FadeInCallControlControls()
+        public void FadeInCallControls()
         {
             this.RunComponentAnimation(this.GetCallControlFades(true));
         }
