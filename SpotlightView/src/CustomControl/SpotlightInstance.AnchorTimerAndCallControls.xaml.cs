@@ -503,7 +503,7 @@ namespace SpotlightView.CustomControl
                         ApplyVisibilityToActiveAndDisabledCallControlIcon(this.DialpadIcon, Visibility.Visible, Visibility.Hidden);
                         break;
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_OUT_CALL_CONTROLS:
-                        FadeOutCallControlControls();
+                        FadeOutCallControls();
                         break;
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_IN_END_ICON:
                         FadeInEndIcon();
@@ -588,7 +588,7 @@ namespace SpotlightView.CustomControl
                         ApplyVisibilityToActiveAndDisabledCallControlIcon(this.DialpadIcon, Visibility.Visible, Visibility.Hidden);
                         break;
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_OUT_CALL_CONTROLS:
-                        FadeOutCallControlControls();
+                        FadeOutCallControls();
                         break;
                     case SpotlightComponentAnimationCommand.OperationTypeEnum.FADE_IN_END_ICON:
                         FadeInEndIcon();

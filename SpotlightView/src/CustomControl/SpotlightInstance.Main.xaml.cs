@@ -295,7 +295,7 @@ namespace SpotlightView.CustomControl
             this.FadeInCallControlsAndParticipants();
         }
 
-        public void FadeOutCallControlControls()
+        public void FadeOutCallControls()
         {
             this.RunComponentAnimation(this.GetCallControlFades(false));
         }
