@@ -625,7 +625,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         private void InitCustomPosition(DefinedPositionOnCarouselPath customPosition, DefinedPositionOnCarouselPath positionToReplace)
         {
             // save pointer to the "right" of the given custom position if any
-            DefinedPositionOnCarouselPath customPositionMyLeftNeighbour = customPosition.MyRight;
+            DefinedPositionOnCarouselPath customPositionMyRightNeighbour = customPosition.MyRight;
 
             // link the given custom position to the neighbours of the given "corresponding" position
             // of the equidistant position of the custom position
@@ -677,9 +677,9 @@ namespace SpotlightView.CustomControl.Carousel.Controller
 
             // A null link means this was the last custom slot, and the recursion ends. Otherwise
             // the next custom slot replaces the slot now to the right of this one.
-            if (customPositionMyLeftNeighbour != null)
+            if (customPositionMyRightNeighbour != null)
             {
-                this.InitCustomPosition(customPositionMyLeftNeighbour, customPosition.MyRight);
+                this.InitCustomPosition(customPositionMyRightNeighbour, customPosition.MyRight);
             }
 
         }
