@@ -17,7 +17,7 @@ namespace SpotlightView.CustomControl.Carousel.Util
         private const double CUSTOM_FLOOR_ADJUSTOR = 0.4;
 
 
-        private const double RAISE_TO_POWER = 10;
+        private const double DECIMAL_BASE = 10;
         private const int NUM_SIGNIFICANT_DIGITS = 10;
         #endregion
 
@@ -35,11 +35,11 @@ namespace SpotlightView.CustomControl.Carousel.Util
             // leaves the result one step too high for fractions above 0.9 of a step, for example
             // 1.2395 becomes 1.24.
             double adjustedValue;
-            adjustedValue = value * Math.Pow(RAISE_TO_POWER, decimalPlace);
+            adjustedValue = value * Math.Pow(DECIMAL_BASE, decimalPlace);
             // Large decimalPlace values push the scaled product beyond double precision, and then
             // the adjustment no longer acts as intended.
             adjustedValue -= CUSTOM_FLOOR_ADJUSTOR;
-            adjustedValue = adjustedValue / Math.Pow(RAISE_TO_POWER, decimalPlace);
+            adjustedValue = adjustedValue / Math.Pow(DECIMAL_BASE, decimalPlace);
 
             return Math.Round(adjustedValue, decimalPlace);
         }
