@@ -524,7 +524,7 @@ namespace SpotlightView.CustomControl
                    (this.HostedSessionType == SessionType.AacConference && this.IsHostedSessionLocallyModerated == true);
         }
 
-        public void RemoveParticipant(DataNode nodeToUndoPreview, bool isRemovePreview)
+        public void RemoveParticipant(DataNode nodeToRemove, bool isRemovePreview)
         {
             // A real removal (isRemovePreview false) is allowed in any session type. Undoing a
             // preview is allowed only when the local user may drop participants. Neither is
@@ -534,12 +534,12 @@ namespace SpotlightView.CustomControl
             {
                 // The selected state is read before the removal, because the event below must
                 // report a node that was selected when it left.
-                bool isNodeSelectedOnRemoval = nodeToUndoPreview.IsSelected;
-                this.primaryPositionAnimationController.RotateExistingNodesAndremoveOldNode(nodeToUndoPreview, isRemovePreview);
+                bool isNodeSelectedOnRemoval = nodeToRemove.IsSelected;
+                this.primaryPositionAnimationController.RotateExistingNodesAndremoveOldNode(nodeToRemove, isRemovePreview);
                 if (isNodeSelectedOnRemoval)
                 {
                     this.RaiseCarouselSelectionChangeEvent(CarouselSelectionUpdateType.SingleUnselected,
-                                                       nodeToUndoPreview,
+                                                       nodeToRemove,
                                                        this.GetAllSelectedParticipants());
                 }
             }
