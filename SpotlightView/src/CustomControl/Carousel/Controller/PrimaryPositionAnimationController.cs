@@ -261,7 +261,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
             // The controller subscribes to its own completion event. Every
             // RaiseQueuedPrimaryAnimationRequestProcessedEvent call therefore releases the lock
             // and starts the next queued request.
-            this.QueuedPrimaryAnimationRequestProcessedEvent += this.QueuedRequestCompletedEventHanlder;
+            this.QueuedPrimaryAnimationRequestProcessedEvent += this.QueuedRequestCompletedEventHandler;
         }
         #endregion
 
@@ -704,7 +704,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void QueuedRequestCompletedEventHanlder(object sender, EventArgs e)
+        private void QueuedRequestCompletedEventHandler(object sender, EventArgs e)
         {
             // The lock is released before dequeuing, because the request methods below run only
             // when no animation is in progress.
@@ -755,7 +755,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         public void CommitPreviewedNodeInsertion(DataNode nodeToCommit, SpotlightParticipantAddedTriggerType triggerType)
         {           
             // When idle, the commit runs at once. Otherwise the request is queued and replayed
-            // from QueuedRequestCompletedEventHanlder.
+            // from QueuedRequestCompletedEventHandler.
             if (!this.IsAnimationInProgress)
             {
                 if (this.dataNodeCollection.ContainsNode(nodeToCommit))

@@ -49,7 +49,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
             this.GroupConnectionState = ParticipantFrameGroupConnectionState.AllNotConnected;
             // Raised directly when a request has nothing to animate, so the queue still drains
             // without waiting for a storyboard that never starts.
-            this.QueuedSecondaryAnimationRequestProcessedEvent += this.QueuedRequestCompletedEventHanlder;
+            this.QueuedSecondaryAnimationRequestProcessedEvent += this.QueuedRequestCompletedEventHandler;
         }
 		public bool CarouselHasStartedProcessingMultipleAdd
 		{
@@ -545,7 +545,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
 		/// Pops and replays the oldest queued request; replaying may start a storyboard or raise
 		/// this event again, so the loop continues until the queue is empty or an animation starts.
 		/// </summary>
-		private void QueuedRequestCompletedEventHanlder(object sender, EventArgs e)
+		private void QueuedRequestCompletedEventHandler(object sender, EventArgs e)
 		{
 			animationInProgress = false;
 			requestInProgress = null;
