@@ -125,7 +125,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         /// <summary>
         /// Flag telling whether an animation is in progress.
         /// </summary>
-        private bool isAnimationInProgess;
+        private bool isAnimationInProgress;
 
         /// <summary>
         /// Flag telling whether mouse scrolling is in progress.
@@ -282,8 +282,8 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         /// Check is animation is in progress
         /// </summary>
         public bool IsAnimationInProgress { 
-            get { return this.isAnimationInProgess; }
-            set { this.isAnimationInProgess = value; }
+            get { return this.isAnimationInProgress; }
+            set { this.isAnimationInProgress = value; }
         }
 
         /// <summary>
