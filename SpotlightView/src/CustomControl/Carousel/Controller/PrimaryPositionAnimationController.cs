@@ -1512,7 +1512,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         /// <returns>CarouselParticipantModel which when rotated will become top right position on the elliptical path</returns>
         public CarouselParticipantModel GetTopRightView()
         {
-            CarouselParticipantModel retParticpantModel = null;
+            CarouselParticipantModel retParticipantModel = null;
             // 2.5π works as a starting minimum that is larger than any difference between π/2 and
             // a normalized radian. Any qualifying participant replaces it. If nothing qualifies,
             // the method returns null.
@@ -1527,12 +1527,12 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                 {
                     if (minRadDiff > radDiff)
                     {
-                        retParticpantModel = model;
+                        retParticipantModel = model;
                         minRadDiff = radDiff;
                     }
                 }
             }
-            return retParticpantModel;
+            return retParticipantModel;
         }
 
         /// <summary>
@@ -1541,7 +1541,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         /// <returns>CarouselParticipantModel which when rotated will become top left position on the elliptical path</returns>
         public CarouselParticipantModel GetTopLeftView()
         {
-            CarouselParticipantModel retParticpantModel = null;
+            CarouselParticipantModel retParticipantModel = null;
             double minRadDiff = Math.PI * 2.5;
             foreach (CarouselParticipantModel model in this.carouselViewModelList)
             {
@@ -1552,12 +1552,12 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                 {
                     if (minRadDiff > Math.Abs(radDiff))
                     {
-                        retParticpantModel = model;
+                        retParticipantModel = model;
                         minRadDiff = Math.Abs(radDiff);
                     }
                 }
             }
-            return retParticpantModel;
+            return retParticipantModel;
         }
 
         /// <summary>
@@ -1566,7 +1566,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         /// <returns>CarouselParticipantModel that is closest to the given rad</returns>
         public CarouselParticipantModel GetViewClosestToRad(double rad)
         {
-            CarouselParticipantModel retParticpantModel = null;
+            CarouselParticipantModel retParticipantModel = null;
             double minRadDiff = Math.PI * 2.5;
             foreach (CarouselParticipantModel model in this.carouselViewModelList)
             {
@@ -1577,11 +1577,11 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                 
                 if (minRadDiff > Math.Abs(radDiff))
                 {
-                    retParticpantModel = model;
+                    retParticipantModel = model;
                     minRadDiff = Math.Abs(radDiff);
                 }
             }
-            return retParticpantModel;
+            return retParticipantModel;
         }
         
         /// <summary>
