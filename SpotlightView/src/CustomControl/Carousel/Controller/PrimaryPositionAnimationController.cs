@@ -1610,9 +1610,9 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                 // The current animated value is read before the animation is removed, then written
                 // back as a local value. Without this, the property would fall back to its
                 // pre-animation value when the animation is cleared.
-                double radPostion = vModel.View.RadianOnCarouselPath;                
+                double radPosition = vModel.View.RadianOnCarouselPath;                
                 vModel.View.BeginAnimation(CarouselParticipant.RadianOnCarouselPathProperty,null);
-                vModel.View.RadianOnCarouselPath = radPostion;
+                vModel.View.RadianOnCarouselPath = radPosition;
             }
 
             // With no participants left, there is no controller keyed by count 0 to relink, so the
