@@ -1591,9 +1591,8 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         {
             // The constructor always subscribes a handler, so invoking the event directly does not
             // hit a null delegate.
-            EventArgs e = new EventArgs();
             // Raise the event by using the () operator.
-            this.QueuedPrimaryAnimationRequestProcessedEvent(this, e);
+            this.QueuedPrimaryAnimationRequestProcessedEvent(this, new EventArgs());
         }
 
         /// <summary>
