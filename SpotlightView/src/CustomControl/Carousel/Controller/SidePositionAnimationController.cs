@@ -661,8 +661,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
 
 			if (queuedRequests.Count > 0)
 			{
-				EventArgs e = new EventArgs();
-				QueuedSecondaryAnimationRequestProcessedEvent(this, e);
+				QueuedSecondaryAnimationRequestProcessedEvent(this, new EventArgs());
 			}
 			else
 			{
