@@ -535,7 +535,7 @@ namespace SpotlightView.CustomControl
                 // The selected state is read before the removal, because the event below must
                 // report a node that was selected when it left.
                 bool isNodeSelectedOnRemoval = nodeToRemove.IsSelected;
-                this.primaryPositionAnimationController.RotateExistingNodesAndremoveOldNode(nodeToRemove, isRemovePreview);
+                this.primaryPositionAnimationController.RotateExistingNodesAndRemoveOldNode(nodeToRemove, isRemovePreview);
                 if (isNodeSelectedOnRemoval)
                 {
                     this.RaiseCarouselSelectionChangeEvent(CarouselSelectionUpdateType.SingleUnselected,

@@ -731,7 +731,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
                         this.RotateExistingNodesAndAddNewNode(request.Node, request.IsForPreview, request.TriggerType);
                         break;
                     case AnimationRequestType.UNDO_PREVIEW_ADD:
-                        this.RotateExistingNodesAndremoveOldNode(request.Node, request.IsForPreview);
+                        this.RotateExistingNodesAndRemoveOldNode(request.Node, request.IsForPreview);
                         break;
                 }
             }
@@ -852,7 +852,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         ///     </para>
         /// </param>
         [MethodImpl(MethodImplOptions.Synchronized)] 
-        public void RotateExistingNodesAndremoveOldNode(DataNode node,bool isForPreview)
+        public void RotateExistingNodesAndRemoveOldNode(DataNode node,bool isForPreview)
         {
             // Removal also waits for scrolling to finish, because the ring positions are in motion
             // during a scroll.
