@@ -1204,7 +1204,7 @@ namespace SpotlightView.CustomControl
                         DragContactCard contactCard = new DragContactCard(contact);
 
                         // Perform the drag and drop.
-                        Window parentWindow = Window.GetWindow(carouselParticipant) as Window;
+                        Window parentWindow = Window.GetWindow(carouselParticipant);
                         // The handlers and the adorner are attached to the window's content, so
                         // drag-over tracking and the drop cover the whole window and not just the
                         // carousel.
