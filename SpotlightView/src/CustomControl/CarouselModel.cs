@@ -1192,8 +1192,7 @@ namespace SpotlightView.CustomControl
                             }
                             else
                             {
-                                IContact translatedContact = this.carouselPopulationUtil.MapDataNodeToContact(carouselParticipant.ViewModel.Data);
-                                contact = translatedContact;
+                                contact = this.carouselPopulationUtil.MapDataNodeToContact(carouselParticipant.ViewModel.Data);
                             }
 
                             // Clone the drag node for the drop event to use.
