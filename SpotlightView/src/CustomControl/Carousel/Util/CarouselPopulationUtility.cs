@@ -35,9 +35,9 @@ namespace SpotlightView.CustomControl.Carousel.Util
             Viewport2DVisual3D availableVisualModel3D = availableNodeVisuals.Dequeue();
             // The pooled visual's Visual is cast straight to CarouselParticipant, so anything else
             // enqueued into the pool fails here with an InvalidCastException.
-            CarouselParticipantModel avaialbleViewModel = ((CarouselParticipant)availableVisualModel3D.Visual).ViewModel;
+            CarouselParticipantModel availableViewModel = ((CarouselParticipant)availableVisualModel3D.Visual).ViewModel;
             // associate the participant view with the node data
-            CarouselParticipantModel insertedParticipant = AssociateParticipantViewAndData(node, avaialbleViewModel);
+            CarouselParticipantModel insertedParticipant = AssociateParticipantViewAndData(node, availableViewModel);
             // set up the model interactions
             visibleParticipantViewModelList.Add(insertedParticipant);
             //associate the node view with the position (which will set radiad position and position controller home position automatically on the position controller)
