@@ -350,7 +350,7 @@ namespace SpotlightView.CustomControl.Carousel.Util
             CarouselParticipantModel participantViewForRemoval = node.PrimaryViewModel;
             // The radian decides which side closes the gap: up to pi/2 or above 3pi/2 counts as
             // the west half. For example, 0.3 rad goes west and pi goes east.
-            double viewRadiasOnCarouselPath = node.PrimaryViewModel.View.RadianOnCarouselPath;
+            double viewRadianOnCarouselPath = node.PrimaryViewModel.View.RadianOnCarouselPath;
 
             //reset the view/ datamodel association stuff
             DisassociateParticipantViewFromCarousel(node, storyboard, animationDuration, availableNodeVisuals);
@@ -360,7 +360,7 @@ namespace SpotlightView.CustomControl.Carousel.Util
             DefinedPositionOnCarouselPath replacementPositionDefinition;
 
             // are we removing the north most west or the north most east?
-            if (viewRadiasOnCarouselPath <= (Math.PI / 2) || viewRadiasOnCarouselPath > ((3 * Math.PI) / 2))
+            if (viewRadianOnCarouselPath <= (Math.PI / 2) || viewRadianOnCarouselPath > ((3 * Math.PI) / 2))
             {
                 // The north-most position on the removed side may have been emptied by this very
                 // removal, so the neighbour one step inward becomes the participant that moves.
@@ -414,7 +414,7 @@ namespace SpotlightView.CustomControl.Carousel.Util
         {
             Viewport2DVisual3D visualToRemove = node.PrimaryViewModel.VisualModel3D;
             CarouselParticipantModel participantViewForRemoval = node.PrimaryViewModel;
-            double viewRadiasOnCarouselPath = node.PrimaryViewModel.View.RadianOnCarouselPath;
+            double viewRadianOnCarouselPath = node.PrimaryViewModel.View.RadianOnCarouselPath;
 
             //reset the view/ datamodel association stuff
             DisassociateParticipantViewFromCarousel(node, storyboard, animationDuration, availableNodeVisuals);
@@ -444,7 +444,7 @@ namespace SpotlightView.CustomControl.Carousel.Util
             else
             {
                 // are we removing the north most west or the north most east node
-                if (viewRadiasOnCarouselPath <= (Math.PI / 2) || viewRadiasOnCarouselPath > ((3 * Math.PI) / 2))
+                if (viewRadianOnCarouselPath <= (Math.PI / 2) || viewRadianOnCarouselPath > ((3 * Math.PI) / 2))
                 {
                     oldNorthMostWestPosition = currentPositionController.NorthMostWestPosition;
                     newNorthMostWestOrEastPosition = downgradedPositionController.NorthMostWestPosition;
