@@ -123,11 +123,11 @@ namespace SpotlightView.CustomControl.Carousel.Controller
             // These two angles give non-parallel vectors, so their cross product is the plane
             // normal. With a zero center and the defaults, the normal is proportional to (0, 0.7,
             // 1).
-            Point3D cartessianPoint1 = GetPointAtRadian(System.Math.PI * 3 / 2);
-            Point3D cartessianPoint2 = GetPointAtRadian(System.Math.PI * 69 / 40);
+            Point3D cartesianPoint1 = GetPointAtRadian(System.Math.PI * 3 / 2);
+            Point3D cartesianPoint2 = GetPointAtRadian(System.Math.PI * 69 / 40);
 
-            Vector3D normal = Vector3D.CrossProduct(new Vector3D(cartessianPoint1.X - ELLIPSE_CENTER_X, cartessianPoint1.Y - ELLIPSE_CENTER_Y, cartessianPoint1.Z - ELLIPSE_CENTER_Z),
-                                                    new Vector3D(cartessianPoint2.X - ELLIPSE_CENTER_X, cartessianPoint2.Y - ELLIPSE_CENTER_Y, cartessianPoint2.Z - ELLIPSE_CENTER_Z));
+            Vector3D normal = Vector3D.CrossProduct(new Vector3D(cartesianPoint1.X - ELLIPSE_CENTER_X, cartesianPoint1.Y - ELLIPSE_CENTER_Y, cartesianPoint1.Z - ELLIPSE_CENTER_Z),
+                                                    new Vector3D(cartesianPoint2.X - ELLIPSE_CENTER_X, cartesianPoint2.Y - ELLIPSE_CENTER_Y, cartesianPoint2.Z - ELLIPSE_CENTER_Z));
             // If both axes are zero the cross product is zero, and normalizing it yields NaN
             // components.
             normal.Normalize();
