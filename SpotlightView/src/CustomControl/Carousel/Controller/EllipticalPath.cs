@@ -14,7 +14,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
         public const double DEFAULT_ELLIPSE_CENTER_Z = 0;
         public const double DEFAULT_ELLIPSE_SEMIMAJOR_AXIS = 140.94;
         public const double DEFAULT_ELLIPSE_SEMIMINOR_AXIS = 35;
-        public const double DEFUALT_ELLIPSE_Z_FACTOR = 0.7;
+        public const double DEFAULT_ELLIPSE_Z_FACTOR = 0.7;
         private readonly double ELLIPSE_CENTER_X;
         private readonly double ELLIPSE_CENTER_Y;
         private readonly double ELLIPSE_CENTER_Z;
