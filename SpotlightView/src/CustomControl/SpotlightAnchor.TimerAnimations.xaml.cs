@@ -212,7 +212,7 @@ namespace SpotlightView.CustomControl
         /// Snaps all parts to the sizes the factors give for the current state without animating.
         /// The active indicator is hidden and the whole control made fully visible.
         /// </summary>
-        public void InitDimesionsAtPosition(SpotlightAnchorAnimationFactors animationFactors)
+        public void InitDimensionsAtPosition(SpotlightAnchorAnimationFactors animationFactors)
         {
             // GetCenterTranslate is asked twice, once for X and once for Y, with the same state.
             translateTransform.X = animationFactors.GetCenterTranslate(SpotlightAnchorState).X;

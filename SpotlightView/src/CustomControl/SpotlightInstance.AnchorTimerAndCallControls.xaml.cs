@@ -58,7 +58,7 @@ namespace SpotlightView.CustomControl
             // Puts the anchor at the size stored for `position`, so any width animation that
             // follows starts from that position's dimensions and not from whatever the anchor last
             // held.
-            this.spotlightAnchor.InitDimesionsAtPosition(this.anchorAnimationFactors[position]);
+            this.spotlightAnchor.InitDimensionsAtPosition(this.anchorAnimationFactors[position]);
         }
 
         /// <summary>
