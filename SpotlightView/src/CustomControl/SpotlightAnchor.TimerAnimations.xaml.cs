@@ -520,9 +520,9 @@ namespace SpotlightView.CustomControl
                 // A fresh storyboard per transition, so no timeline from the previous one is
                 // carried over.
                 spotlightAnchorStoryboard = new Storyboard();
-                foreach (Timeline timline in GetStartTimerKeyFrames(AnimationDurationInMilliseconds))
+                foreach (Timeline timeline in GetStartTimerKeyFrames(AnimationDurationInMilliseconds))
                 {
-                    spotlightAnchorStoryboard.Children.Add(timline);
+                    spotlightAnchorStoryboard.Children.Add(timeline);
                 }
 
                 spotlightAnchorStoryboard.Children.Add(GetPathFadeKeyFrames(topbox_expended_inner_active_bg, AnimationDurationInMilliseconds, 1));
