@@ -297,7 +297,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
 
             // Transforms are set up before the drop target and handlers, and the commands are
             // created last, before anything binds to them.
-            this.InitTransforation();
+            this.InitTransformation();
             this.InitDropTarget();
             this.InitDragDropHandlers();
             this.InitContextMenu();
@@ -2224,7 +2224,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
         /// name. FindName is checked first because RegisterName throws when a name is already
         /// registered in the scope.
         /// </summary>
-        private void InitTransforation()
+        private void InitTransformation()
         {
             if (this.animationNameScopeObj.FindName(this.translate3DTransformName) == null)
             {
