@@ -65,7 +65,7 @@ namespace SpotlightView.CustomControl
         /// lie. Changing any of them moves every position.
         /// </summary>
         public CarouselModel(CarouselView view)
-            : this(view, new EllipticalPath(0, 0, 0, 140.94, 35, 0.7),
+            : this(view, new EllipticalPath(EllipticalPath.DEFAULT_ELLIPSE_CENTER_X, EllipticalPath.DEFAULT_ELLIPSE_CENTER_Y, EllipticalPath.DEFAULT_ELLIPSE_CENTER_Z, EllipticalPath.DEFAULT_ELLIPSE_SEMIMAJOR_AXIS, EllipticalPath.DEFAULT_ELLIPSE_SEMIMINOR_AXIS, EllipticalPath.DEFAULT_ELLIPSE_Z_FACTOR),
                 new Dictionary<int, IDefinedPositionOnCarouselPathController>(),
                 new DataNodeCollection(),
                 new List<CarouselParticipantModel>(),
