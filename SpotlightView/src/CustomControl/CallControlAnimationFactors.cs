@@ -219,7 +219,7 @@ namespace SpotlightView.CustomControl
          double muteIconInitTx, double muteIconInitTy,
          double dialpadIconInitTx, double dialpadIconInitTy,
          double confIconInitTx, double confIconInitTy,
-         double addPartiticpantIconInitTx, double addParticipantIconInitTy,
+         double addParticipantIconInitTx, double addParticipantIconInitTy,
          double holdIconInitTx, double holdIconInitTy,
          double spotlightLabelsInitTx, double spotlightLabelsInitTy,
          double endIconTx, double endIconTy,
@@ -244,7 +244,7 @@ namespace SpotlightView.CustomControl
          muteIconInitTranslateTransform = new TranslateTransform(muteIconInitTx, muteIconInitTy);
          dialpadIconInitTranslateTransform = new TranslateTransform(dialpadIconInitTx, dialpadIconInitTy);
          confIconInitTranslateTransform = new TranslateTransform(confIconInitTx, confIconInitTy);
-         addParticipantIconInitTranslateTransform = new TranslateTransform(addPartiticpantIconInitTx, addParticipantIconInitTy);
+         addParticipantIconInitTranslateTransform = new TranslateTransform(addParticipantIconInitTx, addParticipantIconInitTy);
          holdIconInitTranslateTransform = new TranslateTransform(holdIconInitTx, holdIconInitTy);
          spotlightLabelsInitTranslateTransform = new TranslateTransform(spotlightLabelsInitTx, spotlightLabelsInitTy);
 
