@@ -226,7 +226,7 @@ namespace SpotlightView.CustomControl
          double muteIconTx, double muteIconTy,
          double dialpadIconTx, double dialpadIconTy,
          double confIconTx, double confIconTy,
-         double addParticipanticonTx, double addParticipantIconTy,
+         double addParticipantIconTx, double addParticipantIconTy,
          double holdIconTx, double holdIconTy,
          double spotlightLabelsTx, double spotlightLabelsTy,
          double endIconScX, double endIconScY,
@@ -254,7 +254,7 @@ namespace SpotlightView.CustomControl
          muteIconTranslateTransform = new TranslateTransform(muteIconTx, muteIconTy);
          dialpadIconTranslateTransform = new TranslateTransform(dialpadIconTx, dialpadIconTy);
          confIconTranslateTransform = new TranslateTransform(confIconTx, confIconTy);
-         addParticipantIconTranslateTransform = new TranslateTransform(addParticipanticonTx, addParticipantIconTy);
+         addParticipantIconTranslateTransform = new TranslateTransform(addParticipantIconTx, addParticipantIconTy);
          holdIconTranslateTransform = new TranslateTransform(holdIconTx, holdIconTy);
          spotlightLabelsTranslateTransform = new TranslateTransform(spotlightLabelsTx, spotlightLabelsTy);
 
