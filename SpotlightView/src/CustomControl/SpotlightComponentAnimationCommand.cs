@@ -95,7 +95,7 @@ namespace SpotlightView.CustomControl
         /// </summary>
         public const double MAIN_DROP_ZONE_TRANSLATE_Y = 20.0;
         public const double MAIN_PARTICIPANT_TRANSLATE_X = 0.0;
-        public const double MAIN_PARTICIPANT_TARNSLATE_Y = 20.0;
+        public const double MAIN_PARTICIPANT_TRANSLATE_Y = 20.0;
 
         /// <summary>
         /// The main slot is drawn at full size, while the side slots use 0.6.
@@ -115,7 +115,7 @@ namespace SpotlightView.CustomControl
         /// </summary>
         public const double RIGHT_DROP_ZONE_TRANSLATE_Y = -88.0;
         public const double RIGHT_PARTICIPANT_TRANSLATE_X = 270;
-        public const double RIGHT_PARTICIPANT_TARNSLATE_Y = -88.0;
+        public const double RIGHT_PARTICIPANT_TRANSLATE_Y = -88.0;
 
         public const double RIGHT_DROP_ZONE_SCALE_X = 0.6;
         public const double RIGHT_DROP_ZONE_SCALE_Y = 0.6;
@@ -125,7 +125,7 @@ namespace SpotlightView.CustomControl
         public const double LEFT_DROP_ZONE_TRANSLATE_X = -190;
         public const double LEFT_DROP_ZONE_TRANSLATE_Y = -88.0;
         public const double LEFT_PARTICIPANT_TRANSLATE_X = -190;
-        public const double LEFT_PARTICIPANT_TARNSLATE_Y = -88.0;
+        public const double LEFT_PARTICIPANT_TRANSLATE_Y = -88.0;
 
         public const double LEFT_DROP_ZONE_SCALE_X = 0.6;
         public const double LEFT_DROP_ZONE_SCALE_Y = 0.6;
