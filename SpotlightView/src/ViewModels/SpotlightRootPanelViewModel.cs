@@ -368,7 +368,7 @@ namespace SpotlightView.ViewModels
             }
         }
 
-        public bool CanFadeInDTMPKeypad()
+        public bool CanFadeInDtmfKeyPad()
         {
             // The keypad may open only while the main spotlight has an active session, the keypad
             // is hidden, the spotlight is not on hold or outgoing, the network session is not in
