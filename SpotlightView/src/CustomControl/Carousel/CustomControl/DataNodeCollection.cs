@@ -188,8 +188,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
             get
             {
                 // A snapshot, so callers can enumerate it while the visible set changes.
-                List<DataNode> visibileNodeValues = new List<DataNode>(this.visibleDataCollection.Values);
-                return visibileNodeValues;
+                return new List<DataNode>(this.visibleDataCollection.Values);
             }
         }
 
