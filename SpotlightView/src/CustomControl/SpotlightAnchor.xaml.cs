@@ -85,7 +85,7 @@ namespace SpotlightView.CustomControl
         /// Changing one without the other opens a gap or clips the outer ring.
         /// </summary>
         public const double MAIN_EXTENDED_OUTTER_BG_WIDTH = 70;
-        public const double MAIN_CONTACTED_OUTTER_BG_WIDTH = 22.2;
+        public const double MAIN_CONTRACTED_OUTTER_BG_WIDTH = 22.2;
         /// <summary>
         /// The inner parts are 4 narrower than the outer at full size (70 - 66) but about 4.3
         /// narrower when contracted (22.2 - 17.884). The four inner widths share one value per
@@ -120,7 +120,7 @@ namespace SpotlightView.CustomControl
         public const double RIGHT_EXTENDED_ROOT_WIDTH = 22.2;
         public const double RIGHT_CONTRACTED_ROOT_WIDTH = 22.2;
         public const double RIGHT_EXTENDED_OUTTER_BG_WIDTH = 22.2;
-        public const double RIGHT_CONTACTED_OUTTER_BG_WIDTH = 22.2;
+        public const double RIGHT_CONTRACTED_OUTTER_BG_WIDTH = 22.2;
         public const double RIGHT_EXTENDED_INNER_BG_WIDTH = 17.884;
         public const double RIGHT_CONTRACTED_INNER_BG_WIDTH = 17.884;
         public const double RIGHT_EXTENDED_ACTIVE_INDICATOR_WIDTH = 17.884;
@@ -146,7 +146,7 @@ namespace SpotlightView.CustomControl
         public const double LEFT_EXTENDED_ROOT_WIDTH = 22.2;
         public const double LEFT_CONTRACTED_ROOT_WIDTH = 22.2;
         public const double LEFT_EXTENDED_OUTTER_BG_WIDTH = 22.2;
-        public const double LEFT_CONTACTED_OUTTER_BG_WIDTH = 22.2;
+        public const double LEFT_CONTRACTED_OUTTER_BG_WIDTH = 22.2;
         public const double LEFT_EXTENDED_INNER_BG_WIDTH = 17.884;
         public const double LEFT_CONTRACTED_INNER_BG_WIDTH = 17.884;
         public const double LEFT_EXTENDED_ACTIVE_INDICATOR_WIDTH = 17.884;
