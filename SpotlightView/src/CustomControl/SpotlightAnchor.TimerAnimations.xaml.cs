@@ -218,10 +218,10 @@ namespace SpotlightView.CustomControl
             translateTransform.X = animationFactors.GetCenterTranslate(SpotlightAnchorState).X;
             translateTransform.Y = animationFactors.GetCenterTranslate(SpotlightAnchorState).Y;
             SpotlightAnchorRoot.Width = animationFactors.GetRootWidth(SpotlightAnchorState);
-            topbox_expended_outer_bg.Width = animationFactors.GetOutterBackgroundWidth(SpotlightAnchorState);
+            topbox_expended_outer_bg.Width = animationFactors.GetOuterBackgroundWidth(SpotlightAnchorState);
             topbox_expended_inner_bg.Width = animationFactors.GetInnerBackgroundWidth(SpotlightAnchorState);
             topbox_expended_inner_active_bg.Width = animationFactors.GetActiveIndicatorWidth(SpotlightAnchorState);
-            tobbox_expended_outer_gradient.Width = animationFactors.GetOutterGradientWidth(SpotlightAnchorState);
+            tobbox_expended_outer_gradient.Width = animationFactors.GetOuterGradientWidth(SpotlightAnchorState);
             topbox_expended_inner_gradient.Width = animationFactors.GetInnerGradientWidth(SpotlightAnchorState);
             TimerTextBlock.Width = animationFactors.GetTextWidth(SpotlightAnchorState);
             topbox_expended_inner_active_bg.Opacity = 0;
@@ -378,8 +378,8 @@ namespace SpotlightView.CustomControl
         /// and start after the same delay, both in milliseconds. The caller decides when to begin
         /// them.
         /// </summary>
-        public List<Timeline> GetWidthAnimationKeyFrames(double Tx, double Ty, double rootWidth, double outterBackground,
-                    double innerBackground, double activeIndicator, double outterGradient, double innerGradient,
+        public List<Timeline> GetWidthAnimationKeyFrames(double Tx, double Ty, double rootWidth, double outerBackground,
+                    double innerBackground, double activeIndicator, double outerGradient, double innerGradient,
                     double textTx, double textWidth, double duration, double delay)
         {
             List<Timeline> timelines = new List<Timeline>();
@@ -409,7 +409,7 @@ namespace SpotlightView.CustomControl
             timelineChild = new DoubleAnimationUsingKeyFrames();
             Storyboard.SetTarget(timelineChild, topbox_expended_outer_bg);
             Storyboard.SetTargetProperty(timelineChild, new PropertyPath(FrameworkElement.WidthProperty));
-            timelineChild.KeyFrames.Add(new EasingDoubleKeyFrame { KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(duration)), Value = outterBackground });
+            timelineChild.KeyFrames.Add(new EasingDoubleKeyFrame { KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(duration)), Value = outerBackground });
             timelineChild.BeginTime = TimeSpan.FromMilliseconds(delay);
             timelines.Add(timelineChild);
 
@@ -430,7 +430,7 @@ namespace SpotlightView.CustomControl
             timelineChild = new DoubleAnimationUsingKeyFrames();
             Storyboard.SetTarget(timelineChild, tobbox_expended_outer_gradient);
             Storyboard.SetTargetProperty(timelineChild, new PropertyPath(FrameworkElement.WidthProperty));
-            timelineChild.KeyFrames.Add(new EasingDoubleKeyFrame { KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(duration)), Value = outterGradient });
+            timelineChild.KeyFrames.Add(new EasingDoubleKeyFrame { KeyTime = KeyTime.FromTimeSpan(TimeSpan.FromMilliseconds(duration)), Value = outerGradient });
             timelineChild.BeginTime = TimeSpan.FromMilliseconds(delay);
             timelines.Add(timelineChild);
 

@@ -27,8 +27,8 @@ namespace SpotlightView.CustomControl
         private readonly double inactiveRootWidth;
 
 
-        private readonly double activeOutterBackgroundWidth;
-        private readonly double inactiveOutterBackgroundWidth;
+        private readonly double activeOuterBackgroundWidth;
+        private readonly double inactiveOuterBackgroundWidth;
 
 
         private readonly double activeInnerBackgroundWidth;
@@ -39,8 +39,8 @@ namespace SpotlightView.CustomControl
         private readonly double inactiveActiveIndicatorWidth;
 
 
-        private readonly double activeOutterGradientWidth;
-        private readonly double inactiveOutterGradientWidth;
+        private readonly double activeOuterGradientWidth;
+        private readonly double inactiveOuterGradientWidth;
 
 
         private readonly double activeInnerGradientWidth;
@@ -84,8 +84,8 @@ namespace SpotlightView.CustomControl
         /// The outer background width equals the root width in both main states (70 and 22.2).
         /// Changing one without the other opens a gap or clips the outer ring.
         /// </summary>
-        public const double MAIN_EXTENDED_OUTTER_BG_WIDTH = 70;
-        public const double MAIN_CONTRACTED_OUTTER_BG_WIDTH = 22.2;
+        public const double MAIN_EXTENDED_OUTER_BG_WIDTH = 70;
+        public const double MAIN_CONTRACTED_OUTER_BG_WIDTH = 22.2;
         /// <summary>
         /// The inner parts are 4 narrower than the outer at full size (70 - 66) but about 4.3
         /// narrower when contracted (22.2 - 17.884). The four inner widths share one value per
@@ -95,8 +95,8 @@ namespace SpotlightView.CustomControl
         public const double MAIN_CONTRACTED_INNER_BG_WIDTH = 17.884;
         public const double MAIN_EXTENDED_ACTIVE_INDICATOR_WIDTH = 66;
         public const double MAIN_CONTRACTED_ACTIVE_INDICATOR_WIDTH = 17.884;
-        public const double MAIN_EXTENDED_OUTTER_GRDNT_WIDTH = 66;
-        public const double MAIN_CONTRACTED_OUTTER_GRDNT_WIDTH = 17.884;
+        public const double MAIN_EXTENDED_OUTER_GRDNT_WIDTH = 66;
+        public const double MAIN_CONTRACTED_OUTER_GRDNT_WIDTH = 17.884;
         public const double MAIN_EXTENDED_INNER_GRDNT_WIDTH = 66;
         public const double MAIN_CONTRACTED_INNER_GRDNT_WIDTH = 17.884;
         public const double MAIN_EXTENDED_TEXT_TRANSLATE_X = -2.5;
@@ -119,14 +119,14 @@ namespace SpotlightView.CustomControl
         public const double RIGHT_CONTRACTED_TRANSLATE_Y = 3;
         public const double RIGHT_EXTENDED_ROOT_WIDTH = 22.2;
         public const double RIGHT_CONTRACTED_ROOT_WIDTH = 22.2;
-        public const double RIGHT_EXTENDED_OUTTER_BG_WIDTH = 22.2;
-        public const double RIGHT_CONTRACTED_OUTTER_BG_WIDTH = 22.2;
+        public const double RIGHT_EXTENDED_OUTER_BG_WIDTH = 22.2;
+        public const double RIGHT_CONTRACTED_OUTER_BG_WIDTH = 22.2;
         public const double RIGHT_EXTENDED_INNER_BG_WIDTH = 17.884;
         public const double RIGHT_CONTRACTED_INNER_BG_WIDTH = 17.884;
         public const double RIGHT_EXTENDED_ACTIVE_INDICATOR_WIDTH = 17.884;
         public const double RIGHT_CONTRACTED_ACTIVE_INDICATOR_WIDTH = 17.884;
-        public const double RIGHT_EXTENDED_OUTTER_GRDNT_WIDTH = 17.884;
-        public const double RIGHT_CONTRACTED_OUTTER_GRDNT_WIDTH = 17.884;
+        public const double RIGHT_EXTENDED_OUTER_GRDNT_WIDTH = 17.884;
+        public const double RIGHT_CONTRACTED_OUTER_GRDNT_WIDTH = 17.884;
         public const double RIGHT_EXTENDED_INNER_GRDNT_WIDTH = 17.884;
         public const double RIGHT_CONTRACTED_INNER_GRDNT_WIDTH = 17.884;
         public const double RIGHT_EXTENDED_TEXT_TRANSLATE_X = -2.5;
@@ -145,14 +145,14 @@ namespace SpotlightView.CustomControl
         public const double LEFT_CONTRACTED_TRANSLATE_Y = 3;
         public const double LEFT_EXTENDED_ROOT_WIDTH = 22.2;
         public const double LEFT_CONTRACTED_ROOT_WIDTH = 22.2;
-        public const double LEFT_EXTENDED_OUTTER_BG_WIDTH = 22.2;
-        public const double LEFT_CONTRACTED_OUTTER_BG_WIDTH = 22.2;
+        public const double LEFT_EXTENDED_OUTER_BG_WIDTH = 22.2;
+        public const double LEFT_CONTRACTED_OUTER_BG_WIDTH = 22.2;
         public const double LEFT_EXTENDED_INNER_BG_WIDTH = 17.884;
         public const double LEFT_CONTRACTED_INNER_BG_WIDTH = 17.884;
         public const double LEFT_EXTENDED_ACTIVE_INDICATOR_WIDTH = 17.884;
         public const double LEFT_CONTRACTED_ACTIVE_INDICATOR_WIDTH = 17.884;
-        public const double LEFT_EXTENDED_OUTTER_GRDNT_WIDTH = 17.884;
-        public const double LEFT_CONTRACTED_OUTTER_GRDNT_WIDTH = 17.884;
+        public const double LEFT_EXTENDED_OUTER_GRDNT_WIDTH = 17.884;
+        public const double LEFT_CONTRACTED_OUTER_GRDNT_WIDTH = 17.884;
         public const double LEFT_EXTENDED_INNER_GRDNT_WIDTH = 17.884;
         public const double LEFT_CONTRACTED_INNER_GRDNT_WIDTH = 17.884;
         public const double LEFT_EXTENDED_TEXT_TRANSLATE_X = -2.5;
@@ -169,10 +169,10 @@ namespace SpotlightView.CustomControl
         /// </summary>
         public SpotlightAnchorAnimationFactors(double activeCntrTx, double activeCntrTy, double inactiveCntrTx, double inactiveCntrTy,
             double activeRoot, double inactiveRoot,
-            double activeOutterBackground, double inactiveOutterBackground,
+            double activeOuterBackground, double inactiveOuterBackground,
             double activeInnerBackground, double inactiveInnerBackground,
             double activeActiveIndicator, double inactiveActiveIndicator,
-            double activeOutterGradient, double inactiveOutterGradient,
+            double activeOuterGradient, double inactiveOuterGradient,
             double activeInnerGradient, double inactiveInnerGradient,
             double activeTextCntrTx, double extendedActiveTextCntrTx, double inactiveTextCntrTx, double activeText, double inactiveText)
         {
@@ -183,14 +183,14 @@ namespace SpotlightView.CustomControl
 
             activeRootWidth = activeRoot;
             inactiveRootWidth = inactiveRoot;
-            activeOutterBackgroundWidth = activeOutterBackground;
-            inactiveOutterBackgroundWidth = inactiveOutterBackground;
+            activeOuterBackgroundWidth = activeOuterBackground;
+            inactiveOuterBackgroundWidth = inactiveOuterBackground;
             activeInnerBackgroundWidth = activeInnerBackground;
             inactiveInnerBackgroundWidth = inactiveInnerBackground;
             activeActiveIndicatorWidth = activeActiveIndicator;
             inactiveActiveIndicatorWidth = inactiveActiveIndicator;
-            activeOutterGradientWidth = activeOutterGradient;
-            inactiveOutterGradientWidth = inactiveOutterGradient;
+            activeOuterGradientWidth = activeOuterGradient;
+            inactiveOuterGradientWidth = inactiveOuterGradient;
             activeInnerGradientWidth = activeInnerGradient;
             inactiveInnerGradientWidth = inactiveInnerGradient;
 
@@ -252,7 +252,7 @@ namespace SpotlightView.CustomControl
             }
         }
 
-        public double GetOutterBackgroundWidth(SpotlightAnchor.SpotlightAnchorStateEnum anchorState)
+        public double GetOuterBackgroundWidth(SpotlightAnchor.SpotlightAnchorStateEnum anchorState)
         {
             switch (anchorState)
             {
@@ -262,12 +262,12 @@ namespace SpotlightView.CustomControl
                 case SpotlightAnchor.SpotlightAnchorStateEnum.EXTENDED_HOLD_TIMER_STATE:
                 case SpotlightAnchor.SpotlightAnchorStateEnum.MUTE_STATE:
                 case SpotlightAnchor.SpotlightAnchorStateEnum.EXTENDED_MUTE_TIMER_STATE:
-                    return activeOutterBackgroundWidth;
+                    return activeOuterBackgroundWidth;
                 case SpotlightAnchor.SpotlightAnchorStateEnum.READY_FOR_TIMER_STATE:
                 case SpotlightAnchor.SpotlightAnchorStateEnum.PLUS_STATE:
-                    return inactiveOutterBackgroundWidth;
+                    return inactiveOuterBackgroundWidth;
                 default:
-                    return inactiveOutterBackgroundWidth;
+                    return inactiveOuterBackgroundWidth;
             }
         }
 
@@ -309,7 +309,7 @@ namespace SpotlightView.CustomControl
             }
         }
 
-        public double GetOutterGradientWidth(SpotlightAnchor.SpotlightAnchorStateEnum anchorState)
+        public double GetOuterGradientWidth(SpotlightAnchor.SpotlightAnchorStateEnum anchorState)
         {
             switch (anchorState)
             {
@@ -319,12 +319,12 @@ namespace SpotlightView.CustomControl
                 case SpotlightAnchor.SpotlightAnchorStateEnum.EXTENDED_HOLD_TIMER_STATE:
                 case SpotlightAnchor.SpotlightAnchorStateEnum.MUTE_STATE:
                 case SpotlightAnchor.SpotlightAnchorStateEnum.EXTENDED_MUTE_TIMER_STATE:
-                    return activeOutterGradientWidth;
+                    return activeOuterGradientWidth;
                 case SpotlightAnchor.SpotlightAnchorStateEnum.READY_FOR_TIMER_STATE:
                 case SpotlightAnchor.SpotlightAnchorStateEnum.PLUS_STATE:
-                    return inactiveOutterGradientWidth;
+                    return inactiveOuterGradientWidth;
                 default:
-                    return inactiveOutterGradientWidth;
+                    return inactiveOuterGradientWidth;
             }
         }
 
