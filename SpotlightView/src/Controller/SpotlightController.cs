@@ -389,13 +389,13 @@ namespace SpotlightView.Controller
                     else if(SpotlightViewModelReference.IsSessionModeratorMuted)
                     {            
                         //Find THE local participant in this session
-                        IConferenceParticipant localPendent = 
+                        IConferenceParticipant localParticipant = 
                             ((IAacConference) session.NetworkSession).GetLocalParticipant() as IConferenceParticipant;
 
                         //Call the framework method to unmute the current session.
-                        if (localPendent != null)
+                        if (localParticipant != null)
                         {
-                            sessionService.RequestConferenceMuteParticipant((IAacConference)session.NetworkSession, new[] { localPendent.NetworkId }, false);
+                            sessionService.RequestConferenceMuteParticipant((IAacConference)session.NetworkSession, new[] { localParticipant.NetworkId }, false);
                         }
                         SpotlightRootPanelReference.ApplyGlobalMuteState(new SpotlightView.Commands.FakePerSessionMuteSessionRequestCommand(SpotlightSessionReference, SpotlightView.Commands.FakePerSessionMuteSessionRequestController.OperationType.Unmute));
                     }
