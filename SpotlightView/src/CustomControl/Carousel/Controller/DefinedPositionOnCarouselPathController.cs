@@ -1444,8 +1444,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
             nextPosition.AssociatedViewModel = firstViewModel;
 
             CarouselParticipantModel nextViewModel = firstViewModel;
-            CarouselParticipantModel lastViewModel = null;
-            lastViewModel = firstViewModel.MyRight;
+            CarouselParticipantModel lastViewModel = firstViewModel.MyRight;
 
             nextPosition = nextViewModel.PositionDefinition.MyRight;
             // connect every next view model to the defined position of its following
@@ -1536,8 +1535,7 @@ namespace SpotlightView.CustomControl.Carousel.Controller
             nextPosition.AssociatedViewModel = firstViewModel;
 
             CarouselParticipantModel nextViewModel = firstViewModel;
-            CarouselParticipantModel lastViewModel = null;
-            lastViewModel = firstViewModel.MyLeft;
+            CarouselParticipantModel lastViewModel = firstViewModel.MyLeft;
 
             nextPosition = nextViewModel.PositionDefinition.MyLeft;
             // connect every next view model to the defined position of its following
