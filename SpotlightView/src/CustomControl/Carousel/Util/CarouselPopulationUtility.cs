@@ -171,8 +171,7 @@ namespace SpotlightView.CustomControl.Carousel.Util
         /// </summary>
         public IContact MapDataNodeToContact(DataNode data)
         {
-            IContact contact = ContactBuilder.BuildContact(data.FirstName, data.LastName, data.Uri, data.EmailAddress, data.InstantMessageAddress, data.ImageUri);
-            return contact;
+            return ContactBuilder.BuildContact(data.FirstName, data.LastName, data.Uri, data.EmailAddress, data.InstantMessageAddress, data.ImageUri);
         }
 
         /// <summary>
@@ -189,8 +188,7 @@ namespace SpotlightView.CustomControl.Carousel.Util
             else
             {
                 //construct a dummy Participant object. The URI should always be available
-                Participant participant = new Participant(dataNode.Uri, String.Empty, dataNode.Contact);
-                return participant;
+                return new Participant(dataNode.Uri, String.Empty, dataNode.Contact);
             }        
         }
 
