@@ -698,8 +698,7 @@ namespace SpotlightView.CustomControl
         {
             // The caller gets a copy of the selection, so changing the returned list does not
             // affect the collection.
-            List<DataNode> clonedNodesList = new List<DataNode>(this.dataCollection.GetAllSelectedNodeValueCollection());
-            return clonedNodesList;
+            return new List<DataNode>(this.dataCollection.GetAllSelectedNodeValueCollection());
         }
 
         public void ApplyParticipantModeratorState(DataNode dataNode, bool isModerator)
@@ -729,8 +728,7 @@ namespace SpotlightView.CustomControl
 
         public List<DataNode> GetAllMutedParticipants()
         {
-            List<DataNode> muteList = new List<DataNode>();
-            return muteList;
+            return new List<DataNode>();
         }
 
         public void ApplyParticipantOnHoldState(DataNode dataNode, bool isOnHold)
@@ -803,8 +801,7 @@ namespace SpotlightView.CustomControl
 
         public List<DataNode> GetAllOnHoldParticipants()
         {
-            List<DataNode> onHoldList = new List<DataNode>();           
-            return onHoldList;
+            return new List<DataNode>();
         }
         
         public DoubleAnimationUsingKeyFrames GetFadeInCarouselViewportAnimation(double duration, double delay)
