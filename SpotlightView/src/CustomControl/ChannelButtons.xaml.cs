@@ -72,8 +72,7 @@ namespace SpotlightView.CustomControl
             {
                 // A DataContext of any other type throws InvalidCastException, and a null
                 // DataContext returns null.
-                var _viewModel = (Channel_Buttons.ChannelButtonsViewModel)this.DataContext;
-                return _viewModel;
+                return (Channel_Buttons.ChannelButtonsViewModel)this.DataContext;
             }
         }
 
