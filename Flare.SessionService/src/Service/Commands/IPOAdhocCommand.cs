@@ -87,13 +87,13 @@ namespace Flare.SessionService.Service.Commands
                 // Status 0 is success and wakes anything waiting on the event. Status 2 falls
                 // through both branches and is ignored here; the command keeps waiting for later
                 // events. CreateConferenceCommand treats the same code as in progress.
-                if (audioResponse.statusCode == 0)
+                if (audioResponse.statusCode == (int)ReturnCode.RC_SUCCESS)
                 {
                     this.CurrentRequest.RequestResponse = SparkResponseStatusType.AdhocCreateSessionSuccessResponse;
                     logger.Write(TraceEventType.Information, String.Format("IPOAdhocCommand::HandleResponse() CreateSessionResponse for SessionID={0} remoteAddress={1}", audioResponse.connectionId, audioResponse.remoteAddress));
                     adhocSucessfulAutoResetEvent.Set();
                 }
-                else if (audioResponse.statusCode != 2)
+                else if (audioResponse.statusCode != (int)ReturnCode.RC_IN_PROGRESS)
                 {
                     logger.Write(TraceEventType.Information, String.Format("IPOAdhocCommand::HandleResponse() CreateSessionResponse failed for SessionID={0} remoteAddress={1} with Status Code {2}", audioResponse.connectionId, audioResponse.remoteAddress, audioResponse.statusCode.ToString()));
                     this.CurrentRequest.RequestResponse = SparkResponseStatusType.CreateConferenceFailedResponse;
@@ -699,13 +699,13 @@ namespace Flare.SessionService.Service.Commands
                 // Status 2 records the conference id and reports progress without finishing;
                 // status 0 also records the connection id so EstablishedEvent can be matched
                 // later; any other status fails and destroys the command.
-                if (2 == audioResponse.statusCode)
+                if ((int)ReturnCode.RC_IN_PROGRESS == audioResponse.statusCode)
                 {
                     conference.ConferenceId = audioResponse.conferenceId;
                     CommandResponseHandler.HandleCommandRequestResponse(new FlareCreateConferenceResponse(conference, audioResponse, SparkResponseStatusType.CreateConferenceInProgressResponse));
                 }
 
-                else if (0 == audioResponse.statusCode)
+                else if ((int)ReturnCode.RC_SUCCESS == audioResponse.statusCode)
                 {
                     CurrentRequest.RequestResponse = SparkResponseStatusType.CreateConferenceSuccessResponse;
                     conference.ConferenceId = audioResponse.conferenceId;
