@@ -164,18 +164,18 @@ namespace Flare.SessionService.Service.Commands
             else if (incomingEvent is SessionUpdatedEvent)
             {
                 SessionUpdatedEvent evt = (SessionUpdatedEvent)incomingEvent;
-                if (adhocSession != null && evt.connectionId == ((IFlareSession)adhocSession).ConnectionId)
+                if (adhocSession != null && evt.connectionId == adhocSession.ConnectionId)
                 {
                     #region Display Name is empty when changing from video call
                     // The participant is replaced only when the display name has changed, so
                     // repeated updates with the same name do nothing.
-                    if (((IFlareSession)adhocSession).Participants.Count > 0 && ((IFlareSession)adhocSession).Participants[0].DisplayName != evt.remoteUserName)
+                    if (adhocSession.Participants.Count > 0 && adhocSession.Participants[0].DisplayName != evt.remoteUserName)
                     {
                         IParticipant participant = null;
 
-                        if (((IFlareSession)adhocSession).Participants.Count > 0)
+                        if (adhocSession.Participants.Count > 0)
                         {
-                            participant = ((IFlareSession)adhocSession).Participants[0];
+                            participant = adhocSession.Participants[0];
                             this.Service.ReplaceFlareSessionParticipant(adhocSession, evt.remoteAddress, evt.remoteUserName,
                                                         participant, true);
 
@@ -221,9 +221,9 @@ namespace Flare.SessionService.Service.Commands
                 // applies and the event is passed on.
                 if (adhocSession != null)
                 {
-                    if (evt.connectionId == ((IFlareSession)adhocSession).ConnectionId)
+                    if (evt.connectionId == adhocSession.ConnectionId)
                     {
-                        performer.RemoveSession(((IFlareSession)adhocSession).ConnectionId);
+                        performer.RemoveSession(adhocSession.ConnectionId);
                         this.Service.ChangeState(adhocSession, SessionState.Ended);
                         logger.Write(TraceEventType.Information, String.Format("IPOAdhocCommand::HandleEvent() SessionEndedEvent for SessionID={0} cause={1}", evt.connectionId, evt.cause));
 
@@ -245,44 +245,44 @@ namespace Flare.SessionService.Service.Commands
                         retVal = true;
 
                     }
-                    else if (fromSession != null && evt.connectionId == ((IFlareSession)fromSession).ConnectionId)
+                    else if (fromSession != null && evt.connectionId == fromSession.ConnectionId)
                     {
                         // The original from call ends as the conference takes over; its
                         // participants are dropped and it is removed from the performer before the
                         // adhoc session is announced.
-                        foreach (IParticipant participant in ((IFlareSession)fromSession).Participants) 
+                        foreach (IParticipant participant in fromSession.Participants) 
                         {
                             this.Service.ApplyNewParticipationState(fromSession, participant, ParticipationState.Dropped);
                         }
 
                         // Since we are doing an adhoc conference, rest the participant's image back to group image since the UI uses the participant's
                         // uri to when setting the Video image uri on the PictureInPicture Window
-                        if (((IFlareSession)adhocSession).Participants != null && ((IFlareSession)adhocSession).Participants.Count > 0)
+                        if (adhocSession.Participants != null && adhocSession.Participants.Count > 0)
                         {
-                            ((Participant)((IFlareSession)adhocSession).Participants[0]).ImageUri = new Uri("pack://application:,,,/DalteRix.Modules.Common.Resources;component/Images/avatar-group-dark.png", UriKind.Absolute);
+                            ((Participant)adhocSession.Participants[0]).ImageUri = new Uri("pack://application:,,,/DalteRix.Modules.Common.Resources;component/Images/avatar-group-dark.png", UriKind.Absolute);
                         }
 
-                        ((IFlareSession)fromSession).IsVideo = false;
-                        performer.RemoveSession(((IFlareSession)fromSession).ConnectionId);
-                        ((IFlareSession)fromSession).CallState = SessionState.Ended;
+                        fromSession.IsVideo = false;
+                        performer.RemoveSession(fromSession.ConnectionId);
+                        fromSession.CallState = SessionState.Ended;
                         // AddAdhocSession is queued on the UI dispatcher instead of being called
                         // here, so the created notification and the Destroy that follows run on
                         // the UI thread after this event handler has returned.
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => AddAdhocSession()));
                         retVal = true;
                     }
-                    else if (toSession != null && evt.connectionId == ((IFlareSession)toSession).ConnectionId)
+                    else if (toSession != null && evt.connectionId == toSession.ConnectionId)
                     {
-                        performer.RemoveSession(((IFlareSession)toSession).ConnectionId);
-                        ((IFlareSession)toSession).CallState = SessionState.Ended;
+                        performer.RemoveSession(toSession.ConnectionId);
+                        toSession.CallState = SessionState.Ended;
                         this.Service.ChangeState(toSession, SessionState.Ended);
                         retVal = true;
                     }
-                    else if (thirdSession != null && evt.connectionId == ((IFlareSession)thirdSession).ConnectionId)
+                    else if (thirdSession != null && evt.connectionId == thirdSession.ConnectionId)
                     {
-                        performer.RemoveSession(((IFlareSession)thirdSession).ConnectionId);
-                        ((IFlareSession)thirdSession).CallState = SessionState.Ended;
-                        ((IFlareSession)thirdSession).End(true);
+                        performer.RemoveSession(thirdSession.ConnectionId);
+                        thirdSession.CallState = SessionState.Ended;
+                        thirdSession.End(true);
                         this.Service.ChangeState(thirdSession, SessionState.Ended);
                         retVal = true;
                     }
@@ -297,7 +297,7 @@ namespace Flare.SessionService.Service.Commands
         else if (incomingEvent is HeldEvent)
             {
                 HeldEvent evt = (HeldEvent)incomingEvent;
-                if (adhocSession != null && evt.connectionId == ((IFlareSession)adhocSession).ConnectionId)
+                if (adhocSession != null && evt.connectionId == adhocSession.ConnectionId)
                 {
                     logger.Write(TraceEventType.Information, String.Format("IPOAdhocCommand::HandleEvent() HeldEvent for SessionID={0}", evt.connectionId));
                     // A held event on the adhoc session moves it to LocalHold.
@@ -310,7 +310,7 @@ namespace Flare.SessionService.Service.Commands
             else if (incomingEvent is UnheldEvent)
             {
                 UnheldEvent evt = (UnheldEvent)incomingEvent;
-                if (adhocSession != null && evt.connectionId == ((IFlareSession)adhocSession).ConnectionId)
+                if (adhocSession != null && evt.connectionId == adhocSession.ConnectionId)
                 {
                     logger.Write(TraceEventType.Information, String.Format("IPOAdhocCommand::HandleEvent() UnheldEvent for SessionID={0}", evt.connectionId));
                     // An unheld event on the adhoc session sets its state to Established.
@@ -324,7 +324,7 @@ namespace Flare.SessionService.Service.Commands
             {
 
                 EstablishedEvent evt = (EstablishedEvent)incomingEvent;
-                if (adhocSession != null && evt.connectionId == ((IFlareSession)adhocSession).ConnectionId)
+                if (adhocSession != null && evt.connectionId == adhocSession.ConnectionId)
                 {
                     logger.Write(TraceEventType.Information, String.Format("IPOAdhocCommand::HandleEvent() EstablishedEvent for SessionID={0} participantUri={1}", evt.connectionId, evt.remoteUserName));
                     this.Service.ChangeState(adhocSession, SessionState.Established);
@@ -338,7 +338,7 @@ namespace Flare.SessionService.Service.Commands
             {
 
                 FailedEvent evt = (FailedEvent)incomingEvent;
-                if (adhocSession != null && evt.connectionId == ((IFlareSession)adhocSession).ConnectionId)
+                if (adhocSession != null && evt.connectionId == adhocSession.ConnectionId)
                 {
 
                     // A failure of the adhoc session ends it and destroys the command; isSuccess
@@ -369,7 +369,7 @@ namespace Flare.SessionService.Service.Commands
         {
             if (adhocSession != null)
             {
-                return ((IFlareSession)adhocSession).ConnectionId == sessionId;
+                return adhocSession.ConnectionId == sessionId;
             }
             return false;
 
