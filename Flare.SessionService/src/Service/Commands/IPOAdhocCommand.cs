@@ -32,7 +32,7 @@ namespace Flare.SessionService.Service.Commands
         private ITwoPartySession thirdSession;
         private readonly SessionPerformer performer;
         private readonly string conferenceServerAddress;
-        private AutoResetEvent adhocSucessfulAutoResetEvent;
+        private AutoResetEvent adhocSuccessfulAutoResetEvent;
         private readonly Stack<BasicMemento> mementoStack;
         private readonly Stack<IReverter> reverterStack;
         private bool isSuccess = false;
@@ -47,7 +47,7 @@ namespace Flare.SessionService.Service.Commands
             this.Service = service;
             this.performer = performer;
              this.conferenceServerAddress = conferenceServerAddress;
-            this.adhocSucessfulAutoResetEvent = new AutoResetEvent(false);
+            this.adhocSuccessfulAutoResetEvent = new AutoResetEvent(false);
             CreateP2PAudioSessionRequest audioRequest = new CreateP2PAudioSessionRequest(this, conferenceServerAddress);
             this.CurrentRequest = audioRequest;
             mementoStack = new Stack<BasicMemento>();
@@ -91,7 +91,7 @@ namespace Flare.SessionService.Service.Commands
                 {
                     this.CurrentRequest.RequestResponse = SparkResponseStatusType.AdhocCreateSessionSuccessResponse;
                     logger.Write(TraceEventType.Information, String.Format("IPOAdhocCommand::HandleResponse() CreateSessionResponse for SessionID={0} remoteAddress={1}", audioResponse.connectionId, audioResponse.remoteAddress));
-                    adhocSucessfulAutoResetEvent.Set();
+                    adhocSuccessfulAutoResetEvent.Set();
                 }
                 else if (audioResponse.statusCode != (int)ReturnCode.RC_IN_PROGRESS)
                 {
@@ -121,9 +121,9 @@ namespace Flare.SessionService.Service.Commands
             mementoStack.Clear();
             // Destroy can be reached more than once, from a failed response, a FailedEvent and
             // AddAdhocSession, so the event is checked before it is disposed.
-            if (this.adhocSucessfulAutoResetEvent != null)
+            if (this.adhocSuccessfulAutoResetEvent != null)
             {
-                adhocSucessfulAutoResetEvent.Dispose();
+                adhocSuccessfulAutoResetEvent.Dispose();
             }
 
         }
