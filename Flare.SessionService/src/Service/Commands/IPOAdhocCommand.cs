@@ -604,7 +604,7 @@ namespace Flare.SessionService.Service.Commands
                     HandleConferenceCreatedEvent(response);
                     break;
                 case SparkResponseStatusType.ConferenceUpdatedEventResponse:
-                    this.HanldeConferenceUpdatedEvent(response);
+                    this.HandleConferenceUpdatedEvent(response);
                     break;
             }
         }
@@ -655,7 +655,7 @@ namespace Flare.SessionService.Service.Commands
             this.CommandResponseHandler.HandleCommandRequestResponse(new FlareCreateConferenceResponse(conference, eventResponse.CreatedEvent, SparkResponseStatusType.ConferenceCreatedEventResponse));
         }
 
-        private void HanldeConferenceUpdatedEvent(FlareCreateConferenceResponse eventResponse)
+        private void HandleConferenceUpdatedEvent(FlareCreateConferenceResponse eventResponse)
         {
               this.CommandResponseHandler.HandleCommandRequestResponse(new FlareCreateConferenceResponse(conference, eventResponse.UpdatedEvent, SparkResponseStatusType.ConferenceUpdatedEventResponse));
         }
