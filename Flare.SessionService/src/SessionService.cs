@@ -2984,7 +2984,7 @@ namespace Flare.SessionService
                 case SparkResponseStatusType.AddParticipantSucceeded:
                     break;
                 case SparkResponseStatusType.AddParticipantFailedEvent:
-                    HanldeAddParticipantFailedEvent(response);
+                    HandleAddParticipantFailedEvent(response);
                     break;
                 case SparkResponseStatusType.ConferenceParticipantEnteredEvent:
                 case SparkResponseStatusType.ItemDroppedFromConferenceAndAdded:
@@ -3029,7 +3029,7 @@ namespace Flare.SessionService
             }
         }
 
-        private void HanldeAddParticipantFailedEvent(FlareAddParticipantResponse eventResponse)
+        private void HandleAddParticipantFailedEvent(FlareAddParticipantResponse eventResponse)
         {
             AacConference conference = eventResponse.ResponseContext as AacConference;
             if (conference != null)

@@ -617,7 +617,7 @@ namespace Flare.SessionService.Service.Commands
 		}
         
  		//Taken care of Classic AAC escalation failure
-		private void HanldeAddParticipantFailedEvent(FlareAddParticipantResponse eventResponse)
+		private void HandleAddParticipantFailedEvent(FlareAddParticipantResponse eventResponse)
 		{
 			if(isDestoryed == false)
 			{
@@ -835,7 +835,7 @@ namespace Flare.SessionService.Service.Commands
 					break;
 
 				case SparkResponseStatusType.ParticipantExitedEventReceivedAsFailed:
-					HanldeAddParticipantFailedEvent (requestResponse); 
+					HandleAddParticipantFailedEvent (requestResponse); 
 					break;
 
 				case SparkResponseStatusType.ParticipantEnteredEventReceivedAsSucess:
