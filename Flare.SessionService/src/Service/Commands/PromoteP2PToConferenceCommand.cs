@@ -51,7 +51,7 @@ namespace Flare.SessionService.Service.Commands
 		/// Set at the end of Destroy(); failure handlers check it so a duplicate failure does not
 		/// roll back or destroy twice.
 		/// </summary>
-		private bool isDestoryed;
+		private bool isDestroyed;
 		private bool hasSubCommandFailed;
 
 		// save this info to restore original hold state if escalation fails
@@ -345,7 +345,7 @@ namespace Flare.SessionService.Service.Commands
 			commandsQueue.Clear();
 			mementoStack.Clear();
 
-			isDestoryed = true;
+			isDestroyed = true;
 		}
 
 		internal override bool ExecuteNext()
@@ -585,7 +585,7 @@ namespace Flare.SessionService.Service.Commands
  		//Taken care of Classic AAC escalation failure
 		private void HandleMoveSesssionToConferenceFailedResponse(FlareMoveSessionToConferenceResponse response)
 		{
-			if(isDestoryed == false)
+			if(isDestroyed == false)
 			{
 				if (response.ResponseMsg.conferenceId == targetConference.ConferenceId)
 				{
@@ -619,7 +619,7 @@ namespace Flare.SessionService.Service.Commands
  		//Taken care of Classic AAC escalation failure
 		private void HandleAddParticipantFailedEvent(FlareAddParticipantResponse eventResponse)
 		{
-			if(isDestoryed == false)
+			if(isDestroyed == false)
 			{
 				if (eventResponse.ParticipantExitedEvent.conferenceId == targetConference.ConferenceId)
 				{
@@ -752,7 +752,7 @@ namespace Flare.SessionService.Service.Commands
 		{
 			// The call is left running; only the conference side is reverted through the merge
 			// reverter.
-			if(isDestoryed == false)
+			if(isDestroyed == false)
 			{
 				// report the conference dropped and remove the p2p from the conference
 				// BUT leave the P2P SESSION INTACT!!!!!
@@ -855,7 +855,7 @@ namespace Flare.SessionService.Service.Commands
 		private void HandleAddParticipantFailedResponse(FlareAddParticipantResponse requestResponse)
 		{
 			// Copies the server's failure reason to the invite reverter before Destroy runs it.
-			if(isDestoryed == false)
+			if(isDestroyed == false)
 			{
 				foreach (var reverter in reverterStack)
 				{
