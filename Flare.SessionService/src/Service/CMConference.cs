@@ -30,8 +30,8 @@ namespace Flare.SessionService.Service
 
         public override void Ignore()
         {
-            AbstractCommand IgnoreIncomingEvent = new IgnoreIncomingSessionCommand(Proxy, ConnectionId, 0, this);
-            IgnoreIncomingEvent.ExecuteNext();
+            AbstractCommand command = new IgnoreIncomingSessionCommand(Proxy, ConnectionId, 0, this);
+            command.ExecuteNext();
             UnregisterEventHandlers();
         }
 
