@@ -40,8 +40,8 @@ namespace Flare.SessionService.Service
             // Registers the handlers again before accepting, so the session-replacement hand-over
             // is tracked for the incoming case too.
             RegisterEventHandlers();
-            AbstractCommand AcceptOfConference = new AcceptIncomingSessionCommand(this, ConnectionId, TargetId, this);
-            AcceptOfConference.ExecuteNext();
+            AbstractCommand command = new AcceptIncomingSessionCommand(this, ConnectionId, TargetId, this);
+            command.ExecuteNext();
         }
 
         public override void End(bool dropAllParticipants)
