@@ -46,8 +46,8 @@ namespace Flare.SessionService.Service
 
         public override void End(bool dropAllParticipants)
         {
-            AbstractCommand EndUpgradeSessionCommand = new EndP2PSessionCommand(Proxy, this);
-            EndUpgradeSessionCommand.ExecuteNext();
+            AbstractCommand command = new EndP2PSessionCommand(Proxy, this);
+            command.ExecuteNext();
             UnregisterEventHandlers();
             // Raised after the end command is issued, so listeners see the property change without
             // waiting for a response.
