@@ -108,7 +108,7 @@ namespace Flare.SessionService.Service
         /// FlareSession's constructor
         /// </summary>
         /// <param name="type">FlareSession's type, this should always be a concrete type</param>
-        /// <param name="connectionId">FlareSession's coneectionId</param>
+        /// <param name="connectionId">FlareSession's connectionId</param>
         /// <param name="direction">FlareSession's sessionDirections (Incoming/Outgoing)</param>
         protected FlareSession(SessionType type, int connectionId, SessionDirection direction, int spotlightSessionId)
             : this(type, connectionId, new List<IParticipant>(), string.Empty, false, false, false, SessionState.Ready, SessionState.Ready, direction, false, spotlightSessionId)
