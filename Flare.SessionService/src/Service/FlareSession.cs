@@ -863,7 +863,7 @@ namespace Flare.SessionService.Service
         /// </summary>
         /// <param name="connectionId"></param>
         /// <returns></returns>
-        internal SessionTransferMediator GetTransferMediatorForTargerSession(int connectionId)
+        internal SessionTransferMediator GetTransferMediatorForTargetSession(int connectionId)
         {
             // Null when no transfer is in progress or the mediator's target has a different
             // connection id.
