@@ -39,9 +39,9 @@ namespace Flare.SessionService.Service.OperationalCapability
         private SubscriptionToken videoSettingsChangeHandlerToken;
         private SubscriptionToken linesAvailableChangeHandlerToken;
 
-        public AacConferenceCapabilityUpdater(object capabilityOwner, IOperationalCapabilityCollection capabilties, IFlareCapabilityManager flareCapabilityManager,
+        public AacConferenceCapabilityUpdater(object capabilityOwner, IOperationalCapabilityCollection capabilities, IFlareCapabilityManager flareCapabilityManager,
             IConfigurationService configService, IReflectionUtility reflectionUtility, IEventAggregator eventAggregator, ILogger logger) :
-            base(capabilityOwner, capabilties, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
+            base(capabilityOwner, capabilities, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
         {
             Init(typeof(AacConference));
 

@@ -21,9 +21,9 @@ namespace Flare.SessionService.Service.OperationalCapability
         private const string IsInLineInUseStateName = "IsInLineInUseState";
         private const string IsHeldPropertyName = "IsHeld";
 
-        public BridgedSessionCapabilityUpdater(object capabilityOwner, IOperationalCapabilityCollection capabilties, IFlareCapabilityManager flareCapabilityManager,
+        public BridgedSessionCapabilityUpdater(object capabilityOwner, IOperationalCapabilityCollection capabilities, IFlareCapabilityManager flareCapabilityManager,
             IConfigurationService configService, IReflectionUtility reflectionUtility, IEventAggregator eventAggregator, ILogger logger) :
-            base(capabilityOwner, capabilties, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
+            base(capabilityOwner, capabilities, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
         {
             Init(typeof (BridgedSession));
         }

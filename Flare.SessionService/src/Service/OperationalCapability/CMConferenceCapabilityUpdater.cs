@@ -40,9 +40,9 @@ namespace Flare.SessionService.Service.OperationalCapability
 
         public CMConferenceCapabilityUpdater(
             object capabilityOwner,
-            IOperationalCapabilityCollection capabilties,
+            IOperationalCapabilityCollection capabilities,
             IFlareCapabilityManager flareCapabilityManager, IConfigurationService configService, IReflectionUtility reflectionUtility, IEventAggregator eventAggregator, ILogger logger)
-            : base(capabilityOwner, capabilties, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
+            : base(capabilityOwner, capabilities, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
         {
             // The type checked is the concrete CMConference, while the owner is later cast to
             // ICMConference; an owner of any other type fails that cast.

@@ -31,10 +31,10 @@ namespace Flare.SessionService.Service.OperationalCapability
 
         #endregion private members
 
-        public IPOAdhocSessionCapabilityUpdater(object capabilityOwner, IOperationalCapabilityCollection capabilties, 
+        public IPOAdhocSessionCapabilityUpdater(object capabilityOwner, IOperationalCapabilityCollection capabilities, 
                                                 global::FlarePolicy.IFlareCapabilityManager flareCapabilityManager, IConfigurationService configService,
                                                 IReflectionUtility reflectionUtility, IEventAggregator eventAggregator, ILogger logger)
-            : base(capabilityOwner, capabilties, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
+            : base(capabilityOwner, capabilities, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
         {
             // Init checks the owner type and hooks PropertyChanged before the event subscriptions
             // below, so a missing property throws before any subscription is made.

@@ -50,9 +50,9 @@ namespace Flare.SessionService.Service.OperationalCapability
 
         public TwoPartySessionCapabilityUpdater(
             object capabilityOwner,
-            IOperationalCapabilityCollection capabilties,
+            IOperationalCapabilityCollection capabilities,
             IFlareCapabilityManager flareCapabilityManager, IConfigurationService configService, IReflectionUtility reflectionUtility, IEventAggregator eventAggregator, ILogger logger)
-            : base(capabilityOwner, capabilties, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
+            : base(capabilityOwner, capabilities, flareCapabilityManager, configService, reflectionUtility, eventAggregator, logger)
         {
             // Init runs before the event subscriptions, so the initial full update never overlaps
             // a settings or lines event.
