@@ -92,7 +92,7 @@ namespace Flare.SessionService.Service.OperationalCapability
             OnHoldSessionStateHandler(aac.IsHeld);
             WebConferenceUriChangedHandler(aac.WebConferenceUri);
             IsLocallyModeratedChangedHandler(aac.IsLocallyModerated);
-            IsWebConferenceActive(aac.IsWebConferenceActive);
+            IsWebConferenceActiveChangedHandler(aac.IsWebConferenceActive);
             CallStateChangedHandler(aac.CallState);
             ParticipantsChangedHandler(aac.Participants);
             AllowStartWebCollabChangeHandler(aac.AllowStartWebCollab);
@@ -133,7 +133,7 @@ namespace Flare.SessionService.Service.OperationalCapability
                     CapabilityOwnerPropertyChangeHandlers[propertyName] = IsLocallyModeratedChangedHandler;
                     break;
                 case IsWebConferenceActivePropertyName:
-                    CapabilityOwnerPropertyChangeHandlers[propertyName] = IsWebConferenceActive;
+                    CapabilityOwnerPropertyChangeHandlers[propertyName] = IsWebConferenceActiveChangedHandler;
                     break;
                 case CallStatePropertyName:
                     CapabilityOwnerPropertyChangeHandlers[propertyName] = CallStateChangedHandler;
@@ -192,7 +192,7 @@ namespace Flare.SessionService.Service.OperationalCapability
                 GetAllowCollabCapabilityValue(aac.WebConferenceUri, isLocallyModerated, aac.IsWebConferenceActive, aac.IsHeld));
         }
 
-        private void IsWebConferenceActive(object propertyValue)
+        private void IsWebConferenceActiveChangedHandler(object propertyValue)
         {
             bool isWebConferenceActive = (bool)propertyValue;
             IAacConference aac = (IAacConference)CapabilityOwner;
