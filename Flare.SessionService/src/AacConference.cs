@@ -407,7 +407,7 @@ namespace Flare.SessionService
             this.ParticipantsToAdd.Add(generatedParticipant);
 
             this.OnPropertyChanged(() => this.ParticipantsToAdd);
-            this.RaiseSssionChangeEvent(FlareSessionEventType.ParticipantToAddAdded, generatedParticipant);
+            this.RaiseSessionChangeEvent(FlareSessionEventType.ParticipantToAddAdded, generatedParticipant);
             return generatedParticipant;
         }
 
@@ -418,7 +418,7 @@ namespace Flare.SessionService
                 this.ParticipantsToAdd.Remove(participant);
                 participant.ParticipationState = ParticipationState.Removed;
                 this.OnPropertyChanged(() => this.ParticipantsToAdd);
-                this.RaiseSssionChangeEvent(FlareSessionEventType.ParticipantToAddRemoved, participant);
+                this.RaiseSessionChangeEvent(FlareSessionEventType.ParticipantToAddRemoved, participant);
             }
         }
 
@@ -975,7 +975,7 @@ namespace Flare.SessionService
                 ((Participant)addedParticipant).SessionProxy = this.Proxy;
                 this.ToBeMergedParticipants.Add(addedParticipant);
                 addedParticipant.ParticipationState = ParticipationState.ToBeMerged;
-                this.RaiseSssionChangeEvent(FlareSessionEventType.ParticipantToMergeAdded, addedParticipant);
+                this.RaiseSessionChangeEvent(FlareSessionEventType.ParticipantToMergeAdded, addedParticipant);
             }
 
             return addedParticipant;
@@ -992,7 +992,7 @@ namespace Flare.SessionService
             {
                 this.ToBeMergedParticipants.Remove(participant);
                 participant.ParticipationState = ParticipationState.Removed;
-                this.RaiseSssionChangeEvent(FlareSessionEventType.ParticipantToMergeRemoved, participant);
+                this.RaiseSessionChangeEvent(FlareSessionEventType.ParticipantToMergeRemoved, participant);
             }
         }
 
@@ -1533,7 +1533,7 @@ namespace Flare.SessionService
             this.ParticipantsToAdd.Add(newParticipant);
 
             this.OnPropertyChanged(() => this.ParticipantsToAdd);
-            this.RaiseSssionChangeEvent(FlareSessionEventType.ParticipantToAddAdded, newParticipant);
+            this.RaiseSessionChangeEvent(FlareSessionEventType.ParticipantToAddAdded, newParticipant);
             return newParticipant;
         }
 

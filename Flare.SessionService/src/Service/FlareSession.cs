@@ -297,7 +297,7 @@ namespace Flare.SessionService.Service
             foreach (IParticipant participantToBeDeleted in this.Participants)
             {
                 participantToBeDeleted.ParticipationState = ParticipationState.Ended;
-                this.RaiseSssionChangeEvent(FlareSessionEventType.ParticipantRemoved, participantToBeDeleted);
+                this.RaiseSessionChangeEvent(FlareSessionEventType.ParticipantRemoved, participantToBeDeleted);
             }
             Participants.Clear();
             OnPropertyChanged(() => Participants);            
@@ -1650,7 +1650,7 @@ namespace Flare.SessionService.Service
             }
         }
 
-        protected void RaiseSssionChangeEvent(FlareSessionEventType type, object value)
+        protected void RaiseSessionChangeEvent(FlareSessionEventType type, object value)
         {
             this.logger.Write(TraceEventType.Information, "EventType={0}, value={1}\nSession=>{2}\nProxy=>{3}", type, value, this, Proxy);
             // Same rule: logged only when there is no proxy, and the proxy must be a SessionProxy.
@@ -1680,7 +1680,7 @@ namespace Flare.SessionService.Service
             {
                 if (!oldParticipants.Contains(p))
                 {
-                    RaiseSssionChangeEvent(FlareSessionEventType.ParticipantAdded, p);
+                    RaiseSessionChangeEvent(FlareSessionEventType.ParticipantAdded, p);
                 }
             }
 
@@ -1688,7 +1688,7 @@ namespace Flare.SessionService.Service
             {
                 if (!Participants.Contains(p))
                 {
-                    RaiseSssionChangeEvent(FlareSessionEventType.ParticipantRemoved, p);
+                    RaiseSessionChangeEvent(FlareSessionEventType.ParticipantRemoved, p);
                 }
             }
         }
@@ -1856,7 +1856,7 @@ namespace Flare.SessionService.Service
                 Participants.Add(participant);
                 ((Participant)participant).SessionProxy = this.Proxy;
                 OnPropertyChanged(() => Participants);
-                RaiseSssionChangeEvent(FlareSessionEventType.ParticipantAdded, participant);
+                RaiseSessionChangeEvent(FlareSessionEventType.ParticipantAdded, participant);
             }
         }
 
@@ -1896,7 +1896,7 @@ namespace Flare.SessionService.Service
             participant.ParticipationState = ParticipationState.Ended;
 
             OnPropertyChanged(() => Participants);
-            RaiseSssionChangeEvent(FlareSessionEventType.ParticipantRemoved, participant);
+            RaiseSessionChangeEvent(FlareSessionEventType.ParticipantRemoved, participant);
         }
 
         /// <summary>
