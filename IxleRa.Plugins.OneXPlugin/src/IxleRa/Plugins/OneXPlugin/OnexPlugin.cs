@@ -156,7 +156,7 @@ namespace IxleRa.Plugins.OneXPlugin
                 this.procManager.ProcessCreated += new ProcessEventHandler(this.procManager_ProcessCreated);
                 this.procManager.ProcessDeleted += new ProcessEventHandler(this.procManager_ProcessDeleted);
                 this.procManager.ProcessModified += new ProcessEventHandler(this.procManager_ProcessModified);
-                this.procManager.Start(); ;
+                this.procManager.Start();
             }
 
             if (swList.Contains("onexagent"))
@@ -165,7 +165,7 @@ namespace IxleRa.Plugins.OneXPlugin
                 this.procManagerAgent.ProcessCreated += new ProcessEventHandler(this.procManager_ProcessCreated);
                 this.procManagerAgent.ProcessDeleted += new ProcessEventHandler(this.procManager_ProcessDeleted);
                 this.procManagerAgent.ProcessModified += new ProcessEventHandler(this.procManager_ProcessModified);
-                this.procManagerAgent.Start(); ;
+                this.procManagerAgent.Start();
             }
 
             // The client and its add-ins use the Lync handlers, which connect only when a client
