@@ -457,7 +457,7 @@ namespace IxleRa.Plugins.OneXPlugin
         {
             // The headset sends only a toggle, so the new state is derived from the local mirror.
             // The command then sent is mute or unmute to match that mirror.
-            this.Mute = this.Mute = !this.Mute;
+            this.Mute = !this.Mute;
 
             LogWriter.Info("OnexPlugin Session_MuteToggled(): Mute = " + this.Mute);
 
