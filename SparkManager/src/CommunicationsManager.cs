@@ -190,13 +190,13 @@ namespace SparkManager
             try
             {
                 // Get the object out from the parameter.
-                CSocketPacket theSockId = (CSocketPacket)asyn.AsyncState ;
+                CSocketPacket socketPacket = (CSocketPacket)asyn.AsyncState ;
 
                 int iRx  = 0 ;
                 // Complete the BeginReceive() asynchronous call by EndReceive() method
                 // which will return the number of characters written to the stream 
                 // by the remote client
-                iRx = theSockId.thisSocket.EndReceive (asyn);
+                iRx = socketPacket.thisSocket.EndReceive (asyn);
             
                 // If no bytes returned, then it should be assumed the connection has closed
                 if (iRx <= 0)
@@ -210,18 +210,18 @@ namespace SparkManager
                 // The packet's decoder keeps bytes of a character split across reads, so the
                 // room needed is asked of it before decoding.
                 // Extract the characters as a buffer
-                System.Text.Decoder d = theSockId.decoder;
-                char[] chars = new char[d.GetCharCount(theSockId.dataBuffer, 0, iRx)];
-                int charLen = d.GetChars(theSockId.dataBuffer, 0, iRx, chars, 0);
+                System.Text.Decoder d = socketPacket.decoder;
+                char[] chars = new char[d.GetCharCount(socketPacket.dataBuffer, 0, iRx)];
+                int charLen = d.GetChars(socketPacket.dataBuffer, 0, iRx, chars, 0);
 
                 // This is the string we recieved from our server
-                theSockId.xmlData += new System.String(chars, 0, charLen);
+                socketPacket.xmlData += new System.String(chars, 0, charLen);
 
                 // This is the code to correct a "valid" end of message and raise the event
-                if (theSockId.xmlData[theSockId.xmlData.Length-1] == '\0')
+                if (socketPacket.xmlData[socketPacket.xmlData.Length-1] == '\0')
                 {
                     // Multiple messages may be part of this rx buffer
-                    foreach (String rawMsg in theSockId.xmlData.Split('\0'))
+                    foreach (String rawMsg in socketPacket.xmlData.Split('\0'))
                     {
                         // Make sure the string does not have any whitespace
                         String msg = rawMsg.Trim();
@@ -242,7 +242,7 @@ namespace SparkManager
                     }
                     // All complete messages have been sent off, so the accumulator is cleared
                     // before the next receive.
-                    theSockId.xmlData = "";
+                    socketPacket.xmlData = "";
 
                     // wait for more data
                     WaitForData();
@@ -250,11 +250,11 @@ namespace SparkManager
                 else 
                 {
                     // Continue to listen for all of the data until the message end character is received
-                    theSockId.thisSocket.BeginReceive( theSockId.dataBuffer,
-                        0, theSockId.dataBuffer.Length,
+                    socketPacket.thisSocket.BeginReceive( socketPacket.dataBuffer,
+                        0, socketPacket.dataBuffer.Length,
                         SocketFlags.None,
                         pfnCallBack,
-                        theSockId);
+                        socketPacket);
                 }
             }
             catch (ObjectDisposedException ode)
