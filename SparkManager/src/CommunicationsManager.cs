@@ -192,11 +192,10 @@ namespace SparkManager
                 // Get the object out from the parameter.
                 CSocketPacket socketPacket = (CSocketPacket)asyn.AsyncState ;
 
-                int iRx  = 0 ;
                 // Complete the BeginReceive() asynchronous call by EndReceive() method
                 // which will return the number of characters written to the stream 
                 // by the remote client
-                iRx = socketPacket.thisSocket.EndReceive (asyn);
+                int iRx = socketPacket.thisSocket.EndReceive (asyn);
             
                 // If no bytes returned, then it should be assumed the connection has closed
                 if (iRx <= 0)
