@@ -533,7 +533,7 @@ public class SessionInformation : XMLObject {
 		{
 		// Null entries are skipped when writing. An array of 3 with one null entry reads back as 2
 		// entries, which no longer compares equal to the original.
-		if (property ==  (Property) null){
+		if (property == null){
 		continue;
 		}
 		xmlWriter.WriteStartElement(null, "property", null);
@@ -542,7 +542,7 @@ public class SessionInformation : XMLObject {
 		}
 		xmlWriter.WriteEndElement(); // propertyList
 		}
-		if (bridgeInformation !=  (BridgedSessionInformation) null)
+		if (bridgeInformation != null)
 		{
 		xmlWriter.WriteStartElement(null, "bridgeInformation", null);
 		bridgeInformation.SerializeProperties(xmlWriter);
@@ -992,7 +992,7 @@ public class SearchResultEntry : XMLObject {
 		{
 		foreach (SearchResultAttribute searchresultattribute in attribute)
 		{
-		if (searchresultattribute ==  (SearchResultAttribute) null){
+		if (searchresultattribute == null){
 		continue;
 		}
 		xmlWriter.WriteStartElement(null, "attribute", null);
@@ -1183,7 +1183,7 @@ public class SearchResultEntries : XMLObject {
 		{
 		foreach (SearchResultEntry searchresultentry in data)
 		{
-		if (searchresultentry ==  (SearchResultEntry) null){
+		if (searchresultentry == null){
 		continue;
 		}
 		xmlWriter.WriteStartElement(null, "data", null);
