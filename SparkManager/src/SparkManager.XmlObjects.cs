@@ -300,7 +300,7 @@ public class BridgedSessionInformation : XMLObject {
 		
 		public override void DeserializeProperties(string sXML)
 		{
-		Boolean tempControlVarsubElementSpecified = false;
+		Boolean elementSpecified = false;
 		
 		lineAppearanceId = GetElementAsInt(sXML, "lineAppearanceId");
 		lineAppearanceOwner = GetElement(sXML, "lineAppearanceOwner");
@@ -311,8 +311,8 @@ public class BridgedSessionInformation : XMLObject {
 		remoteUserName = GetElement(sXML, "remoteUserName");
 		// The Specified flag comes from the ref argument rather than from the value. A record
 		// written without the element therefore reads back with the flag false, as it was written.
-		remoteUserContactId = GetElementAsInt(sXML, "remoteUserContactId", ref tempControlVarsubElementSpecified);
-		remoteUserContactIdSpecified = tempControlVarsubElementSpecified;
+		remoteUserContactId = GetElementAsInt(sXML, "remoteUserContactId", ref elementSpecified);
+		remoteUserContactIdSpecified = elementSpecified;
 		}
 }
 
@@ -557,7 +557,7 @@ public class SessionInformation : XMLObject {
 		Int32 subElementsListIndex;
 		String subElement = "" ;
 		ArrayList subElementsList = new ArrayList() ;
-		Boolean tempControlVarsubElementSpecified = false;
+		Boolean elementSpecified = false;
 		
 		connectionId = GetElementAsInt(sXML, "connectionId");
 		mediaType = MediaType.GetTypeFromName(GetElement(sXML, "mediaType"));
@@ -565,8 +565,8 @@ public class SessionInformation : XMLObject {
 		string sessionOnlyXML = WithoutNestedElement(sXML, "bridgeInformation");
 		remoteUserExtension = GetElement(sessionOnlyXML, "remoteUserExtension");
 		remoteUserName = GetElement(sXML, "remoteUserName");
-		remoteUserContactId = GetElementAsInt(sXML, "remoteUserContactId", ref tempControlVarsubElementSpecified);
-		remoteUserContactIdSpecified = tempControlVarsubElementSpecified;
+		remoteUserContactId = GetElementAsInt(sXML, "remoteUserContactId", ref elementSpecified);
+		remoteUserContactIdSpecified = elementSpecified;
 		subElementsListIndex = 0 ;
 		subElementsList.Clear();
 		
@@ -743,13 +743,13 @@ public class IMFilterByUserName : XMLObject {
 		
 		public override void DeserializeProperties(string sXML)
 		{
-		Boolean tempControlVarsubElementSpecified = false;
+		Boolean elementSpecified = false;
 		
 		userName = GetElement(sXML, "userName");
 		// The Specified flag records whether the limit element was present, so a missing limit and
 		// a limit of 0 stay distinct.
-		mostRecentMessagesLimit = GetElementAsInt(sXML, "mostRecentMessagesLimit", ref tempControlVarsubElementSpecified);
-		mostRecentMessagesLimitSpecified = tempControlVarsubElementSpecified;
+		mostRecentMessagesLimit = GetElementAsInt(sXML, "mostRecentMessagesLimit", ref elementSpecified);
+		mostRecentMessagesLimitSpecified = elementSpecified;
 		}
 }
 
@@ -2048,23 +2048,23 @@ public class ASTFeatureButton : XMLObject {
 		Int32 subElementsListIndex;
 		String subElement = "" ;
 		ArrayList subElementsList = new ArrayList() ;
-		Boolean tempControlVarsubElementSpecified = false;
+		Boolean elementSpecified = false;
 		
 		type = ASTFeatureButtonType.GetTypeFromName(GetElement(sXML, "type"));
 		FNUType = GetElement(sXML, "FNUType");
 		// One flag variable is shared by four optional fields. Each Specified field is copied
 		// right after its own call, before the next call overwrites the flag.
-		lineID = GetElementAsInt(sXML, "lineID", ref tempControlVarsubElementSpecified);
-		lineIDSpecified = tempControlVarsubElementSpecified;
-		location = GetElementAsInt(sXML, "location", ref tempControlVarsubElementSpecified);
-		locationSpecified = tempControlVarsubElementSpecified;
+		lineID = GetElementAsInt(sXML, "lineID", ref elementSpecified);
+		lineIDSpecified = elementSpecified;
+		location = GetElementAsInt(sXML, "location", ref elementSpecified);
+		locationSpecified = elementSpecified;
 		address = GetElement(sXML, "address");
 		label = GetElement(sXML, "label");
 		defLabel = GetElement(sXML, "defLabel");
-		pickupByGoingOffHook = GetElementAsBool(sXML, "pickupByGoingOffHook", ref tempControlVarsubElementSpecified);
-		pickupByGoingOffHookSpecified = tempControlVarsubElementSpecified;
-		silentIfActive = GetElementAsBool(sXML, "silentIfActive", ref tempControlVarsubElementSpecified);
-		silentIfActiveSpecified = tempControlVarsubElementSpecified;
+		pickupByGoingOffHook = GetElementAsBool(sXML, "pickupByGoingOffHook", ref elementSpecified);
+		pickupByGoingOffHookSpecified = elementSpecified;
+		silentIfActive = GetElementAsBool(sXML, "silentIfActive", ref elementSpecified);
+		silentIfActiveSpecified = elementSpecified;
 		subElementsListIndex = 0 ;
 		subElementsList.Clear();
 		
