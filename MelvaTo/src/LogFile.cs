@@ -639,32 +639,20 @@ namespace Galdevia.UCA.Logger
 
             private bool StartOverwritePreviousFile()
             {
-                bool bSuccess = false;
-
-                bSuccess = Open(CurrentFileName, false); 
-
-                return bSuccess;
+                return Open(CurrentFileName, false);
             }
 
             private bool StartBackupOldStartNewFile()
             {
-                bool bSuccess = false;
-
                 // This will rename an existing file to .bak without deleting it.
                 Backup();
 
-                bSuccess = Open(CurrentFileName, false); 
-
-                return bSuccess;
+                return Open(CurrentFileName, false);
             }
 
             private bool StartAppendToFile()
             {
-                bool bSuccess = false;
-
-                bSuccess = Open(CurrentFileName, true); 
-
-                return bSuccess;
+                return Open(CurrentFileName, true);
             }
 
             // Create an object to write the file
