@@ -56,8 +56,8 @@ namespace Flare.SparkService.Service
                 do
                 {
                     statusChangedSnapshot = handler;
-                    EventHandler<SparkStatusEventArgs> o = (EventHandler<SparkStatusEventArgs>)Delegate.Combine(statusChangedSnapshot, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref statusChanged, o, statusChangedSnapshot);
+                    EventHandler<SparkStatusEventArgs> newHandler = (EventHandler<SparkStatusEventArgs>)Delegate.Combine(statusChangedSnapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref statusChanged, newHandler, statusChangedSnapshot);
                 }
                 while (handler != statusChangedSnapshot);
             }
@@ -68,8 +68,8 @@ namespace Flare.SparkService.Service
                 do
                 {
                     statusChangedSnapshot = handler;
-                    EventHandler<SparkStatusEventArgs> o = (EventHandler<SparkStatusEventArgs>)Delegate.Remove(statusChangedSnapshot, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref statusChanged, o, statusChangedSnapshot);
+                    EventHandler<SparkStatusEventArgs> newHandler = (EventHandler<SparkStatusEventArgs>)Delegate.Remove(statusChangedSnapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref statusChanged, newHandler, statusChangedSnapshot);
                 }
                 while (handler != statusChangedSnapshot);
             }
