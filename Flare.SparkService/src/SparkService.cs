@@ -420,7 +420,7 @@ namespace Flare.SparkService.Service
         private bool IsOneXRunning()
         {
             bool isRunning = false;
-            bool isRunning2 = false;
+            bool isEngineRunning = false;
 
             ProcessController pc = new ProcessController(this.logger);
 
@@ -431,10 +431,10 @@ namespace Flare.SparkService.Service
             // The second process is checked only when the first one is not found.
             if (!isRunning)
             {
-                isRunning2 = pc.IsProcessRunning(oneXProcessNameEngine);
+                isEngineRunning = pc.IsProcessRunning(oneXProcessNameEngine);
             }
 
-            if (isRunning || isRunning2)
+            if (isRunning || isEngineRunning)
             {
                 return true;
             }
