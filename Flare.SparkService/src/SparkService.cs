@@ -459,11 +459,11 @@ namespace Flare.SparkService.Service
                 else if (msg is StartupStatusEvent)
                 {
                     // Check to see if spark has fully loaded
-                    StartupStatusEvent rsp = (StartupStatusEvent)msg;
+                    StartupStatusEvent startupEvent = (StartupStatusEvent)msg;
 
                     // Only the exact, case-sensitive status "started" counts as startup complete.
                     // Any other status is ignored.
-                    if (rsp.status == sparkStartedStatus)
+                    if (startupEvent.status == sparkStartedStatus)
                     {
                         // The spark engine has been completely started
                         logger.Write(TraceEventType.Information, "SPARK_SERVICE: " + "Received event indicating spark startup has completed ");
@@ -476,13 +476,13 @@ namespace Flare.SparkService.Service
                 }
                 else if (msg is SignalingServiceStatusEvent)
                 {
-                    SignalingServiceStatusEvent rsp = (SignalingServiceStatusEvent)msg;
+                    SignalingServiceStatusEvent signalingEvent = (SignalingServiceStatusEvent)msg;
 
-                    logger.Write(TraceEventType.Information, "SPARK_SERVICE: SIGNALLING SERVICE STATUS = " + rsp.status);
+                    logger.Write(TraceEventType.Information, "SPARK_SERVICE: SIGNALLING SERVICE STATUS = " + signalingEvent.status);
 
                     // Either we're not waiting on signalling to come up ... or we are ... but signalling is down ... otherwise we are waiting for signalling to come up
                     // So exit by design in that case
-                    if (Signaling && rsp.status != ServiceAvailabilityStatus.TYPE.AVAILABLE)
+                    if (Signaling && signalingEvent.status != ServiceAvailabilityStatus.TYPE.AVAILABLE)
                     {
                         // return since we're not processing status events since boot which is how we determine signalling online ... we established connection on a prior occasion
                     }
@@ -491,7 +491,7 @@ namespace Flare.SparkService.Service
                         // Do not make the call any earlier than this point. Unreliable behavior if this call is made early.
                         if (!Signaling)
                         {
-                            Signaling = rsp.status == ServiceAvailabilityStatus.TYPE.AVAILABLE;
+                            Signaling = signalingEvent.status == ServiceAvailabilityStatus.TYPE.AVAILABLE;
                         }
                     }
                 }
