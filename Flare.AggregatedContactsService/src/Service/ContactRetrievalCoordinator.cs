@@ -292,25 +292,25 @@ namespace Flare.AggregatedContactsService.Service
             BaseMessage msg = args.msg;
             if (msg is ContactListUpdatedEvent)
             {
-                var requestedEvent = (ContactListUpdatedEvent)msg;
+                var listUpdatedEvent = (ContactListUpdatedEvent)msg;
                 // Only the first non-empty added list, arriving before the engine contacts are
                 // complete, fixes the expected count; later lists never overwrite it until
                 // ResetEngineContacts clears it.
                 if ((!receivedAllEngineContacts) && (!expectedEngineContactsCount.HasValue))
                 {
-                    if ((requestedEvent.addedContacts != null) && (requestedEvent.addedContacts.Length > 0))
+                    if ((listUpdatedEvent.addedContacts != null) && (listUpdatedEvent.addedContacts.Length > 0))
                     {
                         // Once the server has said how many contacts are coming, the load timeout
                         // no longer applies; completion then depends on the count matching in
                         // AddEngineContacts.
                         contactsTimer.Stop();
-                        expectedEngineContactsCount = requestedEvent.addedContacts.Length;
+                        expectedEngineContactsCount = listUpdatedEvent.addedContacts.Length;
                         Log("INIT_CONTACTS: Pending retrieval of '{0}' engine contacts", expectedEngineContactsCount);
                     }
                 }
-                if ((requestedEvent.deletedContacts != null) && (requestedEvent.deletedContacts.Length > 0))
+                if ((listUpdatedEvent.deletedContacts != null) && (listUpdatedEvent.deletedContacts.Length > 0))
                 {
-                    DeleteEngineContacts(requestedEvent.deletedContacts);
+                    DeleteEngineContacts(listUpdatedEvent.deletedContacts);
                 }
             }
             else if (msg is ContactManagementEvent)
@@ -330,14 +330,14 @@ namespace Flare.AggregatedContactsService.Service
             }
             else if (msg is ContactsAddedEvent)
             {
-                var requestedEvent = (ContactsAddedEvent)msg;
-                var addedEngineContacts = requestedEvent.contacts;
+                var addedEvent = (ContactsAddedEvent)msg;
+                var addedEngineContacts = addedEvent.contacts;
                 AddEngineContacts(addedEngineContacts);
             }
             else if (msg is ContactsUpdatedEvent)
             {
-                var requestedEvent = (ContactsUpdatedEvent)msg;
-                var updatedEngineContacts = requestedEvent.contacts;
+                var updatedEvent = (ContactsUpdatedEvent)msg;
+                var updatedEngineContacts = updatedEvent.contacts;
                 UpdateEngineContacts(updatedEngineContacts);
             }
             else if (msg is GetContactListResponse)
@@ -347,8 +347,8 @@ namespace Flare.AggregatedContactsService.Service
                 if (!receivedAllEngineContacts)
                 {
                     contactsTimer.Stop();
-                    var requestedEvent = (GetContactListResponse)msg;
-                    var addedEngineContacts = requestedEvent.list;
+                    var listResponse = (GetContactListResponse)msg;
+                    var addedEngineContacts = listResponse.list;
                     // The response length becomes the target count, so AddEngineContacts can
                     // finish initialization in the same call once the cache holds that many.
                     expectedEngineContactsCount = (addedEngineContacts != null) ? addedEngineContacts.Length : 0;
