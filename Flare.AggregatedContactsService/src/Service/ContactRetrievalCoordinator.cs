@@ -651,7 +651,7 @@ namespace Flare.AggregatedContactsService.Service
             {
                 // Contacts added after initialization ask listeners to reload only when at least
                 // one contact was actually new.
-                NotifyEngineContactsAdded(addedContacts, (addedContacts.Count>0)?true:false);
+                NotifyEngineContactsAdded(addedContacts, addedContacts.Count > 0);
             }
         }
 
