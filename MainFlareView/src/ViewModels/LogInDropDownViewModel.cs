@@ -634,11 +634,11 @@ namespace MainFlareView.ViewModels
         ///       combined presence state being a different value than this new state.
         /// </summary>
         /// <param name="state"></param>
-        public void sendPresenceStateUpdate(UserPresenceState state, bool isCalcuated)
+        public void sendPresenceStateUpdate(UserPresenceState state, bool isCalculated)
         {
             if (presenceViewModel != null)
             {
-                presenceViewModel.UpdatePresenceState(state, isCalcuated);
+                presenceViewModel.UpdatePresenceState(state, isCalculated);
             }
 
         }
