@@ -634,7 +634,7 @@ namespace MainFlareView.ViewModels
         ///       combined presence state being a different value than this new state.
         /// </summary>
         /// <param name="state"></param>
-        public void sendPresenceStateUpdate(UserPresenceState state, bool isCalculated)
+        public void SendPresenceStateUpdate(UserPresenceState state, bool isCalculated)
         {
             if (presenceViewModel != null)
             {
@@ -714,7 +714,7 @@ namespace MainFlareView.ViewModels
                     // them apart, and on the way back IsCalculated is checked first to restore
                     // Automatic.
                     UserPresenceState iState = PresenceMenuStateToUserPresenceState(selectedMenuItem.PresenceState);
-                    sendPresenceStateUpdate(iState,IsAutoCalculated(selectedMenuItem.PresenceState));
+                    SendPresenceStateUpdate(iState,IsAutoCalculated(selectedMenuItem.PresenceState));
                 }
             }
         }
