@@ -753,9 +753,9 @@ namespace DalteRix.Shell.Views
             {
                 // These reads force the user settings sections to load. The values are never used;
                 // only a ConfigurationErrorsException from loading matters.
-                string str1 = global::Flare.SettingsView.Properties.Settings.Default.LocalizationDisplayCultureName;
-                double wheight = DalteRix.Shell.Properties.Settings.Default.PreferredWindowHeight;
-                string str2 = global::Flare.VideoView.Properties.Settings.Default.SelfViewPosition;
+                string cultureName = global::Flare.SettingsView.Properties.Settings.Default.LocalizationDisplayCultureName;
+                double windowHeight = DalteRix.Shell.Properties.Settings.Default.PreferredWindowHeight;
+                string selfViewPosition = global::Flare.VideoView.Properties.Settings.Default.SelfViewPosition;
             }
             catch (ConfigurationErrorsException ex)
             {
