@@ -366,7 +366,7 @@ namespace CommonViews.ViewModel
             if (receivedStats != null)
             {
                 AudioMediaMetrics audioMetrics = receivedStats.audioMediaMetrics;
-                VideoMediaMetrics[] videoMedricCollection = receivedStats.videoMediaMetrics;
+                VideoMediaMetrics[] videoMetricCollection = receivedStats.videoMediaMetrics;
 
                 if (this.currentDisplaySession != null)
                 {
@@ -392,10 +392,10 @@ namespace CommonViews.ViewModel
                     this.SetAudioMetrics(audioMetrics);
                 }
 
-                if (videoMedricCollection != null)
+                if (videoMetricCollection != null)
                 {
                     this.ResetVideoStatistics();
-                    this.SetVideoMetrics(this.currentDisplaySession, videoMedricCollection);
+                    this.SetVideoMetrics(this.currentDisplaySession, videoMetricCollection);
                     isVideoStatisticsEmpty = false;
                 }
                 else
