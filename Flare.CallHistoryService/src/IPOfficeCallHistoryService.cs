@@ -60,8 +60,8 @@ namespace Flare.CallHistoryService
         /// <summary>
         /// Ctor
         /// </summary>
-        public IPOfficeCallHistoryService(IAdapterService adapterService, ILoginService loginSerivce, ILogger logger, IAggregatedContactsService contactService, IConfigurationService configService, IEventAggregator eventAggregator)
-            : base(loginSerivce, logger, contactService, configService, eventAggregator)
+        public IPOfficeCallHistoryService(IAdapterService adapterService, ILoginService loginService, ILogger logger, IAggregatedContactsService contactService, IConfigurationService configService, IEventAggregator eventAggregator)
+            : base(loginService, logger, contactService, configService, eventAggregator)
         {
             this.adapterService = adapterService;
             // Adapter events are detached here as well, so the service starts with neither source
