@@ -462,29 +462,29 @@ namespace Flare.CallHistoryService
     {
       add
       {
-        EventHandler<HistoryAddedEventArgs> Original;
-        EventHandler<HistoryAddedEventArgs> Latest;
+        EventHandler<HistoryAddedEventArgs> original;
+        EventHandler<HistoryAddedEventArgs> latest;
         // The handler chain is swapped with compare-and-exchange and retried until no other thread
         // changed it in between, so concurrent subscribers are never lost.
         do
         {
-          Original = this.historyAdded;
-          EventHandler<HistoryAddedEventArgs> Modified = System.Delegate.Combine(Original, value) as EventHandler<HistoryAddedEventArgs>;
+          original = this.historyAdded;
+          EventHandler<HistoryAddedEventArgs> modified = System.Delegate.Combine(original, value) as EventHandler<HistoryAddedEventArgs>;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyAdded, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyAdded, modified, original);
+        } while (latest != original);
       }
       remove
       {
-        EventHandler<HistoryAddedEventArgs> Original;
-        EventHandler<HistoryAddedEventArgs> Latest;
+        EventHandler<HistoryAddedEventArgs> original;
+        EventHandler<HistoryAddedEventArgs> latest;
         do
         {
-          Original = this.historyAdded;
-          EventHandler<HistoryAddedEventArgs> Modified = System.Delegate.Remove(Original, value) as EventHandler<HistoryAddedEventArgs>;
+          original = this.historyAdded;
+          EventHandler<HistoryAddedEventArgs> modified = System.Delegate.Remove(original, value) as EventHandler<HistoryAddedEventArgs>;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyAdded, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyAdded, modified, original);
+        } while (latest != original);
       }
     }
 
@@ -493,27 +493,27 @@ namespace Flare.CallHistoryService
     {
       add
       {
-        EventHandler Original;
-        EventHandler Latest;
+        EventHandler original;
+        EventHandler latest;
         do
         {
-          Original = this.historyCleared;
-          EventHandler Modified = System.Delegate.Combine(Original, value) as EventHandler;
+          original = this.historyCleared;
+          EventHandler modified = System.Delegate.Combine(original, value) as EventHandler;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyCleared, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyCleared, modified, original);
+        } while (latest != original);
       }
       remove
       {
-        EventHandler Original;
-        EventHandler Latest;
+        EventHandler original;
+        EventHandler latest;
         do
         {
-          Original = this.historyCleared;
-          EventHandler Modified = System.Delegate.Remove(Original, value) as EventHandler;
+          original = this.historyCleared;
+          EventHandler modified = System.Delegate.Remove(original, value) as EventHandler;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyCleared, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyCleared, modified, original);
+        } while (latest != original);
       }
     }
 
@@ -522,27 +522,27 @@ namespace Flare.CallHistoryService
     {
       add
       {
-        EventHandler Original;
-        EventHandler Latest;
+        EventHandler original;
+        EventHandler latest;
         do
         {
-          Original = this.historyReady;
-          EventHandler Modified = System.Delegate.Combine(Original, value) as EventHandler;
+          original = this.historyReady;
+          EventHandler modified = System.Delegate.Combine(original, value) as EventHandler;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyReady, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyReady, modified, original);
+        } while (latest != original);
       }
       remove
       {
-        EventHandler Original;
-        EventHandler Latest;
+        EventHandler original;
+        EventHandler latest;
         do
         {
-          Original = this.historyReady;
-          EventHandler Modified = System.Delegate.Remove(Original, value) as EventHandler;
+          original = this.historyReady;
+          EventHandler modified = System.Delegate.Remove(original, value) as EventHandler;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyReady, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyReady, modified, original);
+        } while (latest != original);
       }
     }
 
@@ -551,27 +551,27 @@ namespace Flare.CallHistoryService
     {
       add
       {
-        EventHandler<ServerStatusUpdatedEventArgs> Original;
-        EventHandler<ServerStatusUpdatedEventArgs> Latest;
+        EventHandler<ServerStatusUpdatedEventArgs> original;
+        EventHandler<ServerStatusUpdatedEventArgs> latest;
         do
         {
-          Original = this.callHistoryServerStatusUpdated;
-          EventHandler<ServerStatusUpdatedEventArgs> Modified = System.Delegate.Combine(Original, value) as EventHandler<ServerStatusUpdatedEventArgs>;
+          original = this.callHistoryServerStatusUpdated;
+          EventHandler<ServerStatusUpdatedEventArgs> modified = System.Delegate.Combine(original, value) as EventHandler<ServerStatusUpdatedEventArgs>;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.callHistoryServerStatusUpdated, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.callHistoryServerStatusUpdated, modified, original);
+        } while (latest != original);
       }
       remove
       {
-        EventHandler<ServerStatusUpdatedEventArgs> Original;
-        EventHandler<ServerStatusUpdatedEventArgs> Latest;
+        EventHandler<ServerStatusUpdatedEventArgs> original;
+        EventHandler<ServerStatusUpdatedEventArgs> latest;
         do
         {
-          Original = this.callHistoryServerStatusUpdated;
-          EventHandler<ServerStatusUpdatedEventArgs> Modified = System.Delegate.Remove(Original, value) as EventHandler<ServerStatusUpdatedEventArgs>;
+          original = this.callHistoryServerStatusUpdated;
+          EventHandler<ServerStatusUpdatedEventArgs> modified = System.Delegate.Remove(original, value) as EventHandler<ServerStatusUpdatedEventArgs>;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.callHistoryServerStatusUpdated, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.callHistoryServerStatusUpdated, modified, original);
+        } while (latest != original);
       }
     }
 
@@ -580,27 +580,27 @@ namespace Flare.CallHistoryService
     {
       add
       {
-        EventHandler<HistoryDeletedEventArgs> Original;
-        EventHandler<HistoryDeletedEventArgs> Latest;
+        EventHandler<HistoryDeletedEventArgs> original;
+        EventHandler<HistoryDeletedEventArgs> latest;
         do
         {
-          Original = this.historyDeleted;
-          EventHandler<HistoryDeletedEventArgs> Modified = System.Delegate.Combine(Original, value) as EventHandler<HistoryDeletedEventArgs>;
+          original = this.historyDeleted;
+          EventHandler<HistoryDeletedEventArgs> modified = System.Delegate.Combine(original, value) as EventHandler<HistoryDeletedEventArgs>;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyDeleted, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyDeleted, modified, original);
+        } while (latest != original);
       }
       remove
       {
-        EventHandler<HistoryDeletedEventArgs> Original;
-        EventHandler<HistoryDeletedEventArgs> Latest;
+        EventHandler<HistoryDeletedEventArgs> original;
+        EventHandler<HistoryDeletedEventArgs> latest;
         do
         {
-          Original = this.historyDeleted;
-          EventHandler<HistoryDeletedEventArgs> Modified = System.Delegate.Remove(Original, value) as EventHandler<HistoryDeletedEventArgs>;
+          original = this.historyDeleted;
+          EventHandler<HistoryDeletedEventArgs> modified = System.Delegate.Remove(original, value) as EventHandler<HistoryDeletedEventArgs>;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyDeleted, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyDeleted, modified, original);
+        } while (latest != original);
       }
     }
 
@@ -609,27 +609,27 @@ namespace Flare.CallHistoryService
     {
       add
       {
-        EventHandler<HistoryEntriesDeletedEventArgs> Original;
-        EventHandler<HistoryEntriesDeletedEventArgs> Latest;
+        EventHandler<HistoryEntriesDeletedEventArgs> original;
+        EventHandler<HistoryEntriesDeletedEventArgs> latest;
         do
         {
-          Original = this.historyEntriesDeleted;
-          EventHandler<HistoryEntriesDeletedEventArgs> Modified = System.Delegate.Combine(Original, value) as EventHandler<HistoryEntriesDeletedEventArgs>;
+          original = this.historyEntriesDeleted;
+          EventHandler<HistoryEntriesDeletedEventArgs> modified = System.Delegate.Combine(original, value) as EventHandler<HistoryEntriesDeletedEventArgs>;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyEntriesDeleted, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyEntriesDeleted, modified, original);
+        } while (latest != original);
       }
       remove
       {
-        EventHandler<HistoryEntriesDeletedEventArgs> Original;
-        EventHandler<HistoryEntriesDeletedEventArgs> Latest;
+        EventHandler<HistoryEntriesDeletedEventArgs> original;
+        EventHandler<HistoryEntriesDeletedEventArgs> latest;
         do
         {
-          Original = this.historyEntriesDeleted;
-          EventHandler<HistoryEntriesDeletedEventArgs> Modified = System.Delegate.Remove(Original, value) as EventHandler<HistoryEntriesDeletedEventArgs>;
+          original = this.historyEntriesDeleted;
+          EventHandler<HistoryEntriesDeletedEventArgs> modified = System.Delegate.Remove(original, value) as EventHandler<HistoryEntriesDeletedEventArgs>;
 
-          Latest = System.Threading.Interlocked.CompareExchange(ref this.historyEntriesDeleted, Modified, Original);
-        } while (Latest != Original);
+          latest = System.Threading.Interlocked.CompareExchange(ref this.historyEntriesDeleted, modified, original);
+        } while (latest != original);
       }
     }
 
