@@ -89,7 +89,7 @@ namespace MainFlareView
         Flare.Views.VideoView.MediaWindowManager mediaWindowManager;
         VideoSettingsViewModel videoSettingsViewModel;
 
-        private readonly IInstantMessageWindowManager instantMesssageWindowManager;
+        private readonly IInstantMessageWindowManager instantMessageWindowManager;
         private VersionChecker versionChecker;
         private NetworkMonitor networkMonitor = null;
         private bool isShutdownPendingLogoff = false;
@@ -117,7 +117,7 @@ namespace MainFlareView
             IPresenceService presenceService,
             ICallHistoryService callHistory,
             IInstantMessageService instantMessageService,
-            IInstantMessageWindowManager instantMesssageWindowManager,
+            IInstantMessageWindowManager instantMessageWindowManager,
             IUnityContainer container,
             IEventAggregator eventAggregator,
             IVolumeControl volumeControl,
@@ -161,7 +161,7 @@ namespace MainFlareView
             // on null.
             VolumeControl.Content = volumeControl as VolumeControl;
             VoiceMailControl.Content = voiceMailControl as VoiceMailControl;
-            this.instantMesssageWindowManager = instantMesssageWindowManager;
+            this.instantMessageWindowManager = instantMessageWindowManager;
 
             // Start the ball rolling.
 
