@@ -284,12 +284,12 @@ namespace SparkManager
                 
                 // append a the message end character to the end of the buffer
                 if (message[message.Length-1] != (byte) '\0' ) {
-                    byte[] messageWithSeperator = new byte[message.Length+1];
-                    Array.Copy(message, messageWithSeperator, message.Length);
-                    messageWithSeperator[message.Length] = (byte) '\0';
+                    byte[] messageWithSeparator = new byte[message.Length+1];
+                    Array.Copy(message, messageWithSeparator, message.Length);
+                    messageWithSeparator[message.Length] = (byte) '\0';
                     // Send on a blocking socket returns once the data is queued, so this blocks
                     // the calling thread.
-                    m_Client.Send(messageWithSeperator);
+                    m_Client.Send(messageWithSeparator);
                 } else {
                     m_Client.Send(message);
                 }
