@@ -59,7 +59,7 @@ namespace SparkManager
 		/// </summary>
 		public override void DeserializeProperties(string sXML)
 		{
-			this.clientId = (int)GetElementAsInt( sXML, "clientId" );
+			this.clientId = GetElementAsInt( sXML, "clientId" );
 			this.accessLevel = (string)GetElement( sXML, "accessLevel" );
 		}
 	}
