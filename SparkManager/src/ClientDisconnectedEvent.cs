@@ -55,7 +55,7 @@ namespace SparkManager
 		/// </summary>
 		public override void DeserializeProperties(string sXML)
 		{
-			this.disconnectedClientId = (int)GetElementAsInt( sXML, "disconnectedClientId" );
+			this.disconnectedClientId = GetElementAsInt( sXML, "disconnectedClientId" );
 		}
 	}
 }
