@@ -70,7 +70,7 @@ namespace SparkManager
 				avayAdminmenuFile.DeserializeProperties( element );
 			}
 			// index is read independently of whether the file element was present.
-			this.index = (UInt32)GetElementAsUInt( sXML, "index" );
+			this.index = GetElementAsUInt( sXML, "index" );
 		}
 	}
 }
