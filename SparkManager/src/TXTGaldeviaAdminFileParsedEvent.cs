@@ -60,8 +60,7 @@ namespace SparkManager
 		/// </summary>
 		public override void DeserializeProperties(string sXML)
 		{
-			string element = "";
-			element = GetElement( sXML, "avayAdminmenuFile" );
+			string element = GetElement( sXML, "avayAdminmenuFile" );
 			// Only built when the element is found, so a missing file leaves the field null on a
 			// new instance.
 			if( element != "" )
