@@ -422,8 +422,7 @@ namespace SparkManager
 		
 		public override void DeserializeProperties(string sXML)
 		{
-			string element = "";
-			element = GetElement(sXML, "oneTouchButton");
+			string element = GetElement(sXML, "oneTouchButton");
 			// The button's fields are read only from the content of the "oneTouchButton" element.
 			if (element != "")
 			{
@@ -488,8 +487,7 @@ namespace SparkManager
 		
 		public override void DeserializeProperties(string sXML)
 		{
-			string element = "";
-			element = GetElement(sXML, "oneTouchButton");
+			string element = GetElement(sXML, "oneTouchButton");
 			// No element means no button is created, so the field stays null on a fresh object.
 			if (element != "")
 			{
@@ -609,8 +607,7 @@ namespace SparkManager
 		
 		public override void DeserializeProperties(string sXML)
 		{
-			string element = "";
-			element = GetElement(sXML, "oneTouchButton");
+			string element = GetElement(sXML, "oneTouchButton");
 			if (element != "")
 			{
 				oneTouchButton = new OneTouchButton();
