@@ -744,9 +744,7 @@ namespace CommonViews.ViewModel
         /// </summary>
         private string LocalizeAudioQualityValue(SparkManager.AudioQuality.TYPE quality)
         {
-            string result = string.Empty;
-            result = Resources.ResourceManager.GetString(string.Format("AudioStatistic_Quality_{0}", AudioQuality.GetNameFromType(quality)), CultureInfo.CurrentUICulture);
-            return result;
+            return Resources.ResourceManager.GetString(string.Format("AudioStatistic_Quality_{0}", AudioQuality.GetNameFromType(quality)), CultureInfo.CurrentUICulture);
         }
     }
 }
