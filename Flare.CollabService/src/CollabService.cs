@@ -57,10 +57,10 @@ namespace Flare.Services.CollabService.Service
             this.collabSessions = new Dictionary<IFlareSession, CollabSession>();
             this.flareCapabilityManager = flareCapabilityManager;
 
-            InitializeEventHanlders();
+            InitializeEventHandlers();
         }
 
-        private void InitializeEventHanlders()
+        private void InitializeEventHandlers()
         {
             sessionService.SessionStateChanged += HandleSessionServiceStateChange;
             sessionService.SessionObjectChanged += HandleSessionServiceSessionObjectChange;
