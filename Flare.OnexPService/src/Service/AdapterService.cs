@@ -64,7 +64,7 @@ namespace Flare.OnexPService.Service
         private string loggedinUserXMPPId;
 
         public event EventHandler ContactLoading;
-        public event EventHandler SettingsRecieved;
+        public event EventHandler SettingsReceived;
         public event EventHandler RetryIPODirectoryUpdate;
         public event EventHandler ServiceChanged;
         public event EventHandler UpdateContactPresence;

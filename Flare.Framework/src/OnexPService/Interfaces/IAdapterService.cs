@@ -48,7 +48,7 @@ namespace Flare.OnexPService.Interfaces
         IInstantMessageService InstantMessageService { get; }
 
         event EventHandler ContactLoading;
-        event EventHandler SettingsRecieved;
+        event EventHandler SettingsReceived;
         event EventHandler RetryIPODirectoryUpdate;
         event EventHandler ServiceChanged;
         event EventHandler UpdateContactPresence;
