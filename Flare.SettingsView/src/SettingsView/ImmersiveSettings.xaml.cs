@@ -411,7 +411,7 @@ namespace SettingsView
             this.RemoveErrorMessage();
             this.immersiveSettingsRequestedEvent.Publish(false);
             this.windowViewModel.RestorePreviousEntry();
-            this.windowViewModel.ReStoreAgentModePreviousEntry();
+            this.windowViewModel.RestoreAgentModePreviousEntry();
         }
 
         /// <summary>

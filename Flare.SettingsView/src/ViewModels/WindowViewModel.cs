@@ -142,7 +142,7 @@ namespace Flare.SettingsView.ViewModels
             this.SelectedMinimizeOption = (WindowMinimizeOption)System.Enum.Parse(typeof(WindowMinimizeOption), Settings.Default.WindowBehaviorOnX);
         }
 
-        public void ReStoreAgentModePreviousEntry()
+        public void RestoreAgentModePreviousEntry()
         {
             // When logged out, nothing is restored.
             if (this.loginService.IsLoggedIn)
