@@ -198,14 +198,14 @@ namespace Flare.SettingsView
 
         private void RestoreEntries(string key, Value v, bool restoring)
         {
-            bool _temp;
+            bool outlookContactsEnabled;
             switch (key)
             {
                 case "MicrosoftOutlookContacts":
-                    // TryParse ignores case. On a null or unparsable string _temp stays false, so
+                    // TryParse ignores case. On a null or unparsable string outlookContactsEnabled stays false, so
                     // the box ends up unchecked.
-                    Boolean.TryParse(v.stringValue, out _temp);
-                    CheckBoxEnableOutlookContacts.IsChecked = _temp;
+                    Boolean.TryParse(v.stringValue, out outlookContactsEnabled);
+                    CheckBoxEnableOutlookContacts.IsChecked = outlookContactsEnabled;
                     break;
 
                 case "ContactsDisplayNameOrder":
