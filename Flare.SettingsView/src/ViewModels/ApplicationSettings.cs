@@ -69,9 +69,7 @@ namespace Flare.SettingsView.ViewModels
         {
             string cultureName = this.GetSupportedCultureName();
             // A neutral or specific name such as "fr" or "fr-FR" both yield "fr".
-            string twoLetterISOLanguageName = CultureInfo.CreateSpecificCulture(cultureName).TwoLetterISOLanguageName; //the Id of the language culture.
-            
-            return twoLetterISOLanguageName;
+            return CultureInfo.CreateSpecificCulture(cultureName).TwoLetterISOLanguageName; //the Id of the language culture.
         }
 
         /// <summary>
