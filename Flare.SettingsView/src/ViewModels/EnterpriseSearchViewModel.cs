@@ -346,8 +346,7 @@ namespace Flare.SettingsView.ViewModels
                 if (value.boolValueSpecified)
                 {
                     // bool.ToString gives "True" or "False", which bool.Parse reads back.
-                    var boolStr = value.boolValue.ToString();
-                    savedSearchDirectoryParams[name] = boolStr;
+                    savedSearchDirectoryParams[name] = value.boolValue.ToString();
 
                     // This reloads every property from the saved state. Whenever such a value
                     // arrives, unsaved edits to the server fields and to both flags are replaced.
