@@ -263,7 +263,7 @@ namespace Flare.Views.VideoView
         private void OnVideoStateChangeFailed(object sender, VideoStateChangeFailedEventArgs e)
         {
             // Failures for a session with no window are dropped without logging.
-            var mediaContainerWindow = this.FindWindowForSession(e.FlareSession) as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowForSession(e.FlareSession);
 
             if (mediaContainerWindow != null)
             {
@@ -438,7 +438,7 @@ namespace Flare.Views.VideoView
             // the lookup.
             this.AttachSessionToWindow(e.Session);
 
-            var mediaContainerWindow = this.FindWindowForSession(e.Session) as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowForSession(e.Session);
 
             if (mediaContainerWindow != null)
             {
@@ -460,7 +460,7 @@ namespace Flare.Views.VideoView
         private void OnLocalPauseChanged(object sender, MuteVideoEventArgs args)
         {
             // Get the view model by its connectionId
-            var mediaContainerWindow = this.FindWindowForSessionFromConnectionId(args.ConnectionId) as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowForSessionFromConnectionId(args.ConnectionId);
 
             if (mediaContainerWindow != null)
             {
@@ -479,7 +479,7 @@ namespace Flare.Views.VideoView
         /// <param name="args">VideoPauseEventArgs of the event.</param>
         private void OnRemotePauseChanged(object sender, MuteVideoEventArgs args)
         {
-            var mediaContainerWindow = this.FindWindowForSessionFromConnectionId(args.ConnectionId) as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowForSessionFromConnectionId(args.ConnectionId);
 
             if (mediaContainerWindow != null)
             {
@@ -502,7 +502,7 @@ namespace Flare.Views.VideoView
             // A call status event can also bring in a new session, so it is attached first.
             this.AttachSessionToWindow(e.FlareSession);
 
-            var mediaContainerWindow = this.FindWindowForSession(e.FlareSession) as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowForSession(e.FlareSession);
 
             if (mediaContainerWindow != null)
             {
@@ -567,13 +567,13 @@ namespace Flare.Views.VideoView
         {
             //If the session transitions from a p2p session to a a conf session, session and the FlareSession is different since p2p session no longer exist.
             //We will look at the mediaContainerWindows to see if we have any awaiting response and handle it accordingly.
-            MediaContainerWindow mediaContainerWindow = this.FindWindowForSession(e.Session) as MediaContainerWindow;
+            MediaContainerWindow mediaContainerWindow = this.FindWindowForSession(e.Session);
 
             if (mediaContainerWindow == null)
             {
                 // After a P2P call becomes a conference, the failing session no longer matches any
                 // window. The first window waiting on a video response is used instead.
-                mediaContainerWindow = this.FindWindowAwaitingVideoResponse() as MediaContainerWindow;
+                mediaContainerWindow = this.FindWindowAwaitingVideoResponse();
             }
 
             if (mediaContainerWindow != null)
@@ -593,7 +593,7 @@ namespace Flare.Views.VideoView
         /// <param name="e">IVideoService event params.</param>
         private void OnVideoParticipantChanged(object sender, VideoParticpantIdEventArgs e)
         {
-            var mediaContainerWindow = this.FindWindowForSession(e.Session) as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowForSession(e.Session);
 
             if (mediaContainerWindow != null)
             {
@@ -619,7 +619,7 @@ namespace Flare.Views.VideoView
         /// <param name="args">VideoPauseEventArgs of the event.</param>
         private void OnRemoteVideoResolutionChanged(object sender, VideoResolutionEventArgs args)
         {
-            var mediaContainerWindow = this.FindWindowWithActiveVideo() as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowWithActiveVideo();
 
             if (mediaContainerWindow != null)
             {
@@ -655,7 +655,7 @@ namespace Flare.Views.VideoView
         /// <param name="e">Holds the session that requests the escalation.</param>
         private void OnVideoEscalationRequested(object sender, DataEventArgs<IFlareSession> e)
         {
-            var mediaContainerWindow = this.FindWindowForSession(e.Value) as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowForSession(e.Value);
 
             if (mediaContainerWindow != null)
             {
@@ -680,7 +680,7 @@ namespace Flare.Views.VideoView
             //handle either a change to the avaialble state or the active state
             if (e.ModifiedProperties.Contains(CollabSessionProperties.IsCollabAvailable) || e.ModifiedProperties.Contains(CollabSessionProperties.IsCollabActive))
             {
-                var mediaContainerWindow = this.FindWindowForSession(e.CollabSession.Session) as MediaContainerWindow;
+                var mediaContainerWindow = this.FindWindowForSession(e.CollabSession.Session);
 
                 if (mediaContainerWindow == null)
                 {
@@ -735,7 +735,7 @@ namespace Flare.Views.VideoView
         private void OnConferenceChanged(object sender, Flare.SessionService.CustomEventArgs.ConferenceEventArgs e)
         {
             //If we don't find a container for the given session make sure we don't have an another session taking place on the scaffolding
-            var mediaWindow = this.FindWindowForSession(e.Session) as MediaContainerWindow;
+            var mediaWindow = this.FindWindowForSession(e.Session);
             if (mediaWindow != null)
             {
                 mediaWindow.ViewModel.OnConferenceChanged(sender, e);
@@ -747,7 +747,7 @@ namespace Flare.Views.VideoView
                 // A P2P session waiting to launch collaboration after escalation may have no
                 // window yet. It is attached here so that the conference update has a target.
                 this.AttachSessionToWindow(e.Session);
-                mediaWindow = this.FindWindowForSession(e.Session) as MediaContainerWindow;
+                mediaWindow = this.FindWindowForSession(e.Session);
                 if (mediaWindow != null)
                 {
                     mediaWindow.ViewModel.OnConferenceChanged(sender, e);
@@ -769,7 +769,7 @@ namespace Flare.Views.VideoView
         /// <param name="e">The event argument.</param>
         private void OnConferenceParticipantChanged(object sender, ConferenceParticipantEventArgs e)
         {
-            MediaContainerWindow mediaWindow = this.FindWindowForSession(e.Session) as MediaContainerWindow;
+            MediaContainerWindow mediaWindow = this.FindWindowForSession(e.Session);
             if (mediaWindow != null)
             {
                 mediaWindow.ViewModel.OnConferenceParticipantChanged(sender, e);
@@ -787,7 +787,7 @@ namespace Flare.Views.VideoView
         /// <param name="e">The event argument.</param>
         private void ConferenceParticipantsListChangedHandler(object sender, ConferenceParticipantsListEventArgs e)
         {
-            var mediaWindow = this.FindWindowForSession(e.Session) as MediaContainerWindow;
+            var mediaWindow = this.FindWindowForSession(e.Session);
             if (mediaWindow != null)
             {
                 mediaWindow.ViewModel.ConferenceParticipantsListChangedHandler(sender, e);
@@ -838,7 +838,7 @@ namespace Flare.Views.VideoView
         /// <param name="session">Session with collab button clicked.</param>
         private void HandleCollabToggleActionEvent(IFlareSession session)
         {
-            MediaContainerWindow mediaWindow = this.FindWindowForSession(session) as MediaContainerWindow;
+            MediaContainerWindow mediaWindow = this.FindWindowForSession(session);
 
             if (mediaWindow == null)
             {
@@ -1061,7 +1061,7 @@ namespace Flare.Views.VideoView
 
             // This finds nothing when the old session had no window, or when the new ConnectionId
             // is -1 and the replace was refused.
-            var mediaContainerWindow = this.FindWindowForSession(e.NewFlareSession) as MediaContainerWindow;
+            var mediaContainerWindow = this.FindWindowForSession(e.NewFlareSession);
             if (mediaContainerWindow != null)
             {
                 mediaContainerWindow.ViewModel.OnSessionObjectChanged(e);
@@ -1140,7 +1140,7 @@ namespace Flare.Views.VideoView
 
             // For a terminated session this lookup normally finds nothing, because ReplaceSession
             // has just cleared it, and the warning is logged.
-            var mediaWindow = this.FindWindowForSession(e.Session) as MediaContainerWindow;
+            var mediaWindow = this.FindWindowForSession(e.Session);
             if (mediaWindow != null)
             {
                 mediaWindow.ViewModel.OnSessionStateChanged(sender, e);
