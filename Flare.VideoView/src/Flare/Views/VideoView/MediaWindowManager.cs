@@ -214,14 +214,14 @@ namespace Flare.Views.VideoView
 
             configService.RemoteVideoStreams = setupModel;
 
-            foreach (MediaContainerWindow mediaWindows in this.mediaContainerWindows)
+            foreach (MediaContainerWindow mediaWindow in this.mediaContainerWindows)
             {
                 //set the media window to free if there are no sessions associated with it
-                if (mediaWindows.ViewModel.ConcreteSession == null)
+                if (mediaWindow.ViewModel.ConcreteSession == null)
                 {
                     // Only free windows are updated, so a call in progress never changes layout
                     // partway through.
-                    mediaWindows.ViewModel.VideoConferenceStreamCount = numStreams;
+                    mediaWindow.ViewModel.VideoConferenceStreamCount = numStreams;
                 }
             }
         }
@@ -909,27 +909,27 @@ namespace Flare.Views.VideoView
 
             // This takes the same first free window as FindFirstUnassignedWindow, because both
             // scan the array in order.
-            foreach (MediaContainerWindow mediaWindows in this.mediaContainerWindows)
+            foreach (MediaContainerWindow mediaWindow in this.mediaContainerWindows)
             {
                 //set the media window to free if there are no sessions associated with it
-                if (mediaWindows.ViewModel.ConcreteSession == null)
+                if (mediaWindow.ViewModel.ConcreteSession == null)
                 {
                     // The first free window is this one, so its video surfaces are bound into the
                     // engine before it takes the session.
                     this.eventAggregator.GetEvent<RegisterVideoControlsEvent>().Publish(null);
                     // the order is important: set the session before calling RefreshAvailableWindowList()
                     logger.Write(TraceEventType.Information, "Attached the new session to a new converged window");
-                    mediaWindows.ViewModel.ConcreteSession = session;
+                    mediaWindow.ViewModel.ConcreteSession = session;
                     if (session != null)
                     {
-                        mediaWindows.ViewModel.SessionProxy = session.Proxy;
+                        mediaWindow.ViewModel.SessionProxy = session.Proxy;
                     }
 
                     // This refresh calls SetNumberOfRemoteVideoStreams, which saves the settings
                     // every time a session is attached.
                     this.RefreshAvailableWindowList();
 
-                    mediaWindows.ApplyInitialUITreatment(true); //moveToTopLocation = true
+                    mediaWindow.ApplyInitialUITreatment(true); //moveToTopLocation = true
                     break;
                 }
             }
