@@ -523,7 +523,7 @@ namespace Flare.ConfigurationService.Service
             // throws.
             SettingAdded(this, e);
 
-            NotifyAuraPolicyDedendentValueChanges(settingName, settingValue);
+            NotifyAuraPolicyDependentValueChanges(settingName, settingValue);
         }
 
         /// <summary>
@@ -538,7 +538,7 @@ namespace Flare.ConfigurationService.Service
 
             // A removal is passed on as an empty string, so the policy handler sees a cleared URI
             // rather than null.
-            NotifyAuraPolicyDedendentValueChanges(settingName, new Value() { stringValue = string.Empty });
+            NotifyAuraPolicyDependentValueChanges(settingName, new Value() { stringValue = string.Empty });
         }
 
         /// <summary>
@@ -568,7 +568,7 @@ namespace Flare.ConfigurationService.Service
             e.SettingValue = settingValue;
             SettingUpdated(this, e);
 
-            NotifyAuraPolicyDedendentValueChanges(settingName, settingValue);
+            NotifyAuraPolicyDependentValueChanges(settingName, settingValue);
         }
 
         /// <summary>
@@ -1172,11 +1172,11 @@ namespace Flare.ConfigurationService.Service
         }
 
         /// <summary>
-        /// Notify Aura policy dedendent value changes that needs to notify AuraPolicy
+        /// Notify Aura policy dependent value changes that needs to notify AuraPolicy
         /// </summary>
         /// <param name="settingName">Name of the setting.</param>
         /// <param name="settingValue">The setting value.</param>
-        private void NotifyAuraPolicyDedendentValueChanges(string settingName, Value settingValue)
+        private void NotifyAuraPolicyDependentValueChanges(string settingName, Value settingValue)
         {
             // Only ConferenceFactoryURI is forwarded to the policy handler. A removal sends an
             // empty string, not null, so the throw below is reached only when an added or updated
