@@ -1214,9 +1214,9 @@ namespace Flare.ConfigurationService.Service
         /// <param name="data">The data.</param>
         internal void RaiseSettingsChangeEvent(Flare.Framework.Enums.SettingsEventType eventType, string key, Object data)
         {
-            SettingsChangeInfo settingAddedInfo = new SettingsChangeInfo(eventType, key, data);
+            SettingsChangeInfo settingsChangeInfo = new SettingsChangeInfo(eventType, key, data);
 
-            this.eventAggregator.GetEvent<SettingsChangeEvent>().Publish(settingAddedInfo);
+            this.eventAggregator.GetEvent<SettingsChangeEvent>().Publish(settingsChangeInfo);
         }
 
         #region ICommandResponseHandler Members
