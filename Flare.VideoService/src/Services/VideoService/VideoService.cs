@@ -1537,7 +1537,7 @@ namespace Flare.Services.VideoService
                     changeSessionVideoRequest.videoInformation = new VideoInformation[numberOfStream];
                 }
 
-                int inevitableIndex = 0;
+                int videoInformationIndex = 0;
                 if (session is IAacConference)
                 {
                     VideoInformation localInformation = new VideoInformation();
@@ -1563,8 +1563,8 @@ namespace Flare.Services.VideoService
                     }
                     
                     localInformation.windowId = -1;
-                    changeSessionVideoRequest.videoInformation[inevitableIndex] = localInformation;
-                    inevitableIndex++;
+                    changeSessionVideoRequest.videoInformation[videoInformationIndex] = localInformation;
+                    videoInformationIndex++;
                 }
 
                 // RemoteFrameList must hold at least numberOfStream entries, or this throws.
@@ -1573,32 +1573,32 @@ namespace Flare.Services.VideoService
                 {
                     // Remote information needs to be set properly.
                     VideoRemoteStreamModel videoRemoteStreamModel = remoteVideoWindowData.RemoteFrameList[index];
-                    changeSessionVideoRequest.videoInformation[inevitableIndex] = new VideoInformation();
-                    changeSessionVideoRequest.videoInformation[inevitableIndex].sessionId = -1;
-                    changeSessionVideoRequest.videoInformation[inevitableIndex].windowId = videoRemoteStreamModel.WindowId;
-                    changeSessionVideoRequest.videoInformation[inevitableIndex].vasRank = videoRemoteStreamModel.VasRank;
-                    changeSessionVideoRequest.videoInformation[inevitableIndex].groupId = videoRemoteStreamModel.GroupId;
+                    changeSessionVideoRequest.videoInformation[videoInformationIndex] = new VideoInformation();
+                    changeSessionVideoRequest.videoInformation[videoInformationIndex].sessionId = -1;
+                    changeSessionVideoRequest.videoInformation[videoInformationIndex].windowId = videoRemoteStreamModel.WindowId;
+                    changeSessionVideoRequest.videoInformation[videoInformationIndex].vasRank = videoRemoteStreamModel.VasRank;
+                    changeSessionVideoRequest.videoInformation[videoInformationIndex].groupId = videoRemoteStreamModel.GroupId;
                     if (session is IAacConference)
                     {
-                        changeSessionVideoRequest.videoInformation[inevitableIndex].direction =
+                        changeSessionVideoRequest.videoInformation[videoInformationIndex].direction =
                             MediaDirection.TYPE.DirectionIn;
                     }
 
-                    changeSessionVideoRequest.videoInformation[inevitableIndex].size = new VideoSize();
+                    changeSessionVideoRequest.videoInformation[videoInformationIndex].size = new VideoSize();
 
                     //Resolution type
                     if (numberOfStream == 1)
                     {
-                        changeSessionVideoRequest.videoInformation[inevitableIndex].size.width = 1280;
-                        changeSessionVideoRequest.videoInformation[inevitableIndex].size.height = 720;
+                        changeSessionVideoRequest.videoInformation[videoInformationIndex].size.width = 1280;
+                        changeSessionVideoRequest.videoInformation[videoInformationIndex].size.height = 720;
                     }
                     else
                     {
-                        changeSessionVideoRequest.videoInformation[inevitableIndex].size.width = 640;
-                        changeSessionVideoRequest.videoInformation[inevitableIndex].size.height = 360;
+                        changeSessionVideoRequest.videoInformation[videoInformationIndex].size.width = 640;
+                        changeSessionVideoRequest.videoInformation[videoInformationIndex].size.height = 360;
                     }
 
-                    inevitableIndex++;
+                    videoInformationIndex++;
                     index++;
                 }
             }
