@@ -144,7 +144,7 @@ namespace Flare.VideoService.Interfaces
         /// Write-only; set it to true while doing something that may briefly fail camera
         /// acquisition.
         /// </summary>
-        bool IsAcquistionErrorSupressed { set; }
+        bool IsAcquisitionErrorSuppressed { set; }
 
         /// <summary>
         /// Given a session, this method returns if the session is conference

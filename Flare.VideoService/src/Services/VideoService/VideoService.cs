@@ -204,7 +204,7 @@ namespace Flare.Services.VideoService
         /// <summary>
         /// Sets a value indicating whether acquisition error should be supressed
         /// </summary>
-        public bool IsAcquistionErrorSupressed 
+        public bool IsAcquisitionErrorSuppressed 
         {
             private get
             {
@@ -500,7 +500,7 @@ namespace Flare.Services.VideoService
 
             // Clearing the flag lets a camera error during this escalation reach the interface
             // again. OnCameraSelectionError sets it after one report.
-            this.IsAcquistionErrorSupressed = false;
+            this.IsAcquisitionErrorSuppressed = false;
             VideoSettingStreamCount numberOfRemoteVideoStreams = remoteVideoWindowData.NumberOfRemoteVideoStreams;
             numberOfStreams = numberOfRemoteVideoStreams.GetStreamCount();
 
@@ -560,7 +560,7 @@ namespace Flare.Services.VideoService
                 return;
             }
 
-            this.IsAcquistionErrorSupressed = false;
+            this.IsAcquisitionErrorSuppressed = false;
 
             // This is a direct cast, so a session that is not an IAacConference throws
             // InvalidCastException here.
@@ -1258,7 +1258,7 @@ namespace Flare.Services.VideoService
         /// <param name="e">Event parameters.</param>
         private void sessionService_SessionAdded(object sender, SessionAddedEventArgs e)
         {
-            this.IsAcquistionErrorSupressed = false;
+            this.IsAcquisitionErrorSuppressed = false;
         }
 
         /// <summary>
@@ -1413,9 +1413,9 @@ namespace Flare.Services.VideoService
         {
             // At most one camera error is raised until something clears the flag. New sessions,
             // escalation and stream changes clear it, and so does an outside caller.
-            if (this.configService.IsVideoEnabled && !this.IsAcquistionErrorSupressed)
+            if (this.configService.IsVideoEnabled && !this.IsAcquisitionErrorSuppressed)
             {
-                this.IsAcquistionErrorSupressed = true;
+                this.IsAcquisitionErrorSuppressed = true;
                 this.CameraSelectionError(this, new CameraAcquisitionErrorArgs(cameraName, err));
             }
         }

@@ -98,7 +98,7 @@ namespace Flare.VideoService.Interfaces
         public event EventHandler ActiveCameraUnplugged = delegate { };
         #endregion
 
-        public bool IsAcquistionErrorSupressed { private get; set; }
+        public bool IsAcquisitionErrorSuppressed { private get; set; }
         public bool IsVideoInitialized { get { return videoInitialized; } }
 
         private string m_SelectedCameraName;
@@ -306,7 +306,7 @@ namespace Flare.VideoService.Interfaces
         {
             // An escalation is a new attempt to use the camera, so a later acquisition error
             // should be reported again.
-            IsAcquistionErrorSupressed = false;
+            IsAcquisitionErrorSuppressed = false;
             RequestChangeVideoSession(connectionId, 1);
         }
 
@@ -574,7 +574,7 @@ namespace Flare.VideoService.Interfaces
 
         void sessionService_SessionAdded(object sender, SessionAddedEventArgs e)
         {
-            IsAcquistionErrorSupressed = false;
+            IsAcquisitionErrorSuppressed = false;
         }
 
         void sessionService_SessionStateChanged(object sender, SessionStatusEventArgs e)
@@ -740,11 +740,11 @@ namespace Flare.VideoService.Interfaces
             // Only the first error is reported until the suppression flag is cleared. SessionAdded
             // and RequestEscalateVideo clear it. Nothing is raised while video is disabled in
             // configuration, and the flag then stays as it was.
-            if (configService.IsVideoEnabled && !IsAcquistionErrorSupressed)
+            if (configService.IsVideoEnabled && !IsAcquisitionErrorSuppressed)
             {
                 // Set the flag before raising the event, so a handler that causes another error
                 // does not report it a second time.
-                IsAcquistionErrorSupressed = true;
+                IsAcquisitionErrorSuppressed = true;
                 CameraSelectionError(this, new CameraAcquisitionErrorArgs(cameraName, err));
             }
         }
