@@ -1388,10 +1388,9 @@ namespace Flare.Services.VideoService
         private void DoVideoCameraInfoResponse(GetVideoCameraInfoResponse message)
         {
             this.loggerService.Write(TraceEventType.Information, "Video camera info response");
-            GetVideoCameraInfoResponse msg = message;
 
             this.AvailableCameras.Clear();
-            foreach (string camera in msg.cameraList)
+            foreach (string camera in message.cameraList)
             {
                 // "auto" and "none" are engine pseudo entries, not devices, and are never offered
                 // in the list.
