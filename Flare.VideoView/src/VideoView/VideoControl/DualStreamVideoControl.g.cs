@@ -120,12 +120,12 @@ namespace VideoView.VideoControl {
             ViewModel.ApplyPIPLocation();  //When the OSD changes we need to recalc the PIP location
         }
 
-        private void CalcVideoControlSize(int frameWith, int frameHeight)
+        private void CalcVideoControlSize(int frameWidth, int frameHeight)
         {
             //for frame sizes of four and below set the size to zero (just hide the video).
-            if ((frameWith < 0) || (frameHeight < 0)) //we should never have any negative value but lets double check anyway.
+            if ((frameWidth < 0) || (frameHeight < 0)) //we should never have any negative value but lets double check anyway.
             {
-                frameWith = 0;
+                frameWidth = 0;
                 frameHeight = 0;
             }
 
@@ -133,7 +133,7 @@ namespace VideoView.VideoControl {
             double height = this.ActualHeight;
 
             //sometimes the values are so small that we need to throw away the values
-            if ((frameWith <= 4) || (frameHeight <= 4))
+            if ((frameWidth <= 4) || (frameHeight <= 4))
             {
                 width = 0;
                 height = 0;
@@ -142,9 +142,9 @@ namespace VideoView.VideoControl {
             {
                 //all we have to do is calculate the new size of the window here
                 frameHeight = 270;
-                frameWith = 520;
+                frameWidth = 520;
 
-                VideoGeometry.CalcInscribed(frameWith, frameHeight, ViewModel.AspectRatio, ref width, ref height);
+                VideoGeometry.CalcInscribed(frameWidth, frameHeight, ViewModel.AspectRatio, ref width, ref height);
             }
 
             this.Width = (int)width;
