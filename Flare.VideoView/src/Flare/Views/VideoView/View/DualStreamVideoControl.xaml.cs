@@ -95,9 +95,9 @@ namespace Flare.Views.VideoView.View
 
         }
 
-        private void CalcVideoControlSize(int frameWith, int frameHeight)
+        private void CalcVideoControlSize(int frameWidth, int frameHeight)
         {
-            int xWidth = frameWith;
+            int xWidth = frameWidth;
             int xHeight = frameHeight;
 
             xWidth = (xWidth < 0 ? 0 : xWidth);
