@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
+using Flare.Views.VideoView.Constants;
 using Flare.Views.VideoView.ViewModel;
 using GMEVideoControlNamespace;
 
@@ -108,8 +109,8 @@ namespace Flare.Views.VideoView.View
             // bounds are fixed at 520x270, so only AspectRatio shapes the result.
             if (xWidth > 4 && xHeight > 4)
             {
-                xHeight = 270;
-                xWidth = 520;
+                xHeight = VideoConstants.MaximumVideoControlHeight;
+                xWidth = VideoConstants.MaximumVideoControlWidth;
 
                 inscribedSize = VideoGeometry.CalcInscribed(xWidth, xHeight, this.ViewModel.AspectRatio);
             }
