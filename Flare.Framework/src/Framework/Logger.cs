@@ -31,7 +31,7 @@ namespace Flare.Framework
         public void Write(TraceEventType eventType, string message)
         {
            // The message is written as is; braces in it need no escaping.
-           Write(eventType, 1, message, null);
+           Write(eventType, LoggingConstants.DEFAULT_EVENT_ID, message, null);
         }
 
         public void Write(TraceEventType eventType, string format, params object[] args)
@@ -40,26 +40,26 @@ namespace Flare.Framework
             // with one argument.
             string message = string.Format(format, args);
 
-            Write(eventType, 1, message, null);
+            Write(eventType, LoggingConstants.DEFAULT_EVENT_ID, message, null);
         }
 
         public void Write(string format, params object[] args)
         {
             string message = string.Format(format, args);
 
-            Write(TraceEventType.Information, 1, message, null);
+            Write(TraceEventType.Information, LoggingConstants.DEFAULT_EVENT_ID, message, null);
         }
 
         public void Write(TraceEventType eventType, Exception e, string message)
         {
-            Write(eventType, 1, message, e);
+            Write(eventType, LoggingConstants.DEFAULT_EVENT_ID, message, e);
         }
 
         public void Write(TraceEventType eventType, Exception e, string format, params object[] args)
         {
             string message = string.Format(format, args);
 
-            Write(eventType, 1, message, e);
+            Write(eventType, LoggingConstants.DEFAULT_EVENT_ID, message, e);
         }
 
 		/// <summary>
