@@ -36,11 +36,11 @@ namespace Flare.Framework.Base
         /// </summary>
         public static void OnIsActiveChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            ActiveAwareView activeAwareO = o as ActiveAwareView;
-            if (activeAwareO != null)
+            ActiveAwareView activeAwareView = o as ActiveAwareView;
+            if (activeAwareView != null)
             {
-                activeAwareO.OnIsActiveChanged((bool)e.OldValue, (bool)e.NewValue);
-                activeAwareO.OnIsActiveChanged();
+                activeAwareView.OnIsActiveChanged((bool)e.OldValue, (bool)e.NewValue);
+                activeAwareView.OnIsActiveChanged();
             }
         }
 
@@ -48,9 +48,9 @@ namespace Flare.Framework.Base
 
         public static object OnCoerceIsActive(DependencyObject o, object value)
         {
-            ActiveAwareView activeAwareO = o as ActiveAwareView;
-            if (activeAwareO != null)
-                return activeAwareO.OnCoerceIsActive((bool)value);
+            ActiveAwareView activeAwareView = o as ActiveAwareView;
+            if (activeAwareView != null)
+                return activeAwareView.OnCoerceIsActive((bool)value);
             return value;
         }
 
