@@ -654,10 +654,10 @@ namespace Flare.InstantMessageService
             }
             else if (baseMessage is InstantMessageSessionEndedEvent)
             {
-                var sendMessageResponse = baseMessage as InstantMessageSessionEndedEvent;
+                var sessionEndedEvent = baseMessage as InstantMessageSessionEndedEvent;
                 // The ended event is raised even when no session was found, and then it carries a
                 // null session.
-                var session = FindSession(sendMessageResponse.sessionId, sendMessageResponse.from);
+                var session = FindSession(sessionEndedEvent.sessionId, sessionEndedEvent.from);
                 RemoveMessageSession(session);
                 if (InstantMessageSessionEnded != null)
                 {
