@@ -45,15 +45,15 @@ namespace Flare.Framework.Core.Behaviors
             }
         }
 
-        private static void OnSelectionChanged(object sender1, RoutedEventArgs e1)
+        private static void OnSelectionChanged(object sender, RoutedEventArgs e)
         {
-            ICommand command = GetSelectionChanged((DependencyObject)sender1);
+            ICommand command = GetSelectionChanged((DependencyObject)sender);
 
             if (command != null)
             {
                 // SelectedText is not on TextBoxBase, so the sender is cast to its concrete type.
-                var richTextBox = sender1 as RichTextBox;
-                command.Execute(richTextBox != null ? richTextBox.Selection.Text : ((TextBox)sender1).SelectedText);
+                var richTextBox = sender as RichTextBox;
+                command.Execute(richTextBox != null ? richTextBox.Selection.Text : ((TextBox)sender).SelectedText);
             }
         }
     }
