@@ -43,17 +43,17 @@ namespace Flare.Framework.Core.Behaviors
             }
         }
 
-        private static void OnGridMouseRightButtonUp(object sender1, MouseButtonEventArgs e1)
+        private static void OnGridMouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
             // The command is read when the event fires, so
             // rebinding needs no resubscription.
-            ICommand command = GetMouseRightButtonUpCommand((DependencyObject)sender1);
+            ICommand command = GetMouseRightButtonUpCommand((DependencyObject)sender);
 
             if (command != null)
             {
                 // The DataContext lets one command serve many
                 // templated rows, each passing its own item.
-                command.Execute((sender1 as Grid).DataContext);
+                command.Execute((sender as Grid).DataContext);
             }
         }
     }
