@@ -44,15 +44,15 @@ namespace Flare.Framework.Core.Behaviors
             }
         }
 
-        private static void OnSliderValueChanged(object sender1, RoutedPropertyChangedEventArgs<double> e1)
+        private static void OnSliderValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             // The command is fetched per event, so a rebound command is used without
             // resubscribing.
-            ICommand command = GetValueChanged((DependencyObject)sender1);
+            ICommand command = GetValueChanged((DependencyObject)sender);
 
             if (command != null)
             {
-                command.Execute(e1.NewValue);
+                command.Execute(e.NewValue);
             }
         }
     }
