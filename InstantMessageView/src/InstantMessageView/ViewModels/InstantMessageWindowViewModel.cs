@@ -606,7 +606,7 @@ namespace InstantMessageView.ViewModels
             // Records the two grouping conditions read by CanStartNewMessageBlock; an empty list
             // marks the first message.
             isFirstMessage = lastInstantMessage == null;
-            hasParticipantSwiched = lastInstantMessage != null && lastInstantMessage.ParticipantAddress != fromAddress;
+            hasParticipantSwitched = lastInstantMessage != null && lastInstantMessage.ParticipantAddress != fromAddress;
         }
 
         /// <summary>
@@ -664,7 +664,7 @@ namespace InstantMessageView.ViewModels
 
         #region Private Fields
         private bool isFirstMessage;
-        private bool hasParticipantSwiched;
+        private bool hasParticipantSwitched;
         private bool hasRemoteUserPresenceUpdated;
         private string selectedText;
         private IInstantMessageSession imSession;
@@ -692,7 +692,7 @@ namespace InstantMessageView.ViewModels
         {
             get
             {
-                return isFirstMessage || hasParticipantSwiched || ticker.Elapsed >= timeLagBetweenMessagesBeforeShowingTimeStamp || hasRemoteUserPresenceUpdated;
+                return isFirstMessage || hasParticipantSwitched || ticker.Elapsed >= timeLagBetweenMessagesBeforeShowingTimeStamp || hasRemoteUserPresenceUpdated;
             }
         }
         #endregion
