@@ -33,7 +33,7 @@ namespace InstantMessageView
             this.Container.RegisterType<InstantMessageView.ViewModels.IInstantMessageFanViewModel, InstantMessageView.ViewModels.InstantMessageFanViewModel>();
         }
 
-        protected override void OnClose(DalteRix.Client.Library.Events.CloseModulePayload pararmeter)
+        protected override void OnClose(DalteRix.Client.Library.Events.CloseModulePayload payload)
         {
         }
 
