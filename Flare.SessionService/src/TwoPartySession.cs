@@ -91,7 +91,7 @@ namespace Flare.SessionService
             }
         }
 
-        public bool EscalationSuceeded
+        public bool EscalationSucceeded
         {
             get
             {

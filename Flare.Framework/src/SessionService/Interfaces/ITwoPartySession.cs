@@ -15,6 +15,6 @@ namespace Flare.SessionService.Interfaces
         /// being formed, this property should be set to false if for 
         /// any reason one of the 2party sessions could not be escalated
         /// </summary>
-        bool EscalationSuceeded { get; set; }
+        bool EscalationSucceeded { get; set; }
     }
 }

@@ -201,7 +201,7 @@ namespace Flare.SessionService.Service.Commands
                         }
 
                         CurrentRequest.RequestResponse = Framework.Enums.SparkResponseStatusType.PARTICIPANT_ENTERED;
-                        p2pSession.EscalationSuceeded = true;
+                        p2pSession.EscalationSucceeded = true;
 
                         CommandResponseHandler.HandleCommandRequestResponse(new FlareAddParticipantResponse(targetConference, participantEnteredEvent, participantEntered, Framework.Enums.SparkResponseStatusType.PARTICIPANT_ENTERED));
                         remoteParticipantEnteredEventReceived = true;
@@ -228,7 +228,7 @@ namespace Flare.SessionService.Service.Commands
                     if (CurrentRequest.RequestResponse == Framework.Enums.SparkResponseStatusType.MERGED_INTO_CONFERENCE && !remoteParticipantEnteredEventReceived)
                     {
                         sessionEndedReceived = true;
-                        p2pSession.EscalationSuceeded = true;
+                        p2pSession.EscalationSucceeded = true;
                         CurrentRequest.RequestResponse = Framework.Enums.SparkResponseStatusType.SESSION_ENDED_BEFORE_PARTICIPANT_ENTERED_EVENT;
                         CommandResponseHandler.HandleCommandRequestResponse(new FlareSessionEndedResponse(p2pSession, sessionEndedEvent, Framework.Enums.SparkResponseStatusType.SESSION_ENDED_BEFORE_PARTICIPANT_ENTERED_EVENT));
                         // The call is marked terminating, so ExecuteNext treats it as finished.
@@ -237,7 +237,7 @@ namespace Flare.SessionService.Service.Commands
                     }
                     else if (remoteParticipantEnteredEventReceived)
                     {
-                        p2pSession.EscalationSuceeded = true;
+                        p2pSession.EscalationSucceeded = true;
                         ResetIsMergePendingStatus(p2pSession);
                         ResetIsMergePendingStatus(targetConference);
                         Destroy();
