@@ -149,7 +149,7 @@ namespace Flare.SessionService
         /// Set when the web collaboration moved to another address while the conference was not
         /// locally moderated.
         /// </summary>
-        public bool HasCollaborationFailoverOccured { get; set; }
+        public bool HasCollaborationFailoverOccurred { get; set; }
         public override string ConferenceLabel
         {
             get

@@ -284,7 +284,7 @@ namespace SpotlightView.WebCollab
             else
             {
                 // If we're not locally moderated and have not joined yet, don't try and join the new url
-                conference.HasCollaborationFailoverOccured = true;
+                conference.HasCollaborationFailoverOccurred = true;
             }
         }
 

@@ -22,6 +22,6 @@ namespace Flare.SessionService.Interfaces
         /// Set when the web collaboration moved to another address while the conference was not
         /// locally moderated.
         /// </summary>
-        bool HasCollaborationFailoverOccured { get; set; }
+        bool HasCollaborationFailoverOccurred { get; set; }
     }
 }

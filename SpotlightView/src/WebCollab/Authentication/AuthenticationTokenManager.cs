@@ -130,9 +130,9 @@ namespace SpotlightView.WebCollab.Authentication
             {
                 logger.Write(TraceEventType.Information, string.Format("AUTH: Token refreshed for meeting ID {0}", record.Parameters.MeetingId));
 
-                // Collaboration refresh is completed so reset HasCollaborationFailoverOccured flag
+                // Collaboration refresh is completed so reset HasCollaborationFailoverOccurred flag
                 // here to allow subsequent refreshes on failover
-                conference.HasCollaborationFailoverOccured = false;
+                conference.HasCollaborationFailoverOccurred = false;
                 // record was captured before the erase, and its ConferenceId identifies the
                 // conference whose token was refreshed.
                 TokenRefreshed.Invoke(record.ConferenceId, token);
