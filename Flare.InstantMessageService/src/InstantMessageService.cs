@@ -216,7 +216,6 @@ namespace Flare.InstantMessageService
         /// </summary>
         private DateTime ParseTimeString(string timestamp)
         {
-            DateTime dt = DateTime.Now;
             var timestamps = timestamp.Split('T');
             var datePart = timestamps[0];
             var timePart = timestamps[1];
@@ -236,8 +235,7 @@ namespace Flare.InstantMessageService
 
             // The result has Unspecified kind, so the caller's ToLocalTime treats it as UTC and
             // shifts it by the local offset.
-            dt = new DateTime(year, month, day, hour, minute, second);
-            return dt;
+            return new DateTime(year, month, day, hour, minute, second);
         }
 
         private InstantMessage CreateInstantMessage(SparkManager.InstantMessage message)
