@@ -1454,32 +1454,32 @@ namespace Flare.Services.VideoService
             if (remoteVideoWindowData != null)
             {
                 changeSessionVideoRequest.videoInformation = new VideoInformation[1];
-                VideoInformation informaiton = new VideoInformation();
-                informaiton.direction = MediaDirection.TYPE.DirectionOut | MediaDirection.TYPE.DirectionIn;
+                VideoInformation information = new VideoInformation();
+                information.direction = MediaDirection.TYPE.DirectionOut | MediaDirection.TYPE.DirectionIn;
                 
                 // Fixing this to HD resolution for now.
-                informaiton.size = new VideoSize();
-                informaiton.size.height = 720;
-                informaiton.size.width = 1280;
-                informaiton.vasRank = 0;
-                informaiton.groupId = 0;
+                information.size = new VideoSize();
+                information.size.height = 720;
+                information.size.width = 1280;
+                information.vasRank = 0;
+                information.groupId = 0;
                 if (remoteVideoWindowData.SendStreamInfo != null &&
                     remoteVideoWindowData.SendStreamInfo.MediaSessionId != -1)
                 {
-                    informaiton.sessionId = remoteVideoWindowData.SendStreamInfo.MediaSessionId;
+                    information.sessionId = remoteVideoWindowData.SendStreamInfo.MediaSessionId;
                 }
                 else
                 {
                     // With no usable send stream info, the first remote frame's media session id
                     // is used. That frame is then marked -1 as the sending stream, so
                     // RemoteFrameList must not be empty.
-                    informaiton.sessionId = remoteVideoWindowData.RemoteFrameList[0].MediaSessionId;
+                    information.sessionId = remoteVideoWindowData.RemoteFrameList[0].MediaSessionId;
                     remoteVideoWindowData.RemoteFrameList[0].MediaSessionId = -1; //sending
                 }
 
-                informaiton.windowId = remoteVideoWindowData.RemoteFrameList[0].WindowId;
+                information.windowId = remoteVideoWindowData.RemoteFrameList[0].WindowId;
 
-                changeSessionVideoRequest.videoInformation[0] = informaiton;
+                changeSessionVideoRequest.videoInformation[0] = information;
             }
 
             this.SendRequest(changeSessionVideoRequest);
