@@ -710,12 +710,10 @@ namespace Flare.VideoService.Interfaces
         {
             loggerService.Write(TraceEventType.Information, "Video camera info response");
 
-            GetVideoCameraInfoResponse res = message;
-
             // availableCameras is read-only, and GetAvailableCameras returns the same instance. It
             // is cleared and refilled in place, so callers holding the list see it change.
             availableCameras.Clear();
-            foreach (string camera in res.cameraList)
+            foreach (string camera in message.cameraList)
             {
                 // "auto" and "none" are treated as pseudo entries, not devices, and are left out
                 // in any letter case. An empty or all-pseudo list therefore gives an empty
