@@ -41,7 +41,7 @@ namespace Flare.SessionService
                 }
                 // Success does not release the request id; the command keeps waiting for the
                 // conference created event.
-                if (0 == response.statusCode)
+                if ((int)ReturnCode.RC_SUCCESS == response.statusCode)
                 {
                     CommandResponseHandler.HandleCommandRequestResponse(new Response.FlareAcceptConferenceResponse(conference, acceptConferenceResponse, SparkResponseStatusType.ADHOC_CONFERENCE_ACCEPT_COMMAND_RESPONSE_SUCCESS));
                 }
