@@ -88,7 +88,7 @@ namespace Flare.SessionService
                 // response.
                 var participantToProcessingResult = new Dictionary<object, SparkResponseStatusType>();
 
-                if (0 == dropParticipantResponse.statusCode) // Command is successful i.e.,  response ReturnCode is RC_Normal
+                if ((int)ReturnCode.RC_SUCCESS == dropParticipantResponse.statusCode) // Command is successful i.e.,  response ReturnCode is RC_Normal
                 {
                     // received  command response success continue to wait for event.
                     logger.Write(TraceEventType.Information, string.Format("Response Success for Drop participantId={0} command for conferenceId={1}", dropParticipantResponse.participantId, conference.ConferenceId));
