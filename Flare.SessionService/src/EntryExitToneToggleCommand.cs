@@ -50,7 +50,7 @@ namespace Flare.SessionService
 
                 // Success only acknowledges the request; completion waits for the conference
                 // updated event.
-                if (0 == response.statusCode) // Command is successful i.e.,  response ReturnCode is RC_Normal
+                if ((int)ReturnCode.RC_SUCCESS == response.statusCode) // Command is successful i.e.,  response ReturnCode is RC_Normal
                 {
                     // received change entry/exit tone response success, dont do anything, continue to wait for event.
                     logger.Write(TraceEventType.Information, string.Format("Response Success for Entry/Exit tone command for conferenceId={0}", conference.ConferenceId));
