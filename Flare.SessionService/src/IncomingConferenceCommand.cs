@@ -42,12 +42,12 @@ namespace Flare.SessionService
 
                 // Status 2 produces no report; the command keeps waiting for a later reply or
                 // event.
-                if (2 == response.statusCode)
+                if ((int)ReturnCode.RC_IN_PROGRESS == response.statusCode)
                 {
                     return;
                 }
 
-                if (0 == response.statusCode)
+                if ((int)ReturnCode.RC_SUCCESS == response.statusCode)
                 {
                     this.CommandResponseHandler.HandleCommandRequestResponse(new FlareAcceptConferenceResponse(this.conference, acceptConferenceResponse, SparkResponseStatusType.SUCCESS));
                 }
