@@ -52,7 +52,7 @@ namespace Flare.SessionService
 
                 // Success only acknowledges the request; completion waits for an updated event
                 // that carries the lock flag.
-                if (0 == changeConferenceAttributeResponse.statusCode) // Command is successful i.e.,  response ReturnCode is RC_Normal
+                if ((int)ReturnCode.RC_SUCCESS == changeConferenceAttributeResponse.statusCode) // Command is successful i.e.,  response ReturnCode is RC_Normal
                 {
                     // received lock mode response success continue to wait for event.
                     logger.Write(TraceEventType.Information, string.Format("Response Success for Lock command for conferenceId={0}", conference.ConferenceId));
