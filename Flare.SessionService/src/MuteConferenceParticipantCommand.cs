@@ -54,11 +54,11 @@ namespace Flare.SessionService
                    if (CurrentRequest.SparkMessage.requestId != response.requestId) return;
                    // Status 2 means the outcome arrives later as an event, so nothing is reported
                    // yet.
-                   if(2 == response.statusCode) return; //no need to do anything since event is pending; wait till event is received or time out;
+                   if((int)ReturnCode.RC_IN_PROGRESS == response.statusCode) return; //no need to do anything since event is pending; wait till event is received or time out;
 
                    var dict = new Dictionary<object, Framework.Enums.SparkResponseStatusType>();
 
-                   if (0 == response.statusCode)
+                   if ((int)ReturnCode.RC_SUCCESS == response.statusCode)
                    {
                        this.CurrentRequest.RequestResponse = Framework.Enums.SparkResponseStatusType.CONFERENCE_PARTICIPANT_MUTED;
 
