@@ -38,12 +38,12 @@ namespace Flare.SessionService
                 if (CurrentRequest.SparkMessage.requestId != response.requestId) return;
                 // Status 2 means the outcome arrives later as an event, so nothing is reported
                 // yet.
-                if(2 == response.statusCode) return; //no need to do anything since event is pending; wait till event is received or time out;
+                if((int)ReturnCode.RC_IN_PROGRESS == response.statusCode) return; //no need to do anything since event is pending; wait till event is received or time out;
 
                 Dictionary<object, Framework.Enums.SparkResponseStatusType> dict = new Dictionary<object, Framework.Enums.SparkResponseStatusType>();
                 // On success the request stays associated, because completion still waits for the
                 // update event.
-                if (0 == response.statusCode)
+                if ((int)ReturnCode.RC_SUCCESS == response.statusCode)
                 {
                         logger.Write(TraceEventType.Information, string.Format("Response Success for Participant mode change command for participantId={0} in conferenceId={1}", participantTypeResponse.participantId, this.conference.ConferenceId));
                         CurrentRequest.RequestResponse = Framework.Enums.SparkResponseStatusType.CONFERENCE_PARTICIPANT_PARTICIPANT_MODE_CHANGED;
