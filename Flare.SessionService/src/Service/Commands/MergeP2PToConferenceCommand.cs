@@ -127,11 +127,11 @@ namespace Flare.SessionService.Service.Commands
                 }
 
                 logger.Write(TraceEventType.Information, string.Format("Session Moved to Conference response connectionId={0} with conferenceId={1} status code={2} reason={3}", resp.connectionId, resp.conferenceId, resp.statusCode, response.reason));
-                if (2 == resp.statusCode)
+                if ((int)ReturnCode.RC_IN_PROGRESS == resp.statusCode)
                 {
                     CurrentRequest.RequestResponse = Framework.Enums.SparkResponseStatusType.UNKNOWN;
                 }
-                else if (0 == resp.statusCode)
+                else if ((int)ReturnCode.RC_SUCCESS == resp.statusCode)
                 {
                     CurrentRequest.RequestResponse = Framework.Enums.SparkResponseStatusType.MERGED_INTO_CONFERENCE;
                     CommandResponseHandler.HandleCommandRequestResponse(new FlareMoveSessionToConferenceResponse(targetConference, p2pSession, resp, Framework.Enums.SparkResponseStatusType.MERGED_INTO_CONFERENCE, true));
