@@ -340,9 +340,9 @@ namespace Flare.SessionService
             this.IsMergePending = true;
             (session as FlareSession).IsMergePending = true;
 
-            ITwoPartySession AciveP2Psession = null;
+            ITwoPartySession activeP2PSession = null;
         
-                this.service.RequestAdhocIPO(this.configService.OnexPServerClientConfig.ConferenceServerAddress, this, session as ITwoPartySession, AciveP2Psession);
+                this.service.RequestAdhocIPO(this.configService.OnexPServerClientConfig.ConferenceServerAddress, this, session as ITwoPartySession, activeP2PSession);
          
         }
 
