@@ -1021,9 +1021,9 @@ namespace Flare.SessionService
             }
         }
 
-        internal bool DoesParticipantExist(string pariticpantId)
+        internal bool DoesParticipantExist(string participantId)
         {
-            return !(this.GetParticipantByAacParticipantId(pariticpantId)  == null);
+            return !(this.GetParticipantByAacParticipantId(participantId)  == null);
         }
 
         internal Interfaces.IParticipant GetConferenceParticipantInFocus()
