@@ -434,10 +434,10 @@ namespace Flare.SessionService
         {
             if (sparkMessage is CapabilitiesUpdatedEvent)
             {
-                CapabilitiesUpdatedEvent capablities = sparkMessage as CapabilitiesUpdatedEvent;
-                if (!string.IsNullOrWhiteSpace(capablities.shortFormUserID))
+                CapabilitiesUpdatedEvent capabilities = sparkMessage as CapabilitiesUpdatedEvent;
+                if (!string.IsNullOrWhiteSpace(capabilities.shortFormUserID))
                 {
-                    service.ShortFormLocalUserId = capablities.shortFormUserID;
+                    service.ShortFormLocalUserId = capabilities.shortFormUserID;
                 }
                 
            }
