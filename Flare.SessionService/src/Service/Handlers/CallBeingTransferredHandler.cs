@@ -14,13 +14,13 @@ namespace Flare.SessionService.Service.Handlers
     class CallBeingTransferredHandler : AbstractSessionMsgHandler
     {
         private readonly ISessionService service = (SessionService)ServiceLocator.Current.GetInstance<ISessionService>();
-        private readonly bool isBeingTrasnferredToConference;
+        private readonly bool isBeingTransferredToConference;
 
         private SessionProxy proxy;
         private IFlareSession sourceSession;
         private IFlareSession targetSession;
 
-        internal CallBeingTransferredHandler(IFlareSession sourceSession, bool isBeingTrasnferredToConference)
+        internal CallBeingTransferredHandler(IFlareSession sourceSession, bool isBeingTransferredToConference)
             : base(null)
         {
             // The source session stops handling its own session change events while this chain is
@@ -30,14 +30,14 @@ namespace Flare.SessionService.Service.Handlers
             // Builds the chain in the order ObjectChangeHandler, then TargetSessionStateHandler.
             this.NextHandler = new ObjectChangeHandler(this);
             this.Proxy = (SessionProxy)sourceSession.Proxy;
-            this.isBeingTrasnferredToConference = isBeingTrasnferredToConference;
+            this.isBeingTransferredToConference = isBeingTransferredToConference;
 
             service.SessionObjectChanged += SessionObjectChangeHandler;
 
             service.SessionStateChanged += SessionStateChangeHandler;
         }
 
-        internal bool IsBeingTrasnferredToConference { get { return this.isBeingTrasnferredToConference; } }
+        internal bool IsBeingTransferredToConference { get { return this.isBeingTransferredToConference; } }
         private SessionProxy Proxy { get { return this.proxy; } set { this.proxy = value; } }
         private IFlareSession SourceSession { get { return this.sourceSession; } set { this.sourceSession = value; } }
         private IFlareSession TargetSession { get { return this.targetSession; } set { this.targetSession = value; } }

@@ -53,7 +53,7 @@ namespace Flare.SessionService.Service.Handlers
                             //Only inspect active for consultative transfer (which doesn't have session object changes)
                             if (HeadHandler is CallBeingTransferredHandler)
                             {
-                                if (!((CallBeingTransferredHandler)HeadHandler).IsBeingTrasnferredToConference)
+                                if (!((CallBeingTransferredHandler)HeadHandler).IsBeingTransferredToConference)
                                 {
                                     logger.Write(System.Diagnostics.TraceEventType.Information, "P2P consultative transfer completed.  SourceConnId={0} TargetConnId={1}", handlerContext.SourceSession.ConnectionId, handlerContext.TargetSession.ConnectionId);
                                     HeadHandler.Destroy();
@@ -66,7 +66,7 @@ namespace Flare.SessionService.Service.Handlers
                     case SessionState.OUT_OF_SERVICE:
                         if (HeadHandler is CallBeingTransferredHandler)
                         {
-                            if (!((CallBeingTransferredHandler)HeadHandler).IsBeingTrasnferredToConference)
+                            if (!((CallBeingTransferredHandler)HeadHandler).IsBeingTransferredToConference)
                             {
                                 logger.Write(System.Diagnostics.TraceEventType.Error, "P2P Consultative transfer target ended during transfer. ConectionId={0}", msg.Session.ConnectionId);
                                 handlerContext.Proxy.ResetTargetSession();
