@@ -659,15 +659,15 @@ namespace Flare.SessionService
         {
             if (participant.IsLocalUser)
             {
-                var propertiesListe = new List<ConferenceProperties>() { ConferenceProperties.IsLocallyHeld };
+                var propertiesList = new List<ConferenceProperties>() { ConferenceProperties.IsLocallyHeld };
 
                 if (conference.IsHeld)
                 {
-                    NotifyConferenceHeld(conference, propertiesListe);
+                    NotifyConferenceHeld(conference, propertiesList);
                 }
                 else
                 {
-                    NotifyConferenceResumed(conference, propertiesListe);
+                    NotifyConferenceResumed(conference, propertiesList);
                 }
             }
         }
