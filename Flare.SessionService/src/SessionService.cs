@@ -2609,10 +2609,10 @@ namespace Flare.SessionService
             }
         }
 
-        private void RemoveParticipantFromFlareSession(IFlareSession session, IParticipant particpantToRemove)
+        private void RemoveParticipantFromFlareSession(IFlareSession session, IParticipant participantToRemove)
         {
-            session.RemoveParticipant(particpantToRemove);
-            SendParticipantOperationSuccess(session, particpantToRemove, ParticipantOperation.Drop, ParticipantError.None);
+            session.RemoveParticipant(participantToRemove);
+            SendParticipantOperationSuccess(session, participantToRemove, ParticipantOperation.Drop, ParticipantError.None);
         }
 
         /// <summary>
