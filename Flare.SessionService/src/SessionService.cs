@@ -134,7 +134,7 @@ namespace Flare.SessionService
             get { return sessionProxyManager ?? (sessionProxyManager = ServiceLocator.Current.GetInstance<ISessionProxyManager>()); }
         }
 
-        public ITwoPartySession CreateOutgoingSessionFromOccupiedSpotlight(int spotlightSesionId)
+        public ITwoPartySession CreateOutgoingSessionFromOccupiedSpotlight(int spotlightSessionId)
         {
             // A request inside the rate-limit window quietly returns null rather than throwing.
             // Callers must handle a null session.
@@ -151,7 +151,7 @@ namespace Flare.SessionService
                 throw new InvalidOperationException(Properties.Resources.AllSpotlightsInUse);
             }
 
-            return CreateTwoPartySessionFromOccupiedSpotlight(SessionDirection.Out, spotlightSesionId);
+            return CreateTwoPartySessionFromOccupiedSpotlight(SessionDirection.Out, spotlightSessionId);
         }
 
 
