@@ -1736,7 +1736,7 @@ namespace Flare.SessionService
         {
             if (!(participant is ConferenceParticipant))
             {
-                throw new InvalidOperationException(string.Format("AacConference session type only accpets ConferenceParticipant type.  ParticipantType={0}", ((object)participant).GetType()));
+                throw new InvalidOperationException(string.Format("AacConference session type only accpets ConferenceParticipant type.  ParticipantType={0}", participant.GetType()));
             }
 
             // The focus participant is never put in Participants; it becomes
