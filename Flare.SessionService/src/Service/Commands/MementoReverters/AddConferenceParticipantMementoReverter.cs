@@ -51,7 +51,7 @@ namespace Flare.SessionService.Service.Commands.MementoReverters
         {
             foreach (IParticipant participant in conference.ParticipantsToAdd)
             {
-                service.ApplyNewParticipationState(conference as IAacConference, participant, service.TranslateAddParticipantFailureResponseCode(FailureReason));
+                service.ApplyNewParticipationState(conference, participant, service.TranslateAddParticipantFailureResponseCode(FailureReason));
             }
             
             // Clearing comes after the loop, since the loop walks this same list.
