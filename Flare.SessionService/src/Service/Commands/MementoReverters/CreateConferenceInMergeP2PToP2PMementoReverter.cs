@@ -40,13 +40,13 @@ namespace Flare.SessionService.Service.Commands.MementoReverters
         {
             foreach (IParticipant participant in p2pTarget.Participants)
             {
-                service.ApplyNewParticipationState(p2pTarget as IFlareSession, participant, ParticipationState.FAILED);
+                service.ApplyNewParticipationState(p2pTarget, participant, ParticipationState.FAILED);
             }
 
             foreach (IParticipant participant in p2pSource.Participants)
             {
-                service.ApplyNewParticipationState(p2pTarget as IFlareSession, participant, ParticipationState.INITIATED);
-                service.ApplyNewParticipationState(p2pSource as IFlareSession, participant, ParticipationState.FAILED);
+                service.ApplyNewParticipationState(p2pTarget, participant, ParticipationState.INITIATED);
+                service.ApplyNewParticipationState(p2pSource, participant, ParticipationState.FAILED);
             }
 
             // Reset the escalation flags
