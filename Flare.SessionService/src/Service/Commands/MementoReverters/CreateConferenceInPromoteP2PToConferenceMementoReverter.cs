@@ -37,13 +37,13 @@ namespace Flare.SessionService.Service.Commands.MementoReverters
         {
             foreach (IParticipant participant in p2pToPromote.Participants)
             {
-                service.ApplyNewParticipationState(p2pToPromote as IFlareSession, participant, ParticipationState.FAILED);
+                service.ApplyNewParticipationState(p2pToPromote, participant, ParticipationState.FAILED);
             }
 
             // The pending list is read but not cleared here.
             foreach (IParticipant participant in conference.ParticipantsToAdd)
             {
-                service.ApplyNewParticipationState(p2pToPromote as IFlareSession, participant, ParticipationState.INITIATED);
+                service.ApplyNewParticipationState(p2pToPromote, participant, ParticipationState.INITIATED);
             }
 
             // Reset the escalation flag
