@@ -49,14 +49,14 @@ namespace Flare.SessionService.Service.Commands.MementoReverters
         {
             foreach (IParticipant participant in fromSession.Participants)
             {
-                service.ApplyNewParticipationState(fromSession as IFlareSession, participant, ParticipationState.FAILED);
+                service.ApplyNewParticipationState(fromSession, participant, ParticipationState.FAILED);
             }
 
             service.ChangeState(fromSession, SessionState.ENDED);
 
             foreach (IParticipant participant in toSession.Participants)
             {
-                service.ApplyNewParticipationState(toSession as IFlareSession, participant, ParticipationState.FAILED);
+                service.ApplyNewParticipationState(toSession, participant, ParticipationState.FAILED);
             }
 
             service.ChangeState(toSession, SessionState.ENDED);
@@ -66,7 +66,7 @@ namespace Flare.SessionService.Service.Commands.MementoReverters
             {
                 foreach (IParticipant participant in thirdSession.Participants)
                 {
-                    service.ApplyNewParticipationState(thirdSession as IFlareSession, participant, ParticipationState.FAILED);
+                    service.ApplyNewParticipationState(thirdSession, participant, ParticipationState.FAILED);
                 }
 
                 service.ChangeState(thirdSession, SessionState.ENDED);
