@@ -50,7 +50,7 @@ namespace Flare.SessionService.Service.Commands.MementoReverters
                 service.RestoreP2PFromMergeAndRestoreTargetConference(targetConference, p2pTarget, false);
                 foreach (IParticipant participant in p2pSource.Participants)
                 {
-                    service.ApplyNewParticipationState(p2pTarget as IFlareSession, participant, ParticipationState.INITIATED);
+                    service.ApplyNewParticipationState(p2pTarget, participant, ParticipationState.INITIATED);
                 }
             }
         }
