@@ -44,7 +44,7 @@ namespace Flare.SessionService.Service.Commands.MementoReverters
             {
                 foreach (IParticipant participant in p2pSource.Participants)
                 {
-                    service.ApplyNewParticipationState(p2pTarget as IFlareSession, participant, ParticipationState.INITIATED);
+                    service.ApplyNewParticipationState(p2pTarget, participant, ParticipationState.INITIATED);
                 }
 
                 service.ProcessSessionEndedDuringMerge(targetConference, p2pSource, !HasFirstMergeSucceeded);
