@@ -30,14 +30,14 @@ namespace Flare.SessionService.Service.Commands.MementoReverters
             // call; it is skipped when the session has no participants.
             if (transfereeParticipant != null)
             {
-                service.ApplyNewParticipationState(targetSession as IFlareSession, transfereeParticipant, ParticipationState.INITIATED);
-                service.ApplyNewParticipationState(transfereeSession as IFlareSession, transfereeParticipant, ParticipationState.FAILED);
+                service.ApplyNewParticipationState(targetSession, transfereeParticipant, ParticipationState.INITIATED);
+                service.ApplyNewParticipationState(transfereeSession, transfereeParticipant, ParticipationState.FAILED);
             }
 
             // Skipped when the target session has no participants.
             if (targetParticipant != null)
             {
-                service.ApplyNewParticipationState(targetSession as IFlareSession, targetParticipant, ParticipationState.FAILED);
+                service.ApplyNewParticipationState(targetSession, targetParticipant, ParticipationState.FAILED);
             }
         }
     }
