@@ -57,27 +57,27 @@ namespace Flare.SessionService.Service.Commands
             // in Destroy without a notification.
             if ((int)ReturnCode.TRANSFER_BUTTON == sparkResponse.statusCode)
             {
-                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, (SparkResponseStatusType)SparkResponseStatusType.TransferViaButton));
+                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, SparkResponseStatusType.TransferViaButton));
             }
             else if ((int)ReturnCode.TRANSFER_BUTTON_WRONG_USER == sparkResponse.statusCode)
             {
-                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, (SparkResponseStatusType)SparkResponseStatusType.TransferViaButtonWrongUser));
+                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, SparkResponseStatusType.TransferViaButtonWrongUser));
             }
             else if ((int)ReturnCode.SERVICE_UNAVAILABLE == sparkResponse.statusCode)
             {
-                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, (SparkResponseStatusType)SparkResponseStatusType.TransferRequestFail));
+                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, SparkResponseStatusType.TransferRequestFail));
             }
 
             else if ((int)ReturnCode.INVALID_CONTEXT == sparkResponse.statusCode)
             {
-                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, (SparkResponseStatusType)SparkResponseStatusType.P2PTransferRequestFail));
+                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, SparkResponseStatusType.P2PTransferRequestFail));
             }
 
             else if ((int)ReturnCode.SUCCESS == sparkResponse.statusCode)
             {
                 IParticipant oldSessionParticipant = this.transfereeSessionMemento.TwoPartySessionImage.Participants.FirstOrDefault();
                 IParticipant newSessionParticipant = this.targetSessionMemento.TwoPartySessionImage.Participants.FirstOrDefault();
-                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, (SparkResponseStatusType)SparkResponseStatusType.TransferRequestSuccess));
+                this.CommandResponseHandler.HandleCommandRequestResponse(new CommandBaseResponse(this, SparkResponseStatusType.TransferRequestSuccess));
             }
 
             // Destroy runs on every response, success or failure, so the command handles exactly
