@@ -403,7 +403,7 @@ namespace Flare.SessionService
 
         internal void PromoteSessionToAACConference(int connectionId, IAacConference conference, IFlareSession session)
         {
-            ((IFlareSession)conference).CurrentState = session.CurrentState;
+            conference.CurrentState = session.CurrentState;
             activeSessions[connectionId] = conference;
             service.ProcessPromoteP2PToConference(conference, session);
         }
