@@ -1834,7 +1834,7 @@ namespace Flare.SessionService
             if (ev.NetworkSession != null && ev.NetworkSession.Proxy != null)
             {
                 /// publish to SparkResponseStatusEvent
-                var eventArgs = new SparkResponseStatusEventArgs(ev.NetworkSession.Proxy, ev.ResponseStatus, (Dictionary<object, SparkResponseStatusType>)ev.PropertiesWithStatusChange);
+                var eventArgs = new SparkResponseStatusEventArgs(ev.NetworkSession.Proxy, ev.ResponseStatus, ev.PropertiesWithStatusChange);
                 eventAggregator.GetEvent<SparkResponseStatusEvent>().Publish(eventArgs);
             }
         }
@@ -1931,7 +1931,7 @@ namespace Flare.SessionService
             }
             else if (session is ITwoPartySession)
             {
-                ((IFlareSession)session).StartPickupInProgress();
+                session.StartPickupInProgress();
                 RequestAnswerIncomingSessionCall((ITwoPartySession)session);
             }
             // Answering any call always asks for global audio to be unmuted. This has no effect
@@ -1943,7 +1943,7 @@ namespace Flare.SessionService
         {
             if (session is IAacConference)
             {
-                RequestIgnoreIncomingConferenceCall(((IFlareSession)(IAacConference)session).ConferenceId);
+                RequestIgnoreIncomingConferenceCall(((IAacConference)session).ConferenceId);
             }
             else if (session is ITwoPartySession)
             {
@@ -2113,7 +2113,7 @@ namespace Flare.SessionService
                 }
                 else if (participantToDrop.ParticipationState != ParticipationState.Connected && participantToDrop.ParticipationState != ParticipationState.Connecting)
                 {
-                    ((AacConference)conference).RemoveParticipant(participantToDrop);
+                    conference.RemoveParticipant(participantToDrop);
                     return true;
                 }
 
@@ -2304,7 +2304,7 @@ namespace Flare.SessionService
                         break;
                     }
 
-                    FlowMessage command = new ParticipantModeChangeCommand((SessionService)this, (ICommandResponseHandler)this, conference, participantId, SparkManager.ConferenceParticipantType.TYPE.PRESENTER, loggingService);
+                    FlowMessage command = new ParticipantModeChangeCommand(this, this, conference, participantId, SparkManager.ConferenceParticipantType.TYPE.PRESENTER, loggingService);
                     performer.QueueFlowMessage(command);
                 }
 
@@ -2566,7 +2566,7 @@ namespace Flare.SessionService
         {
             // Answering a P2P call bypasses the performer queue and runs the command directly. The
             // response comes back through HandleCommandRequestResponse.
-            AbstractCommand command = new Flare.Framework.Commands.AcceptIncomingSessionCommand(session, session.ConnectionId, ((TwoPartySession)session).TargetId, (ICommandResponseHandler)this);
+            AbstractCommand command = new Flare.Framework.Commands.AcceptIncomingSessionCommand(session, session.ConnectionId, ((TwoPartySession)session).TargetId, this);
             command.ExecuteNext();
         }
 
