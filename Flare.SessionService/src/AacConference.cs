@@ -686,10 +686,8 @@ namespace Flare.SessionService
             }
             else if (sparkParticipant.localUser)
             {
-                ConferenceParticipant resultParticipant = null;
-
                 // local user is not captured as participant in the system. Create a participant and add to the conference for the UI.
-                resultParticipant = new ConferenceParticipant(sparkParticipant, null);
+                ConferenceParticipant resultParticipant = new ConferenceParticipant(sparkParticipant, null);
                 // The state change goes to the passed-in participant, not to the participant being
                 // added to the conference.
                 participant.ParticipationState = ParticipationState.I_Joined;
