@@ -1163,9 +1163,7 @@ namespace Flare.SessionService
             // The session is stored before the contact lookup and participant setup, so it is
             // already findable by connection id while these run.
             StoreSessionAgainstId(incomingSessionEvent.connectionId, session);
-            IContact contact = null;
-
-            contact = AggregatedContactsService.GetContact(incomingSessionEvent.remoteAddress);
+            IContact contact = AggregatedContactsService.GetContact(incomingSessionEvent.remoteAddress);
 
             string displayName = string.Empty;            
             var capabilityManager = ServiceLocator.Current.GetInstance<IUnityContainer>().Resolve<IFlareCapabilityManager>();
@@ -1397,8 +1395,7 @@ namespace Flare.SessionService
             var callingNumber = incomingConferenceEvent.remoteAddress;
             var displayName = TrimQuotesFromRemoteName(incomingConferenceEvent.remoteName);
 
-            IContact contact = null;
-              contact = AggregatedContactsService.GetContact(incomingConferenceEvent.remoteAddress);
+            IContact contact = AggregatedContactsService.GetContact(incomingConferenceEvent.remoteAddress);
 
            
             ConferenceParticipant participant = new ConferenceParticipant(callingNumber, displayName, contact);
