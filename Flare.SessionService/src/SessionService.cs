@@ -226,7 +226,6 @@ namespace Flare.SessionService
             var newParticipant = newSession.Participants[0];
             newParticipant.ParticipationState = ParticipationState.Connected;
             NotifyParticipantOperationStateChange(oldSession, newParticipant, ParticipantOperation.Add, ParticipantError.None);
-            var eventArgs = new SessionObjectChangedEventArgs(newSession, oldSession);
             NotifySessionObjectChanged(newSession, oldSession);
         }
         
@@ -3314,7 +3313,7 @@ namespace Flare.SessionService
             conference.IsVideo = isVideo;
             foreach (string dialoutAddress in dialoutAddressList)
             {
-                IParticipant participantToAdd = conference.AddParticipantToBeAdded(dialoutAddress, null);
+                conference.AddParticipantToBeAdded(dialoutAddress, null);
             }
             return conference;
         }
