@@ -1447,7 +1447,7 @@ namespace Flare.SessionService
         {
             // Every flow message gets the ended event and then every flow message tied to the
             // conference is destroyed, whichever of them handled it.
-            bool won = FlowMessagesHandleEvent(conferenceEndedEvent, true);
+            FlowMessagesHandleEvent(conferenceEndedEvent, true);
             foreach (var flowMessage in GetFlowMessagesForConference(conferenceEndedEvent.conferenceId))
             {
                 flowMessage.Destroy();
