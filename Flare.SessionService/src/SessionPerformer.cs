@@ -854,7 +854,7 @@ namespace Flare.SessionService
             bool requestFailed = LogSessionResponseFailure(response.GetType().Name, response, response.connectionId);
             int connectionId = response.connectionId;
             // A connection id of -1 is never looked up; the response is only logged.
-            IFlareSession session = (connectionId == -1) ? null : GetSessionFromConnectionId(connectionId);
+            IFlareSession session = (connectionId == CONNECTION_ID_UNSET) ? null : GetSessionFromConnectionId(connectionId);
 
             if (session == null)
             {
@@ -881,7 +881,7 @@ namespace Flare.SessionService
         {
             bool requestFailed = LogSessionResponseFailure(response.GetType().Name, response, response.connectionId);
             int connectionId = response.connectionId;
-            IFlareSession session = (connectionId == -1) ? null : GetSessionFromConnectionId(connectionId);
+            IFlareSession session = (connectionId == CONNECTION_ID_UNSET) ? null : GetSessionFromConnectionId(connectionId);
 
             if (session == null)
             {
