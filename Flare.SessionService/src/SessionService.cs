@@ -2943,7 +2943,7 @@ namespace Flare.SessionService
                     //no action needed intermediate notification
                     break;
                 case SparkResponseStatusType.MoveSessionToConferenceFailed:
-                    HandleMoveSesssionToConferenceFailedResponse(response);
+                    HandleMoveSessionToConferenceFailedResponse(response);
                     break;
                 case SparkResponseStatusType.MoveSessionToConferenceSucceeded:
                     //This is essentially a no-event success
@@ -2954,7 +2954,7 @@ namespace Flare.SessionService
             }
         }
 
-        private void HandleMoveSesssionToConferenceFailedResponse(FlareMoveSessionToConferenceResponse response)
+        private void HandleMoveSessionToConferenceFailedResponse(FlareMoveSessionToConferenceResponse response)
         {
             RestoreP2PFromMergeAndRestoreTargetConference((AacConference)response.ResponseContext, response.P2PSession, response.DoGenerateFailureNotify);
         }
