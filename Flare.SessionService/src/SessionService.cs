@@ -3129,7 +3129,7 @@ namespace Flare.SessionService
                     HandleMergeP2PToP2PUnexpectedConferenceEndedEvent(eventResponse);
                     break;
                 case SparkResponseStatusType.MoveSessionToConferenceUnexpectedConferenceEnded:
-                    HandleMoveSessionToConferenceUnexpectedConferenceEndedEVent(eventResponse);
+                    HandleMoveSessionToConferenceUnexpectedConferenceEndedEvent(eventResponse);
                     break;
             }
         }
@@ -3145,7 +3145,7 @@ namespace Flare.SessionService
             RestoreP2PsInP2PToP2PMergeWhenConferenceEnds((AacConference)eventResponse.ResponseContext, eventResponse.TargetP2P, eventResponse.SourceP2P, true);
         }
 
-        private void HandleMoveSessionToConferenceUnexpectedConferenceEndedEVent(FlareSessionEndedResponse eventResponse)
+        private void HandleMoveSessionToConferenceUnexpectedConferenceEndedEvent(FlareSessionEndedResponse eventResponse)
         {
             RestoreP2PFromMoveToConferenceAndEndCachedConference((AacConference)eventResponse.ResponseContext, eventResponse.SourceP2P, true);
         }
