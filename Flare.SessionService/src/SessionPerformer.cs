@@ -37,7 +37,7 @@ namespace Flare.SessionService
         private readonly SessionService service;
         private readonly ILoginService loginService = ServiceLocator.Current.GetInstance<ILoginService>();
         private readonly object dictionaryLock = new object();
-        private readonly object dialRulesEnabLock = new object();
+        private readonly object dialingRulesEnabledLock = new object();
         private readonly Dictionary<int, FlowMessage> flowMessages; //reqid -> flowmessage
         private readonly Regex allowedDTMFCharacters=new Regex("[#*0-9]");
         private bool dialingRulesEnabled;
@@ -97,14 +97,14 @@ namespace Flare.SessionService
          {
              get
              {
-                 lock (dialRulesEnabLock)
+                 lock (dialingRulesEnabledLock)
                  {
                      return dialingRulesEnabled;
                  }
              }
              set
              {
-                 lock (dialRulesEnabLock)
+                 lock (dialingRulesEnabledLock)
                  {
                      dialingRulesEnabled = value;
                  }
@@ -1729,7 +1729,7 @@ namespace Flare.SessionService
             req.mediaType = mode == CallingMode.NormalAudio ? MediaType.TYPE.Audio : MediaType.TYPE.AudioVideoShared;
             req.remoteAddress = remoteAddress;
             req.targetId = MsgId.Auto;
-            lock (dialRulesEnabLock)
+            lock (dialingRulesEnabledLock)
             {
                 req.applyDialingRules= DialingRulesEnabled;
             }
@@ -1816,7 +1816,7 @@ namespace Flare.SessionService
             req.mediaType = mode == CallingMode.NormalAudio ? MediaType.TYPE.Audio : MediaType.TYPE.AudioVideoShared;
             req.remoteAddress = remoteAddress;
             req.targetId = MsgId.Auto;
-            lock (dialRulesEnabLock)
+            lock (dialingRulesEnabledLock)
             {
                 // Voicemail calls never apply dialing rules, and the flag is marked unspecified.
                 req.applyDialingRules = false; //apply dial rules for VM prefix not required
