@@ -45,7 +45,7 @@ namespace Flare.SessionService
         private ISessionProxyManager proxyManager;
         private IAdapterService adapterService;
         private readonly IEngine engine;
-        private IAggregatedContactsService di;
+        private IAggregatedContactsService aggregatedContactsService;
 
         #endregion
 
@@ -112,7 +112,7 @@ namespace Flare.SessionService
          }
 
 
-         public IAggregatedContactsService AggregatedContactsService { get { return di; } set { di = value; } }
+         public IAggregatedContactsService AggregatedContactsService { get { return aggregatedContactsService; } set { aggregatedContactsService = value; } }
 
          public int NumberOfActiveSessions
          {
