@@ -568,7 +568,7 @@ namespace Flare.SessionService.Service.Commands
 					break;
 
 				case SparkResponseStatusType.MoveSessionToConferenceResponseReceivedAsFailed:
-					HandleMoveSesssionToConferenceFailedResponse(response);
+					HandleMoveSessionToConferenceFailedResponse(response);
 					break;
 
 				case SparkResponseStatusType.MoveSessionToConferenceProceeding:
@@ -583,7 +583,7 @@ namespace Flare.SessionService.Service.Commands
 		}
         
  		//Taken care of Classic AAC escalation failure
-		private void HandleMoveSesssionToConferenceFailedResponse(FlareMoveSessionToConferenceResponse response)
+		private void HandleMoveSessionToConferenceFailedResponse(FlareMoveSessionToConferenceResponse response)
 		{
 			if(isDestroyed == false)
 			{
