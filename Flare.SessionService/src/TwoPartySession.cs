@@ -31,7 +31,7 @@ namespace Flare.SessionService
         /// </summary>
         private bool isBeingEscalated;
 
-        private bool escalationSuceeded;
+        private bool escalationSucceeded;
 
         private SubscriptionToken participantDisplayNameChangeToken;
 
@@ -95,12 +95,12 @@ namespace Flare.SessionService
         {
             get
             {
-                return this.escalationSuceeded;
+                return this.escalationSucceeded;
             }
 
             set
             {
-                this.escalationSuceeded = value;
+                this.escalationSucceeded = value;
             }
         }
 
