@@ -174,24 +174,10 @@ namespace Flare.Views.VideoView
         /// <param name="remoteStreamCount">The new maximum number of remote streams.</param>
         private void SetNumberOfRemoteVideoStreams(string remoteStreamCount)
         {
-            // The value is saved before any window check, so it persists even when every window is
-            // busy.
+            // The value is saved even when every window is busy. The write raises SettingChanging,
+            // and VideoViewSettingChanging applies the count to the free windows.
             Settings.Default.VideoConferenceStreamCount = remoteStreamCount;
             Settings.Default.Save();
-
-            // This lookup may audit and release windows held by stale sessions.
-            MediaContainerWindow unassignedMediaWindow = this.FindFirstUnassignedWindow();
-
-            //if no video windows are in use just return
-            if (unassignedMediaWindow == null)
-            {
-                this.logger.Write(TraceEventType.Information, "No available Video windows for: {0}", remoteStreamCount);
-                return;
-            }
-
-            // Busy windows keep their current count. They get the new value only after they become
-            // free and this runs again.
-            this.UpdateStreamCountOnFreeWindows(remoteStreamCount, unassignedMediaWindow);
         }
 
         /// <summary>
@@ -235,13 +221,24 @@ namespace Flare.Views.VideoView
             switch (e.SettingKey)
             {
                 case "VideoConferenceStreamCount":
-                    // This runs while the setting is still changing, so only the free windows are
-                    // updated here and the key itself is left to the write in progress.
+                    // Every write of the key comes here, SetNumberOfRemoteVideoStreams' included. This
+                    // runs while the setting is still changing, so only the free windows are updated
+                    // here and the key itself is left to the write in progress.
+                    string remoteStreamCount = e.NewValue.ToString();
+
+                    // This lookup may audit and release windows held by stale sessions.
                     MediaContainerWindow unassignedMediaWindow = this.FindFirstUnassignedWindow();
-                    if (unassignedMediaWindow != null)
+
+                    //if no video windows are in use just return
+                    if (unassignedMediaWindow == null)
                     {
-                        this.UpdateStreamCountOnFreeWindows(e.NewValue.ToString(), unassignedMediaWindow);
+                        this.logger.Write(TraceEventType.Information, "No available Video windows for: {0}", remoteStreamCount);
+                        return;
                     }
+
+                    // Busy windows keep their current count. They get the new value only after they become
+                    // free and this runs again.
+                    this.UpdateStreamCountOnFreeWindows(remoteStreamCount, unassignedMediaWindow);
                     break;
             }
         }
