@@ -1789,7 +1789,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
                     case ConferenceParticipantProperties.WebCollaborationAddress:
                         // A web collaboration address change for this participant keeps the menu
                         // from opening until it is loaded again.
-                        if (e.Participant == this.Data.Participant)
+                        if (this.Data != null && e.Participant == this.Data.Participant)
                         {
                             this.CanContextMenuOpen = false;
                         }
