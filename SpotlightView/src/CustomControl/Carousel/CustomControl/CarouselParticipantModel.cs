@@ -1183,7 +1183,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
         /// </summary>
         private void CheckForActiveInstantMessageSessions()
         {
-            if (this.Data != null)
+            if (this.Data != null && this.InstantMessageService != null)
             {
                 this.IsInstantMessageSessionActive = this.InstantMessageService.CheckForActiveSessions(false, this.Data.Contact.ChatAddresses);
             }
