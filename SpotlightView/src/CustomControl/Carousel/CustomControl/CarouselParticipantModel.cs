@@ -1178,12 +1178,12 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
         }
 
         /// <summary>
-        /// Data.Contact is dereferenced without a null check, so a DataNode with no contact must
-        /// not reach this point.
+        /// A card for an address with no contact has no chat addresses, so its flag is left as it
+        /// is.
         /// </summary>
         private void CheckForActiveInstantMessageSessions()
         {
-            if (this.Data != null && this.InstantMessageService != null)
+            if (this.Data != null && this.Data.Contact != null && this.InstantMessageService != null)
             {
                 this.IsInstantMessageSessionActive = this.InstantMessageService.CheckForActiveSessions(false, this.Data.Contact.ChatAddresses);
             }
