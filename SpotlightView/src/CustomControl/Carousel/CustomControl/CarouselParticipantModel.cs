@@ -2212,7 +2212,7 @@ namespace SpotlightView.CustomControl.Carousel.CustomControl
         {
             this.View.MouseReceptorZone.DragEnter += new System.Windows.DragEventHandler(CarouselParticipant_DragEnter);
             this.View.MouseReceptorZone.DragLeave += new System.Windows.DragEventHandler(CarouselParticipant_DragLeave);
-            this.View.MouseReceptorZone.DragLeave += new System.Windows.DragEventHandler(CarouselParticipant_Drop);
+            this.View.MouseReceptorZone.Drop += new System.Windows.DragEventHandler(CarouselParticipant_Drop);
         }
 
         #endregion
