@@ -229,12 +229,13 @@ namespace DalteRix.Client.Modules.Contacts.ViewModels
         }
 
         /// <summary>
-        /// Detaches the handlers added in AttachEventHandlers. The window key handler from
-        /// RegisterClassHandler stays attached.
+        /// Detaches the handlers added in AttachEventHandlers, and those of the contacts shown and
+        /// cached. The window key handler from RegisterClassHandler stays attached.
         /// </summary>
         public override void Reset()
         {
             RemoveEventHandlers();
+            People.Concat(LocalContactsCopy).ToList().ForEach(contact => contact.RemoveEventHandlers());
 
         }
 

@@ -1395,8 +1395,8 @@ namespace DalteRix.Client.Modules.Contacts.ViewModels
             // handler serves both directions.
             imService.InstantMessageLogin += this.InstantMessageLoginHandler;
             imService.InstantMessageLogout += this.InstantMessageLoginHandler;
-            // These subscriptions keep this view model reachable from the services for as long as
-            // they live. Nothing shown here unsubscribes.
+            // These subscriptions keep this view model reachable from the services until
+            // RemoveEventHandlers is called.
             loginService.LoginStatusChanged += this.LoginStatusChangedHandler;
 
             // The four menu-item fields have not been filled yet. LoadContactDetails below
@@ -1443,6 +1443,16 @@ namespace DalteRix.Client.Modules.Contacts.ViewModels
             //all the xaml binded properties need to listen to
             //PropertyChanged event to get notified.
             this.OnPropertyChanged("Contact");            
+        }
+
+        /// <summary>
+        /// Detaches the service handlers added in the constructor.
+        /// </summary>
+        public void RemoveEventHandlers()
+        {
+            this.instantMessageService.InstantMessageLogin -= this.InstantMessageLoginHandler;
+            this.instantMessageService.InstantMessageLogout -= this.InstantMessageLoginHandler;
+            this.loginService.LoginStatusChanged -= this.LoginStatusChangedHandler;
         }
         #endregion
 
