@@ -71,7 +71,7 @@ namespace SpotlightView.StateMachine
                     return this.stateMachine.GetStateInstance(
                         StateTypeEnum.ROTATE_TO_OFF_MAIN_POSITION_STATE);
                 case SpotlightSessionEvent.Ended:
-                    return this.stateMachine.GetStateInstance(StateTypeEnum.EMPTY_MAIN_SESSION_STATE);
+                    return this.stateMachine.GetStateInstance(StateTypeEnum.EMPTY_OFF_MAIN_SESSION_STATE);
             }
 
             // Events not listed keep this state, but their controller operations have already run.
