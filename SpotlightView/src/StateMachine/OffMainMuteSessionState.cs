@@ -27,8 +27,10 @@ namespace SpotlightView.StateMachine
                     return stateMachine.GetStateInstance(StateTypeEnum.OFF_MAIN_HOLD_AND_MUTE_SESSION_STATE);
                 case SpotlightSessionEvent.OffMute:
                 case SpotlightSessionEvent.OffNetworkMute:
+                case SpotlightSessionEvent.MuteSessionClicked:
                     // Dropping network or moderator mute does not unmute a local mute, so the card
-                    // stays muted until the local flag is also clear.
+                    // stays muted until the local flag is also clear; a click's unmute clears it
+                    // in the operations above when no SDK round trip is needed.
                     if (!stateMachine.SpotlightController.SpotlightReference.SpotlightViewModel.IsSessionLocallyMuted)
                         return stateMachine.GetStateInstance(StateTypeEnum.OFF_MAIN_ACTIVE_SESSION_STATE);
                     return this;
