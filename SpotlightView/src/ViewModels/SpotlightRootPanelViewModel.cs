@@ -641,11 +641,11 @@ namespace SpotlightView.ViewModels
         private void InitiateDialoutOnActiveSession(IFlareSession session, string dialoutUri)
         {
             var activeNetworkSession = this.SpotlightSessionInMainPosition.NetworkSession;
-            // Dial-out only happens while the session is not conference-pending or established; in
-            // those states the request is dropped. The session argument is unused; the main
+            // Dial-out only happens while the session is established and not conference-pending;
+            // in any other state the request is dropped. The session argument is unused; the main
             // position's session is always the one used.
             if (activeNetworkSession.CurrentState != SessionState.CONFERENCE_PENDING && 
-                activeNetworkSession.CurrentState != SessionState.ESTABLISHED)
+                activeNetworkSession.CurrentState == SessionState.ESTABLISHED)
             {
                 IContact contactDetails = null;
 
