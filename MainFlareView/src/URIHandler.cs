@@ -233,7 +233,7 @@ namespace MainFlareView
             }
 
             Uri validatedUri;
-            if (!Uri.TryCreate("http:" + uri, UriKind.RelativeOrAbsolute, out validatedUri))
+            if (!Uri.TryCreate("https:" + uri, UriKind.RelativeOrAbsolute, out validatedUri))
             {
                 ShowAlertMessage(Resources.URIHandler_UnableToLoadConfigurationFromURL);
                 logger.Write(TraceEventType.Warning, "URI Handler could not load configuration from requested URL " + uri);
