@@ -475,7 +475,16 @@ namespace MainFlareView
 
         private void URLHandlerServer(object data)
         {
-            pipeServer = new NamedPipeServerStream(URLHandlerName, PipeDirection.InOut);
+            try
+            {
+                pipeServer = new NamedPipeServerStream(URLHandlerName, PipeDirection.InOut);
+            }
+            catch (IOException e)
+            {
+                // Another instance already serves the pipe; the links reach that one.
+                logger.Write(TraceEventType.Warning, "URL Handler could not create the pipe: " + e.Message);
+                return;
+            }
             logger.Write(TraceEventType.Information, "[Server] Pipe created {0}", pipeServer.GetHashCode());
 
             isURIHandlerRunning = true;

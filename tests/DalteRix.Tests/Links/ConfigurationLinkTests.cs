@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO.Pipes;
 using System.Json;
 using System.Reflection;
 using DalteRix.Modules.Management.UriConfigurator;
@@ -69,6 +70,19 @@ namespace DalteRix.Tests.Links
                 bootstrapper.InitializeServiceModules();
                 return bootstrapper.Container;
             });
+        }
+
+        [Fact]
+        public void ASecondInstanceLeavesThePipeToTheFirst()
+        {
+            // The first instance's handler already listens on the pipe.
+            using (var first = new NamedPipeServerStream(URIHandler.URLHandlerName, PipeDirection.InOut))
+            {
+                URIHandler second = new URIHandler(null, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), null, null);
+
+                // The second instance's pipe thread ends without throwing (thrown there, it ends the process).
+                typeof(URIHandler).GetMethod("URLHandlerServer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(second, new object[] { null });
+            }
         }
 
         private static ConfigurationService Started()
