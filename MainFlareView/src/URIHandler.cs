@@ -561,7 +561,14 @@ namespace MainFlareView
             //To kick off the Server out of the WaitForConnection() block 
             // - or else next time the app launches it will cause an exception when starting the pipe server
             NamedPipeClientStream pipeClient = new NamedPipeClientStream(".", URLHandlerName, PipeDirection.InOut);
-            pipeClient.Connect(100);
+            try
+            {
+                pipeClient.Connect(100);
+            }
+            catch (TimeoutException)
+            {
+                // No server waits: the handler was never started.
+            }
             pipeClient.Close();
         }
     }

@@ -85,6 +85,13 @@ namespace DalteRix.Tests.Links
             }
         }
 
+        [Fact]
+        public void ClosingWithoutAStartedHandlerDoesNotThrow()
+        {
+            // ImmersiveView starts the handler only when the install path is registered, but stops it on every close.
+            new URIHandler(null, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), null, null).ShutDown();
+        }
+
         private static ConfigurationService Started()
         {
             ConfigurationService config = new ConfigurationService();
