@@ -550,7 +550,7 @@ namespace MainFlareView
             }
             finally
             {
-                sw.Close();
+                pipeClient.Close();
             }
         }
 

@@ -92,6 +92,15 @@ namespace DalteRix.Tests.Links
             new URIHandler(null, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), null, null).ShutDown();
         }
 
+        [Fact]
+        public void ALinkNoInstanceTakesIsLoggedWithoutThrowing()
+        {
+            // The running instance's pipe is busy or gone: the connect times out.
+            URIHandler second = new URIHandler(null, Fake.Of<ILogger>(), Fake.Of<ILoginService>(), null, null);
+
+            typeof(URIHandler).GetMethod("WriteArgsToLocalPipe", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(second, new object[] { new List<string> { "dalterix:call?2002" } });
+        }
+
         private static ConfigurationService Started()
         {
             ConfigurationService config = new ConfigurationService();
