@@ -99,13 +99,15 @@ namespace SparkManager
             pos = 0;
             collection.Clear();
             string quickIMMessages_element = GetElement(sXML, "quickIMMessages");
+            int prevPos = pos;
             item = GetElement(quickIMMessages_element, "message", ref pos);
-            // A message that reads back as an empty string ends the list, and any messages after
-            // it are not read.
-            while (item != "")
+            // The list ends when no further message element moves pos, so a message that reads
+            // back as an empty string is kept along with the ones after it.
+            while (pos != prevPos)
             {
                 string msg = item;
                 collection.Add(msg);
+                prevPos = pos;
                 item = GetElement(quickIMMessages_element, "message", ref pos);
             }
             // With no messages found, quickIMMessages keeps its earlier value instead of being

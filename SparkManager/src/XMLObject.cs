@@ -126,22 +126,26 @@ namespace SparkManager
         /// <summary>
         /// Reads the next sName element at or after nMsgStartPos, for elements that repeat. An
         /// absent, self-closing or empty element all give "", so a caller looping until "" stops at
-        /// the first of any of them.
+        /// the first of any of them; a caller that must read empty entries loops while
+        /// nMsgStartPos moves.
         /// </summary>
         protected string GetElement(string sInput, string sName, ref int nMsgStartPos)
         {
             int nValueStartPos, nMsgEndPos;
-            // Unlike the other overload, this one tries the tag with attributes first and falls
-            // back to "<name>". nMsgStartPos changes only once a closing tag is found. On every
-            // earlier "" return it still marks where this search began.
+            // Unlike the other overload, this one looks for both the tag with attributes (or a
+            // self-closing "<name />") and "<name>", and takes whichever comes first, so entries
+            // are read in document order. nMsgStartPos changes only once a closing tag or a
+            // self-closing tag is found. On every other "" return it still marks where this search
+            // began.
             string searchTxt = "<" + sName + " ";
 
             //important parameters, because messages may repeat
             nValueStartPos = sInput.IndexOf(searchTxt, nMsgStartPos);
-            if (nValueStartPos == -1)
+            searchTxt = "<" + sName + ">";
+            int nPlainStartPos = sInput.IndexOf(searchTxt, nMsgStartPos);
+            if (nValueStartPos == -1 || (nPlainStartPos != -1 && nPlainStartPos < nValueStartPos))
             {
-                searchTxt = "<" + sName + ">";
-                nValueStartPos = sInput.IndexOf(searchTxt, nMsgStartPos);
+                nValueStartPos = nPlainStartPos;
                 if (nValueStartPos == -1)
                     return "";
             }
@@ -153,6 +157,7 @@ namespace SparkManager
             //check if the tag is a self-closing tag by looking at the last char before '>' character
             if (sInput[nMsgEndPos - 1] == '/')
             {
+                nMsgStartPos = nMsgEndPos;
                 return "";
             }
 

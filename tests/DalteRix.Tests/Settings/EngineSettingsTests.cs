@@ -5,6 +5,7 @@ using DalteRix.Tests.Services;
 using DalteRix.Tests.Session;
 using Flare.ConfigurationService.Constants;
 using Flare.ConfigurationService.Interfaces;
+using SparkManager;
 using Xunit;
 using ConfigurationService = Flare.ConfigurationService.Service.ConfigurationService;
 
@@ -70,6 +71,16 @@ namespace DalteRix.Tests.Settings
 
                 Assert.Equal("Secret", config.GetSettingByName("InstantMsgPassword").stringValue);
             });
+        }
+
+        [Fact]
+        public void QuickMessagesAfterAnEmptyOneAreReadBack()
+        {
+            IMSettings settings = new IMSettings { quickIMMessages = new[] { "On my way", "", "Call me later" }, contactDisplayOptions = "name" };
+
+            GetIMSettingsResponse read = (GetIMSettingsResponse)SparkEngine.ParseMessage(new SparkEngine().SerializeAsXML(new GetIMSettingsResponse { data = settings }));
+
+            Assert.Equal(settings.quickIMMessages, read.data.quickIMMessages);
         }
 
         private void WithConfiguration(Action<ConfigurationService, List<string>> job)
