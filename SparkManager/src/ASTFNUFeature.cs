@@ -128,13 +128,15 @@ public class ASTFNUFeature : XMLObject
         // Parameters are searched only inside the FNUData text, so same-named elements elsewhere
         // are not collected.
         string sBasic_FNUData = GetElement(sXML, "FNUData");
+        int iPrev = iStart;
         sValue = GetElement(sBasic_FNUData, "parameter", ref iStart);
-        // The scan ends at the first empty string returned, which also covers a missing FNUData
-        // element.
-        while (sValue != "")
+        // The scan ends when no further parameter element moves iStart, which also covers a
+        // missing FNUData element. An empty or null parameter reads back as an empty string.
+        while (iStart != iPrev)
         {
             string tmp = sValue;
             tmpList.Add(tmp);
+            iPrev = iStart;
             sValue = GetElement(sBasic_FNUData, "parameter", ref iStart);
         }
         // When nothing is found FNUData keeps its current value, so an empty array written out

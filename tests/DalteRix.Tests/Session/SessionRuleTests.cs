@@ -85,5 +85,15 @@ namespace DalteRix.Tests.Session
                 Assert.Null(session.GetParticipantByParticipantAddress("sip:other@example.invalid;rgslid=R8"));
             }
         }
+
+        [Fact]
+        public void FeatureParametersAfterAnEmptyOneAreReadBack()
+        {
+            ASTFNUFeature feature = new ASTFNUFeature { FNUType = "callForward", FNUData = new[] { "", "2002" }, label = "Forward" };
+
+            CapabilitiesUpdatedEvent read = (CapabilitiesUpdatedEvent)SparkEngine.ParseMessage(new SparkEngine().SerializeAsXML(new CapabilitiesUpdatedEvent { astFNUFeatures = new[] { feature } }));
+
+            Assert.Equal(feature.FNUData, read.astFNUFeatures[0].FNUData);
+        }
     }
 }
