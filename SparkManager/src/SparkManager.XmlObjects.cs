@@ -2072,12 +2072,16 @@ public class ASTFeatureButton : XMLObject {
 		// which mirrors the writer.
 		string tempTopLevel = GetElement(sXML, "FNUData");
 		
+		Int32 previousIndex = subElementsListIndex;
 		subElement = GetElement(tempTopLevel, "parameter", ref subElementsListIndex);
 		
-		while(subElement != "" )
+		// An empty or null parameter reads back as an empty string and does not end the scan;
+		// it ends once no further parameter element moves subElementsListIndex.
+		while(subElementsListIndex != previousIndex )
 		{
 		string temp = subElement;
 		subElementsList.Add(  temp );
+		previousIndex = subElementsListIndex;
 		subElement = GetElement(tempTopLevel, "parameter", ref  subElementsListIndex);
 		}
 		

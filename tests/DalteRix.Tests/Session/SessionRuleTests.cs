@@ -95,5 +95,15 @@ namespace DalteRix.Tests.Session
 
             Assert.Equal(feature.FNUData, read.astFNUFeatures[0].FNUData);
         }
+
+        [Fact]
+        public void FeatureButtonParametersAfterAnEmptyOneAreReadBack()
+        {
+            ASTFeatureButton button = new ASTFeatureButton { FNUType = "callForward", FNUData = new[] { null, "2002" }, label = "Forward" };
+
+            CapabilitiesUpdatedEvent read = (CapabilitiesUpdatedEvent)SparkEngine.ParseMessage(new SparkEngine().SerializeAsXML(new CapabilitiesUpdatedEvent { astFeatureButtons = new[] { button } }));
+
+            Assert.Equal(new[] { "", "2002" }, read.astFeatureButtons[0].FNUData);
+        }
     }
 }
