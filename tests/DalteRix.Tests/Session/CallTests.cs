@@ -1,6 +1,8 @@
 using System.Linq;
+using Flare.Framework.Interfaces;
 using Flare.SessionService.Enums;
 using Flare.SessionService.Interfaces;
+using Flare.SessionService.Service.Factory;
 using Xunit;
 
 namespace DalteRix.Tests.Session
@@ -65,6 +67,24 @@ namespace DalteRix.Tests.Session
                 Assert.True(harness.Reached(session, SessionState.RESUMED));
                 Assert.False(session.IsHeld);
                 Assert.Contains(harness.States, e => e.Session == session && e.CurrentState == SessionState.UNHOLDING);
+            }
+        }
+
+        [Fact]
+        public void CapabilitiesWorkedOutForAHeldCallLeaveHoldAndAddParticipantOff()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                ITwoPartySession session = harness.Call("2002");
+                Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
+                harness.Service.RequestHoldSession(session);
+                Assert.True(harness.Reached(session, SessionState.HELD));
+
+                IOperationalCapabilityCollection capabilities = new SessionOperationalCapabilityCollectionFactory().GetCollection(session);
+                new SessionOperationalCapabilityUpdatorFactory().GetUpdator(session, null, capabilities);
+
+                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.PutOnHold));
+                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.AddParticipant));
             }
         }
 

@@ -102,8 +102,8 @@ namespace Flare.SessionService.Service.OperationalCapability
         protected override void UpdateAllCapabilities()
         {
             ITwoPartySession twoPartySession = (ITwoPartySession)this.CapabilityOwner;
-            // Hold is applied before call state, so an Active state re-enables AddParticipant and
-            // PutOnHold even while held.
+            // Hold is applied before call state; an Active state leaves AddParticipant, PutOnHold
+            // and collaboration off while held.
             this.OnHoldSessionStateHandler(twoPartySession.IsHeld);
             this.CallStateChangedHandler(twoPartySession.CallState);
             this.ParticipantsChangedHandler(twoPartySession.Participants);
@@ -234,9 +234,10 @@ namespace Flare.SessionService.Service.OperationalCapability
 
         private void ActiveCallStateHandler()
         {
+            bool isOnHold = ((ITwoPartySession)this.CapabilityOwner).IsHeld;
             this.UpdateIsEnabled(FlareCapabilityIdentifier.Transfer, true);
-            this.UpdateIsEnabled(FlareCapabilityIdentifier.AddParticipant, true);
-            this.UpdateIsEnabled(FlareCapabilityIdentifier.PutOnHold, true);
+            this.UpdateIsEnabled(FlareCapabilityIdentifier.AddParticipant, !isOnHold);
+            this.UpdateIsEnabled(FlareCapabilityIdentifier.PutOnHold, !isOnHold);
             this.UpdateIsEnabled(FlareCapabilityIdentifier.DtmfDigits, true);
             // A call that is already active never offers a new call.
             this.UpdateIsEnabled(FlareCapabilityIdentifier.StartNewCall, false);
@@ -327,8 +328,9 @@ namespace Flare.SessionService.Service.OperationalCapability
 
         private void UpdateAllowCollab()
         {
-            // Collaboration needs both WebCollab and StartVideoShare.
-            if (this.ApplicationCapabilityManager.CanDo(FlareCapabilityIdentifier.WebCollab) && this.ApplicationCapabilityManager.CanDo(FlareCapabilityIdentifier.StartVideoShare))
+            // Collaboration needs both WebCollab and StartVideoShare, and a call that is not held.
+            if (this.ApplicationCapabilityManager.CanDo(FlareCapabilityIdentifier.WebCollab) && this.ApplicationCapabilityManager.CanDo(FlareCapabilityIdentifier.StartVideoShare)
+                && !((ITwoPartySession)this.CapabilityOwner).IsHeld)
             {
                 this.UpdateIsEnabled(FlareCapabilityIdentifier.Collaboration, true);
                 return;
