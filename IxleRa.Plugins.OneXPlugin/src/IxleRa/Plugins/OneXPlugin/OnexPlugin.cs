@@ -1382,7 +1382,7 @@ namespace IxleRa.Plugins.OneXPlugin
         }
 
         /// <summary>
-        /// Maps one-X presence to the device: AWAY becomes Available, BUSY and IN_A_MEETING become
+        /// Maps one-X presence to the device: ONLINE becomes Available, BUSY and IN_A_MEETING become
         /// In_A_Call, and every other state becomes Closed. With no presence received, nothing is
         /// sent.
         /// </summary>
@@ -1392,7 +1392,7 @@ namespace IxleRa.Plugins.OneXPlugin
             {
                 switch (this.pd.personData.state)
                 {
-                    case PresenceState.TYPE.AWAY:
+                    case PresenceState.TYPE.ONLINE:
                         {
                             this.Session.SetUserState(UserState.Available);
                         }
