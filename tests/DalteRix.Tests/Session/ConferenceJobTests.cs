@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using Flare.Framework.Enums;
+using Flare.Framework.Interfaces;
 using Flare.SessionService.Enums;
 using Flare.SessionService.Interfaces;
 using Flare.SessionService.Service;
+using Flare.SessionService.Service.Factory;
 using SparkManager;
 using Xunit;
 
@@ -175,6 +177,23 @@ namespace DalteRix.Tests.Session
                 harness.Service.RequestConferenceHold(conference, false);
                 Assert.True(SessionHarness.PumpUntil(() => conference.CurrentState == SessionState.RESUMED));
                 Assert.False(conference.IsHeld);
+            }
+        }
+
+        [Fact]
+        public void CapabilitiesWorkedOutForAHeldConferenceLeaveItsParticipantsOff()
+        {
+            using (SessionHarness harness = new SessionHarness())
+            {
+                IAacConference conference = Promote(harness);
+                harness.Service.RequestConferenceHold(conference, true);
+                Assert.True(harness.Reached(conference, SessionState.Held));
+
+                IOperationalCapabilityCollection capabilities = new SessionOperationalCapabilityCollectionFactory().GetCollection(conference);
+                new SessionOperationalCapabilityUpdatorFactory().GetUpdator(conference, null, capabilities);
+
+                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.ConferenceParticipants));
+                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.ConferenceInitiateNWayAdhoc));
             }
         }
 

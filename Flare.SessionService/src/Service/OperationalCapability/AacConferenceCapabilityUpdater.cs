@@ -248,8 +248,8 @@ namespace Flare.SessionService.Service.OperationalCapability
             // Hold and resume are both turned on here, and this class never turns either of them
             // off.
             UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceExit, true);
-            UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceParticipants, true);
-            UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceInitiateNWayAdhoc, true);
+            UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceParticipants, !aac.IsHeld);
+            UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceInitiateNWayAdhoc, !aac.IsHeld);
             UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceAddParticipant, true);
             UpdateIsEnabled(FlareCapabilityIdentifier.ConferenceAllowModeratedCollab,
                 GetAllowCollabCapabilityValue(aac.WebConferenceUri, aac.IsLocallyModerated, aac.IsWebConferenceActive, aac.IsHeld));
