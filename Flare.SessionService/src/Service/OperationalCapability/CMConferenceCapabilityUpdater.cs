@@ -85,8 +85,8 @@ namespace Flare.SessionService.Service.OperationalCapability
         protected override void UpdateAllCapabilities()
         {
             ICMConference conf = (ICMConference)this.CapabilityOwner;
-            // Order matters: an Active call state enables AddParticipant even when the conference
-            // is held, because it runs after the hold handler.
+            // Hold is applied before call state; an Active state leaves AddParticipant off while
+            // the conference is held.
             this.OnHoldSessionStateHandler(conf.IsHeld);
             this.CallStateChangedHandler(conf.CallState);
             this.OnIsVideoStateHandler(conf.IsVideo);
@@ -153,7 +153,7 @@ namespace Flare.SessionService.Service.OperationalCapability
         private void ActiveCallStateHandler()
         {
             this.UpdateIsEnabled(FlareCapabilityIdentifier.DropParticipant, true);
-            this.UpdateIsEnabled(FlareCapabilityIdentifier.AddParticipant, true);
+            this.UpdateIsEnabled(FlareCapabilityIdentifier.AddParticipant, !((ICMConference)this.CapabilityOwner).IsHeld);
             this.UpdateIsEnabled(FlareCapabilityIdentifier.DtmfDigits, true);
         }
 
