@@ -69,25 +69,14 @@ namespace DalteRix.Tests.Plugin
             plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.BUSY));
             Assert.Equal(UserState.In_A_Call, session.UserState);
 
+            plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.ONLINE));
+            Assert.Equal(UserState.Available, session.UserState);
+
             plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.AWAY));
             Assert.Equal(UserState.Closed, session.UserState);
 
             plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.OFFLINE));
             Assert.Equal(UserState.Closed, session.UserState);
-        }
-
-        [Fact]
-        public void AnAvailableUserIsShownAvailableOnTheDevice()
-        {
-            OnexPlugin plugin = new OnexPlugin();
-            PluginContext context = new PluginContext();
-            context.Set("GaldeviaSoftphones", new StringCollection());
-            plugin.Initialize(context);
-            IxleRa.Core.Session session = SessionManager.Instance.OpenSession(plugin);
-
-            plugin.OneX_MessageReceived(Presence(PresenceState.TYPE.ONLINE));
-
-            Assert.Equal(UserState.Available, session.UserState);
         }
 
         private static LocalUserPresenceEvent Presence(PresenceState.TYPE state)

@@ -63,28 +63,16 @@ namespace DalteRix.Tests.Session
                 Assert.False(session.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.PutOnHold));
                 Assert.False(session.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.AddParticipant));
 
+                // Worked out afresh for the held call, the capabilities agree.
+                IOperationalCapabilityCollection capabilities = new SessionOperationalCapabilityCollectionFactory().GetCollection(session);
+                new SessionOperationalCapabilityUpdatorFactory().GetUpdator(session, null, capabilities);
+                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.PutOnHold));
+                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.AddParticipant));
+
                 harness.Service.RequestUnHoldSession(session);
                 Assert.True(harness.Reached(session, SessionState.RESUMED));
                 Assert.False(session.IsHeld);
                 Assert.Contains(harness.States, e => e.Session == session && e.CurrentState == SessionState.UNHOLDING);
-            }
-        }
-
-        [Fact]
-        public void CapabilitiesWorkedOutForAHeldCallLeaveHoldAndAddParticipantOff()
-        {
-            using (SessionHarness harness = new SessionHarness())
-            {
-                ITwoPartySession session = harness.Call("2002");
-                Assert.True(harness.Reached(session, SessionState.ESTABLISHED));
-                harness.Service.RequestHoldSession(session);
-                Assert.True(harness.Reached(session, SessionState.HELD));
-
-                IOperationalCapabilityCollection capabilities = new SessionOperationalCapabilityCollectionFactory().GetCollection(session);
-                new SessionOperationalCapabilityUpdatorFactory().GetUpdator(session, null, capabilities);
-
-                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.PutOnHold));
-                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.AddParticipant));
             }
         }
 

@@ -174,26 +174,15 @@ namespace DalteRix.Tests.Session
                 Assert.True(harness.Reached(conference, SessionState.Held));
                 Assert.True(conference.IsHeld);
 
+                // Worked out afresh for the held conference, its participant actions stay off.
+                IOperationalCapabilityCollection capabilities = new SessionOperationalCapabilityCollectionFactory().GetCollection(conference);
+                new SessionOperationalCapabilityUpdatorFactory().GetUpdator(conference, null, capabilities);
+                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.ConferenceParticipants));
+                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.ConferenceInitiateNWayAdhoc));
+
                 harness.Service.RequestConferenceHold(conference, false);
                 Assert.True(SessionHarness.PumpUntil(() => conference.CurrentState == SessionState.RESUMED));
                 Assert.False(conference.IsHeld);
-            }
-        }
-
-        [Fact]
-        public void CapabilitiesWorkedOutForAHeldConferenceLeaveItsParticipantsOff()
-        {
-            using (SessionHarness harness = new SessionHarness())
-            {
-                IAacConference conference = Promote(harness);
-                harness.Service.RequestConferenceHold(conference, true);
-                Assert.True(harness.Reached(conference, SessionState.Held));
-
-                IOperationalCapabilityCollection capabilities = new SessionOperationalCapabilityCollectionFactory().GetCollection(conference);
-                new SessionOperationalCapabilityUpdatorFactory().GetUpdator(conference, null, capabilities);
-
-                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.ConferenceParticipants));
-                Assert.False(capabilities.IsEnabled(global::FlarePolicy.FlareCapabilityIdentifier.ConferenceInitiateNWayAdhoc));
             }
         }
 
